@@ -1,0 +1,15 @@
+using System.Threading.Tasks;
+using Gardaria.Employee.DL.IRepository;
+using Gardaria.Employee.Entities.DataModel;
+
+namespace Gardaria.Employee.DL.Repository
+{
+    public class ReportEventRepository : BaseRepository<ReportsEvent>, IReportEventRepository
+    {
+        public Task Insert(ReportsEvent user)
+        {
+            // A null or empty Id gets a fresh Guid before insert.
+            return InsertAsync(user);
+        }
+    }
+}

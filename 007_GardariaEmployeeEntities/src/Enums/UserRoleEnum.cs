@@ -1,0 +1,28 @@
+using System;
+
+namespace Gardaria.Employee.Entities.Enums
+{
+    /// <summary>
+    /// Flags: combine with bitwise OR and test with HasFlag or masks.
+    /// </summary>
+    [Flags]
+    public enum UserRoleEnum
+    {
+        /// <summary>
+        /// None is 0, so HasFlag(None) is always true.
+        /// </summary>
+        None = 0,
+        /// <summary>
+        /// Crew
+        /// </summary>
+        Crew = 1,
+        /// <summary>
+        /// Staff
+        /// </summary>
+        Staff = 2,
+        /// <summary>
+        /// All
+        /// </summary>
+        All = 1 + 2
+    }
+}

@@ -1,0 +1,14 @@
+namespace Gardaria.Employee.Entities.Enums
+{
+    public enum WalkthroughTypeEnum
+    {
+        /// <summary>
+        /// StaffHome is 0 and the default.
+        /// </summary>
+        StaffHome,
+        NotifyCalendar,
+        BriefingPage,
+        Defereds,
+        BriefingPage2
+    }
+}

@@ -1,0 +1,6 @@
+namespace Gardaria.Employee.Forms.Styles
+{
+    public partial class LabelStyle
+    {
+    }
+}

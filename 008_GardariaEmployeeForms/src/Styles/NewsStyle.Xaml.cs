@@ -1,0 +1,15 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Gardaria.Employee.Forms.Styles
+{
+    [XamlFilePath("Styles\\NewsStyle.xaml")]
+    public partial class NewsStyle : ResourceDictionary
+    {
+        public NewsStyle()
+        {
+            // Cards styled here start fully transparent and 100 units lower.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+namespace Gardaria.Employee.MVVM.Models.Enums
+{
+    /// <summary>
+    /// Flags enum, so both values can be combined; Document | Photo equals 3. Zero has no name.
+    /// </summary>
+    [Flags]
+    public enum FilePickerTypeEnum
+    {
+        Document = 1,
+        Photo = 2,
+    }
+}

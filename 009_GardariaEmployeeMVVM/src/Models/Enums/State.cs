@@ -1,0 +1,12 @@
+namespace Gardaria.Employee.MVVM.Models.Enums
+{
+    /// <summary>
+    /// Outcome state of an operation: pending until it either completes or fails.
+    /// </summary>
+    public enum State
+    {
+        Pending,
+        Completed,
+        Error
+    }
+}

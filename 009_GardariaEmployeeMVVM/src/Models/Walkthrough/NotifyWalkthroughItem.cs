@@ -1,0 +1,20 @@
+namespace Gardaria.Employee.MVVM.Models.Walkthrough
+{
+    /// <summary>
+    /// Immutable onboarding page: a Lottie animation, a title and a description. All are set once,
+    /// in the constructor.
+    /// </summary>
+    public class NotifyWalkthroughItem : IWalkthroughItem
+    {
+        public string LottieAnimation { get; }
+        public string Title { get; }
+        public string Description { get; }
+
+        public NotifyWalkthroughItem(string lottieAnimation, string title, string description)
+        {
+            LottieAnimation = lottieAnimation;
+            Title = title;
+            Description = description;
+        }
+    }
+}

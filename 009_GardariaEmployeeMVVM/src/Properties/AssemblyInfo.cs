@@ -1,0 +1,6 @@
+namespace Gardaria.Employee.MVVM.Properties
+{
+    public class AssemblyInfo
+    {
+    }
+}

@@ -1,0 +1,29 @@
+using Gardaria.Employee.Services.Validation;
+using Xamarin.Forms;
+using System.Text.RegularExpressions;
+
+namespace Gardaria.Employee.MVVM.Validation.Rules
+{
+	/// <summary>
+	/// Accepts a local part and a domain made of word characters, dots and hyphens, ending in 2-3
+	/// character suffixes.
+	/// </summary>
+	public class EmailRule<T> : IValidationRule<T>
+	{
+        public string ValidationMessage { get; set; }
+
+		public bool Check(T value)
+		{
+			if (value == null)
+			{
+				return false;
+			}
+
+			// A non-string T gives null here.
+			string email = (object) value as string;
+            Regex regex = new Regex(@"^([\w\.\-]+)@([\w\.\-]+)((\.(\w){2,3})+)$");
+
+            return (regex.Match(email).Success);
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+
+using Gardaria.Employee.Notify.Forms.Pages.Base;
+
+using Gardaria.Employee.Forms.Controls;
+
+namespace Gardaria.Employee.Notify.Forms.Pages.Reports.CabinCrewImprovementCheck
+{
+	public partial class CabinCrewImprovementCheckCompetencePage : BaseNotifyPage
+	{
+		public CabinCrewImprovementCheckCompetencePage()
+		{
+			// Builds the XAML content, a NativePage that hosts this page itself.
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,53 @@
+using Xamarin.Forms;
+
+namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.Events.TemplateSelector
+{
+    public class CarrouselFlightEventTemplateSelector : DataTemplateSelector
+    {
+        public DataTemplate FirstPage { get; set; }
+        public DataTemplate SecondTechnicalPage { get; set; }
+        public DataTemplate SecondCabinPage { get; set; }
+        public DataTemplate ThirdPage { get; set; }
+        public DataTemplate FourthPage { get; set; }
+
+        public CarrouselFlightEventTemplateSelector()
+        {
+
+        }
+
+        /// <summary>
+        /// The item must be a boxed CarrouselPagesEnum; any other type throws on the cast, and so
+        /// does null.
+        /// </summary>
+        protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
+        {
+            var avatarType = (CarrouselPagesEnum) item;
+            if (avatarType == CarrouselPagesEnum.SummaryView)
+            {
+                // Each branch returns the matching property as set, which is null if it was never
+                // assigned.
+                return FirstPage;
+            }
+            else if (avatarType == CarrouselPagesEnum.TechnicalFlights)
+            {
+                return SecondTechnicalPage;
+            }
+            else if (avatarType == CarrouselPagesEnum.CabinFlights)
+            {
+                return SecondCabinPage;
+            }
+            else if (avatarType == CarrouselPagesEnum.CrewListView)
+            {
+                return ThirdPage;
+            }
+            else if (avatarType == CarrouselPagesEnum.DeferredsListView)
+            {
+                return FourthPage;
+            }
+            else {
+                // Enum values without a page get an empty template rather than an exception.
+                return new DataTemplate();
+            }
+        }
+    }
+}

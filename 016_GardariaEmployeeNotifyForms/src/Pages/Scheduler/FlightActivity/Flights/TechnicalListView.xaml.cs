@@ -1,0 +1,30 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+using Gardaria.Employee.Forms.Controls.Loading;
+using Gardaria.Employee.Forms.Converters;
+using Gardaria.Employee.Forms.Helpers;
+using Gardaria.Employee.Notify.BL.ViewModels.Scheduler.FlightActivity;
+using Gardaria.Employee.Notify.Entities.Common;
+using Gardaria.Employee.Notify.Entities.Models.Scheduler.FlightActivity.Flights;
+using Gardaria.Employee.Notify.Forms.Controls.DataTemplates;
+
+namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.FlightActivity.Flights
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+
+    public partial class TechnicalListView : ContentView
+    {
+        // -- __ Public Methods _______________________________________________________ 
+
+        // Initialize
+        //
+        public TechnicalListView()
+            : base()
+        {
+            // Builds the compiled XAML. Bindings resolve against the inherited BindingContext,
+            // which must expose FlightList, CmdRefreshFlights, IsRefreshing and IsBusy.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Xml.Serialization;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Gardaria.Employee.Notify.Forms.Styles
+{
+    [XamlFilePath("Styles\\DrawingTrajectoryStyle.xaml")]
+    public partial class DrawingTrajectoryStyle : ResourceDictionary
+    {
+        public DrawingTrajectoryStyle()
+        {
+            // Loads the XAML styles; without it this dictionary stays empty.
+            InitializeComponent();
+        }
+    }
+}

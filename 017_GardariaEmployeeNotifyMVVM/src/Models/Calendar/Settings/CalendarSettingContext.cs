@@ -1,0 +1,11 @@
+namespace Gardaria.Employee.Notify.MVVM.Models.Calendar.Settings
+{
+	/// <summary>
+	/// Which button closed the calendar settings.
+	/// </summary>
+	public enum CalendarSettingContext
+    {
+        Cancel,
+        Confirm
+    }
+}

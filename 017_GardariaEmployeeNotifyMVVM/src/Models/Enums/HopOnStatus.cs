@@ -1,0 +1,12 @@
+namespace Gardaria.Employee.Notify.MVVM.Models.Enums
+{
+    /// <summary>
+    /// State of a hop-on request.
+    /// </summary>
+    public enum HopOnStatus
+    {
+        Pending,
+        Rejected,
+        Approved
+    }
+}

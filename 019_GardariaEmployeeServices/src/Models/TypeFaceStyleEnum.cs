@@ -1,0 +1,12 @@
+namespace Gardaria.Employee.Services.Models
+{
+    /// <summary>
+    /// Font style choices for snack bar text; Normal is the default there.
+    /// </summary>
+    public enum TypeFaceStyleEnum
+    {
+        Bold,
+        Italic,
+        Normal
+    }
+}

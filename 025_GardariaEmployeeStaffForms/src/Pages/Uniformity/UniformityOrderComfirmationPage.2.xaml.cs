@@ -1,0 +1,11 @@
+using Gardaria.Employee.Staff.Forms.Pages.Base;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class UniformityOrderComfirmationPage : BaseStaffPage
+	{
+	}
+}

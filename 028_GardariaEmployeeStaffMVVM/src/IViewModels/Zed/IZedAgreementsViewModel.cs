@@ -1,0 +1,10 @@
+namespace Gardaria.Employee.Staff.MVVM.IViewModels.Zed
+{
+    /// <summary>
+    /// Contract for the agreements screen; it shows the page at ZEDUrl.
+    /// </summary>
+    public interface IZedAgreementsViewModel
+    {
+        string ZEDUrl { get; }
+    }
+}

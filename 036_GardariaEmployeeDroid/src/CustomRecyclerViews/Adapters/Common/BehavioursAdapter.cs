@@ -1,0 +1,29 @@
+using System;
+using AndroidX.RecyclerView.Widget;
+using Android.Views;
+using MvvmCross.Commands;
+using MvvmCross.DroidX.RecyclerView;
+using MvvmCross.Platforms.Android.Binding.BindingContext;
+using Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.Common;
+
+namespace Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Common
+{
+    /// <summary>
+    /// Adapter for behaviour cells. T must have a public constructor taking (View,
+    /// IMvxAndroidBindingContext); otherwise Activator throws at runtime.
+    /// </summary>
+    public class BehavioursAdapter<T> : MvxRecyclerAdapter where T: IBehaviourViewHolder
+    {
+        public IMvxCommand OnSelectedValueCommand { get; set; }
+
+        public override sealed RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
+        {
+            // Each holder gets its own binding context over the parent's context and the adapter's
+            // inflater holder.
+            var bindingContext = new MvxAndroidBindingContext(parent.Context, BindingContext?.LayoutInflaterHolder, null);
+            // Every view type uses the same behaviour_item_cell layout.
+            var itemView = InflateViewForHolder(parent, Resource.Layout.behaviour_item_cell, bindingContext);
+            return (object)(T)Activator.CreateInstance(typeof(T), new object[] { itemView, bindingContext }) as RecyclerView.ViewHolder;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using WelsaLin.Domain.Calendar.ValueObject.Base;
+
+namespace WelsaLin.Domain.Calendar.ValueObject.Activities
+{
+    /// <summary>
+    /// Not navigable.
+    /// </summary>
+    public class SickActivity : Activity
+    {
+        public override bool IsNavigableActivity => false;
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using WelsaLin.CrossCutting;
+using WelsaLin.Domain.Calendar.ValueObject.Settings;
+
+namespace WelsaLin.Domain.Calendar.ValueObject.Base
+{
+    /// <summary>
+    /// One timed segment of an activity, with times in UTC.
+    /// </summary>
+    public class Planification
+    {
+        /// <summary>
+        /// Utc When the planification starts.
+        /// </summary>
+        public DateTime Begin { get; set; }
+
+        /// <summary>
+        /// Utc When the planification ends.
+        /// </summary>
+        public DateTime End { get; set; }
+
+        public string Title { get; set; }
+
+        public int Order { get; set; }
+
+        public string Color { get; set; }
+
+        /// <summary>
+        /// Airport offset added when the display zone is airport time.
+        /// </summary>
+        public TimeSpan OffSet { get; set; }
+
+        /// <summary>
+        /// Begin minus End, so it is negative whenever End is after Begin.
+        /// </summary>
+        public TimeSpan Duration => Begin - End;
+
+        public virtual DateTime BeginBySettings => Begin.ToSettingsDateTime(OffSet);
+
+        public virtual DateTime EndBySettings => End.ToSettingsDateTime(OffSet);
+    }
+}

@@ -1,0 +1,11 @@
+namespace WelsaLin.Domain.FlightReport
+{
+    /// <summary>
+    /// Values start at 1, so 0 is neither sector.
+    /// </summary>
+    public enum KnownFlightReportSector
+    {
+        Finger = 1,
+        Remote = 2
+    }
+}

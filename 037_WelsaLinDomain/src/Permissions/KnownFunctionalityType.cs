@@ -1,0 +1,14 @@
+namespace WelsaLin.Domain.Permissions
+{
+    /// <summary>
+    /// Values are sequential from 0, so Procedure is the default.
+    /// </summary>
+    public enum KnownFunctionalityType
+    {
+        Procedure = 0,
+        View = 1,
+        ExternalApp = 2,
+        DirectoryApp = 3,
+        ExternalAndDirectoryApp = 4
+    }
+}

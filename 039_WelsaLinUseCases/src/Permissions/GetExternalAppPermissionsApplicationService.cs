@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using WelsaLin.CrossCutting.ComponentModel;
+using WelsaLin.Domain.Permissions;
+using WelsaLin.Domain.Permissions.Services;
+using WelsaLin.Domain.Permissions.ValueObject;
+
+namespace WelsaLin.UseCases.Permissions
+{
+    /// <summary>
+    /// Returns the locally stored active permissions meant for external apps, sorted by their order
+    /// value.
+    /// </summary>
+    public class GetExternalAppPermissionsApplicationService
+    {
+        readonly IFunctionalityPermissionRepository _appPermissionsRepository;
+
+        public GetExternalAppPermissionsApplicationService(IFunctionalityPermissionRepository appPermissionsRepository)
+        {
+            _appPermissionsRepository = appPermissionsRepository;
+        }
+        
+        public async Task<IEnumerable<Functionality>> ExecuteAsync()
+        {
+            var safePermissions = (await _appPermissionsRepository.GetActivePermissionsFromLocalAsync()).Data;
+            // Entries typed Both appear here as well as in the directory list.
+            var permissions = safePermissions.Where(f => f.FunctionalityType == KnownFunctionalityType.External || f.FunctionalityType == KnownFunctionalityType.Both).OrderBy(f => f.Order);
+
+            return permissions;
+        }
+    }
+}
