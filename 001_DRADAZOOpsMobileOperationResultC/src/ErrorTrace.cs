@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using DRADAZO.Ops.Mobile.OperationResult.Client.Helpers;
+using WelsaLin.CrossCutting.ComponentModel;
 
 namespace DRADAZO.Ops.Mobile.OperationResult.Client
 {

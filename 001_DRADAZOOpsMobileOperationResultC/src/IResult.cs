@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using WelsaLin.CrossCutting.ComponentModel;
 
 namespace DRADAZO.Ops.Mobile.OperationResult.Client
 {

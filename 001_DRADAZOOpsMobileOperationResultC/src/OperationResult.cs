@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using WelsaLin.CrossCutting.ComponentModel;
 
 namespace DRADAZO.Ops.Mobile.OperationResult.Client
 {

@@ -7,6 +7,10 @@ namespace Gardaria.Employee.Api.Entities.Enum
     {
         Pending = 1, 
         Sent, 
-        Completed
+        Completed,
+        /// <summary>
+        /// Delivered to the user but not opened yet; the converter marks such messages as new.
+        /// </summary>
+        Unread
     }
 }

@@ -11,6 +11,10 @@ namespace Gardaria.Employee.Api.Entities.Enum
         DateTime,
         Predefined,
         Filled,
-        Table
+        Table,
+        Check,
+        Date,
+        Default,
+        User
     }
 }

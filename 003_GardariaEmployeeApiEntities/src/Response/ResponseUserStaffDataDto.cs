@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Gardaria.Employee.Entities.DataModel.Users;
 
 namespace Gardaria.Employee.Api.Entities.Response;
 
@@ -51,40 +52,4 @@ public class ResponseUserStaffDataDto
     public List<AirportModel> AirportsOrigin { get; set; }
     public List<BeneficiaryModel> Beneficiaries { get; set; }
     public SolidaryCollaborationModel SolidaryCollaboration { get; set; }
-}
-
-public class PersonasDto
-{
-    public string Nombre { get; set; }
-    public string Usuario { get; set; }
-}
-
-public class AirportModel
-{
-    public string Id { get; set; }
-    public string Name { get; set; }
-    public string DisplayText { get; set; }
-}
-
-public class BeneficiaryModel
-{
-    /// <summary>
-    /// Guid identity, so a new beneficiary can get its key on the client before it is saved.
-    /// </summary>
-    public Guid Id { get; set; }
-    public string Name { get; set; }
-    public string Surname { get; set; }
-    public string Document { get; set; }
-    public DateTime Birthday { get; set; }
-    /// <summary>
-    /// Nullable short; it is not tied to any enum here.
-    /// </summary>
-    public short? Type { get; set; }
-}
-
-public class SolidaryCollaborationModel
-{
-    public string Title { get; set; }
-    public string Resumen { get; set; }
-    public string Detalle { get; set; }
 }

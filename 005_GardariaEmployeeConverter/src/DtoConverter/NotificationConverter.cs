@@ -27,7 +27,7 @@ namespace Gardaria.Employee.Converter.DtoConverter
                 Body = t.Message.MessageContent,
                 Date = t.SentDateTime.Value,
                 NotificationType = (NotificationType)(t.Owner.Equals("Staff") ? t.Message.Type : t.Message.Type + NotifyBaseEnumValue),
-                Status = t.Status,
+                Status = (NotificationStatusEnum)t.Status,
                 Owner = t.Owner,
                 IsNewNotification = t.Status == Api.Entities.Enum.NotificationStatus.Unread,
                 PendingToSend = false,

@@ -21,5 +21,6 @@ namespace Gardaria.Employee.Entities.DataModel
         [TextBlob("Data")]
         [OneToMany(CascadeOperations = CascadeOperation.All)]
         public IEnumerable<FieldResult> FieldResults { get; set; }
+        public string Data { get; set; }
     }
 }

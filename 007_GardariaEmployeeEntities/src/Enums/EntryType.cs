@@ -12,6 +12,21 @@ namespace Gardaria.Employee.Entities.Enums
         AlphaNumeric,
         TextToList,
         Decimal,
-        NumericPhone
+        NumericPhone,
+        /// <summary>
+        /// Phone is the same value as NumericPhone. The members below are appended so the values
+        /// above keep their numbers.
+        /// </summary>
+        Phone = NumericPhone,
+        Integer,
+        Options,
+        Dropdown,
+        Editor,
+        Name,
+        Document,
+        /// <summary>
+        /// The entry is not checked, so it never reports an error.
+        /// </summary>
+        Unused
     }
 }

@@ -7,6 +7,10 @@ namespace Gardaria.Employee.Entities.Enums
         /// </summary>
         Pending = 1,
         Sent = 2,
-        Read = 3
+        Read = 3,
+        /// <summary>
+        /// Delivered but not opened yet; matches the API's Unread (4).
+        /// </summary>
+        New = 4
     }
 }

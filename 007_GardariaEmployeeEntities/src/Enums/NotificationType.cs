@@ -88,5 +88,28 @@ namespace Gardaria.Employee.Entities.Enums
         Aog = 29,
 
         #endregion
+
+        #region Tipos locales y de staff
+        /// <summary>
+        /// None is the same value as Default and OuterLink the same as Link, with the same key, so
+        /// either name gives that key. The others take numbers free in both ranges above.
+        /// </summary>
+        [Description("notification_default")]
+        None = Default,
+        [Description("notificacion_link")]
+        OuterLink = Link,
+        Alert = 1,
+        System = 2,
+        Notify = 3,
+        ReportNotification = 4,
+        EvaluationSent = 5,
+        StaffOnboardingFlight = 10,
+        StaffCrewFlightInformationAvailable = 11,
+        StaffFlightInformationAvailable = 12,
+        StaffCrewCalendarInformationAvailable = 13,
+        StaffCrewActivityAssigned = 14,
+        StaffVacationGranted = 15,
+        StaffVacationDenied = 16,
+        #endregion
     }
 }

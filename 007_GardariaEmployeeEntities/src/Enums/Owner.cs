@@ -6,6 +6,14 @@ namespace Gardaria.Employee.Entities.Enums
         /// Staff is 0 and the default.
         /// </summary>
         Staff,
-        Notify
+        Notify,
+        /// <summary>
+        /// Who raised a local notification: the app itself, the employee's action or the system.
+        /// None marks a notification with no owner.
+        /// </summary>
+        App,
+        Employee,
+        Os,
+        None
     }
 }

@@ -8,6 +8,12 @@ namespace Gardaria.Employee.Entities.Enums
         Micro,
         Small,
         Medium,
-        Large
+        Large,
+        /// <summary>
+        /// Other names for Medium, the size a field gets when its definition names none.
+        /// </summary>
+        Default = Medium,
+        Normal = Medium,
+        M = Medium
     }
 }

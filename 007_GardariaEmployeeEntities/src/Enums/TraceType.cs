@@ -18,5 +18,21 @@ namespace Gardaria.Employee.Entities.Enums
         DownloadError = 305,
         CriticalError = 399,
         ErrorWithOutTrace = 400,
+
+        /// <summary>
+        /// Lower-case names are the same values as Diagnostic, Warning and Error; the others take
+        /// free numbers in their severity group.
+        /// </summary>
+        diagnostic = Diagnostic,
+        Debug = 102,
+        DiagnosticGeneral = 103,
+        warning = Warning,
+        WarningGeneral = 201,
+        error = Error,
+        Exception = 306,
+        ExceptionGeneral = 307,
+        FormatError = 308,
+        NumberingError = 309,
+        ExceptionWithOutTrace = ErrorWithOutTrace,
     }
 }

@@ -23,6 +23,18 @@ namespace Gardaria.Employee.Entities.Enums
         /// <summary>
         /// All
         /// </summary>
-        All = 1 + 2
+        All = 1 + 2,
+        /// <summary>
+        /// A user with no role; same value as None.
+        /// </summary>
+        Unassigned = None,
+        /// <summary>
+        /// The crew (Notify) area; same value as Crew.
+        /// </summary>
+        Notify = Crew,
+        /// <summary>
+        /// Pilot
+        /// </summary>
+        Pilot = 4
     }
 }

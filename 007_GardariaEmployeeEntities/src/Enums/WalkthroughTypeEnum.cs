@@ -9,6 +9,10 @@ namespace Gardaria.Employee.Entities.Enums
         NotifyCalendar,
         BriefingPage,
         Defereds,
-        BriefingPage2
+        BriefingPage2,
+        /// <summary>
+        /// The staff home walkthrough, same value as StaffHome.
+        /// </summary>
+        Staff = StaffHome
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.Net.Http.Headers;
-using Gardaria.Employee.Entities.Exceptions.Base;
 
 namespace Gardaria.Employee.Entities.Exceptions
 {

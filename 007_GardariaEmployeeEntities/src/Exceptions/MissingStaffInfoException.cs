@@ -1,5 +1,4 @@
 using System;
-using Gardaria.Employee.Entities.Exceptions.Base;
 
 namespace Gardaria.Employee.Entities.Exceptions
 {

@@ -5,6 +5,7 @@ namespace Gardaria.Employee.Staff.Entities.DataModel
 
     using Gardaria.Employee.Staff.Entities.Enums;
     using Gardaria.Employee.Staff.Entities.Models;
+    using Gardaria.Employee.Entities.DataModel.Users;
 
     /// <summary>
     /// An expense claim with its lines, attachments, comments and the people involved.

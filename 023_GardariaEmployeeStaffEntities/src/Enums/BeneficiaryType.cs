@@ -5,9 +5,15 @@ namespace Gardaria.Employee.Staff.Entities.Enums
 	/// </summary>
 	public enum BeneficiaryType : int
 	{
-		ADT = 1,
-		TEEN = 2,
-		CHILD = 3,
-		INF = 4
+		Adult = 1,
+		Teen = 2,
+		Child = 3,
+		Infant = 4,
+		/// <summary>
+		/// Other names of Infant (under two, travelling on a lap without a seat).
+		/// </summary>
+		INFANT = Infant,
+		Baby = Infant,
+		INFANT_NOT_SEAT = Infant
 	}
 }

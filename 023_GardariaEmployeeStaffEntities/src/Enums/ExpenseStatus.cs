@@ -37,5 +37,62 @@ namespace Gardaria.Employee.Staff.Entities.Enums
 		[TraslationKey("Expenses_State_Cancelled")]
 		[ApiValue("14")]
 		Cancelled = 14,
+		/// <summary>
+		/// Other names used by the screens: an approved note is Confirmed, a rejected one Denied;
+		/// a pending note cancelled by its owner (REJECTED, PendingElimination) is Cancelled.
+		/// </summary>
+		DRAFT = Draft,
+		PENDING = Pending,
+		Sent = Pending,
+		PendingApprove = Pending,
+		ApprovalPending = Pending,
+		APROBACION = Pending,
+		Approved = Confirmed,
+		Accepted = Confirmed,
+		Ok = Confirmed,
+		Rejected = Denied,
+		Reject = Denied,
+		RECHAZADO = Denied,
+		Ko = Denied,
+		OkToBePayed = PendingPayment,
+		ErrorInPayment = PaymentError,
+		Cancelada = Cancelled,
+		REJECTED = Cancelled,
+		PendingElimination = Cancelled,
+		/// <summary>
+		/// Statuses told apart from the ones above where the screens show them side by side.
+		/// </summary>
+		[ApiValue("15")]
+		PendingApproval_FinaceManager = 15,
+		[ApiValue("16")]
+		EnSeguimientoDelApprovador = 16,
+		[ApiValue("17")]
+		Aprobada = 17,
+		[ApiValue("18")]
+		Rechazada = 18,
+		[ApiValue("19")]
+		CanceladaAutomaticamente = 19,
+		[ApiValue("20")]
+		Modified = 20,
+		[ApiValue("21")]
+		PendingUpdating = 21,
+		[ApiValue("22")]
+		ProcessedIncorrectly = 22,
+		[ApiValue("23")]
+		Delete = 23,
+		[ApiValue("24")]
+		LimboOk = 24,
+		[ApiValue("25")]
+		LimboKo = 25,
+		[ApiValue("26")]
+		PendingWithLimitExceeded = 26,
+		[ApiValue("27")]
+		SentConstrained = 27,
+		[ApiValue("28")]
+		ApprovalDelegated = 28,
+		[ApiValue("29")]
+		PendingTicketPresentation = 29,
+		[ApiValue("30")]
+		WaitingResolution = 30,
 	}
 }

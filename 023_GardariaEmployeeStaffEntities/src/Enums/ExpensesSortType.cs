@@ -22,6 +22,6 @@ namespace Gardaria.Employee.Staff.Entities.Enums
 		Amount = 3,
 		[TraslationKey("Expenses_OrderBy_Date")]
 		[ApiValue("date")]
-		Date = 4,
+		DateExpensesCreate = 4,
 	}
 }

@@ -16,10 +16,10 @@ namespace Gardaria.Employee.Staff.Entities.Enums
         Status,
         [TraslationKey("Booking_OrderBy_CreationDate")]
         [ApiValue("created")]
-        Created,
+        DateVacationCreate,
         [TraslationKey("Holidays_OrderBy_Employeename")]
         [ApiValue("employeename")]
-        Employeename,
+        Name,
         /// <summary>
         /// The misspelt API value is the string sent as it stands; correcting it changes the
         /// request.

@@ -31,6 +31,25 @@ namespace Gardaria.Employee.Staff.Entities.Enums
         Cancelled = 5,
         [TraslationKey("Holidays_Cancellation_Rejected")]
         [ApiValue("6")]
-        CancellationRejected = 6
+        CancellationRejected = 6,
+        [ApiValue("7")]
+        AutoApproved = 7,
+        [ApiValue("8")]
+        Closed = 8,
+        /// <summary>
+        /// Other names used by the screens: Sent is a pending request, Rejected a denied one, and
+        /// the cancellation names follow the cancellation statuses above.
+        /// </summary>
+        Sent = Pending,
+        AprovedByApprover = Approved,
+        Rejected = Denied,
+        CancellationPending = PendingCancellation,
+        WaitingCancel = PendingCancellation,
+        OnHoldForCancellation = PendingCancellation,
+        CancellationApproved = Cancelled,
+        ApprovedCancel = Cancelled,
+        Canceled = Cancelled,
+        CancellationDenied = CancellationRejected,
+        DeniedCancel = CancellationRejected
     }
 }

@@ -6,6 +6,14 @@ namespace Gardaria.Employee.Staff.Entities.Enums
     public enum MediaType
     {
         Image,
-        Video
+        Video,
+        /// <summary>
+        /// The media Source holds the bytes as Base64 text.
+        /// </summary>
+        Base64,
+        /// <summary>
+        /// The media Source is a URL.
+        /// </summary>
+        Url
     }
 }

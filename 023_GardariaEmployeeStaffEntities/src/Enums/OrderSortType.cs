@@ -1,4 +1,5 @@
 using Gardaria.Employee.Staff.Entities.Attributes;
+using ProjectStringResources = Gardaria.Employee.Staff.Resources.AppResources;
 
 namespace Gardaria.Employee.Staff.Entities.Enums
 {

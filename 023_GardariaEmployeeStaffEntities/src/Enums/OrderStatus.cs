@@ -1,4 +1,5 @@
 using Gardaria.Employee.Staff.Entities.Attributes;
+using ProjectStringResources = Gardaria.Employee.Staff.Resources.AppResources;
 
 namespace Gardaria.Employee.Staff.Entities.Enums
 {
@@ -8,6 +9,10 @@ namespace Gardaria.Employee.Staff.Entities.Enums
     /// </summary>
     public enum OrderStatus
     {
+        /// <summary>
+        /// No status: an order that is not being edited.
+        /// </summary>
+        None = 0,
         [TraslationKey(nameof(ProjectStringResources.Uniformity_Order_Created))]
         [ApiValue("1")]
         Created = 1,
@@ -32,9 +37,9 @@ namespace Gardaria.Employee.Staff.Entities.Enums
         PendingShipping = 6,
         [TraslationKey(nameof(ProjectStringResources.Uniformity_Order_PickUp_OnBase))]
         [ApiValue("7")]
-        PickUpOnBase = 7,
+        PickUp = 7,
         [TraslationKey(nameof(ProjectStringResources.Uniformity_Order_Sent_Home))]
         [ApiValue("8")]
-        SentHome = 8,
+        DeliveredHome = 8,
     }
 }

@@ -1,4 +1,5 @@
 using Gardaria.Employee.Staff.Entities.Attributes;
+using ProjectStringResources = Gardaria.Employee.Staff.Resources.AppResources;
 
 namespace Gardaria.Employee.Staff.Entities.Enums
 {
@@ -13,6 +14,6 @@ namespace Gardaria.Employee.Staff.Entities.Enums
         Asc,
         [TraslationKey(nameof(ProjectStringResources.Booking_OrderBy_Direction_Desc))]
         [ApiValue("1")]
-        Desc
+        Descending
     }
 }

@@ -7,6 +7,7 @@ namespace Gardaria.Employee.Staff.Entities.Enums
     {
         Inbound = 1,
         Outbound = 2,
-        Booking = 3
+        All = 3,
+        Both = All
     }
 }

@@ -26,7 +26,7 @@ namespace Gardaria.Employee.Staff.Entities.Enums
         CreationDate,
         [TraslationKey("Booking_OrderBy_DepartureDate")]
         [ApiValue("departuredate")]
-        DepartureDate,
+        DepartureDateDesc,
         [TraslationKey("Booking_OrderBy_Pnr")]
         [ApiValue("pnr")]
         Pnr,

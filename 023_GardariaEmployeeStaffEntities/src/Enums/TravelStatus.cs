@@ -21,12 +21,46 @@ namespace Gardaria.Employee.Staff.Entities.Enums
         Saved = 2,
         [TraslationKey("Booking_Canceled")]
         [ApiValue("3")]
-        Canceled = 3,
+        Cancelled = 3,
         [TraslationKey("Booking_Canceled_Departure")]
         [ApiValue("4")]
-        PartialCanceledDeparture = 4,
+        PartiallyCancelledDeparture = 4,
         [TraslationKey("Booking_Canceled_Arrival")]
         [ApiValue("5")]
-        PartialCanceledArrival = 5
+        PartiallyCancelledArrival = 5,
+        /// <summary>
+        /// A cancellation of the whole booking.
+        /// </summary>
+        TotalCanceled = Cancelled,
+        /// <summary>
+        /// The statuses from here on are distinct values after the five above.
+        /// </summary>
+        [ApiValue("6")]
+        Pending = 6,
+        PENDING = Pending,
+        [ApiValue("7")]
+        BOOKING = 7,
+        [ApiValue("8")]
+        PENDING_INBOUND = 8,
+        [ApiValue("9")]
+        Assigned = 9,
+        [ApiValue("10")]
+        Started = 10,
+        [ApiValue("11")]
+        Completed = 11,
+        [ApiValue("12")]
+        Confirmed = 12,
+        [ApiValue("13")]
+        Deleted = 13,
+        [ApiValue("14")]
+        Failure = 14,
+        [ApiValue("15")]
+        FlightCancelled = 15,
+        [ApiValue("16")]
+        ReturnFlightCancelled = 16,
+        [ApiValue("17")]
+        RefundedOutbound = 17,
+        [ApiValue("18")]
+        RefundedInbound = 18
     }
 }

@@ -13,6 +13,8 @@ namespace Gardaria.Employee.Staff.Entities.Enums
         SERVICES = 6,
         POSITION = 7,
         REGULAR = 8,
-        ZED = 9
+        ZED = 9,
+        Prioritary = PS,
+        Standby = STB
     }
 }

@@ -2,6 +2,7 @@ namespace Gardaria.Employee.Staff.Entities.Models
 {
     using System;
     using System.Collections.Generic;
+    using Gardaria.Employee.Entities.DataModel.Users;
 
     public class UserDto
     {

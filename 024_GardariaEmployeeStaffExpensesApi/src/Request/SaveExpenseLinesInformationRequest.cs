@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.Entities.Models;
+using Gardaria.Employee.Entities.DataModel.Users;
 
 namespace Gardaria.Employee.Staff.Expenses.Api.Entities.Request
 {

@@ -6,6 +6,11 @@ namespace WelsaLin.Domain.FlightReport
     public enum KnownFlightReportSector
     {
         Finger = 1,
-        Remote = 2
+        Remote = 2,
+
+        /// <summary>
+        /// Name used by the report screens for the remote (non-finger) sector.
+        /// </summary>
+        RemoteArrivalOrDeparture = Remote
     }
 }

@@ -9,6 +9,14 @@ namespace WelsaLin.Domain.Permissions
         View = 1,
         ExternalApp = 2,
         DirectoryApp = 3,
-        ExternalAndDirectoryApp = 4
+        ExternalAndDirectoryApp = 4,
+
+        /// <summary>
+        /// Names used by the permission use cases for the same values.
+        /// </summary>
+        Procedures = Procedure,
+        External = ExternalApp,
+        Directory = DirectoryApp,
+        Both = ExternalAndDirectoryApp
     }
 }

@@ -20,6 +20,16 @@ namespace Gardaria.Employee.Entities.DataModel.Forms
         FloatingPicker,
         FloatingPickerDynamic,
         AutoCompleteEntry,
-        UriLink
+        UriLink,
+        /// <summary>
+        /// Names the remote form definitions use; each is the same value as a member above.
+        /// cani is the signature field checked by its signature points.
+        /// </summary>
+        Date = DatePicker,
+        Picker = FloatingPicker,
+        DynamicPicker = FloatingPickerDynamic,
+        ClientSignature = Signature,
+        cani = Signature,
+        MultiRadioButtons = RadioButton
     }
 }

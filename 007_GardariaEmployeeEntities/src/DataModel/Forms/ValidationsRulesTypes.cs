@@ -12,6 +12,13 @@ namespace Gardaria.Employee.Entities.DataModel.Forms
         MinDate,
         MaxDate,
         MinValue,
-        MaxValue
+        MaxValue,
+        /// <summary>
+        /// Names of the rule classes; each is the same value as the rule type above.
+        /// </summary>
+        ObjectIsNotNullRule = Mandatory,
+        IsNotNullOrEmptyRule = NotNullOrEmpty,
+        MinValueRule = MinValue,
+        MaxValueRule = MaxValue
     }
 }

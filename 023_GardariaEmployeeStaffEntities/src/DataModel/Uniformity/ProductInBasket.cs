@@ -1,5 +1,4 @@
 using System;
-using Gardaria.Employee.Entities.Utilities;
 
 namespace Gardaria.Employee.Staff.Entities.DataModel.Uniformity
 {

@@ -1,4 +1,3 @@
-using Gardaria.Employee.Entities.Utilities;
 using Gardaria.Employee.Staff.Entities.Enums;
 
 namespace Gardaria.Employee.Staff.Entities.DataModel.Uniformity

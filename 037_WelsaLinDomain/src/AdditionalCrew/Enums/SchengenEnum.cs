@@ -7,6 +7,11 @@ namespace WelsaLin.Domain.AdditionalCrew.Enums
     {
         OnlySchengen,
         OnlyNoSchengen,
-        Both
+        Both,
+
+        /// <summary>
+        /// Schengen is not allowed: the same value as OnlyNoSchengen.
+        /// </summary>
+        No = OnlyNoSchengen
     }
 }

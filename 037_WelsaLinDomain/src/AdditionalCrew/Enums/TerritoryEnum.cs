@@ -7,6 +7,11 @@ namespace WelsaLin.Domain.AdditionalCrew.Enums
     {
         OnlyNational,
         OnlyInternational,
-        Both
+        Both,
+
+        /// <summary>
+        /// Only flights inside the territory: the same value as OnlyNational.
+        /// </summary>
+        InTerritory = OnlyNational
     }
 }

@@ -6,6 +6,13 @@ namespace WelsaLin.Domain.CabinCrewImprovementCheck.ValueObject
     public enum FileType
     {
       TrainerSignature = 1,
-      TraineeSignature = 2
+      TraineeSignature = 2,
+
+      /// <summary>
+      /// Names used by the evaluation screens: the supervisor is the trainer and the supervised
+      /// crew member the trainee.
+      /// </summary>
+      Supervisor = TrainerSignature,
+      Supervised = TraineeSignature
     }
 }

@@ -20,6 +20,24 @@ namespace WelsaLin.Domain.Handover.Enum
         NoShow = 3,
 
         [EnumDescription("TRAVEL")]
-        Travel = 4
+        Travel = 4,
+
+        [EnumDescription("HANDOVER")]
+        Handover = 5,
+
+        [EnumDescription("TASK DEC")]
+        TaskDec = 6,
+
+        [EnumDescription("FLIGHT CHANGES")]
+        FlightChanges = 7,
+
+        [EnumDescription("DELAY")]
+        Delay = 8,
+
+        [EnumDescription("ABSENCE")]
+        Absence = 9,
+
+        [EnumDescription("CREW ABSENCE")]
+        CrewAbsence = 10
     }
 }

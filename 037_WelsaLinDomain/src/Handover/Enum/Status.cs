@@ -9,6 +9,8 @@ namespace WelsaLin.Domain.Handover.Enum
         InProgress = 2,
         Blocked = 3,
         Resolved = 4,
-        Rejected = 5
+        Rejected = 5,
+        Assigned = 6,
+        WaitingConfirmation = 7
     }
 }

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using WelsaLin.CrossCutting.ComponentModel;
-using WelsaLin.Domain.QualificationCard.ValueObject;
 
 namespace WelsaLin.Domain.QualificationCard.Services
 {

@@ -8,6 +8,12 @@ namespace WelsaLin.Domain.UserConfiguration.ValueObject
     public enum UserConfigurations
     {
         [EnumDescription("CalendarTimeZone")]
-        CalendarTimeZone = 0
+        CalendarTimeZone = 0,
+
+        /// <summary>
+        /// The calendar settings screen stores the time zone under this name: the same key.
+        /// </summary>
+        [EnumDescription("CalendarTimeZone")]
+        CalendarSettings = CalendarTimeZone
     }
 }

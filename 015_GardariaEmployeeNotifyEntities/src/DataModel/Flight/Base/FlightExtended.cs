@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using SQLite;
 using SQLiteNetExtensions.Attributes;
-using Gardaria.Employee.Entities.DataModel.Airport;
 using Gardaria.Employee.Notify.Entities.DataModel.Airport.v2;
 using Gardaria.Employee.Notify.Entities.DataModel.Flight.Base.Aircraft;
 

@@ -7,6 +7,7 @@ namespace Gardaria.Employee.Notify.Entities.Exceptions.FlightReport.Enum
     {
         Flight,
         FlightReport,
-        Simulator
+        Simulator,
+        EmployeePersonalFlightDetail
     }
 }

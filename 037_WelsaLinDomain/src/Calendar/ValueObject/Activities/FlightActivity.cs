@@ -6,7 +6,6 @@ using SQLiteNetExtensions.Attributes;
 using WelsaLin.Domain.Calendar.JsonConverters;
 using WelsaLin.Domain.Calendar.ValueObject.Base;
 using WelsaLin.Domain.Flights.ValueObject.Base;
-using WelsaLin.Domain.Handover.ValueObject;
 namespace WelsaLin.Domain.Calendar.ValueObject.Activities
 {
     using System;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using WelsaLin.CrossCutting;
 using SQLiteNetExtensions.Attributes;
 using WelsaLin.Domain.Calendar.ValueObject.Activities.Simulator;
 using WelsaLin.Domain.Calendar.ValueObject.Base;

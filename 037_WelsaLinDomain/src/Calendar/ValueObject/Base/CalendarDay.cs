@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using SQLiteNetExtensions.Attributes;
 using WelsaLin.Domain.Calendar.JsonConverters;
 using WelsaLin.Domain.Calendar.ValueObject.Base;
-using WelsaLin.CrossCutting;
 
 namespace WelsaLin.Domain.Calendar.ValueObject.Base
 {

@@ -1,5 +1,4 @@
 using System;
-using WelsaLin.CrossCutting;
 using WelsaLin.Domain.Calendar.ValueObject.Settings;
 
 namespace WelsaLin.Domain.Calendar.ValueObject.Base

@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 using SQLiteNetExtensions.Attributes;
 using WelsaLin.Domain.Calendar.JsonConverters;
 using WelsaLin.Domain.Common.Enums;
-using WelsaLin.CrossCutting;
 
 namespace WelsaLin.Domain.Calendar.ValueObject.Deferreds
 {

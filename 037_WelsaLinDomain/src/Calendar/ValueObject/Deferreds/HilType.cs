@@ -7,5 +7,11 @@ namespace WelsaLin.Domain.Calendar.ValueObject.Deferreds
     {
         Hil1 = 0,
         Hil2 = 1,
+
+        /// <summary>
+        /// Names used by the deferred-items screens for the same two values.
+        /// </summary>
+        Hil_1 = Hil1,
+        Hil_2 = Hil2,
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WelsaLin.Domain.Settings.Services;
 using Gardaria.Employee.Entities.DataModel.Users;
 using Gardaria.Employee.Entities.DataModel;
 

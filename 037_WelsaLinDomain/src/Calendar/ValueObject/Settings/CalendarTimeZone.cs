@@ -16,5 +16,26 @@ namespace WelsaLin.Domain.Calendar.ValueObject.Settings
 
         [EnumDescription("ALT")]
         AirportTime = 2,
+
+        // Names used by the settings screen and the calendar views for the same three zones; each
+        // repeats its value's description so GetDescription reads the same whichever name it gets.
+
+        [EnumDescription("UTC")]
+        Iberian = Utc,
+
+        [EnumDescription("CBT")]
+        Base = BaseTime,
+
+        [EnumDescription("CBT")]
+        TimeZoneBase = BaseTime,
+
+        [EnumDescription("ALT")]
+        Airport = AirportTime,
+
+        [EnumDescription("ALT")]
+        LocalTime = AirportTime,
+
+        [EnumDescription("ALT")]
+        TimeZoneUser = AirportTime,
     }
 }

@@ -1,4 +1,4 @@
-namespace Gardaria.Employee.Staff.Entities.Models
+namespace Gardaria.Employee.Entities.DataModel.Users
 {
     /// <summary>
     /// A person the user may act for: display name plus user name.

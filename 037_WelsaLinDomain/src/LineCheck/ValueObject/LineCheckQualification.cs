@@ -1,0 +1,21 @@
+namespace WelsaLin.Domain.LineCheck.ValueObject
+{
+    /// <summary>
+    /// One possible rating of a line-check question (e.g. code "Y" or "N"); Pressed marks the one
+    /// chosen in a report.
+    /// </summary>
+    public class LineCheckQualification
+    {
+        public string Id { get; set; }
+
+        public string Code { get; set; }
+
+        public string Name { get; set; }
+
+        public string Color { get; set; }
+
+        public int Order { get; set; }
+
+        public bool Pressed { get; set; }
+    }
+}

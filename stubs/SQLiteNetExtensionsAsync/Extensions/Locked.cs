@@ -1,0 +1,31 @@
+// Stand-in for SQLiteNetExtensionsAsync: runs a synchronous operation under the async connection's lock.
+using System;
+using System.Threading.Tasks;
+using SQLite;
+
+namespace SQLiteNetExtensionsAsync.Extensions
+{
+    internal static class Locked
+    {
+        public static Task<T> Run<T>(SQLiteAsyncConnection conn, Func<SQLiteConnection, T> operation)
+        {
+            return Task.Run(() =>
+            {
+                var connection = conn.GetConnection();
+                using (connection.Lock())
+                {
+                    return operation(connection);
+                }
+            });
+        }
+
+        public static Task Run(SQLiteAsyncConnection conn, Action<SQLiteConnection> operation)
+        {
+            return Run(conn, c =>
+            {
+                operation(c);
+                return true;
+            });
+        }
+    }
+}
