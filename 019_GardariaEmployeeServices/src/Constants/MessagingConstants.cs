@@ -1,5 +1,4 @@
 using Gardaria.Employee.Notify.Entities.DataModel;
-using Gardaria.Employee.Staff.Entities.Models.Workflows;
 
 namespace Gardaria.Employee.Services.Constants
 {

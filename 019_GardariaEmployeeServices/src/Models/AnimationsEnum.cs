@@ -19,6 +19,20 @@ namespace Gardaria.Employee.Services.Models
         flipIn,
         flipOut,
         scaleIn,
-        scaleOut
+        scaleOut,
+        /// <summary>
+        /// Snack bar entrance styles, named by the motion they show; the platform snack bar picks
+        /// its animation from these and uses its default for any value it does not map.
+        /// </summary>
+        None,
+        NotAnimatedWithLongText,
+        SlideFromBottomToTop,
+        SlideHorizontalLeftToRight,
+        SlideHorizontalRightToLeft,
+        SlideVerticalLeftToRight,
+        SlideVerticalRightToLeft,
+        ApparitionLeftToRight,
+        ApparitionVertical,
+        RotationLeftToRight
     }
 }

@@ -81,7 +81,7 @@ namespace Gardaria.Employee.Services.Models
                 // fallback below.
                 var result = new Authentication(await _pca.AcquireTokenSilent(MainScopes, firstAccount)
                     .ExecuteAsync());
-                Preferences.Set("Authentication", JsonConvert.SerializeObject(result));
+                Xamarin.Essentials.Preferences.Set("Authentication", JsonConvert.SerializeObject(result));
                 return result;
             }
             catch (MsalUiRequiredException)
@@ -102,7 +102,7 @@ namespace Gardaria.Employee.Services.Models
 
                     var result2 = new Authentication(await acquire
                         .ExecuteAsync());
-                    Preferences.Set("Authentication", JsonConvert.SerializeObject(result2));
+                    Xamarin.Essentials.Preferences.Set("Authentication", JsonConvert.SerializeObject(result2));
                     return result2;
                 }
                 catch (Exception)
@@ -122,7 +122,7 @@ namespace Gardaria.Employee.Services.Models
         /// </summary>
         public Authentication? GetAuthentication()
         {
-            var json = Preferences.Get("Authentication", null);
+            var json = Xamarin.Essentials.Preferences.Get("Authentication", null);
 
             if (json == null) {
                 return null;
@@ -143,7 +143,7 @@ namespace Gardaria.Employee.Services.Models
                 await _pca.RemoveAsync(account);
             }
 
-            Preferences.Remove("Authentication");
+            Xamarin.Essentials.Preferences.Remove("Authentication");
         }
 
         /// <summary>

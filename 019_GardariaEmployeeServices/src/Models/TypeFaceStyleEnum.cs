@@ -7,6 +7,13 @@ namespace Gardaria.Employee.Services.Models
     {
         Bold,
         Italic,
-        Normal
+        Normal,
+        /// <summary>
+        /// Leaves the layout's own typeface as it is.
+        /// </summary>
+        NoBoldNoItalic,
+        RegularBold,
+        RegularItalic,
+        SemiBold
     }
 }
