@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Gardaria.Employee.Entities.Permissions;
 
 namespace Gardaria.Employee.Staff.DL.Filters
 {

@@ -1,0 +1,84 @@
+// Stand-in for MvvmCross.Forms: a ContentPage bound to its view model.
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.ViewModels;
+using MvvmCross.Views;
+using Xamarin.Forms;
+
+namespace MvvmCross.Forms.Views
+{
+    /// <summary>
+    /// The page's Forms BindingContext is its view model (<see cref="DataContext"/>); the
+    /// <see cref="BindingContext"/> seen through this class is the Mvx binding context that wraps
+    /// it. Appearing, disappearing and leaving the page tree drive the view model's lifecycle.
+    /// </summary>
+    public class MvxContentPage : ContentPage, IMvxView, IMvxBindingContextOwner
+    {
+        /// <summary>
+        /// Lets XAML bind the view model (ViewModel="{Binding ChildViewModel}"); a non-null value
+        /// becomes the page's data context.
+        /// </summary>
+        public static readonly BindableProperty ViewModelProperty =
+            BindableProperty.Create(nameof(ViewModel), typeof(IMvxViewModel), typeof(MvxContentPage), null,
+                propertyChanged: (bindable, oldValue, newValue) =>
+                {
+                    if (newValue != null)
+                    {
+                        ((MvxContentPage)bindable).DataContext = newValue;
+                    }
+                });
+
+        private IMvxBindingContext _bindingContext;
+
+        public new IMvxBindingContext BindingContext
+        {
+            get => _bindingContext ?? (_bindingContext = new MvxBindingContext(base.BindingContext));
+            set
+            {
+                _bindingContext = value;
+                base.BindingContext = value?.DataContext;
+            }
+        }
+
+        public object DataContext
+        {
+            get => base.BindingContext;
+            set => base.BindingContext = value;
+        }
+
+        public IMvxViewModel ViewModel
+        {
+            get => DataContext as IMvxViewModel;
+            set => DataContext = value;
+        }
+
+        protected override void OnBindingContextChanged()
+        {
+            if (_bindingContext != null)
+            {
+                _bindingContext.DataContext = base.BindingContext;
+            }
+            base.OnBindingContextChanged();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            MvxPageLifecycle.Appearing(ViewModel);
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            MvxPageLifecycle.Disappearing(ViewModel);
+        }
+
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+            if (Parent == null)
+            {
+                MvxPageLifecycle.Detached(this);
+            }
+        }
+    }
+}

@@ -1,0 +1,47 @@
+// Stand-in for MvvmCross.Forms: a ContentView bound to its view model.
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.ViewModels;
+using MvvmCross.Views;
+using Xamarin.Forms;
+
+namespace MvvmCross.Forms.Views
+{
+    /// <summary>
+    /// A view whose Forms BindingContext is its view model, inherited from the page unless set.
+    /// </summary>
+    public class MvxContentView : ContentView, IMvxView, IMvxBindingContextOwner
+    {
+        private IMvxBindingContext _bindingContext;
+
+        public new IMvxBindingContext BindingContext
+        {
+            get => _bindingContext ?? (_bindingContext = new MvxBindingContext(base.BindingContext));
+            set
+            {
+                _bindingContext = value;
+                base.BindingContext = value?.DataContext;
+            }
+        }
+
+        public object DataContext
+        {
+            get => base.BindingContext;
+            set => base.BindingContext = value;
+        }
+
+        public IMvxViewModel ViewModel
+        {
+            get => DataContext as IMvxViewModel;
+            set => DataContext = value;
+        }
+
+        protected override void OnBindingContextChanged()
+        {
+            if (_bindingContext != null)
+            {
+                _bindingContext.DataContext = base.BindingContext;
+            }
+            base.OnBindingContextChanged();
+        }
+    }
+}

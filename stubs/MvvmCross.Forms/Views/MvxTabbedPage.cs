@@ -1,0 +1,69 @@
+// Stand-in for MvvmCross.Forms: a TabbedPage bound to its view model.
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.ViewModels;
+using MvvmCross.Views;
+using Xamarin.Forms;
+
+namespace MvvmCross.Forms.Views
+{
+    /// <summary>
+    /// Same binding and lifecycle as <see cref="MvxContentPage"/>; the tabs inherit the view model
+    /// as their Forms BindingContext unless they set their own.
+    /// </summary>
+    public class MvxTabbedPage : TabbedPage, IMvxView, IMvxBindingContextOwner
+    {
+        private IMvxBindingContext _bindingContext;
+
+        public new IMvxBindingContext BindingContext
+        {
+            get => _bindingContext ?? (_bindingContext = new MvxBindingContext(base.BindingContext));
+            set
+            {
+                _bindingContext = value;
+                base.BindingContext = value?.DataContext;
+            }
+        }
+
+        public object DataContext
+        {
+            get => base.BindingContext;
+            set => base.BindingContext = value;
+        }
+
+        public IMvxViewModel ViewModel
+        {
+            get => DataContext as IMvxViewModel;
+            set => DataContext = value;
+        }
+
+        protected override void OnBindingContextChanged()
+        {
+            if (_bindingContext != null)
+            {
+                _bindingContext.DataContext = base.BindingContext;
+            }
+            base.OnBindingContextChanged();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            MvxPageLifecycle.Appearing(ViewModel);
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            MvxPageLifecycle.Disappearing(ViewModel);
+        }
+
+        protected override void OnParentSet()
+        {
+            base.OnParentSet();
+            if (Parent == null)
+            {
+                MvxPageLifecycle.Detached(this);
+            }
+        }
+    }
+}
