@@ -6,6 +6,8 @@ using Gardaria.Employee.Staff.Entities.DataModel;
 using Gardaria.Employee.Staff.Entities.Models;
 using Gardaria.Employee.Staff.Expenses.Api.Entities.Request;
 using Gardaria.Employee.Staff.Expenses.Api.Entities.Response;
+using ExpenseLine = Gardaria.Employee.Staff.Entities.DataModel.ExpenseLine;
+using OnBehalfDto = Gardaria.Employee.Staff.Expenses.Api.Entities.Request.OnBehalfDto;
 
 namespace Gardaria.Employee.Staff.Converter.DtoConverter
 {

@@ -16,7 +16,7 @@ namespace MvvmCross.Forms.Bindings
 
         public BindingBase ProvideValue(IServiceProvider serviceProvider)
         {
-            return new Binding(Path);
+            return new Xamarin.Forms.Binding(Path);
         }
 
         object IMarkupExtension.ProvideValue(IServiceProvider serviceProvider)
