@@ -1899,5 +1899,29 @@ namespace Gardaria.Employee.Notify.Resources {
                 return ResourceManager.GetString("Report_SendByMail_After", resourceCulture);
             }
         }
+        
+        public static string RequestReportAssistanceToCrewControl {
+            get {
+                return ResourceManager.GetString("RequestReportAssistanceToCrewControl", resourceCulture);
+            }
+        }
+        
+        public static string Resum {
+            get {
+                return ResourceManager.GetString("Resum", resourceCulture);
+            }
+        }
+        
+        public static string ResumActualDown {
+            get {
+                return ResourceManager.GetString("ResumActualDown", resourceCulture);
+            }
+        }
+        
+        public static string ResumModifiedDown {
+            get {
+                return ResourceManager.GetString("ResumModifiedDown", resourceCulture);
+            }
+        }
     }
 }

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using Gardaria.Employee.Api.Contracts;
 using Gardaria.Employee.DL.IRepository;
 using Gardaria.Employee.Services.IServices;
-using WelsaLin.CrossCutting.Device;
 using Gardaria.Employee.Entities.DataModel.Users;
 
 namespace Gardaria.Employee.BL.Management

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Gardaria.Employee.Api.Entities.Enum;
 using Gardaria.Employee.Api.Entities.Request;
 using Gardaria.Employee.Api.Entities.Request.Notifications;
 using Gardaria.Employee.BL.IManagement;
@@ -216,7 +217,7 @@ namespace Gardaria.Employee.BL.Management
                   {
                       Id = Convert.ToInt64(x.Id),
                       Owner = x.Owner,
-                      Status = x.Status,
+                      Status = (NotificationStatus)x.Status,
                       ReadDateTime = x.ReadDateTime
                   }).ToList()
             };

@@ -2,8 +2,6 @@ using MvvmCross;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using WelsaLin.CrossCutting.PortableHelpers;
-using WelsaLin.CrossCutting.PortableHelpers.ExtensionHelpers;
 using Gardaria.Employee.Api.Entities;
 using Gardaria.Employee.Api.Entities.Response;
 using Gardaria.Employee.BL.IManagement;

@@ -3,8 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using MvvmCross.Logging;
 using WelsaLin.CrossCutting.ComponentModel;
-using WelsaLin.CrossCutting.PortableHelpers;
-using WelsaLin.CrossCutting.PortableHelpers.ExtensionHelpers;
 using Gardaria.Employee.BL.IManagement;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Services.Models;

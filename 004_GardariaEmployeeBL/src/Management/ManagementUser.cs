@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using MvvmCross;
 using WelsaLin.CrossCutting.ComponentModel;
-using WelsaLin.CrossCutting.PortableHelpers;
-using WelsaLin.CrossCutting.PortableHelpers.ExtensionHelpers;
 using Gardaria.Employee.Api.Contracts;
 using Gardaria.Employee.BL.IManagement;
 using Gardaria.Employee.Entities.DataModel.Users;

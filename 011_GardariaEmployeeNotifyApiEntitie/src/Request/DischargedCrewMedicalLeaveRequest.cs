@@ -10,7 +10,14 @@ namespace Gardaria.Employee.Notify.Api.Entities.Request
     public class DischargedCrewMedicalLeaveRequest 
     {
         /// <summary>
-        /// The only constructor here needs both dates. CrewId has to be set afterwards.
+        /// Leaves CrewId and both dates at their defaults, for derived requests that set them later.
+        /// </summary>
+        public DischargedCrewMedicalLeaveRequest()
+        {
+        }
+
+        /// <summary>
+        /// Sets both dates. CrewId has to be set afterwards.
         /// </summary>
         public DischargedCrewMedicalLeaveRequest(DateTime beginDate, DateTime endDate)
         {

@@ -1,8 +1,6 @@
 using Gardaria.Employee.DL.Repository;
-using Gardaria.Employee.DL.Service;
 using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Notify.DL.IRepository;
-using Gardaria.Employee.Notify.DL.Service;
 
 namespace Gardaria.Employee.Notify.DL.Repository
 {

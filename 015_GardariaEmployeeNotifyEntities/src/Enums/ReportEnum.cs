@@ -9,6 +9,36 @@ namespace Gardaria.Employee.Notify.Entities.Enums
         LineCheck = 6,
         Vibration,
         MedicalLeaves,
-        DutyTimeExceedance
+        DutyTimeExceedance,
+
+        /// <summary>
+        /// Simulator report; the same value as Simulator.
+        /// </summary>
+        SIM = Simulator,
+
+        /// <summary>
+        /// The same value as Simulator.
+        /// </summary>
+        SimReport = Simulator,
+
+        /// <summary>
+        /// Line check report; the same value as LineCheck.
+        /// </summary>
+        LC = LineCheck,
+
+        /// <summary>
+        /// The same value as LineCheck.
+        /// </summary>
+        LineCheckReport = LineCheck,
+
+        /// <summary>
+        /// Excess activity (duty time exceedance) report; the same value as DutyTimeExceedance.
+        /// </summary>
+        ExcessActivityReport = DutyTimeExceedance,
+
+        /// <summary>
+        /// The same value as DutyTimeExceedance.
+        /// </summary>
+        DutyCrewActivityTimeExceedance = DutyTimeExceedance
     }
 }

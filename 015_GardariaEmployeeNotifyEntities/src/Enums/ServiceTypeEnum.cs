@@ -12,6 +12,26 @@ namespace Gardaria.Employee.Notify.Entities.Enums
         TypeB,
         TypeC,
         TypeD,
-        TypeE
+        TypeE,
+
+        /// <summary>
+        /// Service letter B; the same value as TypeB.
+        /// </summary>
+        Basic = TypeB,
+
+        /// <summary>
+        /// Service letter C; the same value as TypeC.
+        /// </summary>
+        Main = TypeC,
+
+        /// <summary>
+        /// Service letter D; the same value as TypeD.
+        /// </summary>
+        Upper = TypeD,
+
+        /// <summary>
+        /// A service letter with no known type.
+        /// </summary>
+        Unknown = TypeE + 1
     }
 }

@@ -707,7 +707,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
 
         #region URLS
 
-        public string TermsAndConditionsUrl => _configuration.StaticContentVlgNotifyEndPoint + _configuration.PrivacyPolicySimulator;
+        public string TermsAndConditionsUrl => _configuration.StaticContentSolbenexNotifyEndPoint + _configuration.PrivacyPolicySimulator;
 
         #endregion URLS
 

@@ -211,7 +211,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
         /// Built by plain concatenation, so the two configuration values must join without a
         /// missing or doubled separator.
         /// </summary>
-        public string TermsAndConditionsUrl => _configuration.StaticContentVlgNotifyEndPoint + _configuration.PrivacyPolicySimulator;
+        public string TermsAndConditionsUrl => _configuration.StaticContentSolbenexNotifyEndPoint + _configuration.PrivacyPolicySimulator;
 
         /// <summary>
         /// Each read of these properties builds a new command instance.

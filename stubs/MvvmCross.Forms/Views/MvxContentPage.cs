@@ -58,6 +58,9 @@ namespace MvvmCross.Forms.Views
                 _bindingContext.DataContext = base.BindingContext;
             }
             base.OnBindingContextChanged();
+            // ViewModel is read from the binding context, so bindings on it
+            // ({x:Reference This}, Path=ViewModel) must hear of the change.
+            OnPropertyChanged(nameof(ViewModel));
         }
 
         protected override void OnAppearing()

@@ -1,13 +1,13 @@
+using Gardaria.Employee.Entities.DataModel.Base;
+
 namespace WelsaLin.Domain.LineCheck.ValueObject
 {
     /// <summary>
     /// One possible rating of a line-check question (e.g. code "Y" or "N"); Pressed marks the one
-    /// chosen in a report.
+    /// chosen in a report. Stored as a row keyed by the Id of its base entity.
     /// </summary>
-    public class LineCheckQualification
+    public class LineCheckQualification : BaseEntity
     {
-        public string Id { get; set; }
-
         public string Code { get; set; }
 
         public string Name { get; set; }

@@ -8,6 +8,26 @@ namespace Gardaria.Employee.Notify.Entities.DataModel.AdditionalCrew.Enum
         Pending = 1,
         Rejected,
         Approved,
-        Cancelled
+        Cancelled,
+
+        /// <summary>
+        /// A request waiting for a decision; the same value as Pending.
+        /// </summary>
+        Requested = Pending,
+
+        /// <summary>
+        /// A request that was approved; the same value as Approved.
+        /// </summary>
+        Accepted = Approved,
+
+        /// <summary>
+        /// A request whose approval stands; the same value as Approved.
+        /// </summary>
+        Confirmed = Approved,
+
+        /// <summary>
+        /// The same value as Cancelled.
+        /// </summary>
+        Canceled = Cancelled
     }
 }
