@@ -1,4 +1,3 @@
-using MvvmCross.Forms.Pages;
 using MvvmCross.Forms.Presenters;
 using MvvmCross.Forms.Presenters.Attributes;
 using MvvmCross.Forms.Views;

@@ -8,7 +8,6 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
     using System.Linq;
     using System.Threading.Tasks;
     using MvvmCross.Commands;
-    using MvvmCross.Plugin.Messenger;
     using Gardaria.Employee.Entities.Models;
     using Gardaria.Employee.MVVM.Models.Collections;
     using Gardaria.Employee.MVVM.Models.Utils;
