@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using Gardaria.Employee.Entities.DataModel.Crew;
 using Gardaria.Employee.Entities.DataModel.Users;
 using Gardaria.Employee.Entities.Enums;
 using Gardaria.Employee.Entities.Exceptions;

@@ -8,7 +8,6 @@ namespace Gardaria.Employee.Notify.BL.Management
 	using Gardaria.Employee.Notify.BL.IManagement;
 	using Gardaria.Employee.Notify.DL.IRepository;
 	using Gardaria.Employee.Notify.Entities.DataModel;
-	using WelsaLin.Domain.Common.ValueObject.MediaServices;
 
 	public class ManagementReportHistory : ManagementNotifyBase, IManagementReportHistory
     {

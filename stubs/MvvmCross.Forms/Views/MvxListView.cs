@@ -1,4 +1,5 @@
 // Stand-in for MvvmCross.Forms: a ListView that runs a command for the tapped item.
+using System.Reflection;
 using System.Windows.Input;
 using Xamarin.Forms;
 
@@ -12,6 +13,8 @@ namespace MvvmCross.Forms.Views
         public static readonly BindableProperty ItemClickProperty =
             BindableProperty.Create(nameof(ItemClick), typeof(ICommand), typeof(MvxListView));
 
+        private static readonly PropertyInfo _listViewCachingStrategy = typeof(ListView).GetProperty(nameof(ListView.CachingStrategy));
+
         public MvxListView()
         {
             ItemTapped += OnItemTapped;
@@ -21,6 +24,16 @@ namespace MvvmCross.Forms.Views
             : base(cachingStrategy)
         {
             ItemTapped += OnItemTapped;
+        }
+
+        /// <summary>
+        /// CachingStrategy="..." in XAML: XamlC passes it to the constructor; the runtime XAML
+        /// loader sets it here, which stores it where the ListView constructor would have.
+        /// </summary>
+        public new ListViewCachingStrategy CachingStrategy
+        {
+            get => base.CachingStrategy;
+            set => _listViewCachingStrategy.SetValue(this, value);
         }
 
         public ICommand ItemClick
