@@ -1900,6 +1900,87 @@ namespace Gardaria.Employee.Notify.Resources {
             }
         }
         
+        /// <summary>
+        ///   Looks up a localized string similar to No s&apos;ha pogut enviar el report per correu electrònic. Es tornarà a provar més tard.
+        /// </summary>
+        public static string Report_SendByMail_Deferred {
+            get {
+                return ResourceManager.GetString("Report_SendByMail_Deferred", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Report {0} - Tripulant {1} - Error {2}.
+        /// </summary>
+        public static string Report_SendByMail_GenericSubject {
+            get {
+                return ResourceManager.GetString("Report_SendByMail_GenericSubject", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Report {0} - Tripulant {1} - Error {2} - Temps màxim d&apos;enviament superat.
+        /// </summary>
+        public static string Report_SendByMail_SubjectExceededTime {
+            get {
+                return ResourceManager.GetString("Report_SendByMail_SubjectExceededTime", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Report enviat per correu electrònic.
+        /// </summary>
+        public static string Report_SendByMail_Success {
+            get {
+                return ResourceManager.GetString("Report_SendByMail_Success", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Report enviat correctament.
+        /// </summary>
+        public static string Report_Sent {
+            get {
+                return ResourceManager.GetString("Report_Sent", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No s&apos;ha pogut enviar el report. S&apos;enviarà per correu electrònic més tard.
+        /// </summary>
+        public static string Report_Sent_Error_ByEmailDeferred {
+            get {
+                return ResourceManager.GetString("Report_Sent_Error_ByEmailDeferred", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No s&apos;ha pogut enviar el report. Torna-ho a provar més tard.
+        /// </summary>
+        public static string Report_Sent_Error_Generic {
+            get {
+                return ResourceManager.GetString("Report_Sent_Error_Generic", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to El servei no està disponible en aquest moment. Torna-ho a provar més tard.
+        /// </summary>
+        public static string Report_Sent_Error_ServiceUnavailable {
+            get {
+                return ResourceManager.GetString("Report_Sent_Error_ServiceUnavailable", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Report enviat correctament el {0}.
+        /// </summary>
+        public static string Report_Sent_Notification {
+            get {
+                return ResourceManager.GetString("Report_Sent_Notification", resourceCulture);
+            }
+        }
+        
         public static string RequestReportAssistanceToCrewControl {
             get {
                 return ResourceManager.GetString("RequestReportAssistanceToCrewControl", resourceCulture);
@@ -1921,6 +2002,24 @@ namespace Gardaria.Employee.Notify.Resources {
         public static string ResumModifiedDown {
             get {
                 return ResourceManager.GetString("ResumModifiedDown", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No s&apos;han pogut obtenir les fotos de la tripulació: {0}.
+        /// </summary>
+        public static string Scheduler_FlightEvent_PhotoApi_Error_Msg {
+            get {
+                return ResourceManager.GetString("Scheduler_FlightEvent_PhotoApi_Error_Msg", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sense connexió no es poden obtenir les fotos de la tripulació.
+        /// </summary>
+        public static string Scheduler_FlightEvent_PhotoApi_NoConnection_Msg {
+            get {
+                return ResourceManager.GetString("Scheduler_FlightEvent_PhotoApi_NoConnection_Msg", resourceCulture);
             }
         }
     }

@@ -8,6 +8,11 @@ namespace Gardaria.Employee.Notify.Entities.DataModel.AdditionalCrew.Enum
         Open = 1,
         Closed,
         Completed,
-        Error
+        Error,
+
+        /// <summary>
+        /// A new request, still open to changes; the same value as Open.
+        /// </summary>
+        Available = Open
     }
 }

@@ -10,6 +10,11 @@ namespace Gardaria.Employee.Notify.Entities.DataModel.FlightReport.Enum
         Sent,
         Error,
         NotDelay,
-        Modified
+        Modified,
+
+        /// <summary>
+        /// A delay section still waiting for the crew's declaration; the same value as Pending.
+        /// </summary>
+        NoChange = Pending
     }
 }
