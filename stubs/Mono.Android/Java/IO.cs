@@ -78,4 +78,18 @@ namespace Java.IO
             base.Dispose(disposing);
         }
     }
+
+    public class IOException : Java.Lang.Exception
+    {
+        public IOException(string message) : base(message)
+        {
+        }
+    }
+
+    public class FileNotFoundException : IOException
+    {
+        public FileNotFoundException(string message) : base(message)
+        {
+        }
+    }
 }
