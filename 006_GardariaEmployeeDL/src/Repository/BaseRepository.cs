@@ -33,9 +33,8 @@ namespace Gardaria.Employee.DL.Repository
         {
             _factory = Mvx.IoCProvider.Resolve<ISqliteConnectionFactory>();
             var conn = _factory.GetAsyncConnection();
-            // The task is not awaited, so the table may still be in creation when the first query
-            // runs on a new connection.
-            conn.CreateTableAsync<T>();
+            // Waited for, so the table exists before the repository's first query runs.
+            conn.CreateTableAsync<T>().Wait();
         }
 
         /// <summary>

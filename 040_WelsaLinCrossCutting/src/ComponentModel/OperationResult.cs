@@ -53,5 +53,18 @@ namespace WelsaLin.CrossCutting.ComponentModel
         {
             return ClientResult.OperationResult<T>.Error(exception, traceError).ToFrameworkModel();
         }
+
+        /// <summary>
+        /// Attaches the given data to every error of this result, so a caller can see what the
+        /// failed operation was working on; returns this same result.
+        /// </summary>
+        public OperationResult<T> WithAdditionalData(object additionalData)
+        {
+            foreach (var error in Errors)
+            {
+                error.AdditionalData = additionalData;
+            }
+            return this;
+        }
     }
 }
