@@ -102,7 +102,7 @@ namespace Gardaria.Employee.StartUp.Services
 
 			// carck cabin tests to send
 			var carckTestsSendManagement = Mvx.IoCProvider.Resolve<WelsaLin.UseCases.CabinAnnualRouteCheck.SendPendingCarckEvaluationsApplicationService>();
-			var ccicTestsSendManagement = Mvx.IoCProvider.Resolve<WelsaLin.UseCases.CabinAnnualRouteCheck.SendPendingCcicEvaluationsApplicationService>();
+			var ccicTestsSendManagement = Mvx.IoCProvider.Resolve<WelsaLin.UseCases.CabinCrewImprovementCheck.SendPendingCcicEvaluationsApplicationService>();
 
 			// Order: cabin evaluations, emailed flight reports, forcing the last report, then the
 			// general pending queue.

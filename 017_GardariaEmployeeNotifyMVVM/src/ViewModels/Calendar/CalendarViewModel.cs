@@ -878,8 +878,8 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
             var tasks = await _getTasksByFilter.ExecuteAsync(
                 User.CrewData.CrewId.Yield(),
                 categories: Category.TaskDec.Yield(),
-                filters: flight.FlightNumber.ToString().Yield(),
-                lastTimeOfDeparture: flight.Flight.LastTimeOfDeparture ?? DateTime.UtcNow);
+                flightNumbers: flight.FlightNumber.ToString().Yield(),
+                endDate: flight.Flight.LastTimeOfDeparture ?? DateTime.UtcNow);
 
             if (!tasks.IsSuccess)
             {

@@ -8,7 +8,6 @@ using Gardaria.Employee.Staff.MVVM.ViewModels.Base;
 using Gardaria.Employee.Staff.BL.IManagement;
 using System.Threading.Tasks;
 using Gardaria.Employee.Staff.Entities.Enums;
-using Gardaria.Employee.Staff.BL.Managments;
 using Gardaria.Employee.Staff.Entities.DataModel.Holidays;
 using Gardaria.Employee.Staff.Holidays.Entities.Request;
 using Gardaria.Employee.Staff.Resources;
