@@ -462,7 +462,7 @@ namespace Backend
                     handover.AddFirst(new JProperty("Id", store.Next("handover")));
                     handover["_status"] = 1;
                     store.List("handover").Add(handover);
-                    return Json(Task(handover));
+                    return Json(HandoverTask(handover));
                 }
             });
 
@@ -471,7 +471,7 @@ namespace Backend
             control.MapGet("/handover/task/category/{categoryId:int}", (int categoryId) =>
             {
                 lock (store.Sync)
-                    return Json(Array(store.List("handover").Where(h => I(h, "CategoryId") == categoryId).Select(Task)));
+                    return Json(Array(store.List("handover").Where(h => I(h, "CategoryId") == categoryId).Select(HandoverTask)));
             });
 
             // Tasks of the listed crew, categories, flights and statuses that overlap the dates.
@@ -486,7 +486,7 @@ namespace Backend
                     return Json(Array(store.List("handover").Where(h => In(filter?["CrewIdList"], S(h, "CrewId")) && In(filter?["StatusList"], S(h, "_status"))
                             && In(filter?["CategoriesList"], S(h, "CategoryId")) && In(filter?["FlightNumberList"], S(h, "FlightNumber"))
                             && (Date(h, "StartDate") ?? DateTime.MinValue) <= end && (Date(h, "EndDate") ?? DateTime.MaxValue) >= begin)
-                        .Select(Task)));
+                        .Select(HandoverTask)));
                 }
             });
 
@@ -670,7 +670,8 @@ namespace Backend
         /// </summary>
         private static void Apply(JObject request, JToken update)
         {
-            if (Status(update) is var code and > 0)
+            var code = Status(update);
+            if (code > 0)
                 request["Status"] = StatusOf(code);
             if (code == Cancelled)
                 request["Process"] = Process(Closed);
@@ -691,7 +692,7 @@ namespace Backend
                 Notify.Find(store, Date(r, "FlightDate"), S(r, "FlightNumber"), S(r, "Departure"), null) is { } flight
                 && Notify.FlightCrew(store, flight).Any(m => I(m, "CrewId") == crewId));
 
-        private static JObject Task(JObject handover) => new()
+        private static JObject HandoverTask(JObject handover) => new()
         {
             ["Id"] = handover["Id"], ["Title"] = handover["Title"], ["TaskType"] = handover["TaskType"], ["Description"] = handover["Description"],
             ["Metadata"] = handover["Metadata"], ["FlightNumber"] = handover["FlightNumber"], ["StartDate"] = handover["StartDate"],
