@@ -1,0 +1,251 @@
+// Stand-in for the Android host (Mono.Android): Android.Widget containers — linear, frame and
+// relative layouts and scroll views, each making its own layout parameters for its children.
+using System;
+using System.Collections.Generic;
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Widget
+{
+    public enum Orientation
+    {
+        Horizontal = 0,
+        Vertical = 1,
+    }
+
+    public class LinearLayout : ViewGroup
+    {
+        public LinearLayout(Context context) : base(context)
+        {
+        }
+
+        public LinearLayout(Context context, IAttributeSet attrs) : this(context, attrs, 0)
+        {
+        }
+
+        public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs, defStyleAttr, 0)
+        {
+        }
+
+        public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
+        {
+            if (attrs != null)
+            {
+                var layout = new LayoutAttributes(context, attrs);
+                Orientation = layout.GetString("orientation") == "vertical" ? Orientation.Vertical : Orientation.Horizontal;
+                Gravity = layout.GetGravity("gravity") ?? Gravity;
+            }
+        }
+
+        protected LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public Orientation Orientation { get; set; } = Orientation.Horizontal;
+
+        public GravityFlags Gravity { get; private set; } = GravityFlags.Top | GravityFlags.Left;
+
+        public void SetGravity(GravityFlags gravity)
+        {
+            Gravity = gravity;
+            RequestLayout();
+        }
+
+        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams()
+        {
+            return Orientation == Orientation.Horizontal
+                ? new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent)
+                : new LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
+        }
+
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height)
+            {
+            }
+
+            public LayoutParams(int width, int height, float weight) : base(width, height)
+            {
+                Weight = weight;
+            }
+
+            public LayoutParams(ViewGroup.LayoutParams source) : base(source)
+            {
+                if (source is LayoutParams linear)
+                {
+                    Weight = linear.Weight;
+                    Gravity = linear.Gravity;
+                }
+            }
+
+            public LayoutParams(Context context, IAttributeSet attrs) : base(context, attrs)
+            {
+                var layout = new LayoutAttributes(context, attrs);
+                Weight = layout.GetFloat("layout_weight", 0f);
+                Gravity = layout.GetGravity("layout_gravity") ?? Gravity;
+            }
+
+            public float Weight { get; set; }
+
+            public GravityFlags Gravity { get; set; } = GravityFlags.NoGravity;
+        }
+    }
+
+    public class FrameLayout : ViewGroup
+    {
+        public FrameLayout(Context context) : base(context)
+        {
+        }
+
+        public FrameLayout(Context context, IAttributeSet attrs) : this(context, attrs, 0)
+        {
+        }
+
+        public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs, defStyleAttr, 0)
+        {
+        }
+
+        public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
+        {
+        }
+
+        protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.MatchParent, LayoutParams.MatchParent);
+
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height)
+            {
+            }
+
+            public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height)
+            {
+                Gravity = gravity;
+            }
+
+            public LayoutParams(ViewGroup.LayoutParams source) : base(source)
+            {
+                if (source is LayoutParams frame)
+                {
+                    Gravity = frame.Gravity;
+                }
+            }
+
+            public LayoutParams(Context context, IAttributeSet attrs) : base(context, attrs)
+            {
+                Gravity = new LayoutAttributes(context, attrs).GetGravity("layout_gravity") ?? Gravity;
+            }
+
+            public GravityFlags Gravity { get; set; } = GravityFlags.NoGravity;
+        }
+    }
+
+    public enum LayoutRules
+    {
+        LeftOf = 0,
+        RightOf = 1,
+        Above = 2,
+        Below = 3,
+        AlignParentLeft = 9,
+        AlignParentTop = 10,
+        AlignParentRight = 11,
+        AlignParentBottom = 12,
+        CenterInParent = 13,
+        CenterHorizontal = 14,
+        CenterVertical = 15,
+    }
+
+    public class RelativeLayout : ViewGroup
+    {
+        public RelativeLayout(Context context) : base(context)
+        {
+        }
+
+        public RelativeLayout(Context context, IAttributeSet attrs) : this(context, attrs, 0)
+        {
+        }
+
+        public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs, defStyleAttr, 0)
+        {
+        }
+
+        public RelativeLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
+        {
+        }
+
+        protected RelativeLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+
+        public new class LayoutParams : MarginLayoutParams
+        {
+            private readonly Dictionary<LayoutRules, int> _rules = new Dictionary<LayoutRules, int>();
+
+            public LayoutParams(int width, int height) : base(width, height)
+            {
+            }
+
+            public LayoutParams(Context context, IAttributeSet attrs) : base(context, attrs)
+            {
+            }
+
+            /// <summary>
+            /// The rules and their anchors (-1 for a rule about the parent).
+            /// </summary>
+            public IReadOnlyDictionary<LayoutRules, int> Rules => _rules;
+
+            public void AddRule(LayoutRules verb) => _rules[verb] = -1;
+
+            public void AddRule(LayoutRules verb, int subject) => _rules[verb] = subject;
+
+            public void RemoveRule(LayoutRules verb) => _rules.Remove(verb);
+        }
+    }
+
+    /// <summary>
+    /// A frame whose one child can be taller than the frame; the scroll position is kept.
+    /// </summary>
+    public class ScrollView : FrameLayout
+    {
+        public ScrollView(Context context) : base(context)
+        {
+        }
+
+        public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
+        {
+        }
+
+        protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public int ScrollY { get; private set; }
+
+        public void ScrollTo(int x, int y) => ScrollY = Math.Max(0, y);
+
+        public override void AddView(View child, int index, ViewGroup.LayoutParams @params)
+        {
+            if (ChildCount > 0)
+            {
+                throw new Java.Lang.RuntimeException("ScrollView can host only one direct child");
+            }
+
+            base.AddView(child, index, @params);
+        }
+    }
+}
