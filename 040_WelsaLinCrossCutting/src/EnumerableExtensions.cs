@@ -42,6 +42,23 @@ namespace WelsaLin.CrossCutting
         }
 
         /// <summary>
+        /// Position of the first element that matches the predicate, or -1 when none does.
+        /// </summary>
+        public static int IndexOf<T>(this IEnumerable<T> source, Func<T, bool> predicate)
+        {
+            var index = 0;
+            foreach (var item in source)
+            {
+                if (predicate(item))
+                {
+                    return index;
+                }
+                index++;
+            }
+            return -1;
+        }
+
+        /// <summary>
         /// A sequence of clones of the elements; it is deferred, so each enumeration clones again.
         /// </summary>
         public static IEnumerable<T> Clone<T>(this IEnumerable<T> collection)

@@ -109,7 +109,7 @@ namespace Backend
         /// </summary>
         public static int Port(string[] args)
         {
-            var index = Array.IndexOf(args, "--port");
+            var index = System.Array.IndexOf(args, "--port");
             var text = index >= 0 && index + 1 < args.Length ? args[index + 1]
                 : Environment.GetEnvironmentVariable("GARDARIA_BACKEND_PORT");
             return int.Parse(string.IsNullOrWhiteSpace(text) ? DefaultPort : text);

@@ -54,8 +54,8 @@ namespace Backend
 
             // Uploaded files (report attachments, signatures, the app's database): the reply is
             // the id the file is kept under.
-            v1.MapPost("/files", (HttpContext c) => Upload(store, c, Guid.NewGuid().ToString()));
-            v1.MapPost("/files/{id}", (HttpContext c, string id) => Upload(store, c, id));
+            v1.MapPost("/files", async (HttpContext c) => await Upload(store, c, Guid.NewGuid().ToString()));
+            v1.MapPost("/files/{id}", async (HttpContext c, string id) => await Upload(store, c, id));
 
             v1.MapPost("/crew-checkin-delay", async (HttpContext c) =>
             {

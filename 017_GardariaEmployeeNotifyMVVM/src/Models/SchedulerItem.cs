@@ -4,7 +4,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Gardaria.Employee.Entities.Common.DataModelApp;
 using Gardaria.Employee.Notify.MVVM.Models.Enums;
 using Gardaria.Employee.Notify.Services.IServices;
 

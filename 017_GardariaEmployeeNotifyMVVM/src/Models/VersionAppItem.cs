@@ -1,6 +1,5 @@
 using MvvmCross.ViewModels;
 using System;
-using Gardaria.Employee.Notify.Entities.DataModel.MyInfo;
 
 namespace Gardaria.Employee.Notify.MVVM.Models
 {

@@ -9,7 +9,6 @@ using Gardaria.Employee.MVVM.ViewModels.Base.New;
 using Gardaria.Employee.Notify.BL.IManagement;
 using Gardaria.Employee.Notify.Entities.DataModel.AdditionalCrew;
 using Gardaria.Employee.Notify.MVVM.Extensions;
-using Gardaria.Employee.Notify.MVVM.ViewModels.NotifyAircraft;
 using Gardaria.Employee.Notify.Resources;
 using Gardaria.Employee.Services.IModels;
 using Gardaria.Employee.Services.IServices;

@@ -19,6 +19,7 @@ using Gardaria.Employee.MVVM.ViewModels.Base.New;
 using Gardaria.Employee.Notify.MVVM.Extensions;
 using Gardaria.Employee.Notify.MVVM.Models;
 using Gardaria.Employee.Notify.MVVM.Models.AdditionalCrew;
+using AdditionalCrew = Gardaria.Employee.Notify.Entities.DataModel.AdditionalCrew.AdditionalCrew;
 using Gardaria.Employee.Notify.MVVM.Extensions;
 using Gardaria.Employee.Notify.Resources;
 using Gardaria.Employee.Notify.Services.IServices;
@@ -155,7 +156,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             // Configuration and seats may come from local storage, so this check runs with
             // isApiCall false. The list load below checks again with isApiCall true before it
             // calls the API.
-            if (!await CheckConnection(isApiCall: false, showDialogToastMessage: true, retryAuthentication: true))
+            if (!await CheckConnection(hasToShowDialog: true))
             {
                 return;
             }
@@ -202,16 +203,16 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             {
                 SnackBarService.ShowSnack(
                     message: AppResources.SnackBar_Generic_Error,
-                    snackBarActionsAction: null,
-                    snackbarActionsText: null,
-                    snackBarActionsTextColor: Color.FromRgb(210, 70, 12),
-                    textSize: 12,
-                    heightRequest: 51,
-                    marginLeft: 20,
-                    marginBottom: 20,
-                    marginRight: 20,
-                    typeFace: TypeFaceStyleEnum.SemiBold,
-                    snackBarType: AnimationsEnum.NotAnimatedWithLongText);
+                    action: null,
+                    textButton: null,
+                    snackColor: Color.FromRgb(210, 70, 12),
+                    fontSize: 12,
+                    height: 51,
+                    left: 20,
+                    bottom: 20,
+                    right: 20,
+                    typeFaceStyle: TypeFaceStyleEnum.SemiBold,
+                    animationType: AnimationsEnum.NotAnimatedWithLongText);
             }
         }
 
@@ -220,7 +221,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
         /// </summary>
         private async Task LoadListAsync()
         {
-            if (!await CheckConnection(isApiCall: true, showDialogToastMessage: true, retryAuthentication: false))
+            if (!await CheckConnection(hasToShowDialog: true))
             {
                 return;
             }
@@ -241,16 +242,16 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             {
                 SnackBarService.ShowSnack(
                     message: AppResources.SnackBar_Generic_Error,
-                    snackBarActionsAction: null,
-                    snackbarActionsText: null,
-                    snackBarActionsTextColor: Color.FromRgb(210, 70, 12),
-                    textSize: 12,
-                    heightRequest: 51,
-                    marginLeft: 20,
-                    marginBottom: 20,
-                    marginRight: 20,
-                    typeFace: TypeFaceStyleEnum.SemiBold,
-                    snackBarType: AnimationsEnum.NotAnimatedWithLongText);
+                    action: null,
+                    textButton: null,
+                    snackColor: Color.FromRgb(210, 70, 12),
+                    fontSize: 12,
+                    height: 51,
+                    left: 20,
+                    bottom: 20,
+                    right: 20,
+                    typeFaceStyle: TypeFaceStyleEnum.SemiBold,
+                    animationType: AnimationsEnum.NotAnimatedWithLongText);
             }
         }
 
@@ -278,14 +279,14 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                     item.LegCode,
                     item.DepartureAirport
                 }).Select(item => new ObservableGroupCollection<KeyFlightAdditionalCrew, AdditionalCrew>(
-                        item: new KeyFlightAdditionalCrew
+                        key: new KeyFlightAdditionalCrew
                         {
                             FlightDate = item.Key.Date,
                             FlightNumber = item.Key.FlightNumber,
                             LegCode = item.Key.LegCode,
                             DepartureAirport = item.Key.DepartureAirport
                         },
-                        list: item.ToList())).ToMvxObservableCollection();
+                        collection: item.ToList())).ToMvxObservableCollection();
         }
 
         private void ShowBottomDialogStatus(AdditionalCrew additionalCrew)
@@ -314,7 +315,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
         /// </summary>
         public async Task ChangeStatusAsync(AdditionalCrew additionalCrew, AdditionalCrewStatusEnum statusToChange)
         {
-            if (!await CheckConnection(isApiCall: true, showDialogToastMessage: true, retryAuthentication: false))
+            if (!await CheckConnection(hasToShowDialog: true))
             {
                 return;
             }
@@ -330,16 +331,16 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
 
                 SnackBarService.ShowSnack(
                   message: statusToChange == AdditionalCrewStatusEnum.Approved ? AppResources.AdditionalCrewManagement_ApprovalConfirmed : AppResources.AdditionalCrewManagement_RejectionConfirmed,
-                  snackBarActionsAction: null,
-                  snackbarActionsText: null,
-                  snackBarActionsTextColor: null,
-                  textSize: 12,
-                  heightRequest: 51,
-                  marginLeft: 20,
-                  marginBottom: 20,
-                  marginRight: 20,
-                  typeFace: TypeFaceStyleEnum.SemiBold,
-                  snackBarType: AnimationsEnum.NotAnimatedWithLongText);
+                  action: null,
+                  textButton: null,
+                  snackColor: null,
+                  fontSize: 12,
+                  height: 51,
+                  left: 20,
+                  bottom: 20,
+                  right: 20,
+                  typeFaceStyle: TypeFaceStyleEnum.SemiBold,
+                  animationType: AnimationsEnum.NotAnimatedWithLongText);
             }
             catch (Exception e)
             {
@@ -372,16 +373,16 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 {
                     SnackBarService.ShowSnack(
                       message: AppResources.SnackBar_Generic_Error,
-                      snackBarActionsAction: null,
-                      snackbarActionsText: null,
-                      snackBarActionsTextColor: Color.FromRgb(210, 70, 12),
-                      textSize: 12,
-                      heightRequest: 51,
-                      marginLeft: 20,
-                      marginBottom: 20,
-                      marginRight: 20,
-                      typeFace: TypeFaceStyleEnum.SemiBold,
-                      snackBarType: AnimationsEnum.NotAnimatedWithLongText);
+                      action: null,
+                      textButton: null,
+                      snackColor: Color.FromRgb(210, 70, 12),
+                      fontSize: 12,
+                      height: 51,
+                      left: 20,
+                      bottom: 20,
+                      right: 20,
+                      typeFaceStyle: TypeFaceStyleEnum.SemiBold,
+                      animationType: AnimationsEnum.NotAnimatedWithLongText);
                 }
             }
             finally
@@ -396,7 +397,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
         /// </summary>
         private async Task AssignSeatAsync(AdditionalCrew additionalCrew, AdditionalCrewSeat seat)
         {
-            if (!await CheckConnection(isApiCall: true, showDialogToastMessage: true, retryAuthentication: false))
+            if (!await CheckConnection(hasToShowDialog: true))
             {
                 return;
             }
@@ -411,16 +412,16 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 SnackBarService.ShowSnack(
                    message: seat == null ? AppResources.AdditionalCrewManagement_SeatNotAllocated
                         : AppResources.AdditionalCrewManagement_SeatAllocated,
-                   snackBarActionsAction: null,
-                   snackbarActionsText: null,
-                   snackBarActionsTextColor: null,
-                   textSize: 12,
-                   heightRequest: 51,
-                   marginLeft: 20,
-                   marginBottom: 20,
-                   marginRight: 20,
-                   typeFace: TypeFaceStyleEnum.SemiBold,
-                   snackBarType: AnimationsEnum.NotAnimatedWithLongText);
+                   action: null,
+                   textButton: null,
+                   snackColor: null,
+                   fontSize: 12,
+                   height: 51,
+                   left: 20,
+                   bottom: 20,
+                   right: 20,
+                   typeFaceStyle: TypeFaceStyleEnum.SemiBold,
+                   animationType: AnimationsEnum.NotAnimatedWithLongText);
             }
             catch (Exception e)
             {
@@ -440,16 +441,16 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 {
                     SnackBarService.ShowSnack(
                       message: AppResources.SnackBar_Generic_Error,
-                      snackBarActionsAction: null,
-                      snackbarActionsText: null,
-                      snackBarActionsTextColor: Color.FromRgb(210, 70, 12),
-                      textSize: 12,
-                      heightRequest: 51,
-                      marginLeft: 20,
-                      marginBottom: 20,
-                      marginRight: 20,
-                      typeFace: TypeFaceStyleEnum.SemiBold,
-                      snackBarType: AnimationsEnum.NotAnimatedWithLongText);
+                      action: null,
+                      textButton: null,
+                      snackColor: Color.FromRgb(210, 70, 12),
+                      fontSize: 12,
+                      height: 51,
+                      left: 20,
+                      bottom: 20,
+                      right: 20,
+                      typeFaceStyle: TypeFaceStyleEnum.SemiBold,
+                      animationType: AnimationsEnum.NotAnimatedWithLongText);
                 }
             }
             finally

@@ -148,7 +148,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
         {
             // With no connection this returns early. HasErrors, AdditionalCrew and the rules keep
             // whatever values they had before.
-            if (!await CheckConnection(hasToShowDialog: false, showToast: true, checkOnlyNotifyApi: true)) return;
+            if (!await CheckConnection(hasToShowDialog: false, showSnackBar: true)) return;
 
             try
             {
@@ -179,7 +179,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             }
             catch
             {
-                SnackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, aditionalLabelHeigth: 51, font: TypeFaceStyleEnum.Bold, textColor: Color.FromRgb(210, 70, 12));
+                SnackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, height: 51, typeFaceStyle: TypeFaceStyleEnum.Bold, snackColor: Color.FromRgb(210, 70, 12));
             }
         }
 
@@ -201,7 +201,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
         {
             // Unlike the refresh, this check shows a dialog and also covers APIs other than the
             // notify API.
-            if (await CheckConnection(hasToShowDialog:true, showToast:true, checkOnlyNotifyApi:false))
+            if (await CheckConnection(hasToShowDialog:true, showSnackBar:true))
             {
                 if (this.AdditionalCrew.IsValid())
                 {
@@ -266,7 +266,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                                                                          AppResources.DisplayAlert_Default_Button_OK);
                                 break;
                             default:
-                                SnackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, aditionalLabelHeigth: 51, font: TypeFaceStyleEnum.Bold, textColor: Color.FromRgb(210, 70, 12));
+                                SnackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, height: 51, typeFaceStyle: TypeFaceStyleEnum.Bold, snackColor: Color.FromRgb(210, 70, 12));
                                 break;
                         }
                     }
@@ -274,12 +274,12 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                     {
                         IsBusy = false;
 
-                        SnackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, aditionalLabelHeigth: 51, font: TypeFaceStyleEnum.Bold, textColor: Color.FromRgb(210, 70, 12));
+                        SnackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, height: 51, typeFaceStyle: TypeFaceStyleEnum.Bold, snackColor: Color.FromRgb(210, 70, 12));
                     }
                 }
                 else
                 {
-                    SnackBarService.ShowSnack(AppResources.Reports_Validation_Error_Message_Generic, aditionalLabelHeigth: 51, font: TypeFaceStyleEnum.Bold, textColor: Color.FromRgb(210, 70, 12));
+                    SnackBarService.ShowSnack(AppResources.Reports_Validation_Error_Message_Generic, height: 51, typeFaceStyle: TypeFaceStyleEnum.Bold, snackColor: Color.FromRgb(210, 70, 12));
                 }
             }
         }

@@ -179,7 +179,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             {
                 SnackBarService.ShowSnack(
                     AppResources.Reports_Validation_Error_Message_Generic,
-                    messageColor: Color.FromRgb(210, 70, 12));
+                    snackColor: Color.FromRgb(210, 70, 12));
             }
             else if (DutyTimeExceedance.DepartureTime.Value < DutyTimeExceedance.ArrivalTime.Value)
             {

@@ -9,7 +9,6 @@ using Gardaria.Employee.Notify.MVVM.Extensions;
 using Gardaria.Employee.Notify.MVVM.IViewModels;
 using Gardaria.Employee.Notify.MVVM.Utils;
 using Gardaria.Employee.Notify.Resources;
-using Gardaria.Employee.Notify.Services.IService;
 using Gardaria.Employee.Services.IServices;
 using System.Linq;
 using Gardaria.Employee.MVVM.ViewModels.Base;

@@ -87,7 +87,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 IsPermissionsLoaded = await LoadNotifyPermissionsAsync();
                 if (!IsPermissionsLoaded)
                 {
-                    _snackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, backgroundColor: Xamarin.Forms.Color.FromRgb(210, 70, 12));
+                    _snackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, snackColor: Xamarin.Forms.Color.FromRgb(210, 70, 12));
                     return;
                 }
                 // Runs only once permissions loaded, with the permissions of the profile current
@@ -96,7 +96,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             }
             catch (Exception ex)
             {
-                _snackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, backgroundColor: Xamarin.Forms.Color.FromRgb(210, 70, 12));
+                _snackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, snackColor: Xamarin.Forms.Color.FromRgb(210, 70, 12));
             }
         }
 

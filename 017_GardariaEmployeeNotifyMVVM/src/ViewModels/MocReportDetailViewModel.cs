@@ -13,7 +13,6 @@ using Gardaria.Employee.MVVM.Validation.Rules;
 using Gardaria.Employee.MVVM.ViewModels.Base.New;
 using Gardaria.Employee.Notify.BL.IManagement;
 using Gardaria.Employee.Notify.Entities.DataModel;
-using Gardaria.Employee.Notify.Entities.DataModel.RequestModel;
 using Gardaria.Employee.Notify.MVVM.Extensions;
 using Gardaria.Employee.Notify.Resources;
 using Gardaria.Employee.Services.Extensions;

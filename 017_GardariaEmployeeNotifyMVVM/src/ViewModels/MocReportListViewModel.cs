@@ -6,7 +6,6 @@ using Gardaria.Employee.Entities.Models;
 using Gardaria.Employee.MVVM.ViewModels.Base.New;
 using Gardaria.Employee.Notify.BL.IManagement;
 using Gardaria.Employee.Notify.Entities.DataModel;
-using Gardaria.Employee.Notify.Entities.DataModel.RequestModel;
 using Gardaria.Employee.Notify.Resources;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Services.Models;
@@ -132,7 +131,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             catch (System.Exception)
             {
                 SnackBarService.ShowSnack("Unable to get incidents. Please retry later.", null, null,
-                    null, Color.FromRgb(210, 70, 12), snackDuration: 80);
+                    null, Color.FromRgb(210, 70, 12), bottom: 80);
                 Reports = null;
             }
 

@@ -211,7 +211,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             }
             catch
             {
-                SnackBarService.ShowSnack(AppResources.GetEstimatedWaitingTimeError, null, snackBarType: Color.FromRgb(210, 70, 12));
+                SnackBarService.ShowSnack(AppResources.GetEstimatedWaitingTimeError, null, snackColor: Color.FromRgb(210, 70, 12));
                 WaitingTimeError = true;
                 EstimatedWaitingTime = null;
             }
@@ -304,14 +304,14 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             // offline. Every early return must reset IsBusy, or the busy overlay stays up.
             if (!Report.Validate())
             {
-                SnackBarService.ShowSnack(AppResources.Reports_Error_Message_Generic, null, snackBarType: Color.FromRgb(210, 70, 12));
+                SnackBarService.ShowSnack(AppResources.Reports_Error_Message_Generic, null, snackColor: Color.FromRgb(210, 70, 12));
                 IsBusy = false;
                 return;
             }
 
             if (!ConnectionService.IsConnected())
             {
-                SnackBarService.ShowSnack(AppResources.ManagementLogin_Error_NoInternetConnection, null, snackBarType: Color.FromRgb(210, 70, 12));
+                SnackBarService.ShowSnack(AppResources.ManagementLogin_Error_NoInternetConnection, null, snackColor: Color.FromRgb(210, 70, 12));
                 IsBusy = false;
                 return;
             }

@@ -331,7 +331,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             }
             catch (Exception)
             {
-                SnackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, backgroundColor: Xamarin.Forms.Color.FromRgb(210, 70, 12));
+                SnackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, snackColor: Xamarin.Forms.Color.FromRgb(210, 70, 12));
             }
         }
 

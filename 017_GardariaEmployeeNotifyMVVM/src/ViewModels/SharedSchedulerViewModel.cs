@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using WelsaLin.Domain.Common.ValueObject;
-using WelsaLin.Services.Common;
 using Gardaria.Employee.MVVM.Models;
 using Gardaria.Employee.Notify.Entities.DataModel;
 using Gardaria.Employee.Notify.MVVM.Extensions;
@@ -573,7 +572,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
 
         private void ShowProceduresErrorSnackBar()
         {
-            SnackBarService.ShowSnack(AppResources.Procedures_Error, null, null, color: Color.FromRgb(210, 70, 12), margin: 80);
+            SnackBarService.ShowSnack(AppResources.Procedures_Error, null, null, snackColor: Color.FromRgb(210, 70, 12), bottom: 80);
         }
 
         #endregion

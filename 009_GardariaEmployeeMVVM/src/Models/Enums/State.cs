@@ -7,6 +7,11 @@ namespace Gardaria.Employee.MVVM.Models.Enums
     {
         Pending,
         Completed,
-        Error
+        Error,
+        /// <summary>
+        /// Names the cabin crew improvement check uses for the same states.
+        /// </summary>
+        Invalid = Error,
+        Ongoing = Pending
     }
 }

@@ -15,5 +15,14 @@ namespace Gardaria.Employee.MVVM.Validation.Rules
 		}
 
         public string ValidationMessage { get; set; }
+
+		/// <summary>
+		/// An empty value, or no minimum, passes; otherwise both must read as numbers (a decimal comma
+		/// is accepted) or both as dates, and the value must be at least the minimum.
+		/// </summary>
+		public bool Check(T value)
+		{
+			return BoundValueComparer.IsWithinBound(value, _minValue, (valueToCheck, bound) => bound.CompareTo(valueToCheck) <= 0);
+		}
 	}
 }

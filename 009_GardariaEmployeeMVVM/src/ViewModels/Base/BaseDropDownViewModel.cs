@@ -1,11 +1,9 @@
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
-using Gardaria.Employee.BL.Interfaces;
 using Gardaria.Employee.BL.IManagement;
 using Gardaria.Employee.Entities.Enums;
 using Gardaria.Employee.MVVM.IViewModels.News;
 using Gardaria.Employee.Resources;
-using Gardaria.Employee.Staff.BL.API;
 using Gardaria.Employee.Services.IServices;
 
 namespace Gardaria.Employee.MVVM.ViewModels.Base

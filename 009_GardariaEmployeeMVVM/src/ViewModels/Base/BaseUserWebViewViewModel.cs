@@ -6,7 +6,6 @@ using Gardaria.Employee.Entities.DataModel;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Gardaria.Employee.Services.Models;
 using Gardaria.Employee.Entities.Enums;
-using Gardaria.Employee.MVVM.ViewModels.Tools;
 using Newtonsoft.Json;
 using System.IO;
 using MvvmCross.ViewModels;

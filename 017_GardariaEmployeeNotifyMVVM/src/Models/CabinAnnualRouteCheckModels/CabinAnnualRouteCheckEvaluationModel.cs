@@ -54,7 +54,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.CabinAnnualRouteCheckModels
         {
             // This is the competence section found by its code. Its subsections become the grouped
             // questions shown for evaluation.
-            CompetencesQuestions = sections.FirstOrDefault(s => s.Code == EvaluationCompetencesCode).ToGroupQuestionModel().SubSections;
+            CompetencesQuestions = sections.FirstOrDefault(s => s.Code == EvaluationCompetencesCode).SubSections.ToGroupQuestionModel();
         }
 
         public void CheckCompetencesStatus()

@@ -11,8 +11,6 @@ using Gardaria.Employee.Services.Validation;
 using WelsaLin.Domain.Calendar.ValueObject.Activities.Flight;
 using WelsaLin.Domain.Common.ValueObject;
 using WelsaLin.Domain.Flights.ValueObject.Base;
-using WelsaLin.Domain.Flights.ValueObject.OperationalFlights;
-using WelsaLin.Domain.Flights.ValueObject.OperationalFlights.Type;
 
 namespace Gardaria.Employee.Notify.MVVM.Models.CabinAnnualRouteCheckModels
 {

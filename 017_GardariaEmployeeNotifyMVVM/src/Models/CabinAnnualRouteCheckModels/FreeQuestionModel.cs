@@ -1,6 +1,5 @@
 using MvvmCross.ViewModels;
 
-using Gardaria.Employee.Entities.Interfaces;
 using Gardaria.Employee.Services.Validation;
 
 using WelsaLin.Domain.CabinAnnualRouteCheck.ValueObject;

@@ -4,7 +4,6 @@ using System.Linq;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using WelsaLin.CrossCutting;
-using Gardaria.Employee.Entities.Interfaces;
 using Gardaria.Employee.MVVM.Validation.Rules;
 using Gardaria.Employee.Notify.Resources;
 using Gardaria.Employee.Services.Validation;

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Gardaria.Employee.Notify.MVVM.Extensions;
 using Gardaria.Employee.Notify.MVVM.Models.CabinAnnualRouteCheckModels;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Reports.CabinAnnualRouteCheck;
 using WelsaLin.Domain.CabinAnnualRouteCheck.ValueObject;
-using WelsaLin.Domain.Person.ValueObject.Crew;
 
 namespace Gardaria.Employee.Notify.MVVM.Models.CabinAnnualRouteCheckModels
 {

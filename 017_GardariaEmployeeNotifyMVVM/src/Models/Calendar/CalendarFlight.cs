@@ -5,6 +5,7 @@ using WelsaLin.Domain.Flights.ValueObject.Base;
 using Gardaria.Employee.Entities.DataModel.Users;
 using WelsaLin.Domain.Handover.ValueObject;
 using WelsaLin.Domain.Handover.Enum;
+using Category = WelsaLin.Domain.Handover.Enum.Category;
 
 namespace Gardaria.Employee.Notify.MVVM.Models.Calendar
 {

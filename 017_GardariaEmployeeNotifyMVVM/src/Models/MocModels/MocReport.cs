@@ -2,9 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using MvvmCross.ViewModels;
 using Gardaria.Employee.MVVM.Models.Utils;
-using Gardaria.Employee.MVVM.Resources.Properties;
 using Gardaria.Employee.Notify.MVVM.Models.MocModels;
-using WelsaLin.Domain.Calendar.Entities;
 
 namespace Gardaria.Employee.Notify.MVVM.Models.MocModels
 {

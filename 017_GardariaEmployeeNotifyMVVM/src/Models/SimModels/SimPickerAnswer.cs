@@ -1,5 +1,4 @@
 using MvvmCross.ViewModels;
-using WelsaLin.Domain.Calendar.ValueObject.SIM.Survey;
 
 namespace Gardaria.Employee.Notify.MVVM.Models.SimModels
 {

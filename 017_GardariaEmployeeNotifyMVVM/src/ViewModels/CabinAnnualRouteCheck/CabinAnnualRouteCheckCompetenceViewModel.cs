@@ -2,7 +2,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
-using Gardaria.Employee.MVVM.Interfaces.Base;
 using Gardaria.Employee.MVVM.ViewModels.Base.New;
 using Gardaria.Employee.Notify.MVVM.Models.CabinAnnualRouteCheckModels;
 using Gardaria.Employee.Notify.Resources;

@@ -8,7 +8,6 @@ using Gardaria.Employee.MVVM.ViewModels.Base.New;
 using Gardaria.Employee.Notify.MVVM.Extensions;
 using Gardaria.Employee.Notify.MVVM.Models.CabinAnnualRouteCheckModels;
 using Gardaria.Employee.Notify.Resources;
-using Gardaria.Employee.Services.Commands;
 using WelsaLin.Domain.Calendar.ValueObject.Activities.Flight;
 using WelsaLin.Domain.Common.ValueObject;
 using WelsaLin.UseCases.Common.Airports;

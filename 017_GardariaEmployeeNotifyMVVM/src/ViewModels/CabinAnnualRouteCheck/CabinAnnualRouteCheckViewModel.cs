@@ -88,7 +88,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.CabinAnnualRouteCheck
 
             WelsaLin.CrossCutting.ComponentModel.OperationResult<WelsaLin.Domain.Calendar.ValueObject.Base.Calendar> resCalendar = null;
 
-            if (await CheckConnection(showSnackAsToast: false))
+            if (await CheckConnection(showSnackBar: false))
             {
                 resCalendar = await _getCalendarDayFromApi.ExecuteAsync(DateSelected);
             }

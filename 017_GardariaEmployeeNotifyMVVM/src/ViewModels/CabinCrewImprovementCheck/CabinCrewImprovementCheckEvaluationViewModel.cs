@@ -135,7 +135,7 @@ public class CabinCrewImprovementCheckEvaluationViewModel : BaseViewModel, IMvxV
         IsBusy = true;
         // Offline, the evaluation is stored and the cron service sends it later; online it is sent
         // straight away.
-        if (!await CheckConnection(autoClose: false, returnIfDisconnected: false))
+        if (!await CheckConnection(hasToShowDialog: false))
         {
             var evaluation = CabinCrewImprovementCheckModels.ToEntity();
             await SaveInLocal(evaluation);

@@ -16,17 +16,16 @@ using Gardaria.Employee.Notify.MVVM.IViewModels.Calendar;
 using Gardaria.Employee.Notify.MVVM.Mappers.Calendar;
 using Gardaria.Employee.Notify.MVVM.Models.Calendar;
 using Gardaria.Employee.Notify.MVVM.Models.Common;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Base;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.CheckInDelay;
 using Gardaria.Employee.Notify.MVVM.ViewModels.MedicalManagement;
 using Gardaria.Employee.Notify.Resources;
 using Gardaria.Employee.Notify.BL.IManagement;
 using Gardaria.Employee.Notify.MVVM.Extensions;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Base;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities;
 using Gardaria.Employee.Notify.Resources;
 using Gardaria.Employee.Resources;
+using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
 using Gardaria.Employee.Services;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Services.Models;
@@ -40,6 +39,7 @@ using WelsaLin.Domain.Calendar.ValueObject.Settings;
 using WelsaLin.Domain.Common.ValueObject;
 using WelsaLin.Domain.Flights.ValueObject.Base;
 using WelsaLin.Domain.Handover.Enum;
+using Category = WelsaLin.Domain.Handover.Enum.Category;
 using WelsaLin.Domain.Handover.ValueObject;
 using WelsaLin.Domain.MedicalManagement.ValueObject;
 using WelsaLin.Domain.Permissions.ValueObject;
@@ -310,7 +310,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
             var isConnected = await ConnectionService.IsApiNotifyVisible();
             if (!isConnected)
             {
-                SnackBarService.ShowSnack(AppResources.Error_Reload_Calendar_Connection, backgroundColor: _snackBarColor);
+                SnackBarService.ShowSnack(AppResources.Error_Reload_Calendar_Connection, snackColor: _snackBarColor);
                 return;
             }
             
@@ -406,7 +406,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
             try
             {
                 var isConnected =
-                    await CheckConnection(apiFieldService: false, apiExternalService: true, apiBackend: true);
+                    await CheckConnection(hasToShowDialog: false, translate: true, showSnackBar: true);
 
                 if (!isConnected)
                     return false;
@@ -415,7 +415,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
                 if (isNotValid)
                 {
                     SnackBarService.ShowSnack(AppResources.Reports_Validation_Error_Message_Generic,
-                        backgroundColor: Color.FromRgb(210, 70, 12));
+                        snackColor: Color.FromRgb(210, 70, 12));
                     return false;
                 }
 
@@ -423,7 +423,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
                 if (intervalBeginIsGreaterOrEqualToEnd)
                 {
                     SnackBarService.ShowSnack(AppResources.Error_DatesInvertedRange,
-                        backgroundColor: Color.FromRgb(210, 70, 12));
+                        snackColor: Color.FromRgb(210, 70, 12));
                     return false;
                 }
                 
@@ -435,7 +435,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
                             AppResources.Error_DatesBetweenRange, 
                             _minPdfDays.Days + 1,
                             _maxPdfDays.Days),
-                        backgroundColor: Color.FromRgb(210, 70, 12));
+                        snackColor: Color.FromRgb(210, 70, 12));
                     return false;
                 }
                 
@@ -503,7 +503,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
             var isConnected = await ConnectionService.IsApiNotifyVisible();
             if (!isConnected)
             {
-                SnackBarService.ShowSnack(AppResources.Signature_Checkin_NoConnection, backgroundColor: _snackBarColor);
+                SnackBarService.ShowSnack(AppResources.Signature_Checkin_NoConnection, snackColor: _snackBarColor);
                 return;
             }
 
@@ -544,13 +544,13 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
                                     ? responseCheckin.errorExplanationField
                                     : AppResources.Signature_Checkin_Failed;
 
-                                SnackBarService.ShowSnack(message, backgroundColor: _snackBarColor);
+                                SnackBarService.ShowSnack(message, snackColor: _snackBarColor);
                             }
                         }
                         else
                         {
                             FirebaseAnalyticsService.TrackNotifyErrorEvent("checkin_schedule", "Can not sign");
-                            SnackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, backgroundColor: Color.FromRgb(210, 70, 12));
+                            SnackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, snackColor: Color.FromRgb(210, 70, 12));
                         }
                     }
                 });
@@ -580,7 +580,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
                 IsBusyText = AppResources.Scheduler_Working_Label;
                 ChainResult resCalendar = default;
 
-                var hasConnection = await CheckConnection(apiFieldService: false, apiExternalService: true, apiBackend: true);
+                var hasConnection = await CheckConnection(hasToShowDialog: false, translate: true, showSnackBar: true);
                 if (hasConnection)
                 {
                     // The API is asked for the whole current month and the whole next month, in
@@ -690,7 +690,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
                         if (!isValid)
                         {
                             SnackBarService.ShowSnack(AppResources.Calendar_GroundTraining_Activity_NotValid,
-                                backgroundColor: _snackBarColor);
+                                snackColor: _snackBarColor);
                             return;
                         }
 
@@ -706,7 +706,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
                         if (!isValid)
                         {
                             SnackBarService.ShowSnack(AppResources.Calendar_Simulator_Activity_NotValid,
-                                backgroundColor: _snackBarColor);
+                                snackColor: _snackBarColor);
                             return;
                         }
 

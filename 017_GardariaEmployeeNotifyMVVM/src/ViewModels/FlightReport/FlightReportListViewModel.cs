@@ -252,14 +252,14 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport
 
 			SnackBarService.ShowSnack(
 				AppResources.SnackBar_Generic_Error,
-				backgroundColor: Color.FromRgb(210, 70, 12),
-				textColor: 12,
-				fontSize: 51f,
-				textMargin: 20f,
-				marginTop: 20f,
-				marginHorizontal: 80f,
-				fontFace: TypeFaceStyleEnum.SemiBold,
-				animation: AnimationsEnum.None);
+				snackColor: Color.FromRgb(210, 70, 12),
+				fontSize: 12,
+				height: 51f,
+				left: 20f,
+				right: 20f,
+				bottom: 80f,
+				typeFaceStyle: TypeFaceStyleEnum.SemiBold,
+				animationType: AnimationsEnum.None);
 
 			Trace.WriteLine(trace);
 		}

@@ -11,12 +11,9 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport
     using System.Collections.ObjectModel;
     using WelsaLin.Domain.Common.ValueObject;
     using WelsaLin.UseCases.Common.Airports;
-    using WelsaLin.UseCases.AirCrews.Messages.GetFlightDetails;
     using Resources;
     using System.Linq;
-    using Services.IServices;
     using Extensions;
-    using Services.Models;
     using Xamarin.Forms;
     using EmployeeResources = global::Gardaria.Employee.Resources.AppResources;
 
@@ -134,7 +131,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport
             {
                 this.IsBusy = false;
 
-                this.SnackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, color: Color.FromRgb(210, 70, 12));
+                this.SnackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, snackColor: Color.FromRgb(210, 70, 12));
             }
         }
         #endregion
@@ -173,7 +170,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport
         {
             if (!this.FlightReport.IsValid())
             {
-                this.SnackBarService.ShowSnack(AppResources.Reports_Validation_Error_Message_Generic, color: Color.FromRgb(210, 70, 12));
+                this.SnackBarService.ShowSnack(AppResources.Reports_Validation_Error_Message_Generic, snackColor: Color.FromRgb(210, 70, 12));
 
                 return;
             }

@@ -149,7 +149,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.HopOn
                     Command = new MvxCommand(async () => { await DoRequestRoute(item); })
                 },
             };
-            BottomSheetDialogService.ShowBottomSheet(items, cancelText: AppResources.Cancel);
+            BottomSheetDialogService.ShowBottomSheet(items, cancelButtonText: AppResources.Cancel);
         }
 
         private async System.Threading.Tasks.Task DoRequestRoute(HopOnRouteView item)
@@ -167,7 +167,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.HopOn
                 
                 SnackBarService.ShowSnack(AppResources.HopOn_Request_Send, 
                     animationType: AnimationsEnum.SlideFromBottomToTop,
-                    storageType: TypeFaceStyleEnum.Bold
+                    typeFaceStyle: TypeFaceStyleEnum.Bold
                 );
             }
             catch

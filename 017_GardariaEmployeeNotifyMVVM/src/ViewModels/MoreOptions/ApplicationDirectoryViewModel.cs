@@ -7,7 +7,6 @@ using System.Linq;
 using Gardaria.Employee.Notify.Resources;
 using Gardaria.Employee.Notify.MVVM.Extensions;
 using Gardaria.Employee.MVVM.ViewModels.Base.New;
-using Gardaria.Employee.MVVM.ViewModels.Bundles;
 using Gardaria.Employee.MVVM.Helpers;
 using Gardaria.Employee.MVVM.Models;
 using WelsaLin.Domain.Permissions.ValueObject;

@@ -1042,7 +1042,7 @@ public class ProceduresViewModel : BaseDropDownViewModel, IProceduresViewModel,
         // instead.
         if (report.HasErrors)
         {
-            SnackBarService.ShowSnack(AppResources.Procedures_Error, backgroundColor: Xamarin.Forms.Color.FromRgb(210, 70, 12));
+            SnackBarService.ShowSnack(AppResources.Procedures_Error, snackColor: Xamarin.Forms.Color.FromRgb(210, 70, 12));
             return;
         }
 

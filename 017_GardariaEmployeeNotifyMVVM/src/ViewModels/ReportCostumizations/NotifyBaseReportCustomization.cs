@@ -10,7 +10,6 @@ using Gardaria.Employee.MVVM.ViewModels.ReportCostumizations;
 using Gardaria.Employee.Notify.BL.IManagement;
 using Gardaria.Employee.Notify.MVVM.Utils;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
-using Gardaria.Employee.Notify.MVVM.ViewModels.SharedScheduler;
 using Gardaria.Employee.Notify.Resources;
 using Gardaria.Employee.Notify.Services.IServices;
 using WelsaLin.Domain.Common.ValueObject;

@@ -22,19 +22,19 @@ namespace WelsaLin.Domain.LineCheck.ValueObject
 
         public DateTime? PilotLicenseExpiry { get; set; }
 
-        public string PilotCrewId { get; set; }
+        public double? PilotCrewId { get; set; }
 
         public string Base { get; set; }
 
         public string SupervisorName { get; set; }
 
-        public string SupervisorCrewId { get; set; }
+        public double? SupervisorCrewId { get; set; }
 
         public string FirstSector { get; set; }
 
         public string FirstSectorAircraft { get; set; }
 
-        public string FirstSectorFlightNumber { get; set; }
+        public double? FirstSectorFlightNumber { get; set; }
 
         public string FirstSectorFrom { get; set; }
 
@@ -44,7 +44,7 @@ namespace WelsaLin.Domain.LineCheck.ValueObject
 
         public string SecondSectorAircraft { get; set; }
 
-        public string SecondSectorFlightNumber { get; set; }
+        public double? SecondSectorFlightNumber { get; set; }
 
         public string SecondSectorFrom { get; set; }
 

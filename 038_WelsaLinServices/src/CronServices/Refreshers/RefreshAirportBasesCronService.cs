@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross;
-using WelsaLin.CrossCutting;
-using WelsaLin.CrossCutting.ComponentModel;
 using WelsaLin.Domain.Common.Services;
 using WelsaLin.Domain.Common.ValueObject;
 using WelsaLin.Services.CronServices.Base;

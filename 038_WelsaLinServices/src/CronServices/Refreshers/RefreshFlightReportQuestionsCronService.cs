@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using MvvmCross;
 using Gardaria.Employee.BL.IManagement;
 using Gardaria.Employee.Services.IServices;
-using WelsaLin.CrossCutting;
 using WelsaLin.Domain.FlightReport.Services;
 using WelsaLin.Domain.Permissions.Services;
 using WelsaLin.Services.CronServices.Base;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using MvvmCross;
 using Gardaria.Employee.BL.IManagement;
 using Gardaria.Employee.Services.IServices;
-using WelsaLin.CrossCutting.ComponentModel;
 using WelsaLin.Domain.LineCheck.Services;
 using WelsaLin.Domain.LineCheck.ValueObject;
 using WelsaLin.Domain.Permissions.Services;

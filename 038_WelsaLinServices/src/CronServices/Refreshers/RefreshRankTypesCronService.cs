@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using MvvmCross;
 using Gardaria.Employee.BL.IManagement;
 using Gardaria.Employee.Services.IServices;
-using WelsaLin.CrossCutting.ComponentModel;
 using WelsaLin.Domain.Common.Services;
 using WelsaLin.Domain.Common.ValueObject;
 using WelsaLin.Services.CronServices.Base;

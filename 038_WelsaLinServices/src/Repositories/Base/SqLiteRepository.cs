@@ -28,9 +28,8 @@ namespace WelsaLin.Services.Repositories.Base
         public SqLiteRepository()
         {           
             Factory = Mvx.IoCProvider.Resolve<ISqliteConnectionFactory>();
-            // The table is created without awaiting, so a call made right after construction may
-            // run before the table exists.
-            Factory.GetAsyncConnection().CreateTableAsync<TEntity>();
+            // Waited for, so the table exists before the repository's first query runs.
+            Factory.GetAsyncConnection().CreateTableAsync<TEntity>().Wait();
         }
 
         public async Task<OperationResult<bool>> DeleteAsync(TEntity item)

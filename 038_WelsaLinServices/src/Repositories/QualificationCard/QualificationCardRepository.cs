@@ -4,7 +4,6 @@ using Gardaria.Employee.BL.IManagement;
 using Gardaria.Employee.Notify.Api.Contracts;
 using WelsaLin.CrossCutting.ComponentModel;
 using WelsaLin.Domain.QualificationCard.Services;
-using WelsaLin.Domain.QualificationCard.ValueObject;
 
 namespace WelsaLin.Services.Repositories.QualificationCard
 {

@@ -149,11 +149,19 @@ namespace Android.Content
                 if (_theme == null)
                 {
                     _theme = Resources.NewTheme();
-                    _theme.ApplyStyle(ThemeResId != 0 ? ThemeResId : Resources.DefaultThemeId(), true);
+                    OnApplyThemeResource(_theme, ThemeResId != 0 ? ThemeResId : Resources.DefaultThemeId(), true);
                 }
 
                 return _theme;
             }
+        }
+
+        /// <summary>
+        /// Puts the style in the theme when the theme is made.
+        /// </summary>
+        protected virtual void OnApplyThemeResource(Resources.Theme theme, int resid, bool first)
+        {
+            theme.ApplyStyle(resid, true);
         }
 
         public virtual void SetTheme(int resId)

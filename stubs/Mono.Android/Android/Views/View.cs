@@ -10,7 +10,6 @@ using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;
 using Android.Util;
-using Android.Views.Animations;
 
 namespace Android.Views
 {
@@ -162,9 +161,13 @@ namespace Android.Views
 
         public ViewOutlineProvider OutlineProvider { get; set; }
 
-        public Animation Animation { get; private set; }
+        public Animations.Animation Animation { get; private set; }
 
         public Drawable Foreground { get; set; }
+
+        public GravityFlags ForegroundGravity { get; set; } = GravityFlags.Fill;
+
+        public global::Android.Animation.StateListAnimator StateListAnimator { get; set; }
 
         public LayerType LayerType { get; private set; }
 
@@ -522,7 +525,7 @@ namespace Android.Views
         /// <summary>
         /// Runs the animation; it ends after its duration.
         /// </summary>
-        public void StartAnimation(Animation animation)
+        public void StartAnimation(Animations.Animation animation)
         {
             Animation = animation;
             animation.Start();

@@ -33,16 +33,20 @@ namespace Android.Views
         {
         }
 
-        protected ViewGroup(Context context, IAttributeSet attrs) : base(context, attrs)
+        protected ViewGroup(Context context, IAttributeSet attrs) : this(context, attrs, 0)
         {
         }
 
-        protected ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
+        protected ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs, defStyleAttr, 0)
         {
         }
 
         protected ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
         {
+            if (attrs != null && new LayoutAttributes(context, attrs).GetBoolean("animateLayoutChanges", false))
+            {
+                LayoutTransition = new global::Android.Animation.LayoutTransition();
+            }
         }
 
         protected ViewGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
@@ -50,6 +54,11 @@ namespace Android.Views
         }
 
         public int ChildCount => _children.Count;
+
+        /// <summary>
+        /// The animated layout changes; set by android:animateLayoutChanges="true", else null.
+        /// </summary>
+        public global::Android.Animation.LayoutTransition LayoutTransition { get; set; }
 
         /// <summary>
         /// Set by RequestDisallowInterceptTouchEvent: the group lets touches through to the child.

@@ -549,7 +549,12 @@ namespace Android.Widget
         public BaseAdapter Adapter
         {
             get => _adapter;
-            set => _adapter = value;
+            set
+            {
+                _adapter?.UnregisterObserver(OnDataSetChanged);
+                _adapter = value;
+                _adapter?.RegisterObserver(OnDataSetChanged);
+            }
         }
 
         /// <summary>
@@ -563,12 +568,16 @@ namespace Android.Widget
             if (_adapter is IFilterable filterable && text.Length >= Threshold)
             {
                 filterable.Filter.InvokeFilter(text);
-                IsPopupShowing = _adapter.Count > 0;
             }
             else
             {
                 IsPopupShowing = false;
             }
+        }
+
+        private void OnDataSetChanged(object sender, EventArgs e)
+        {
+            IsPopupShowing = _adapter.Count > 0 && Text.Length >= Threshold;
         }
 
         /// <summary>

@@ -6,6 +6,10 @@ namespace Gardaria.Employee.Notify.MVVM.Models.Calendar.Settings
 	public enum CalendarSettingContext
     {
         Cancel,
-        Confirm
+        Confirm,
+        /// <summary>
+        /// Only the off-day display changed, so the calendar items need no remapping.
+        /// </summary>
+        DisplayOffDay
     }
 }

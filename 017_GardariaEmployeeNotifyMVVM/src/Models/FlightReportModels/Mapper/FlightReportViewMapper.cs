@@ -1,5 +1,4 @@
 using System.Linq;
-using Gardaria.Employee.Notify.MVVM.Validation.Rules;
 using Gardaria.Employee.Resources;
 using WelsaLin.Domain.FlightReport.ValueObject.Questions;
 

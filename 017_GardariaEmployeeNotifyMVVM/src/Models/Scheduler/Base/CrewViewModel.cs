@@ -1,13 +1,10 @@
 using System;
 using System.Linq;
 using MvvmCross.ViewModels;
-using Gardaria.Employee.MVVM.Resources.Properties;
 using Gardaria.Employee.Notify.MVVM.Models.Scheduler.GroundActivity;
 using Gardaria.Employee.Notify.MVVM.Models.Scheduler.SimActivity;
-using WelsaLin.Domain.Calendar.ValueObject.Activities.Base;
 using WelsaLin.Domain.Calendar.ValueObject.Activities.Ground;
 using WelsaLin.Domain.Calendar.ValueObject.Activities.Simulator;
-using WelsaLin.Domain.Calendar.ValueObject.Activities.Standby;
 
 namespace Gardaria.Employee.Notify.MVVM.Models.Scheduler.Base
 {

@@ -18,6 +18,7 @@ using WelsaLin.Domain.Calendar.ValueObject.Deferreds;
 using WelsaLin.Domain.Calendar.ValueObject.RegistrationData;
 using WelsaLin.Domain.Calendar.ValueObject.Settings;
 using WelsaLin.Domain.Handover.Enum;
+using Category = WelsaLin.Domain.Handover.Enum.Category;
 using WelsaLin.Domain.Permissions.ValueObject;
 using WelsaLin.UseCases.Calendar;
 using WelsaLin.UseCases.Handover;
@@ -26,7 +27,6 @@ using Gardaria.Employee.MVVM.Models.SilentPush;
 using System.Globalization;
 using WelsaLin.Domain.Handover.ValueObject;
 using Gardaria.Employee.Services.IServices;
-using Gardaria.Employee.Notify.MVVM.Models.Calendar.Handover;
 using MvvmCross.Navigation;
 using ReaSilentPush = Gardaria.Employee.MVVM.Models.SilentPush.ReaSilentPush;
 using Gardaria.Employee.Notify.MVVM.Models.Calendar.FlightActivity;
@@ -213,7 +213,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities
         {
             // A refresh is ignored while another operation holds IsBusy, so overlapping server
             // calls are not started.
-            if (await CheckConnection(showSnackError: true) && !IsBusy)
+            if (await CheckConnection(showSnackBar: true) && !IsBusy)
             {
                 IsBusy = true;
 

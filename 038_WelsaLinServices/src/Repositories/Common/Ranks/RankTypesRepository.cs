@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using Gardaria.Employee.Notify.Api.Entities.Response;
 using WelsaLin.Domain.Common.ValueObject;
 using WelsaLin.CrossCutting.ComponentModel;
-using WelsaLin.CrossCutting;
 using Gardaria.Employee.Notify.Api.Entities.Response.Handover;
 
 namespace WelsaLin.Services.Repositories.Common.Ranks

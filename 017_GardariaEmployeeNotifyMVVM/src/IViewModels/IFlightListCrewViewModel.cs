@@ -1,0 +1,11 @@
+using MvvmCross.ViewModels;
+
+namespace Gardaria.Employee.Notify.MVVM.IViewModels
+{
+    /// <summary>
+    /// Crew list of the selected flight.
+    /// </summary>
+    public interface IFlightListCrewViewModel : IMvxViewModel
+    {
+    }
+}
