@@ -2022,5 +2022,304 @@ namespace Gardaria.Employee.Notify.Resources {
                 return ResourceManager.GetString("Scheduler_FlightEvent_PhotoApi_NoConnection_Msg", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select at least three answers to justify the grade.
+        /// </summary>
+        public static string Reports_Validation_Error_Message_Selected_OnlyEnglish {
+            get {
+                // The text is English in every culture, as the key name says.
+                return ResourceManager.GetString("Reports_Validation_Error_Message_Selected_OnlyEnglish", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Calendari.
+        /// </summary>
+        public static string SchedulePdfTitle {
+            get {
+                return ResourceManager.GetString("SchedulePdfTitle", resourceCulture);
+            }
+        }
     }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Report sent.
+        /// </summary>
+        public static string Report_Sent_OnlyEnglish {
+            get {
+                return ResourceManager.GetString("Report_Sent_OnlyEnglish", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select an option.
+        /// </summary>
+        public static string Report_Sim_Error_EmptySelect {
+            get {
+                return ResourceManager.GetString("Report_Sim_Error_EmptySelect", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to This field is required.
+        /// </summary>
+        public static string Report_Sim_Error_EmptyText {
+            get {
+                return ResourceManager.GetString("Report_Sim_Error_EmptyText", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Select at least {0} options.
+        /// </summary>
+        public static string Report_Sim_Error_MinRequired {
+            get {
+                return ResourceManager.GetString("Report_Sim_Error_MinRequired", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to You must accept the terms and conditions.
+        /// </summary>
+        public static string Report_Sim_Error_TermsAndConditions {
+            get {
+                return ResourceManager.GetString("Report_Sim_Error_TermsAndConditions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Too many licence photos.
+        /// </summary>
+        public static string Report_Sim_License_Max_Photos {
+            get {
+                return ResourceManager.GetString("Report_Sim_License_Max_Photos", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Attach the licence photos.
+        /// </summary>
+        public static string Report_Sim_License_Photos {
+            get {
+                return ResourceManager.GetString("Report_Sim_License_Photos", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading the simulator report....
+        /// </summary>
+        public static string Report_Sim_Loading {
+            get {
+                return ResourceManager.GetString("Report_Sim_Loading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to This pilot has reached the maximum number of sessions.
+        /// </summary>
+        public static string Report_Sim_MaxSession_Text {
+            get {
+                return ResourceManager.GetString("Report_Sim_MaxSession_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Others.
+        /// </summary>
+        public static string Report_Sim_Others_Title {
+            get {
+                return ResourceManager.GetString("Report_Sim_Others_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Sending {0}....
+        /// </summary>
+        public static string Report_Sim_Sending {
+            get {
+                return ResourceManager.GetString("Report_Sim_Sending", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Simulator report.
+        /// </summary>
+        public static string Report_Sim_Title {
+            get {
+                return ResourceManager.GetString("Report_Sim_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to This trainee has a pending session.
+        /// </summary>
+        public static string Report_Simulator_Trainee_With_Pending_Session {
+            get {
+                return ResourceManager.GetString("Report_Simulator_Trainee_With_Pending_Session", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Incorrect format.
+        /// </summary>
+        public static string Report_Validation_Incorrect_Format {
+            get {
+                return ResourceManager.GetString("Report_Validation_Incorrect_Format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Only letters are allowed.
+        /// </summary>
+        public static string Report_Validation_Only_Alphabet {
+            get {
+                return ResourceManager.GetString("Report_Validation_Only_Alphabet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The report could not be sent. Please try again later..
+        /// </summary>
+        public static string Reports_Error_Message_Generic {
+            get {
+                return ResourceManager.GetString("Reports_Error_Message_Generic", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The data you entered will be lost. Do you want to leave?.
+        /// </summary>
+        public static string Reports_Exit_Message {
+            get {
+                return ResourceManager.GetString("Reports_Exit_Message", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Leave the report.
+        /// </summary>
+        public static string Reports_Exit_Title {
+            get {
+                return ResourceManager.GetString("Reports_Exit_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading the report....
+        /// </summary>
+        public static string Reports_Loading {
+            get {
+                return ResourceManager.GetString("Reports_Loading", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Check the highlighted fields.
+        /// </summary>
+        public static string Reports_Validation_Error_Message_Generic {
+            get {
+                return ResourceManager.GetString("Reports_Validation_Error_Message_Generic", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Check the highlighted fields.
+        /// </summary>
+        public static string Reports_Validation_Error_Message_Generic_OnlyEnglish {
+            get {
+                return ResourceManager.GetString("Reports_Validation_Error_Message_Generic_OnlyEnglish", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Crew schedule.
+        /// </summary>
+        public static string Scheduler_Export_Native_CalendarName {
+            get {
+                return ResourceManager.GetString("Scheduler_Export_Native_CalendarName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No permission to use the device calendar.
+        /// </summary>
+        public static string Scheduler_Export_Native_NoPermissions {
+            get {
+                return ResourceManager.GetString("Scheduler_Export_Native_NoPermissions", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Last update: {0}.
+        /// </summary>
+        public static string Scheduler_LastUpdate_Pattern {
+            get {
+                return ResourceManager.GetString("Scheduler_LastUpdate_Pattern", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Export.
+        /// </summary>
+        public static string Scheduler_Share_Popup_AcceptButton {
+            get {
+                return ResourceManager.GetString("Scheduler_Share_Popup_AcceptButton", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Cancel.
+        /// </summary>
+        public static string Scheduler_Share_Popup_CancelButton {
+            get {
+                return ResourceManager.GetString("Scheduler_Share_Popup_CancelButton", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Your schedule will be copied to the device calendar..
+        /// </summary>
+        public static string Scheduler_Share_Popup_Description {
+            get {
+                return ResourceManager.GetString("Scheduler_Share_Popup_Description", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Export schedule.
+        /// </summary>
+        public static string Scheduler_Share_Popup_Title {
+            get {
+                return ResourceManager.GetString("Scheduler_Share_Popup_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Exporting to the device calendar....
+        /// </summary>
+        public static string Scheduler_Working_ExportNative_Label {
+            get {
+                return ResourceManager.GetString("Scheduler_Working_ExportNative_Label", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Loading the schedule....
+        /// </summary>
+        public static string Scheduler_Working_Label {
+            get {
+                return ResourceManager.GetString("Scheduler_Working_Label", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Searched.
+        /// </summary>
+        public static string Searched {
+            get {
+                return ResourceManager.GetString("Searched", resourceCulture);
+            }
+        }
+
 }

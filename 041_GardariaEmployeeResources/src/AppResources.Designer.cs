@@ -957,6 +957,23 @@ namespace Gardaria.Employee.Resources {
             get {
                 return ResourceManager.GetString("Login_Email_Hint", resourceCulture);
             }
+        }        
+        /// <summary>
+        ///   Looks up a localized string similar to Enter your company email address.
+        /// </summary>
+        public static string Login_Email_Invalid {
+            get {
+                return ResourceManager.GetString("Login_Email_Invalid", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to We could not sign you in with this email.
+        /// </summary>
+        public static string Login_Error_Refused {
+            get {
+                return ResourceManager.GetString("Login_Error_Refused", resourceCulture);
+            }
         }
         
         /// <summary>

@@ -37,7 +37,7 @@ namespace Backend
 
             // One page of each source: NotifyIndex messages of the crew area already shown, PeopleIndex
             // of the staff area, Amount more of each.
-            employee.MapPost("/messages", async (HttpContext c) =>
+            employee.Post("/messages", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var amount = I(request, "Amount", 20);
@@ -50,9 +50,9 @@ namespace Backend
                 }
             });
 
-            employee.MapPost("/notifications/subscribe", async (HttpContext c) => Subscription(store, Me(c), await Body(c.Request), true));
-            employee.MapPost("/notifications/unsubscribe", async (HttpContext c) => Subscription(store, Me(c), await Body(c.Request), false));
-            employee.MapPost("/notifications/refresh-token", async (HttpContext c) =>
+            employee.Post("/notifications/subscribe", async (HttpContext c) => Subscription(store, Me(c), await Body(c.Request), true));
+            employee.Post("/notifications/unsubscribe", async (HttpContext c) => Subscription(store, Me(c), await Body(c.Request), false));
+            employee.Post("/notifications/refresh-token", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 lock (store.Sync)
@@ -65,7 +65,7 @@ namespace Backend
             });
 
             // Marks the listed messages (matched by owner and id) with the status sent.
-            employee.MapPost("/notifications/status", async (HttpContext c) =>
+            employee.Post("/notifications/status", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 lock (store.Sync)
@@ -121,7 +121,7 @@ namespace Backend
                     return Json(Array(Guarantees(store, store.FindUser(email) ?? Me(c))));
             });
 
-            employee.MapPost("/bank-guarantees/form", async (HttpContext c) =>
+            employee.Post("/bank-guarantees/form", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var me = Me(c);
@@ -159,7 +159,7 @@ namespace Backend
                 var lastId = lastIDShowed ?? long.MaxValue;
                 var lastDate = Date(lastCreatedDatedShowed);
                 var page = store.SeedList("news")
-                    .Where(n => (long)n["News"]["Id"] < lastId && (lastDate == null || lastId == long.MaxValue || Date(n["News"], "CreatedDate") <= lastDate))
+                    .Where(n => (Date(n, "ExpirationDate") ?? DateTime.MaxValue) >= DateTime.Now && (long)n["News"]["Id"] < lastId && (lastDate == null || lastId == long.MaxValue || Date(n["News"], "CreatedDate") <= lastDate))
                     .OrderByDescending(n => Date(n["News"], "CreatedDate")).ThenByDescending(n => (long)n["News"]["Id"])
                     .Take(pageSize is > 0 ? pageSize.Value : 10);
                 return Json(Array(page));

@@ -22,7 +22,7 @@ namespace Backend
             var holidays = api.MapGroup("/v1/holidays");
 
             // New request (Status 0 draft, 1 sent) or a draft/pending one changed.
-            holidays.MapPost("/save", async (HttpContext c) =>
+            holidays.Post("/save", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var me = Me(c);
@@ -79,7 +79,7 @@ namespace Backend
 
             // The manager decides on a request or a cancellation; the employee withdraws or asks
             // to cancel their own.
-            holidays.MapPost("/statusChangeRequest", async (HttpContext c) =>
+            holidays.Post("/statusChangeRequest", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var me = Me(c);
@@ -117,7 +117,7 @@ namespace Backend
             });
 
             // Requests waiting for the caller as manager (by default those needing a decision).
-            holidays.MapPost("/getAllHolidaysTaskByUser", async (HttpContext c) =>
+            holidays.Post("/getAllHolidaysTaskByUser", async (HttpContext c) =>
             {
                 var filter = await Body(c.Request);
                 var me = Me(c);
@@ -128,7 +128,7 @@ namespace Backend
                 }
             });
 
-            holidays.MapPost("/getAllHolidaysByUser", async (HttpContext c) =>
+            holidays.Post("/getAllHolidaysByUser", async (HttpContext c) =>
             {
                 var filter = await Body(c.Request);
                 var me = Me(c);

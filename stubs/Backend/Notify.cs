@@ -20,9 +20,9 @@ namespace Backend
 
             #region Calendar
 
-            calendar.MapPost("/get-cabin-crew-schedule", async (HttpContext c) => Json(Success(Calendar(store, await Body(c.Request)))));
-            calendar.MapPost("/get-technical-crew-schedule", async (HttpContext c) => Json(Success(Calendar(store, await Body(c.Request)))));
-            calendar.MapPost("/get-crew-photo", async (HttpContext c) =>
+            calendar.Post("/get-cabin-crew-schedule", async (HttpContext c) => Json(Success(Calendar(store, await Body(c.Request)))));
+            calendar.Post("/get-technical-crew-schedule", async (HttpContext c) => Json(Success(Calendar(store, await Body(c.Request)))));
+            calendar.Post("/get-crew-photo", async (HttpContext c) =>
                 Json(Success(Photos(store, ((await Body(c.Request))?["CrewIds"] as JArray ?? new JArray()).Select(t => (int)t)))));
 
             // The roster of the range as an HTML table (the app prints it as a PDF).
@@ -42,9 +42,9 @@ namespace Backend
 
             #region Flights and crew
 
-            v1.MapPost("/flights-cabin", async (HttpContext c) => Flights(store, await Body(c.Request), false));
-            v1.MapPost("/flights-technical", async (HttpContext c) => Flights(store, await Body(c.Request), true));
-            v1.MapPost("/crew-photo", async (HttpContext c) =>
+            v1.Post("/flights-cabin", async (HttpContext c) => Flights(store, await Body(c.Request), false));
+            v1.Post("/flights-technical", async (HttpContext c) => Flights(store, await Body(c.Request), true));
+            v1.Post("/crew-photo", async (HttpContext c) =>
                 Json(Photos(store, ((await Body(c.Request)) as JArray ?? new JArray()).Select(t => (int)t))));
 
             v1.MapGet("/flights/{date}", (string date) => Json(Array(FlightsOn(store, Date(date)).Select(f => Old(store, f)))));

@@ -37,6 +37,9 @@ app.Use(async (context, next) =>
     await next();
 });
 
+// Routes are matched after that change.
+app.UseRouting();
+
 // Static content (settings, configuration JSON, HTML, images) is public, like the real CDN.
 app.UseStaticFiles(new StaticFileOptions { ServeUnknownFileTypes = true });
 
@@ -154,6 +157,16 @@ namespace Backend
             }
         }
 
+        /// <summary>
+        /// MapPost for a handler that takes only the HttpContext: typed as a route handler, so that
+        /// its result is written (MapPost would take it for a RequestDelegate and drop the result).
+        /// </summary>
+        public static RouteHandlerBuilder Post(this IEndpointRouteBuilder routes, string pattern, Func<HttpContext, Task<IResult>> handler) =>
+            routes.MapPost(pattern, (Delegate)handler);
+
+        public static RouteHandlerBuilder Get(this IEndpointRouteBuilder routes, string pattern, Func<HttpContext, Task<IResult>> handler) =>
+            routes.MapGet(pattern, (Delegate)handler);
+
         public static Person Me(HttpContext context) => (Person)context.Items[PersonKey];
 
         #region JSON
@@ -190,11 +203,14 @@ namespace Backend
             ["Result"] = result
         };
 
-        public static JObject Failure(int code, string message) => new()
+        /// <summary>
+        /// A failed envelope; result is the value a value-type result needs (e.g. false for bool).
+        /// </summary>
+        public static JObject Failure(int code, string message, JToken result = null) => new()
         {
             ["Errors"] = new JArray(Error(code, message)),
             ["Warnings"] = new JArray(),
-            ["Result"] = null
+            ["Result"] = result
         };
 
         public static JObject Error(int code, string message) => new()

@@ -30,7 +30,7 @@ namespace Backend
                 (v2, "/linecheck-reports", "linecheck"), (reporting, "/report-utilities/log/errors/current/save", "log-error")
             })
             {
-                group.MapPost(path, async (HttpContext c) =>
+                group.Post(path, async (HttpContext c) =>
                 {
                     var body = await Body(c.Request);
                     if (body == null)
@@ -54,10 +54,10 @@ namespace Backend
 
             // Uploaded files (report attachments, signatures, the app's database): the reply is
             // the id the file is kept under.
-            v1.MapPost("/files", async (HttpContext c) => await Upload(store, c, Guid.NewGuid().ToString()));
+            v1.Post("/files", async (HttpContext c) => await Upload(store, c, Guid.NewGuid().ToString()));
             v1.MapPost("/files/{id}", async (HttpContext c, string id) => await Upload(store, c, id));
 
-            v1.MapPost("/crew-checkin-delay", async (HttpContext c) =>
+            v1.Post("/crew-checkin-delay", async (HttpContext c) =>
             {
                 var body = (JObject)await Body(c.Request);
                 body["CreatedOn"] = Iso(DateTime.UtcNow);
@@ -91,12 +91,12 @@ namespace Backend
                     return Json(new JObject
                     {
                         ["DayAircrafts"] = Array(flights.Select(f => f["Registration"]).Distinct(JToken.EqualityComparer)),
-                        ["RecentFlight"] = recent == null ? null : Notify.Extended(store, recent, true)
+                        ["RecentFlight"] = recent == null ? null : Without(Notify.Extended(store, recent, false), "Commission")
                     });
                 }
             });
 
-            v1.MapPost("/moc-reports", async (HttpContext c) =>
+            v1.Post("/moc-reports", async (HttpContext c) =>
             {
                 var report = await Body(c.Request);
                 lock (store.Sync)
@@ -184,7 +184,7 @@ namespace Backend
                 return Results.Ok();
             });
 
-            v1.MapPost("/moc-reports/report-files", async (HttpContext c) =>
+            v1.Post("/moc-reports/report-files", async (HttpContext c) =>
             {
                 var ids = (await Body(c.Request) as JArray ?? new JArray()).Select(t => (string)t).ToList();
                 lock (store.Sync)
@@ -311,7 +311,7 @@ namespace Backend
             });
 
             // The report saved for the flight, or a new one built from the flight's data.
-            reporting.MapPost("/flight-report/flight-id/current/reports", async (HttpContext c) =>
+            reporting.Post("/flight-report/flight-id/current/reports", async (HttpContext c) =>
             {
                 var flightId = await Body(c.Request);
                 lock (store.Sync)
@@ -354,7 +354,7 @@ namespace Backend
 
             #region Simulator reports
 
-            reporting.MapPost("/simulator-report/reports/current/insert", async (HttpContext c) =>
+            reporting.Post("/simulator-report/reports/current/insert", async (HttpContext c) =>
             {
                 var report = (JObject)await Body(c.Request);
                 if (report == null || I(report, "TraineeCrewId") == 0)
@@ -364,7 +364,7 @@ namespace Backend
                 return Json(Success(report));
             });
 
-            reporting.MapPost("/simulator-report/trainees/current/questions", async (HttpContext c) =>
+            reporting.Post("/simulator-report/trainees/current/questions", async (HttpContext c) =>
             {
                 var sessionType = S((await Body(c.Request))?["Session"], "SessionType");
                 return Json(Success(Array(store.SeedList("simulatorSections")
@@ -434,7 +434,7 @@ namespace Backend
                 }
             });
 
-            control.MapPost("/hop-on", async (HttpContext c) =>
+            control.Post("/hop-on", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var route = store.SeedList("hopOnRoutes").FirstOrDefault(r => S(r, "UncrewedDutyKey") == S(request, "UncrewedDutyKey"));
@@ -452,7 +452,7 @@ namespace Backend
                 return Results.Ok();
             });
 
-            api.MapPost("/v2/crew-control/handover/task", async (HttpContext c) =>
+            api.Post("/v2/crew-control/handover/task", async (HttpContext c) =>
             {
                 var handover = (JObject)await Body(c.Request);
                 if (string.IsNullOrWhiteSpace(S(handover, "Title")))
@@ -475,7 +475,7 @@ namespace Backend
             });
 
             // Tasks of the listed crew, categories, flights and statuses that overlap the dates.
-            control.MapPost("/handover/task/filter", async (HttpContext c) =>
+            control.Post("/handover/task/filter", async (HttpContext c) =>
             {
                 var filter = await Body(c.Request);
                 bool In(JToken list, string value) => list is not JArray { Count: > 0 } array || array.Any(v => (string)v == value);
@@ -497,18 +497,18 @@ namespace Backend
             api.MapGet("/v1/carck/sections", () => Json(Success(store.Seed["carckSections"])));
             api.MapGet("/v1/ccic/sections", () => Json(Success(store.Seed["ccicSections"])));
 
-            api.MapPost("/v1/carck/reports/current/save", async (HttpContext c) =>
+            api.Post("/v1/carck/reports/current/save", async (HttpContext c) =>
             {
                 var evaluation = await Body(c.Request);
                 if (I(evaluation, "TrainerId") == 0 || evaluation["Reports"] is not JArray { Count: > 0 })
-                    return Json(Failure(400, "An evaluation needs its trainer and at least one report."));
+                    return Json(Failure(400, "An evaluation needs its trainer and at least one report.", false));
                 lock (store.Sync)
                     store.List("carck").Add((JObject)evaluation);
                 return Json(Success(true));
             });
 
             // Errors come back as a problem document with a 400.
-            api.MapPost("/v1/ccic/reports/current/save", async (HttpContext c) =>
+            api.Post("/v1/ccic/reports/current/save", async (HttpContext c) =>
             {
                 var evaluation = await Body(c.Request);
                 if (I(evaluation, "TrainerId") == 0 || evaluation["Reports"] is not JArray { Count: > 0 })
@@ -551,16 +551,16 @@ namespace Backend
                 }
             });
 
-            medical.MapPost("/create", async (HttpContext c) =>
+            medical.Post("/create", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var crewId = I(request, "CrewId");
                 if (Date(request, "BeginDate") is not { } begin || Date(request, "EndDate") is not { } end || end < begin)
-                    return Json(Failure(400, "The leave needs a begin date before its end date."));
+                    return Json(Failure(400, "The leave needs a begin date before its end date.", false));
                 lock (store.Sync)
                 {
                     if (ActiveLeave(store, crewId) != null)
-                        return Json(Failure(409, "There is already an open medical leave."));
+                        return Json(Failure(409, "There is already an open medical leave.", false));
                     store.List("medical-leaves").Add(new JObject
                     {
                         ["Id"] = store.Next("medical-leave"),
@@ -577,14 +577,14 @@ namespace Backend
                 return Json(Success(true));
             });
 
-            medical.MapPost("/update", async (HttpContext c) =>
+            medical.Post("/update", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 lock (store.Sync)
                 {
                     var leave = store.List("medical-leaves").FirstOrDefault(l => I(l, "Id") == I(request, "MedicalLeaveId") && !B(l, "IsDischarged"));
                     if (leave == null || Date(request, "NewEndDate") is not { } end || end < Date(leave, "BeginDate"))
-                        return Json(Failure(400, "No open leave with that id, or the end date is before its begin."));
+                        return Json(Failure(400, "No open leave with that id, or the end date is before its begin.", false));
                     leave["EndDate"] = Iso(end);
                     AddFiles(leave, request);
                 }
@@ -592,17 +592,17 @@ namespace Backend
             });
 
             // Discharge; some countries require a document for it.
-            medical.MapPost("/discharge", async (HttpContext c) =>
+            medical.Post("/discharge", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 lock (store.Sync)
                 {
                     var leave = store.List("medical-leaves").FirstOrDefault(l => I(l, "Id") == I(request, "MedicalLeaveId") && !B(l, "IsDischarged"));
                     if (leave == null || Date(request, "EndDate") is not { } end)
-                        return Json(Failure(400, "No open leave with that id."));
+                        return Json(Failure(400, "No open leave with that id.", false));
                     var rules = store.Seed["medical"]?[S(leave, "Country")]?["CountryConfiguration"];
                     if (B(rules, "RequiredFileToDischarge") && request["Files"] is not JArray { Count: > 0 })
-                        return Json(Failure(400, "A discharge document is required."));
+                        return Json(Failure(400, "A discharge document is required.", false));
                     leave["EndDate"] = Iso(end);
                     leave["IsDischarged"] = true;
                     AddFiles(leave, request);

@@ -70,7 +70,7 @@ namespace Backend
             });
 
             // A page of the caller's notes (or of those made on their behalf).
-            expenses.MapPost("/getOwn", async (HttpContext c) =>
+            expenses.Post("/getOwn", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var me = Me(c);
@@ -83,7 +83,7 @@ namespace Backend
             });
 
             // The notes awaiting the caller's decision (by default the pending ones).
-            expenses.MapPost("/getMyTasks", async (HttpContext c) =>
+            expenses.Post("/getMyTasks", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var me = Me(c);
@@ -98,7 +98,7 @@ namespace Backend
             });
 
             // New note, or a draft saved again (Status 0 keeps it a draft, 1 sends it).
-            expenses.MapPost("/create", async (HttpContext c) =>
+            expenses.Post("/create", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var me = Me(c);
@@ -124,7 +124,7 @@ namespace Backend
             });
 
             // A rejected or draft note sent again with its lines (and attachments) changed.
-            expenses.MapPost("/update", async (HttpContext c) =>
+            expenses.Post("/update", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var me = Me(c);
@@ -169,7 +169,7 @@ namespace Backend
             });
 
             // The approver decides; the employee hears about it in the app.
-            expenses.MapPost("/statusChangeRequest", async (HttpContext c) =>
+            expenses.Post("/statusChangeRequest", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var me = Me(c);
@@ -392,7 +392,7 @@ namespace Backend
             });
 
             // The catalogue for a rank and gender, optionally by category.
-            uniformity.MapPost("/products", async (HttpContext c) =>
+            uniformity.Post("/products", async (HttpContext c) =>
             {
                 var filter = await Body(c.Request);
                 var categories = (filter?["Categories"] as JArray ?? new JArray()).Select(t => (string)t).ToList();
@@ -508,7 +508,7 @@ namespace Backend
                 return Results.Ok();
             });
 
-            uniformity.MapPost("/orders/deliveryConfirmation", async (HttpContext c) =>
+            uniformity.Post("/orders/deliveryConfirmation", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 lock (store.Sync)
@@ -584,6 +584,10 @@ namespace Backend
             }
             if (products.Count == 0)
                 return "An order needs at least one product.";
+            var maxOpen = seed["Restrictions"].FirstOrDefault(r => S(r, "Name") == "MaxOrdersInProgress" && B(r, "Enabled"));
+            var open = Orders(store, owner.UserName).Count(o => S(o, "Id") != replacing && I(o, "Status") is Created or InProgress or PendingShipping);
+            if (replacing == null && maxOpen != null && open >= I(maxOpen, "Value"))
+                return $"There are already {open} orders in progress.";
             var used = Orders(store, owner.UserName).Where(o => S(o, "Id") != replacing && I(o, "Status") != OrderCancelled && Date(o, "Date")?.Year == DateTime.Now.Year)
                 .Sum(o => I(o, "Points"));
             if (used + points > YearPoints(seed, owner))

@@ -30,7 +30,7 @@ namespace Backend
             });
 
             // A new booking: "1" keeps it as a draft, "2" sends it (and spends the allowance).
-            travels.MapPost("", async (HttpContext c) =>
+            travels.Post("", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var me = Me(c);
@@ -52,7 +52,7 @@ namespace Backend
                 return Results.Ok();
             });
 
-            travels.MapPost("/update", async (HttpContext c) =>
+            travels.Post("/update", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var me = Me(c);
@@ -77,7 +77,7 @@ namespace Backend
                     return Json(Array(Bookings(store).Where(b => Norm(S(b, "User")) == Me(c).UserName)));
             });
 
-            travels.MapPost("/misPeticiones", async (HttpContext c) =>
+            travels.Post("/misPeticiones", async (HttpContext c) =>
             {
                 var filter = await Body(c.Request);
                 var me = Me(c);
@@ -98,7 +98,7 @@ namespace Backend
                 }
             });
 
-            travels.MapPost("/CancelBooking", async (HttpContext c) =>
+            travels.Post("/CancelBooking", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 lock (store.Sync)
@@ -130,7 +130,7 @@ namespace Backend
             });
 
             // Moves one leg of a booking to another flight of the route.
-            travels.MapPost("/booking/MoveTravel", async (HttpContext c) =>
+            travels.Post("/booking/MoveTravel", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 lock (store.Sync)
@@ -185,7 +185,7 @@ namespace Backend
             });
 
             // Airports by text, or the destinations flown from the airport given by id.
-            travels.MapPost("/airports/get", async (HttpContext c) =>
+            travels.Post("/airports/get", async (HttpContext c) =>
             {
                 var filter = await Body(c.Request);
                 var airports = store.Seed["travels"]["Airports"].Cast<JObject>();
@@ -202,7 +202,7 @@ namespace Backend
                 return Json(Array(airports));
             });
 
-            travels.MapPost("/GetFlights", async (HttpContext c) =>
+            travels.Post("/GetFlights", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var origin = S(request?["Origin"], "Id");
@@ -226,7 +226,7 @@ namespace Backend
             });
 
             // Days of the month with no flight of the route that still has a free seat.
-            travels.MapPost("/airports/GetBlankDays", async (HttpContext c) =>
+            travels.Post("/airports/GetBlankDays", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var first = new DateTime(Math.Max(1, I(request, "Year", DateTime.Today.Year)), Math.Clamp(I(request, "Month", DateTime.Today.Month), 1, 12), 1);

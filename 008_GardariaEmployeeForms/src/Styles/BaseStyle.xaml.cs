@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Forms.Styles
 {
-    [XamlFilePath("Styles\\BaseStyle.xaml")]
     public partial class BaseStyle : ResourceDictionary
     {
         public BaseStyle()

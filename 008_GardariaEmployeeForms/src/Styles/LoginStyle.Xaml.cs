@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Forms.Styles
 {
-    [XamlFilePath("Styles\\LoginStyle.xaml")]
     public partial class LoginStyle : ResourceDictionary
     {
         public LoginStyle()

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Forms.Styles
 {
-    [XamlFilePath("Styles\\NewsStyle.xaml")]
     public partial class NewsStyle : ResourceDictionary
     {
         public NewsStyle()

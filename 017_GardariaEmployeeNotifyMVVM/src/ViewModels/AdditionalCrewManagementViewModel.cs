@@ -353,17 +353,17 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                     {
                         await MessageService.ShowTitleImageAlert(
                           title: AppResources.AdditionalCrewManagement_Approval_Conflict_Title,
-                          description: AppResources.AdditionalCrewManagement_Approval_Conflict_Desc,
-                          okButtonTitle: AppResources.DisplayAlert_Default_Button_OK,
-                          alignment: TextAlignment.Center);
+                          message: AppResources.AdditionalCrewManagement_Approval_Conflict_Desc,
+                          buttonText: AppResources.DisplayAlert_Default_Button_OK,
+                          horizontalMessageAligment: TextAlignment.Center);
                     }
                     if (httpClientApiException.StatusCode == HttpStatusCode.Forbidden)
                     {
                         await MessageService.ShowTitleImageAlert(
                           title: AppResources.AdditionalCrew_Update_Forbidden_Title,
-                          description: string.Empty,
-                          okButtonTitle: AppResources.DisplayAlert_Default_Button_OK,
-                          alignment: TextAlignment.Center);
+                          message: string.Empty,
+                          buttonText: AppResources.DisplayAlert_Default_Button_OK,
+                          horizontalMessageAligment: TextAlignment.Center);
                         // On 403 the lists are reloaded, because the local state no longer matches
                         // what the server allows. A 409 keeps the current lists.
                         await LoadListAsync();
@@ -430,9 +430,9 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 {
                     await MessageService.ShowTitleImageAlert(
                       title: AppResources.AdditionalCrew_Update_Forbidden_Title,
-                      description: string.Empty,
-                      okButtonTitle: AppResources.DisplayAlert_Default_Button_OK,
-                      alignment: TextAlignment.Center);
+                      message: string.Empty,
+                      buttonText: AppResources.DisplayAlert_Default_Button_OK,
+                      horizontalMessageAligment: TextAlignment.Center);
                     // A 403 on seat assignment reloads the lists just as a status change does. A
                     // 409 here gets no special handling and shows the generic error.
                     await LoadListAsync();

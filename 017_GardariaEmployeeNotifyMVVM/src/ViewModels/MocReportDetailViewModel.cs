@@ -566,7 +566,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 await NavigationService.PopToRootPage(this);
 
                 _notificationService.Create(title: AppResources.MocReport,
-                    body: $"El informe se ha notificado correctamente al departamento MOC con fecha {DateTime.Now:dd/MM/yyyy HH:mm}. Gracias.",
+                    description: $"El informe se ha notificado correctamente al departamento MOC con fecha {DateTime.Now:dd/MM/yyyy HH:mm}. Gracias.",
                     owner: Owner.Employee);
             }
             else

@@ -1552,7 +1552,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             {
                 // Notices with no selected answers add nothing to the request.
                 if (notice.SelectedAnswers != null)
-                    foreach (var selectedAnswer in notice.SelectedAnswers)
+                    foreach (SimPickerAnswer selectedAnswer in notice.SelectedAnswers)
                     {
                         answers.Add(new Api.Entities.Request.SIMAnswersRequest.SimReportAnswerRequest()
                         {

@@ -409,10 +409,10 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             {
                 await MessageService.ShowConfirmation(title: AppResources.Report_Exit_Without_Save_Title,
                     message: null,
-                    lbuttonTextl: AppResources.Report_Exit_Without_Save_LeftButton_OnlyEnglish,
-                    lbuttonAction: null,
-                    rbuttonText: AppResources.Report_Exit_Without_Save_RightButton_OnlyEnglish,
-                    rbuttonAction : async () => await NavigationService.PopToViewModel<ProceduresViewModel>());
+                    leftButtonText: AppResources.Report_Exit_Without_Save_LeftButton_OnlyEnglish,
+                    leftButtonAction: null,
+                    rightButtonText: AppResources.Report_Exit_Without_Save_RightButton_OnlyEnglish,
+                    rightButtonAction : async () => await NavigationService.PopToViewModel<ProceduresViewModel>());
             }
             else
             {

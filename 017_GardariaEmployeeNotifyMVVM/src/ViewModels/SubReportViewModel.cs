@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Commands;
+using MvvmCross.Logging;
 using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Notify.MVVM.IViewModels;
 using Gardaria.Employee.Notify.MVVM.Utils;
@@ -20,7 +21,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
     /// Shows the children of the report held in Utils.Utils.ReportToDraw. Choosing one either dials
     /// its number or moves on to that child.
     /// </summary>
-    public class SubReportViewModel : GenericReportViewModel, ISubReportViewModel
+    public class SubReportViewModel : GenericReportViewModel, ISubReportViewModel, IReportNavigator
     {
         private readonly Lazy<MvxAsyncCommand> _cmdNavigateToReport;
 

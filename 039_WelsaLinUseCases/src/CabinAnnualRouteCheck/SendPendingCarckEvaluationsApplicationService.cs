@@ -48,11 +48,13 @@ namespace WelsaLin.UseCases.CabinAnnualRouteCheck
                 localCarckResult.Data.Select(async evaluation => await _carckRepository.SendEvaluationAsync(evaluation))
             );
 
-            // Only failed sends are kept, and the evaluation is taken from each failed result's
-            // data, so the mail contains what did not go out.
+            // Only failed sends are kept. A failed result carries no data, so each is paired with
+            // the evaluation it was sent for (WhenAll keeps the order), and the mail contains what
+            // did not go out.
             var unsentCarckResults = sendCarckResultsList
-                .Where(sendEvaluationResult => !sendEvaluationResult.IsSuccess)
-                .Select(sendEvaluationResult => sendEvaluationResult.Data)
+                .Zip(localCarckResult.Data, (sendEvaluationResult, evaluation) => (sendEvaluationResult, evaluation))
+                .Where(sent => !sent.sendEvaluationResult.IsSuccess)
+                .Select(sent => sent.evaluation)
                 .ToList();
 
             // If no evaluations failed, return success

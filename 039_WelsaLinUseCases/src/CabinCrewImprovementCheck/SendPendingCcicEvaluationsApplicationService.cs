@@ -47,12 +47,13 @@ namespace WelsaLin.UseCases.CabinCrewImprovementCheck
                 localCcicResult.Data.Select(async evaluation => await _ccicRepository.SendEvaluationAsync(evaluation))
             );
 
-            // Keeps only failed sends, taking the evaluation from each failed result's data for
-            // the mail.
+            // Keeps only failed sends. A failed result carries no data, so each is paired with the
+            // evaluation it was sent for (WhenAll keeps the order) for the mail.
             var unsentCcicResults = sendCcicResultsList
-                .Where(sendEvaluationResult =>
-                    !sendEvaluationResult.IsSuccess)
-                .Select(sendEvaluationResult => sendEvaluationResult.Data)
+                .Zip(localCcicResult.Data, (sendEvaluationResult, evaluation) => (sendEvaluationResult, evaluation))
+                .Where(sent =>
+                    !sent.sendEvaluationResult.IsSuccess)
+                .Select(sent => sent.evaluation)
                 .ToList();
 
             // If no evaluations failed, return success

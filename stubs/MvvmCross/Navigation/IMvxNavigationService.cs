@@ -1,5 +1,6 @@
 // Stand-in for MvvmCross: the navigation service contract.
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using MvvmCross.Navigation.EventArguments;
 using MvvmCross.ViewModels;
@@ -15,10 +16,12 @@ namespace MvvmCross.Navigation
         /// <summary>Raised after a view model has been closed.</summary>
         event EventHandler<IMvxNavigateEventArgs> AfterClose;
 
-        Task Navigate<TViewModel>(IMvxBundle presentationBundle = null)
+        /// <summary>Completes once the view model has initialized, with whether the presenter showed its view.</summary>
+        Task<bool> Navigate<TViewModel>(IMvxBundle presentationBundle = null)
             where TViewModel : IMvxViewModel;
 
-        Task Navigate<TViewModel, TParameter>(TParameter param, IMvxBundle presentationBundle = null)
+        /// <summary>A cancelled token stops the navigation before the view model is built.</summary>
+        Task<bool> Navigate<TViewModel, TParameter>(TParameter param, IMvxBundle presentationBundle = null, CancellationToken cancellationToken = default)
             where TViewModel : IMvxViewModel<TParameter>;
 
         /// <summary>Completes with the result the view model is closed with (default when it closes without one).</summary>
@@ -30,7 +33,7 @@ namespace MvvmCross.Navigation
             where TViewModel : IMvxViewModel<TParameter, TResult>;
 
         /// <summary>Shows an existing view model instance, running its Prepare and Initialize again.</summary>
-        Task Navigate(IMvxViewModel viewModel, IMvxBundle presentationBundle = null);
+        Task<bool> Navigate(IMvxViewModel viewModel, IMvxBundle presentationBundle = null);
 
         /// <summary>Opens what the registered <see cref="IMvxNavigationFacade"/> maps the URL to; false when nothing is opened.</summary>
         Task<bool> Navigate(string path, IMvxBundle presentationBundle = null);

@@ -1,6 +1,7 @@
 // Stand-in for MvvmCross: the navigation service.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using MvvmCross.Base;
 using MvvmCross.Navigation.EventArguments;
@@ -23,15 +24,16 @@ namespace MvvmCross.Navigation
 
         #region Navigate
 
-        public Task Navigate<TViewModel>(IMvxBundle presentationBundle = null)
+        public Task<bool> Navigate<TViewModel>(IMvxBundle presentationBundle = null)
             where TViewModel : IMvxViewModel
         {
             return Show(Load<TViewModel>(), null, presentationBundle);
         }
 
-        public Task Navigate<TViewModel, TParameter>(TParameter param, IMvxBundle presentationBundle = null)
+        public Task<bool> Navigate<TViewModel, TParameter>(TParameter param, IMvxBundle presentationBundle = null, CancellationToken cancellationToken = default)
             where TViewModel : IMvxViewModel<TParameter>
         {
+            cancellationToken.ThrowIfCancellationRequested();
             var viewModel = Load<TViewModel>();
             return Show(viewModel, () => viewModel.Prepare(param), presentationBundle);
         }
@@ -49,7 +51,7 @@ namespace MvvmCross.Navigation
             return ShowForResult(viewModel, () => viewModel.Prepare(param), presentationBundle);
         }
 
-        public Task Navigate(IMvxViewModel viewModel, IMvxBundle presentationBundle = null)
+        public Task<bool> Navigate(IMvxViewModel viewModel, IMvxBundle presentationBundle = null)
         {
             return Show(viewModel, null, presentationBundle);
         }
@@ -129,15 +131,17 @@ namespace MvvmCross.Navigation
             return (TViewModel)Load(typeof(TViewModel));
         }
 
-        private async Task Show(IMvxViewModel viewModel, Action prepareWithParameter, IMvxBundle presentationBundle)
+        private async Task<bool> Show(IMvxViewModel viewModel, Action prepareWithParameter, IMvxBundle presentationBundle)
         {
             viewModel.Prepare();
             prepareWithParameter?.Invoke();
             var initialize = MvxNotifyTask.Create(viewModel.Initialize);
 
             var request = new MvxViewModelInstanceRequest(viewModel, presentationBundle);
-            await AsyncDispatcher.ExecuteOnMainThreadAsync(() => Presenter.Show(request));
+            var shown = false;
+            await AsyncDispatcher.ExecuteOnMainThreadAsync(async () => shown = await Presenter.Show(request));
             await initialize.Task;
+            return shown;
         }
 
         /// <summary>

@@ -347,7 +347,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.Base
             {
                 _snackBarService.ShowSnack(
                     AppResources.NoConnection_SnackBar_Desc, 
-                    backgroundColor: Color.FromRgb(210, 70, 12));
+                    snackColor: Color.FromRgb(210, 70, 12));
             }
 
             return false;
@@ -374,7 +374,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.Base
                 onlyEnglish
                 ? AppResources.SnackBar_Generic_Error_OnlyEnglish
                     : AppResources.SnackBar_Generic_Error, 
-                backgroundColor: Color.FromRgb(210, 70, 12));
+                snackColor: Color.FromRgb(210, 70, 12));
         }
 
         /// <summary>

@@ -90,10 +90,10 @@ namespace Gardaria.Employee.MVVM.ViewModels.Base
                 var lastDateNew = DateTime.Now.ToString("s");
 
                 // Always asks for the 4 newest items; offline it reads through the same call
-                // without forcing the API and resets its last call date.
+                // without forcing the API, from the news stored on the device (fastLoad).
                 var rawNews = _connectionService.IsConnected() ?
-                    await _newsService.GetNewsWithPagination(lastDateNew, 0, 4, true) :
-                    await _newsService.GetNewsWithPagination(lastDateNew, 0, 4, false, resetLastCallDate: true);
+                    await _newsService.GetNewsWithPagination(lastDateNew, 0, 4, true, false) :
+                    await _newsService.GetNewsWithPagination(lastDateNew, 0, 4, false, fastLoad: true);
 
                 // A null result keeps the previously shown news.
                 if (rawNews != null)

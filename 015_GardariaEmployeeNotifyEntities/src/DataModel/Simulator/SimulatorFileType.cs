@@ -7,6 +7,14 @@ namespace Gardaria.Employee.Notify.Entities.DataModel.Simulator
     {
         SignatureTrainer,
         SignatureTrainee,
-        LicensePhoto
+        LicensePhoto,
+
+        /// <summary>
+        /// Names the simulator report model uses: the licence photos, the trainee's and the
+        /// trainer's signature.
+        /// </summary>
+        Verification = LicensePhoto,
+        SupervisedSignature = SignatureTrainee,
+        SupervisorSignature = SignatureTrainer
     }
 }

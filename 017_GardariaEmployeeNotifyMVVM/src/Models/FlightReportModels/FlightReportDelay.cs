@@ -47,7 +47,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.FlightReportModels
         private bool _isCollapsed;
         private bool _hasChanges;
         private FlightReportDelayEntity _entity;
-        private FlightReport _flightReportEntity;
+        private Gardaria.Employee.Notify.Entities.DataModel.FlightReport.FlightReport _flightReportEntity;
         private bool _isAllTimeDeclared;
         private DateTime? _std;
         private DateTime? _atd;
@@ -179,7 +179,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.FlightReportModels
             get => _entity;
             set => this.SetProperty(ref _entity, value);
         }
-        public FlightReport FlightReportEntity
+        public Gardaria.Employee.Notify.Entities.DataModel.FlightReport.FlightReport FlightReportEntity
         {
             get => _flightReportEntity;
             set => this.SetProperty(ref _flightReportEntity, value);
@@ -320,7 +320,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.FlightReportModels
             }
         }
 
-        public FlightReportDelay(FlightReportDelayEntity entity, int userCrewId, List<Category> categories, FlightReport flightReport, FlightReportDetailViewModel viewModel)
+        public FlightReportDelay(FlightReportDelayEntity entity, int userCrewId, List<Category> categories, Gardaria.Employee.Notify.Entities.DataModel.FlightReport.FlightReport flightReport, FlightReportDetailViewModel viewModel)
         {
             _viewModel = viewModel;
             // HasChanges is set before Entity. Its setter raises Status and

@@ -153,7 +153,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.CabinAnnualRouteCheck
                 .Data
                 .RankTypesList
                 .Select(rank => rank.RankCode)
-                .Where(rankCode => rankCode is RankType.CabinCrew or RankType.CabinChief)
+                .Where(rankCode => rankCode == RankType.CabinCrew || rankCode == RankType.CabinChief)
                 .ToList();
         }
 

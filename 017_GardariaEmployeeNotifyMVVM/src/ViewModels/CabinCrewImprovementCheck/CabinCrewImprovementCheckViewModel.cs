@@ -101,7 +101,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.CabinCrewImprovementCheck
         {
             IsBusy = true;
 
-            OperationResult<Calendar> resCalendar = null;
+            OperationResult<WelsaLin.Domain.Calendar.ValueObject.Base.Calendar> resCalendar = null;
 
             // The API is tried only when a connection exists; otherwise resCalendar stays null and
             // the local calendar is used.

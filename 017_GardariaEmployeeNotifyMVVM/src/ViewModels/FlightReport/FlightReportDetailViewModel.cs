@@ -24,6 +24,7 @@ using Xamarin.Forms;
 using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
 using FlightReportFacility = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportFacility;
 using FlightReportDelay = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportDelay;
+using FlightReportFacilityQuestion = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportFacilityQuestion;
 
 namespace Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport
 {

@@ -1196,7 +1196,7 @@ public class ProceduresViewModel : BaseDropDownViewModel, IProceduresViewModel,
                 {
                     // This view model is passed as the IReportNavigator the customization uses to
                     // go on navigating.
-                    Utils.Utils.ReportCustom.OnNavigate(Utils.Utils.ReportToDraw, this);
+                    Utils.Utils.ReportCustom.OnNavigate(Utils.Utils.ReportToDraw, this, Utils.Utils.ReportToDraw.TextNavigationButton);
                 }
                 else
                 {

@@ -46,6 +46,19 @@ namespace Gardaria.Employee.Staff.MVVM.Models.Holidays
         }
 
         /// <summary>
+        /// Copy that shares nothing editable with this instance: the status list and the sort
+        /// pickers are copied, so edits on the filter screen leave the original as it was.
+        /// </summary>
+        public HolidaysFilterPageModel DeepClone()
+        {
+            var clone = Clone();
+            clone.Status = new List<int>(Status ?? new List<int>());
+            clone.SortBy = SortBy == null ? null : new PickerListItem { Text = SortBy.Text, Value = SortBy.Value };
+            clone.SortDirection = SortDirection == null ? null : new PickerListItem { Text = SortDirection.Text, Value = SortDirection.Value };
+            return clone;
+        }
+
+        /// <summary>
         /// Replaces null text with empty strings and null sort pickers with the defaults, so Equals
         /// can compare two instances without null checks.
         /// </summary>

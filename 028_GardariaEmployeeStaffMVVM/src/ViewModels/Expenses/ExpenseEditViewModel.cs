@@ -28,7 +28,7 @@ using Gardaria.Employee.MVVM.ViewModels.Authenticate;
 
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
 {
-    public class ExpenseEditViewModel : BaseExpensesLineViewModel, IExpenseEditViewModel
+    public class ExpenseEditViewModel : BaseExpensesLineViewModel, IExpenseEditViewModel, IMvxViewModel<Expense, Expense>
     {
         private Lazy<IMvxAsyncCommand> _cmdDoSelectType;
 

@@ -1,5 +1,6 @@
 using FluentDateTime;
 using MvvmCross.Commands;
+using MvvmCross.ViewModels;
 using Gardaria.Employee.Services.Models;
 using System;
 using System.Collections.Generic;
@@ -14,7 +15,7 @@ using Gardaria.Employee.Staff.MVVM.ViewModels.Base;
 
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
 {
-    public class ExpensesFilterViewModel : BaseStaffViewModel, IExpensesFilterViewModel
+    public class ExpensesFilterViewModel : BaseStaffViewModel, IExpensesFilterViewModel, IMvxViewModel<ExpensesFilterPageModel, ExpensesFilterPageModel>
     {
         private readonly ExpensesFilterPageModel _defaultFilters = new ExpensesFilterPageModel();
         /// <summary>

@@ -18,7 +18,7 @@ using Gardaria.Employee.Staff.Resources;
 
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
 {
-    public class ExpensesMyTasksLineViewModel : BaseExpensesLineViewModel, IExpensesMyTasksLinesViewModel
+    public class ExpensesMyTasksLineViewModel : BaseExpensesLineViewModel, IExpensesMyTasksLinesViewModel, IMvxViewModel<ExpensesListItem, bool>
     {
         private readonly IManagementExpenses _managementExpense;
         protected bool _closed;

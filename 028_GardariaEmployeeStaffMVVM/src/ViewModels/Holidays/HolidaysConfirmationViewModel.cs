@@ -1,4 +1,5 @@
 using MvvmCross.Commands;
+using MvvmCross.ViewModels;
 using MvvmCross;
 using System;
 using Gardaria.Employee.Staff.MVVM.Models.Holidays;
@@ -16,7 +17,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
     /// Confirmation screen shown after a holiday request or a manager decision; the status passed
     /// in decides the wording and which list the back command returns to.
     /// </summary>
-    public class HolidaysConfirmationViewModel : BaseStaffViewModel, IHolidaysConfirmationViewModel
+    public class HolidaysConfirmationViewModel : BaseStaffViewModel, IHolidaysConfirmationViewModel, IMvxViewModel<HolidaysConfirmation>
     {
         private readonly IMessagingCenterService _messaging;
 

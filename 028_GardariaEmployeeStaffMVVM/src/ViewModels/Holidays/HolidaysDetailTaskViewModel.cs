@@ -18,7 +18,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
     /// Detail of a holiday request for a manager; opened from a list item through Prepare or from a
     /// link through Init, then loaded by id.
     /// </summary>
-    public class HolidaysDetailTaskViewModel : BaseStaffViewModel, IHolidaysDetailTaskViewModel
+    public class HolidaysDetailTaskViewModel : BaseStaffViewModel, IHolidaysDetailTaskViewModel, IMvxViewModel<HolidaysListItem>
     {
         private readonly IManagementHolidays _managementHolidays;
 

@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using FluentDateTime;
 using MvvmCross.Commands;
+using MvvmCross.ViewModels;
 using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Entities.DataModel.Base;
 using Gardaria.Employee.MVVM.Models.Base;
@@ -24,7 +25,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
     /// Detail screen for one holiday request. It loads the request by id, lets an approved request
     /// be cancelled with a comment, and manages a matching device calendar event.
     /// </summary>
-    public class HolidaysDetailViewModel : BaseStaffViewModel, IHolidaysDetailViewModel
+    public class HolidaysDetailViewModel : BaseStaffViewModel, IHolidaysDetailViewModel, IMvxViewModel<HolidaysListItem>
     {
         public string HolidayTitle { get; set; } = string.Empty;
 

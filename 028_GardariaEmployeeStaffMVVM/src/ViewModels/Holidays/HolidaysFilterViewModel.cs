@@ -1,5 +1,6 @@
 using FluentDateTime;
 using MvvmCross.Commands;
+using MvvmCross.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +17,7 @@ using Gardaria.Employee.Staff.Services;
 
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
 {
-    public class HolidaysFilterViewModel : BaseStaffViewModel, IHolidaysFilterViewModel
+    public class HolidaysFilterViewModel : BaseStaffViewModel, IHolidaysFilterViewModel, IMvxViewModel<HolidaysFilterPageModel, HolidaysFilterPageModel>
     {
         private HolidaysFilterPageModel _originalInputParameter;
         private bool _apply;

@@ -28,7 +28,7 @@ using Gardaria.Employee.Staff.MVVM.ViewModels.Base;
 
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity
 {
-    public class UniformityRequestOrderFormViewModel : BaseStaffViewModel, IUniformityRequestOrderFormViewModel
+    public class UniformityRequestOrderFormViewModel : BaseStaffViewModel, IUniformityRequestOrderFormViewModel, IMvxViewModel<ShoppingCartContainer>
     {
         #region "Const"
 

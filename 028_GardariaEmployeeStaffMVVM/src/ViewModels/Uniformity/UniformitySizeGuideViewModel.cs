@@ -11,7 +11,7 @@ using Gardaria.Employee.MVVM.IoC.Validators;
 
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity
 {
-    public class UniformitySizeGuideViewModel : BaseStaffViewModel, IUniformitySizeGuideViewModel
+    public class UniformitySizeGuideViewModel : BaseStaffViewModel, IUniformitySizeGuideViewModel, IMvxViewModel<UniformityContainer>
     {
         protected readonly IEmployeeApiConfiguration _employeeApiConfiguration;
         private UniformityContainer _uniformityContainer;

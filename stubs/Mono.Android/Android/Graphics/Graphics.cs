@@ -521,6 +521,12 @@ namespace Android.Graphics
         public void DrawCircle(float cx, float cy, float radius, Paint paint) => _canvas.DrawCircle(cx, cy, radius, paint.ToSK());
 
         public void DrawRoundRect(RectF rect, float rx, float ry, Paint paint) => _canvas.DrawRoundRect(rect.ToSK(), rx, ry, paint.ToSK());
+
+        public int Save() => _canvas.Save();
+
+        public void Restore() => _canvas.Restore();
+
+        public void Translate(float dx, float dy) => _canvas.Translate(dx, dy);
     }
 
     /// <summary>

@@ -116,7 +116,7 @@ namespace Android.Text
     /// </summary>
     public class SpannableStringBuilder : Java.Lang.Object, IEditable
     {
-        private readonly StringBuilder _text = new StringBuilder();
+        private readonly System.Text.StringBuilder _text = new System.Text.StringBuilder();
         private readonly List<Span> _spans = new List<Span>();
 
         public IList<Span> GetSpans() => _spans.AsReadOnly();

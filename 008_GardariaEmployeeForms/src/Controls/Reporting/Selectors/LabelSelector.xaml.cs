@@ -3,7 +3,6 @@ using System.Linq;
 namespace Gardaria.Employee.Forms.Controls.Reporting.Selectors {
     
     
-    [global::Xamarin.Forms.Xaml.XamlFilePathAttribute("Controls\\Reporting\\Selectors\\LabelSelector.xaml")]
     public partial class LabelSelector : global::Xamarin.Forms.ContentView, global::Gardaria.Employee.Forms.Controls.Reporting.Base.IReportControl {
         
         private global::System.Action<string, string> result;

@@ -9,6 +9,21 @@ namespace Gardaria.Employee.Notify.Entities.DataModel.FlightReport.Enum
         Pending,
         Sent,
         Error,
-        Modified
+        Modified,
+
+        /// <summary>
+        /// Changed on the device and not saved yet (the screen model's status while it has changes).
+        /// </summary>
+        Updated,
+
+        /// <summary>
+        /// Already notified; from then on only the pilot in command may edit it.
+        /// </summary>
+        Notified,
+
+        /// <summary>
+        /// Completed with changes and not sent yet; the same value as Revision.
+        /// </summary>
+        PendingToSend = Revision
     }
 }

@@ -12,7 +12,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.Mapper
     {
         #region Expose Methods
 
-        public static FlightReportFacilitySection GetSectionFromEntity(WelsaLin.Domain.FlightReport.ValueObject.Questions.FlightReportFacilitySection entity)
+        public static FlightReportFacilitySection GetSectionFromEntity(this WelsaLin.Domain.FlightReport.ValueObject.Questions.FlightReportFacilitySection entity)
         {
             var section = new FlightReportFacilitySection()
             {

@@ -18,7 +18,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.SimulatorModels.Mapper
         private const string NoticesSectionCode = "NOTICES";
 
         public static IEnumerable<SimulatorReportSecctionModel> GetSectionsModels(
-            IEnumerable<SimulatorReportSection> sections)
+            this IEnumerable<SimulatorReportSection> sections)
         {
             // Materialized so each call produces one fixed set of models instead of rebuilding on
             // enumeration.

@@ -23,7 +23,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.HopOn.Map
                 EndRouteDate = hopOnRouteView.EndRouteDate,
                 PublishedOn = hopOnRouteView.PublishedOn,
                 Rank = hopOnRouteView.Rank,
-                Status = hopOnRouteView.Status,
+                Status = (HopOnStatus)hopOnRouteView.Status,
             };
         }
         
@@ -46,7 +46,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.HopOn.Map
                 EndRouteDate = hopOnRoute.EndRouteDate,
                 PublishedOn = hopOnRoute.PublishedOn,
                 Rank = hopOnRoute.Rank,
-                Status = hopOnRoute.Status,
+                Status = (Models.Enums.HopOnStatus)hopOnRoute.Status,
             };
         }
 

@@ -29,7 +29,7 @@ using Xamarin.Forms;
 
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
 {
-    public partial class BookingDetailViewModel : BaseTravelsAddToCalendarViewModel, IBookingDetailViewModel
+    public partial class BookingDetailViewModel : BaseTravelsAddToCalendarViewModel, IBookingDetailViewModel, IMvxViewModel<ResponseTravelModel, bool>
     {
         #region Injections
 

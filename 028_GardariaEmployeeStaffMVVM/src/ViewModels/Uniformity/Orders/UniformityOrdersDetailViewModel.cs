@@ -25,7 +25,7 @@ using Xamarin.Forms;
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
 {
     public class UniformityOrdersDetailViewModel : BaseStaffViewModel,
-                                                       IUniformityOrdersDetailViewModel
+                                                       IUniformityOrdersDetailViewModel, IMvxViewModel<OrderDetailsContainer>
     {
         #region Instance variables
 

@@ -15,7 +15,7 @@ using Xamarin.Forms;
 
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Products
 {
-    public class UniformityProductsDetailViewModel : UniformityMainViewModel, IUniformityProductsDetailViewModel
+    public class UniformityProductsDetailViewModel : UniformityMainViewModel, IUniformityProductsDetailViewModel, IMvxViewModel<ProductDetailContainer, ProductDetailResult>
     {
 
         #region Services Injected

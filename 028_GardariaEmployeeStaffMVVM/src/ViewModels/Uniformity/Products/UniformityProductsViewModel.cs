@@ -21,7 +21,7 @@ using Xamarin.Forms.Internals;
 
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Products
 {
-	public class UniformityProductsViewModel : UniformityMainViewModel, IUniformityProductsViewModel
+	public class UniformityProductsViewModel : UniformityMainViewModel, IUniformityProductsViewModel, IMvxViewModel<ShoppingCartContainer>
 	{
 		// -1 significa que no se ha cargado nada
 		private int _productsCurrentPage = -1;

@@ -1,0 +1,509 @@
+// Stand-in for the Android host (AndroidX.RecyclerView): a recycler view shows its adapter's items.
+// The host has no screen to fill, so every item is made and bound at once (as for an unbounded
+// list): each position gets a view holder whose item view is a child of the recycler view, and a
+// change the adapter announces rebinds or rebuilds them.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.Content;
+using Android.Graphics;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+
+namespace AndroidX.RecyclerView.Widget
+{
+    public class RecyclerView : ViewGroup
+    {
+        private readonly List<ItemDecoration> _decorations = new List<ItemDecoration>();
+        private readonly List<ViewHolder> _holders = new List<ViewHolder>();
+        private Adapter _adapter;
+        private LayoutManager _layoutManager;
+
+        public RecyclerView(Context context) : base(context)
+        {
+        }
+
+        public RecyclerView(Context context, IAttributeSet attrs) : this(context, attrs, 0)
+        {
+        }
+
+        public RecyclerView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
+        {
+        }
+
+        protected RecyclerView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public const int NoPosition = -1;
+
+        public virtual Adapter GetAdapter() => _adapter;
+
+        /// <summary>
+        /// Shows the adapter's items: every position is made and bound now.
+        /// </summary>
+        public virtual void SetAdapter(Adapter adapter)
+        {
+            _adapter?.Detach(this);
+            Clear();
+            _adapter = adapter;
+            _adapter?.Attach(this);
+            Rebuild();
+        }
+
+        public LayoutManager GetLayoutManager() => _layoutManager;
+
+        public virtual void SetLayoutManager(LayoutManager layout)
+        {
+            _layoutManager?.SetRecyclerView(null);
+            _layoutManager = layout;
+            _layoutManager?.SetRecyclerView(this);
+            RequestLayout();
+        }
+
+        public bool HasFixedSize { get; private set; }
+
+        public void SetHasFixedSize(bool hasFixedSize) => HasFixedSize = hasFixedSize;
+
+        public int ItemDecorationCount => _decorations.Count;
+
+        public void AddItemDecoration(ItemDecoration decor)
+        {
+            _decorations.Add(decor);
+            Invalidate();
+        }
+
+        public void RemoveItemDecoration(ItemDecoration decor)
+        {
+            _decorations.Remove(decor);
+            Invalidate();
+        }
+
+        /// <summary>
+        /// The adapter position of the item the view shows, or NoPosition.
+        /// </summary>
+        public int GetChildAdapterPosition(View child)
+        {
+            return _holders.FirstOrDefault(holder => holder.ItemView == child)?.AdapterPosition ?? NoPosition;
+        }
+
+        public ViewHolder FindViewHolderForAdapterPosition(int position) => _holders.FirstOrDefault(holder => holder.AdapterPosition == position);
+
+        /// <summary>
+        /// The offsets each decoration asks around the item view.
+        /// </summary>
+        public Rect GetItemDecorInsets(View child)
+        {
+            var total = new Rect();
+            foreach (var decoration in _decorations)
+            {
+                var rect = new Rect();
+                decoration.GetItemOffsets(rect, child, this, new State(_adapter?.ItemCount ?? 0));
+                total.Set(total.Left + rect.Left, total.Top + rect.Top, total.Right + rect.Right, total.Bottom + rect.Bottom);
+            }
+
+            return total;
+        }
+
+        public override void Draw(Canvas canvas)
+        {
+            var state = new State(_adapter?.ItemCount ?? 0);
+            base.Draw(canvas);
+            foreach (var decoration in _decorations)
+            {
+                decoration.OnDrawOver(canvas, this, state);
+            }
+        }
+
+        protected override void OnDraw(Canvas canvas)
+        {
+            base.OnDraw(canvas);
+            var state = new State(_adapter?.ItemCount ?? 0);
+            foreach (var decoration in _decorations)
+            {
+                decoration.OnDraw(canvas, this, state);
+            }
+        }
+
+        public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
+
+        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
+
+        internal void Rebuild()
+        {
+            Clear();
+            if (_adapter == null)
+            {
+                return;
+            }
+
+            for (var position = 0; position < _adapter.ItemCount; position++)
+            {
+                var viewType = _adapter.GetItemViewType(position);
+                var holder = _adapter.OnCreateViewHolder(this, viewType);
+                holder.ItemViewType = viewType;
+                holder.Owner = this;
+                _holders.Add(holder);
+                Bind(holder, position);
+                AddView(holder.ItemView, holder.ItemView.LayoutParameters ?? GenerateDefaultLayoutParams());
+            }
+        }
+
+        internal void Rebind(int positionStart, int itemCount)
+        {
+            foreach (var holder in _holders.Where(h => h.AdapterPosition >= positionStart && h.AdapterPosition < positionStart + itemCount).ToArray())
+            {
+                Bind(holder, holder.AdapterPosition);
+            }
+        }
+
+        private void Bind(ViewHolder holder, int position)
+        {
+            holder.Position = position;
+            _adapter.OnBindViewHolder(holder, position);
+            if (holder.ItemView.LayoutParameters is LayoutParams parameters && _layoutManager != null && !_layoutManager.CheckLayoutParams(parameters))
+            {
+                holder.ItemView.LayoutParameters = _layoutManager.GenerateDefaultLayoutParams();
+            }
+        }
+
+        private void Clear()
+        {
+            foreach (var holder in _holders)
+            {
+                _adapter?.OnViewRecycled(holder);
+                holder.Position = NoPosition;
+                holder.Owner = null;
+            }
+
+            _holders.Clear();
+            RemoveAllViews();
+        }
+
+        /// <summary>
+        /// One item's view and its place in the adapter.
+        /// </summary>
+        public abstract class ViewHolder : Java.Lang.Object
+        {
+            protected ViewHolder(View itemView)
+            {
+                ItemView = itemView ?? throw new ArgumentNullException(nameof(itemView), "itemView may not be null");
+            }
+
+            protected ViewHolder(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+            {
+            }
+
+            public View ItemView { get; }
+
+            public int ItemViewType { get; internal set; }
+
+            /// <summary>
+            /// The item's position in the adapter, or NoPosition when the holder shows none.
+            /// </summary>
+            public int AdapterPosition => Position;
+
+            public int LayoutPosition => Position;
+
+            public int BindingAdapterPosition => Position;
+
+            internal int Position { get; set; } = NoPosition;
+
+            internal RecyclerView Owner { get; set; }
+        }
+
+        /// <summary>
+        /// Makes and binds the view holders of a recycler view, and tells it when the data changes.
+        /// </summary>
+        public abstract class Adapter : Java.Lang.Object
+        {
+            private readonly List<RecyclerView> _views = new List<RecyclerView>();
+
+            protected Adapter()
+            {
+            }
+
+            protected Adapter(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+            {
+            }
+
+            public abstract int ItemCount { get; }
+
+            public bool HasStableIds { get; set; }
+
+            public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
+
+            public abstract void OnBindViewHolder(ViewHolder holder, int position);
+
+            /// <summary>
+            /// The kind of view the item needs; the base has one kind, 0.
+            /// </summary>
+            public virtual int GetItemViewType(int position) => 0;
+
+            public virtual long GetItemId(int position) => NoPosition;
+
+            /// <summary>
+            /// Called when a holder stops showing its item.
+            /// </summary>
+            public virtual void OnViewRecycled(ViewHolder holder)
+            {
+                holder.ItemView.ClearFocus();
+            }
+
+            public void NotifyDataSetChanged() => ForEachView(view => view.Rebuild());
+
+            public void NotifyItemChanged(int position) => ForEachView(view => view.Rebind(position, 1));
+
+            public void NotifyItemRangeChanged(int positionStart, int itemCount) => ForEachView(view => view.Rebind(positionStart, itemCount));
+
+            public void NotifyItemInserted(int position) => ForEachView(view => view.Rebuild());
+
+            public void NotifyItemRemoved(int position) => ForEachView(view => view.Rebuild());
+
+            public void NotifyItemRangeInserted(int positionStart, int itemCount) => ForEachView(view => view.Rebuild());
+
+            public void NotifyItemRangeRemoved(int positionStart, int itemCount) => ForEachView(view => view.Rebuild());
+
+            public void NotifyItemMoved(int fromPosition, int toPosition) => ForEachView(view => view.Rebuild());
+
+            internal void Attach(RecyclerView view) => _views.Add(view);
+
+            internal void Detach(RecyclerView view) => _views.Remove(view);
+
+            private void ForEachView(Action<RecyclerView> action)
+            {
+                foreach (var view in _views.ToArray())
+                {
+                    action(view);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Arranges the items of a recycler view.
+        /// </summary>
+        public abstract class LayoutManager : Java.Lang.Object
+        {
+            protected LayoutManager()
+            {
+            }
+
+            protected LayoutManager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+            {
+            }
+
+            protected RecyclerView RecyclerView { get; private set; }
+
+            public int Width => RecyclerView?.Width ?? 0;
+
+            public int Height => RecyclerView?.Height ?? 0;
+
+            public int PaddingLeft => RecyclerView?.PaddingLeft ?? 0;
+
+            public int PaddingTop => RecyclerView?.PaddingTop ?? 0;
+
+            public int PaddingRight => RecyclerView?.PaddingRight ?? 0;
+
+            public int PaddingBottom => RecyclerView?.PaddingBottom ?? 0;
+
+            public int ChildCount => RecyclerView?.ChildCount ?? 0;
+
+            public int ItemCount => RecyclerView?.GetAdapter()?.ItemCount ?? 0;
+
+            public View GetChildAt(int index) => RecyclerView?.GetChildAt(index);
+
+            public int GetPosition(View view) => RecyclerView?.GetChildAdapterPosition(view) ?? NoPosition;
+
+            public abstract LayoutParams GenerateDefaultLayoutParams();
+
+            /// <summary>
+            /// True when the item's layout parameters suit this layout manager.
+            /// </summary>
+            public virtual bool CheckLayoutParams(LayoutParams lp) => lp != null;
+
+            internal void SetRecyclerView(RecyclerView recyclerView) => RecyclerView = recyclerView;
+        }
+
+        public class LayoutParams : MarginLayoutParams
+        {
+            public LayoutParams(int width, int height) : base(width, height)
+            {
+            }
+
+            public LayoutParams(ViewGroup.LayoutParams source) : base(source)
+            {
+            }
+
+            public LayoutParams(Context context, IAttributeSet attrs) : base(context, attrs)
+            {
+            }
+        }
+
+        /// <summary>
+        /// What a layout or decoration pass knows of the data.
+        /// </summary>
+        public class State : Java.Lang.Object
+        {
+            internal State(int itemCount)
+            {
+                ItemCount = itemCount;
+            }
+
+            public int ItemCount { get; }
+        }
+
+        /// <summary>
+        /// Adds room and drawing around items.
+        /// </summary>
+        public abstract class ItemDecoration : Java.Lang.Object
+        {
+            /// <summary>
+            /// Draws under the items; the base adds nothing to the canvas, which must be given.
+            /// </summary>
+            public virtual void OnDraw(Canvas c, RecyclerView parent, State state)
+            {
+                if (c == null)
+                {
+                    throw new ArgumentNullException(nameof(c));
+                }
+            }
+
+            /// <summary>
+            /// Draws over the items; the base adds nothing to the canvas, which must be given.
+            /// </summary>
+            public virtual void OnDrawOver(Canvas c, RecyclerView parent, State state)
+            {
+                if (c == null)
+                {
+                    throw new ArgumentNullException(nameof(c));
+                }
+            }
+
+            public virtual void GetItemOffsets(Rect outRect, View view, RecyclerView parent, State state)
+            {
+                GetItemOffsets(outRect, parent.GetChildAdapterPosition(view), parent);
+            }
+
+            /// <summary>
+            /// The room around the item at the position; the base asks for none.
+            /// </summary>
+            [Obsolete("deprecated")]
+            public virtual void GetItemOffsets(Rect outRect, int itemPosition, RecyclerView parent) => outRect.Set(0, 0, 0, 0);
+        }
+
+        /// <summary>
+        /// Scrolls to a target position.
+        /// </summary>
+        public abstract class SmoothScroller : Java.Lang.Object
+        {
+            public int TargetPosition { get; set; } = NoPosition;
+        }
+    }
+
+    /// <summary>
+    /// Items in one row or column.
+    /// </summary>
+    public class LinearLayoutManager : RecyclerView.LayoutManager
+    {
+        public const int Horizontal = 0;
+        public const int Vertical = 1;
+
+        public LinearLayoutManager(Context context) : this(context, Vertical, false)
+        {
+        }
+
+        public LinearLayoutManager(Context context, int orientation, bool reverseLayout)
+        {
+            Orientation = orientation;
+            ReverseLayout = reverseLayout;
+        }
+
+        protected LinearLayoutManager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public int Orientation { get; set; }
+
+        public bool ReverseLayout { get; set; }
+
+        public override RecyclerView.LayoutParams GenerateDefaultLayoutParams()
+        {
+            return Orientation == Horizontal
+                ? new RecyclerView.LayoutParams(RecyclerView.LayoutParams.WrapContent, RecyclerView.LayoutParams.MatchParent)
+                : new RecyclerView.LayoutParams(RecyclerView.LayoutParams.MatchParent, RecyclerView.LayoutParams.WrapContent);
+        }
+
+        /// <summary>
+        /// The first item fully shown: every item is shown on this host, so the first one.
+        /// </summary>
+        public int FindFirstCompletelyVisibleItemPosition() => ItemCount > 0 ? 0 : RecyclerView.NoPosition;
+
+        public int FindLastCompletelyVisibleItemPosition() => ItemCount > 0 ? ItemCount - 1 : RecyclerView.NoPosition;
+    }
+
+    /// <summary>
+    /// Items in a grid of SpanCount columns (or rows).
+    /// </summary>
+    public class GridLayoutManager : LinearLayoutManager
+    {
+        private int _spanCount;
+
+        public GridLayoutManager(Context context, int spanCount) : this(context, spanCount, Vertical, false)
+        {
+        }
+
+        public GridLayoutManager(Context context, int spanCount, int orientation, bool reverseLayout) : base(context, orientation, reverseLayout)
+        {
+            SpanCount = spanCount;
+        }
+
+        protected GridLayoutManager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public int SpanCount
+        {
+            get => _spanCount;
+            set
+            {
+                if (value < 1)
+                {
+                    throw new ArgumentException("Span count should be at least 1. Provided " + value);
+                }
+
+                _spanCount = value;
+            }
+        }
+
+        public SpanSizeLookup SpanSizeLookupHandler { get; private set; }
+
+        public void SetSpanSizeLookup(SpanSizeLookup spanSizeLookup) => SpanSizeLookupHandler = spanSizeLookup;
+
+        /// <summary>
+        /// How many spans each item takes.
+        /// </summary>
+        public abstract class SpanSizeLookup : Java.Lang.Object
+        {
+            public abstract int GetSpanSize(int position);
+        }
+    }
+
+    /// <summary>
+    /// Scrolls a linear list to its target position, in the direction the subclass gives.
+    /// </summary>
+    public abstract class LinearSmoothScroller : RecyclerView.SmoothScroller
+    {
+        protected LinearSmoothScroller(Context context)
+        {
+            Context = context;
+        }
+
+        public Context Context { get; }
+
+        /// <summary>
+        /// The direction to scroll in to reach the position.
+        /// </summary>
+        public abstract PointF ComputeScrollVectorForPosition(int targetPosition);
+    }
+}

@@ -1,0 +1,209 @@
+// Stand-in for the Android host (AndroidX.ViewPager): a pager shows one page of its adapter at a
+// time; the pages within the offscreen limit of the current one are made and kept.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+
+namespace AndroidX.ViewPager.Widget
+{
+    public abstract class PagerAdapter : Java.Lang.Object
+    {
+        private readonly List<EventHandler> _observers = new List<EventHandler>();
+
+        public abstract int Count { get; }
+
+        /// <summary>
+        /// Makes the page at the position and adds it to the container.
+        /// </summary>
+        public abstract Java.Lang.Object InstantiateItem(ViewGroup container, int position);
+
+        public abstract void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object);
+
+        public void NotifyDataSetChanged()
+        {
+            foreach (var observer in _observers.ToArray())
+            {
+                observer(this, EventArgs.Empty);
+            }
+        }
+
+        internal void RegisterObserver(EventHandler observer) => _observers.Add(observer);
+
+        internal void UnregisterObserver(EventHandler observer) => _observers.Remove(observer);
+    }
+
+    public class ViewPager : ViewGroup
+    {
+        public const int ScrollStateIdle = 0;
+        public const int ScrollStateDragging = 1;
+        public const int ScrollStateSettling = 2;
+
+        private readonly Dictionary<int, Java.Lang.Object> _pages = new Dictionary<int, Java.Lang.Object>();
+        private PagerAdapter _adapter;
+        private int _offscreenPageLimit = 1;
+
+        public ViewPager(Context context) : base(context)
+        {
+        }
+
+        public ViewPager(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        protected ViewPager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public event EventHandler<PageSelectedEventArgs> PageSelected;
+
+        public event EventHandler<PageScrollStateChangedEventArgs> PageScrollStateChanged;
+
+        public PagerAdapter Adapter
+        {
+            get => _adapter;
+            set
+            {
+                if (_adapter != null)
+                {
+                    _adapter.UnregisterObserver(OnDataSetChanged);
+                    foreach (var page in _pages.ToArray())
+                    {
+                        _adapter.DestroyItem(this, page.Key, page.Value);
+                    }
+
+                    _pages.Clear();
+                }
+
+                _adapter = value;
+                CurrentItem = 0;
+                if (_adapter != null)
+                {
+                    _adapter.RegisterObserver(OnDataSetChanged);
+                    Populate();
+                }
+            }
+        }
+
+        public int CurrentItem { get; private set; }
+
+        public int OffscreenPageLimit
+        {
+            get => _offscreenPageLimit;
+            set
+            {
+                _offscreenPageLimit = Math.Max(1, value);
+                Populate();
+            }
+        }
+
+        public void SetCurrentItem(int item, bool smoothScroll)
+        {
+            if (_adapter == null || _adapter.Count == 0)
+            {
+                return;
+            }
+
+            item = Math.Max(0, Math.Min(_adapter.Count - 1, item));
+            if (item == CurrentItem && _pages.ContainsKey(item))
+            {
+                return;
+            }
+
+            if (smoothScroll)
+            {
+                PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(ScrollStateSettling));
+            }
+
+            CurrentItem = item;
+            Populate();
+            PageSelected?.Invoke(this, new PageSelectedEventArgs(item));
+            if (smoothScroll)
+            {
+                PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(ScrollStateIdle));
+            }
+        }
+
+        /// <summary>
+        /// Makes the pages within the offscreen limit of the current one and destroys the others.
+        /// </summary>
+        private void Populate()
+        {
+            if (_adapter == null)
+            {
+                return;
+            }
+
+            var first = Math.Max(0, CurrentItem - _offscreenPageLimit);
+            var last = Math.Min(_adapter.Count - 1, CurrentItem + _offscreenPageLimit);
+            foreach (var page in _pages.Where(p => p.Key < first || p.Key > last).ToArray())
+            {
+                _pages.Remove(page.Key);
+                _adapter.DestroyItem(this, page.Key, page.Value);
+            }
+
+            for (var position = first; position <= last; position++)
+            {
+                if (!_pages.ContainsKey(position))
+                {
+                    _pages[position] = _adapter.InstantiateItem(this, position);
+                }
+            }
+        }
+
+        private void OnDataSetChanged(object sender, EventArgs e)
+        {
+            if (CurrentItem >= _adapter.Count)
+            {
+                CurrentItem = Math.Max(0, _adapter.Count - 1);
+            }
+
+            Populate();
+        }
+
+        /// <summary>
+        /// A pager takes horizontal drags from its pages.
+        /// </summary>
+        public override bool OnInterceptTouchEvent(MotionEvent ev) => ev.Action == MotionEventActions.Move;
+
+        /// <summary>
+        /// A drag ending (Up) settles on the current page.
+        /// </summary>
+        public override bool OnTouchEvent(MotionEvent e)
+        {
+            if (e.Action == MotionEventActions.Move)
+            {
+                PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(ScrollStateDragging));
+            }
+            else if (e.Action == MotionEventActions.Up)
+            {
+                PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(ScrollStateIdle));
+            }
+
+            return true;
+        }
+
+        public class PageSelectedEventArgs : EventArgs
+        {
+            public PageSelectedEventArgs(int position)
+            {
+                Position = position;
+            }
+
+            public int Position { get; }
+        }
+
+        public class PageScrollStateChangedEventArgs : EventArgs
+        {
+            public PageScrollStateChangedEventArgs(int state)
+            {
+                State = state;
+            }
+
+            public int State { get; }
+        }
+    }
+}
