@@ -2041,7 +2041,6 @@ namespace Gardaria.Employee.Notify.Resources {
                 return ResourceManager.GetString("SchedulePdfTitle", resourceCulture);
             }
         }
-    }
         
         /// <summary>
         ///   Looks up a localized string similar to Report sent.
@@ -2321,5 +2320,5 @@ namespace Gardaria.Employee.Notify.Resources {
                 return ResourceManager.GetString("Searched", resourceCulture);
             }
         }
-
+    }
 }

@@ -11,7 +11,6 @@ using Gardaria.Employee.MVVM.IoC.Walkthrough;
 using Gardaria.Employee.MVVM.Models.RemoteConfig;
 using Gardaria.Employee.MVVM.Models.Walkthrough;
 using Gardaria.Employee.MVVM.ViewModels.Base;
-using Gardaria.Employee.MVVM.ViewModels.Sessions;
 using Gardaria.Employee.Resources;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Staff.MVVM.IViewModels;
@@ -24,8 +23,7 @@ using WelsaLin.CrossCutting.ComponentModel;
 using WelsaLin.CrossCutting.Extensions;
 using WelsaLin.Domain.Permissions.ValueObject;
 using Xamarin.Essentials;
-using static Gardaria.Employee.MVVM.Models.Enums;
-using static Gardaria.Employee.Staff.Entities.Enums.StaffEnums;
+using Gardaria.Employee.MVVM.Models.Enums;
 using StaffAppResources = Gardaria.Employee.Staff.Resources.AppResources;
 
 namespace Gardaria.Employee.Staff.MVVM

@@ -234,12 +234,16 @@ namespace Backend
 
         public static JArray Array(IEnumerable<JToken> items) => new(items);
 
-        public static string S(JToken token, string name) => token?[name]?.Type is null or JTokenType.Null ? null : token[name].ToString();
+        /// <summary>
+        /// A member of an object as text, or null (also when token is not an object).
+        /// </summary>
+        public static string S(JToken token, string name) =>
+            token is JObject o && o[name] is { Type: not JTokenType.Null } v ? v.ToString() : null;
 
         public static int I(JToken token, string name, int fallback = 0) =>
-            token?[name] is JValue { Type: not JTokenType.Null } v && int.TryParse(v.ToString(), out var i) ? i : fallback;
+            token is JObject o && o[name] is JValue { Type: not JTokenType.Null } v && int.TryParse(v.ToString(), out var i) ? i : fallback;
 
-        public static bool B(JToken token, string name) => token?[name] is JValue { Type: JTokenType.Boolean } v && (bool)v;
+        public static bool B(JToken token, string name) => token is JObject o && o[name] is JValue { Type: JTokenType.Boolean } v && (bool)v;
 
         #endregion
 

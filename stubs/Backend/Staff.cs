@@ -60,6 +60,7 @@ namespace Backend
                 var staff = me.Profile["StaffData"];
                 var info = (JObject)(me.Seed["Expenses"]?.DeepClone() ?? new JObject());
                 info.Remove("IsApprover");
+                info.Remove("Ceco");
                 foreach (var name in new[] { "Area", "Departamento", "NumeroEmpleado", "EmployeeJob", "Manager", "NIF", "Nombre", "Apellidos",
                              "Perfil", "Categoria", "Email", "UserName", "IsPiloto", "IsTCP", "EmployeeManagerName" })
                     info[name] = staff?[name];

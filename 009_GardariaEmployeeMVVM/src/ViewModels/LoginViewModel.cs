@@ -12,10 +12,10 @@ using Xamarin.Essentials;
 namespace Gardaria.Employee.MVVM.ViewModels
 {
     /// <summary>
-    /// The first screen when nobody is signed in. The e-mail must be a company address before
-    /// anything is sent; the sign-in then runs through IManagementLogin and, once the user is
-    /// known, opens the crew or the staff home. A refused sign-in is shown as the e-mail field's
-    /// error.
+    /// The first screen when nobody is signed in. The e-mail must be a company address (one of
+    /// the domains GardariaEmailRule accepts) before anything is sent; the sign-in then runs
+    /// through IManagementLogin and, once the user is known, opens the crew or the staff home. A
+    /// refused sign-in is shown as the e-mail field's error.
     /// </summary>
     public class LoginViewModel : BaseViewModel, ILoginViewModel
     {
@@ -53,7 +53,6 @@ namespace Gardaria.Employee.MVVM.ViewModels
                 Validations = new List<IValidationRule<string>>
                 {
                     new IsNotNullOrEmptyRule<string> { ValidationMessage = AppResources.Form_Required_Field_Message },
-                    new EmailRule<string> { ValidationMessage = AppResources.Login_Email_Invalid },
                     new GardariaEmailRule { ValidationMessage = AppResources.Login_Email_Invalid }
                 }
             };

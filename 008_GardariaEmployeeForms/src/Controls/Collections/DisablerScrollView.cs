@@ -26,7 +26,7 @@ namespace Gardaria.Employee.Forms.Controls.Collections
             // A scroll that arrives while scrolling is off is undone.
             if (!IsScrollEnabled && (propertyName == nameof(ScrollX) || propertyName == nameof(ScrollY)) && (ScrollX != 0 || ScrollY != 0))
             {
-                SetScrolledPosition(0, 0);
+                ((IScrollViewController)this).SetScrolledPosition(0, 0);
             }
         }
     }

@@ -1,6 +1,5 @@
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
-using Gardaria.Employee.MVVM.IViewModels.Holidays;
 using Gardaria.Employee.Staff.MVVM.Models.Holidays;
 
 namespace Gardaria.Employee.Staff.MVVM.IViewModels.Holidays

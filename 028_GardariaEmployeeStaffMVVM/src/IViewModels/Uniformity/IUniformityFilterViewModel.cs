@@ -2,7 +2,6 @@ using MvvmCross.Commands;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Gardaria.Employee.Entities.Enums.Common;
 using Gardaria.Employee.Services.Models;
 using Gardaria.Employee.Staff.MVVM.Models.Uniformity;
 

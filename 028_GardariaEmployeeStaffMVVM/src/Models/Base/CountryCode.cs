@@ -1,4 +1,3 @@
-using Gardaria.Employee.Services.Formatter;
 using Gardaria.Employee.Services.Validation;
 
 namespace Gardaria.Employee.Staff.MVVM.Models.Base

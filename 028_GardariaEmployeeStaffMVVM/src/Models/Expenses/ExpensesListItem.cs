@@ -4,7 +4,6 @@ using Gardaria.Employee.Staff.Entities.DataModel;
 using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.Entities.Models;
 using Gardaria.Employee.Staff.Resources;
-using Gardaria.Employee.MVVM.Helper;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 

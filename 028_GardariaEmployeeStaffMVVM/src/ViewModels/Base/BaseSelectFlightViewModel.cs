@@ -2,7 +2,6 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
 {
     using Api;
     using Api.Entities.Response;
-    using Extensions;
     using Gardaria.Employee.Staff.Travels.Api.Entities.Request;
     using Gardaria.Employee.Staff.Travels.Api.Entities.Response;
     using Entities.Enums;

@@ -1,15 +1,12 @@
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
 {
     using Api;
-    using Entities.Exceptions;
-    using Extensions;
     using MvvmCross;
     using MvvmCross.Commands;
     using MvvmCross.ViewModels;
     using BL.IManagement;
     using Models;
     using Models.Travels;
-    using Navigation;
     using Services.IServices;
     using Entities.Enums;
     using Gardaria.Employee.MVVM.Extensions;

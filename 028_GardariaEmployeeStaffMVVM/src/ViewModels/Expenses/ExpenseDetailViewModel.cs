@@ -7,9 +7,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Gardaria.Employee.BL.Manager.IManager;
 using Gardaria.Employee.MVVM.Models.Utils;
-using Gardaria.Employee.MVVM.Services.IService;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Base;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Staff.BL.IManagement;
@@ -213,7 +211,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                     _snackBarService.ShowSnack(_translationService.Translate(_expenseWithDetail.Estado == ExpenseStatus.Draft ? "Expenses_Delete_Draft_Request_Toast" : "Expenses_Delete_Cancelled_Request_Toast"), null, null, null, null, 12);
                     await DoCloseAsync();
                 }
-            }, doCheckSession: false);
+            });
         }
 
         public async Task DoCancelRequest()

@@ -8,7 +8,7 @@ using FluentDateTime;
 using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
-using Gardaria.Employee.MVVM.ViewModels.SelectionViewModel;
+using static Gardaria.Employee.MVVM.ViewModels.SelectionViewModel;
 using Gardaria.Employee.Staff.BL.IManagement;
 using Gardaria.Employee.Staff.Entities.DataModel;
 using Gardaria.Employee.Staff.Entities.Enums;
@@ -21,10 +21,8 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Gardaria.Employee.MVVM.Models.Utils;
 using System.IO;
-using Gardaria.Employee.MVVM.ViewModels.PhotoZoomViewModel;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Services.Models;
-using Gardaria.Employee.MVVM.ViewModels.Authenticate;
 
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
 {
@@ -679,7 +677,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 {
                     Console.WriteLine(ex);
                 }
-            }, showLoading: false, showError: true);
+            }, hasBusy: false);
         }
 
         private void AddPhotosToExpenses()
@@ -730,7 +728,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 Title = AppResources.Expenses_Base_Type,
                 MaxSelectedItems = 1,
             };
-            var result = await _navigationService.Navigate<SelectionViewModel.SelectionViewModel, InputParameter, List<ListItem>>(input);
+            var result = await _navigationService.Navigate<Gardaria.Employee.MVVM.ViewModels.SelectionViewModel, InputParameter, List<ListItem>>(input);
 
             var item = result?.FirstOrDefault(x => x.IsSelected);
             if (item == null) return;

@@ -16,7 +16,6 @@ using Gardaria.Employee.Staff.Entities.Models;
 using Gardaria.Employee.Staff.MVVM.IViewModels.Expenses;
 using Gardaria.Employee.Staff.MVVM.Validation;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Base;
-using Gardaria.Employee.Staff.MVVM.ViewModels.Main;
 using Gardaria.Employee.Staff.Resources;
 using Gardaria.Employee.Staff.Services;
 

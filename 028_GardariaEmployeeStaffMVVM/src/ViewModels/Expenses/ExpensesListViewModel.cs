@@ -17,7 +17,6 @@ using Gardaria.Employee.Staff.Entities.Extensions;
 using Gardaria.Employee.Staff.MVVM.Models.Expenses;
 using System.Linq;
 
-using Gardaria.Employee.Staff.MVVM.Views.Expenses;
 using Gardaria.Employee.Staff.Converter.IDtoConverter;
 using MvvmCross.Navigation;
 using Gardaria.Employee.Services.IServices;
@@ -194,7 +193,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 HaveFilters = _expensesFilter.HaveFilters;
 
                 RaisePropertiesChanged(new[] { "IsExpensesEmpty", "ShowPullRefreshSpinner", "HaveFilters" });
-            }, showLoading: showIsBusy);
+            }, hasBusy: showIsBusy);
         }
 
         private async Task GetExpensesPageFromServer()

@@ -164,7 +164,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 ShowPullRefreshSpinner = false;
                 HaveFilters = _expensesFilter.HaveFilters;
                 RaisePropertiesChanged(nameof(ExpensesTasks), nameof(IsMyExpensesTasksEmpty), nameof(ShowPullRefreshSpinner), nameof(HaveFilters));
-            }, showInUiErrorButton: false, showIsBusy: showIsBusy);
+            }, hasBusy: showIsBusy);
         }
 
         private async Task GetHolidaysPageFromServer()

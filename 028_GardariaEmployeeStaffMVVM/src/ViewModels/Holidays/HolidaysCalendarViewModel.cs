@@ -319,7 +319,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                                                                      HolidaysRequestContainer.InformationRequest.Created, Enum.GetName(typeof(HolidaysStatus), HolidaysRequestContainer.InformationRequest.Status),
                                                                      HolidaysRequestContainer.InformationRequest.BussinesDays ?? 1);
                 }).ConfigureAwait(false);
-            }, handleGenericError: true);
+            });
         }
 
         private HolidaysRequestDialogParams PrepareModel()

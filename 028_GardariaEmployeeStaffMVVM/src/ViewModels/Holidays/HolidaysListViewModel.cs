@@ -209,7 +209,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                 ShowPullRefreshSpinner = false;
                 HaveFilters = _holidaysFilter.HaveFilters;
                 RaisePropertiesChanged(nameof(Holidays), nameof(IsHolidaysEmpty), nameof(ShowPullRefreshSpinner), nameof(HaveFilters));
-            }, showErrorScreen: false, showIsBusy: showIsBusy);
+            }, hasBusy: showIsBusy);
         }
 
         private async Task GetHolidaysPageFromServer()

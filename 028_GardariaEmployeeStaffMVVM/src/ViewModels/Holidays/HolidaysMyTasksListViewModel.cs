@@ -165,7 +165,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                 HaveFilters = _holidaysFilter.HaveFilters;
                 // "Holidays" is not the name of any property on this class.
                 RaisePropertiesChanged(new[] { "Holidays", nameof(IsMyHolidaysTasksEmpty), "ShowPullRefreshSpinner", "HaveFilters" });
-            }, showIsBusy: showIsBusy);
+            }, hasBusy: showIsBusy);
         }
 
         private async Task GetHolidaysPageFromServer()

@@ -119,7 +119,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels
                 _managementStaffAnalytics.TrackStandbyPurchaseBegin(UserName);
                 await Task.FromResult(0);
                 return;
-            }, showLoading: true);
+            }, hasBusy: true);
 
         }
         protected virtual Task GoRequestServiceFlight()

@@ -8,7 +8,6 @@ using System.Text;
 using System.Threading.Tasks;
 using Gardaria.Employee.Api.Contracts;
 using Gardaria.Employee.Entities.Enums;
-using Gardaria.Employee.Entities.Exceptions.Base;
 using Gardaria.Employee.MVVM.Models.RemoteConfig;
 using Gardaria.Employee.MVVM.Services;
 using Gardaria.Employee.MVVM.ViewModels.Base;
@@ -121,8 +120,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity
 
                     await Task.FromResult(0);
                 },
-                showBusy: true,
-                error: false);
+                hasBusy: true);
             }
             else
             {

@@ -1,4 +1,3 @@
-using Gardaria.Employee.Entities.DataModel.Staff;
 using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.Staff.Entities.DataModel.Uniformity;
 using Gardaria.Employee.BL.IManagement;
@@ -117,7 +116,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity
                     nameof(IsTCP),
                     nameof(CanGoToShoppingCart)
                     );
-            }, showBusy: false, error: false);
+            }, hasBusy: false);
         }
         /// <summary>
         /// Go to Uniformity Shopping Cart

@@ -1,5 +1,4 @@
 using MvvmCross.ViewModels;
-using Gardaria.Employee.Entities.DataModel.Staff;
 using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.Staff.Entities.DataModel.Uniformity;
 using Gardaria.Employee.Staff.Uniformity.Api.Entities.Request;

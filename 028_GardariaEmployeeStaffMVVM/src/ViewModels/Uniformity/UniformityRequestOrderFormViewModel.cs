@@ -20,7 +20,6 @@ using System;
 using System.Linq;
 using Gardaria.Employee.Staff.Uniformity.Api.Entities.Request;
 using Gardaria.Employee.MVVM.Models.RemoteConfig;
-using Gardaria.Employee.Staff.MVVM.Models.Enums.Analytics;
 using Gardaria.Employee.Staff.MVVM.Models.Uniformity;
 using Gardaria.Employee.Services.Models;
 using System.Threading.Tasks;

@@ -6,7 +6,6 @@ using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Gardaria.Employee.BL.IManagement;
-using Gardaria.Employee.Entities.DataModel.Settings;
 using Gardaria.Employee.MVVM;
 using Gardaria.Employee.MVVM.IoC.Pagination;
 using Gardaria.Employee.MVVM.IoC.Tasks;
@@ -204,7 +203,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity
                 await UniformityProductsPaginator.LoadPage(1);
                 ShowPullRefreshSpinner = false;
                 RaisePropertiesChanged(nameof(ProductsInBasket), nameof(IsProductsEmpty));
-            }, showIsBusy: showIsBusy);
+            }, hasBusy: showIsBusy);
         }
 
         /// <summary>

@@ -7,7 +7,6 @@ using Gardaria.Employee.Staff.MVVM.IViewModels.Uniformity;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Base;
 using Gardaria.Employee.Staff.Entities.DataModel.Uniformity;
 using Gardaria.Employee.Staff.MVVM.Models.Uniformity;
-using Gardaria.Employee.MVVM.IoC.Validators;
 
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity
 {

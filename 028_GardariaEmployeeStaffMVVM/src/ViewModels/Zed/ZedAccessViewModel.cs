@@ -43,7 +43,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Zed
                 return;
 
             await TryRun(
-            func: async () =>
+            body: async () =>
             {
                 // The URL task was started by the caller before this check, so it runs even when
                 // the guard above returns early.
@@ -63,8 +63,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Zed
 
                 return;
             },
-            showBusy: false,
-            error: true);
+            hasBusy: false);
         }
 
     }

@@ -261,3 +261,16 @@ namespace Android.Views.InputMethods
         Done = 6,
     }
 }
+
+namespace Android.Views
+{
+    /// <summary>
+    /// An item of a menu (a bottom navigation tab, an option).
+    /// </summary>
+    public interface IMenuItem
+    {
+        int ItemId { get; }
+
+        string Title { get; }
+    }
+}

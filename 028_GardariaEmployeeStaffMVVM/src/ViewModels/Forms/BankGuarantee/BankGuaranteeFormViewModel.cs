@@ -84,7 +84,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Forms.BankGuarantee
                 {
                     ValidationMessage = "El formulario es inválido, revise los campos incorrectos"
                 });
-            }, showIsBusy: true);
+            }, hasBusy: true);
             // Raised outside TryRun, so it also runs when loading fails, and the description then
             // falls back to an empty string.
             RaisePropertiesChanged(new[] { nameof(FormDescription) });
@@ -113,7 +113,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Forms.BankGuarantee
 
                 await _navigationService.Navigate<GenerateBankGuaranteeViewModel, FormModel>(FormModel.Value);
 
-            }, showIsBusy: true);
+            }, hasBusy: true);
         }
 
         public async Task SaveBankGuaranteeForm() {

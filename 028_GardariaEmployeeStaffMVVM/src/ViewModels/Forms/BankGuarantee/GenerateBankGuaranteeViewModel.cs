@@ -8,7 +8,6 @@ using Gardaria.Employee.Entities.Enums;
 using Gardaria.Employee.MVVM.Converters;
 using Gardaria.Employee.MVVM.Models.Forms;
 using Gardaria.Employee.MVVM.Models.RemoteConfig;
-using Gardaria.Employee.MVVM.Services.IService;
 using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Staff.BL.IManagement;

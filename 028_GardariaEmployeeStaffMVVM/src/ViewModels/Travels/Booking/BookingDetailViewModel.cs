@@ -510,7 +510,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
                 {
                     await _managementTravels.RemoveBuilderContainer();
                 }
-            }, showLoader: false, showAnimation: false);
+            }, hasBusy: false);
         }
 
         public async Task TryLoadDetailBookingFromDb()

@@ -8,11 +8,9 @@ using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.Entities.Models;
 using Gardaria.Employee.Staff.MVVM.Models.MyBookings;
 using Gardaria.Employee.Staff.MVVM.Models.Travels;
-using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.PassengerSeats;
 using Gardaria.Employee.Staff.Resources;
 using Gardaria.Employee.Staff.Travels.Api.Entities.Request;
 using Gardaria.Employee.Staff.Travels.Api.Entities.Response;
-using Gardaria.Employee.Staff.Uniformity.Api.Entities.Responses;
 
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
 {

@@ -6,21 +6,16 @@ using System.Threading.Tasks;
 using MvvmCross;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
-using Gardaria.Employee.Notify.Services.Models;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Staff.Converter.IDtoConverter;
 using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.Entities.Models;
 using Gardaria.Employee.Staff.MVVM.Models.MyBookings;
 using Gardaria.Employee.Staff.MVVM.Models.Travels;
-using Gardaria.Employee.Staff.MVVM.Services;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Base;
-using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.PassengerSeats;
 using Gardaria.Employee.Staff.Resources;
-using Gardaria.Employee.Staff.Services.Models.Base;
 using Gardaria.Employee.Staff.Travels.Api.Entities.Request;
 using Gardaria.Employee.Staff.Travels.Api.Entities.Response;
-using Gardaria.Employee.Staff.Uniformity.Api.Entities.Responses;
 
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
 {

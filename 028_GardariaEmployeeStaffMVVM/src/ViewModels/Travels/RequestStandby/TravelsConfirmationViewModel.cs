@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using FluentDateTime;
 using MvvmCross.ViewModels;
 using Gardaria.Employee.BL;
-using Gardaria.Employee.Services.Exceptions;
 using Gardaria.Employee.Services.Extensions;
 using Gardaria.Employee.Staff.BL;
 using Gardaria.Employee.Staff.Entities;
@@ -13,7 +12,6 @@ using Gardaria.Employee.Staff.MVVM.Models;
 using Gardaria.Employee.Staff.MVVM.Models.Travels;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Base;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking;
-using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.History;
 using Gardaria.Employee.Staff.Resources;
 using Gardaria.Employee.Staff.Services;
 

@@ -1,12 +1,10 @@
 using MvvmCross.ViewModels;
 using Gardaria.Employee.BL;
-using Gardaria.Employee.Services.Exceptions;
 using Gardaria.Employee.Services.Extensions;
 using Gardaria.Employee.Staff.BL;
 using Gardaria.Employee.Staff.MVVM.IViewModels.Travels.RequestStandby;
 using Gardaria.Employee.Staff.MVVM.Models.Travels;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Base;
-using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.History;
 using Gardaria.Employee.Staff.Resources;
 using Gardaria.Employee.Staff.Services;
 

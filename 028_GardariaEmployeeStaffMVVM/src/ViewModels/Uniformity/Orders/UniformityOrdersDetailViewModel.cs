@@ -6,8 +6,6 @@ using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Gardaria.Employee.Entities.DataModel.Base;
-using Gardaria.Employee.Entities.DataModel.Staff;
-using Gardaria.Employee.Entities.Dto.Staff.Uniformity;
 using Gardaria.Employee.MVVM.Services;
 using Gardaria.Employee.Resources;
 using Gardaria.Employee.Services.Models;

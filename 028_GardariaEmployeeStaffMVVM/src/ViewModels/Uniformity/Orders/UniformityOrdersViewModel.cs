@@ -271,7 +271,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                 await _managementUniformity.SaveShoppingCartContainer(ShoppingCartContainer);
                 RaisePropertiesChanged(new[] { nameof(FormattedAvailabilityPoints), nameof(FormattedPendingPoints), nameof(CanRequestOrder) });
             };
-            await TryRun(functionIteration, showIsBusy: false);
+            await TryRun(functionIteration, hasBusy: false);
         }
 
         private async Task TryLoadUniformitySummary()
@@ -286,7 +286,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                 await _managementUniformity.SaveShoppingCartContainer(ShoppingCartContainer);
                 RaisePropertiesChanged(new[] { nameof(FormattedAvailabilityPoints), nameof(FormattedPendingPoints), nameof(CanRequestOrder), nameof(CanGoToShoppingCart) });
             };
-            await TryRun(functionIteration, showIsBusy: false);
+            await TryRun(functionIteration, hasBusy: false);
         }
 
         private async Task TryLoadMyOrders(bool showIsBusy)
@@ -298,7 +298,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                 HaveFilters = _ordersFilter.HaveFilters;
                 RaisePropertiesChanged(new[] { nameof(Orders), nameof(IsOrdersEmpty), nameof(ShowPullRefreshSpinner), nameof(HaveFilters) });
             };
-            await TryRun(functionIteration, showIsBusy: showIsBusy);
+            await TryRun(functionIteration, hasBusy: showIsBusy);
         }
 
         private async Task GetOrdersPageFromServer()
@@ -346,7 +346,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                 await _managementUniformity.SaveShoppingCartContainer(ShoppingCartContainer);
                 RaisePropertiesChanged(new[] { nameof(ShoppingCartContainer), nameof(ShoppingCartBadge), nameof(CanGoToShoppingCart) });
             };
-            await TryRun(functionIteration, showIsBusy: false);
+            await TryRun(functionIteration, hasBusy: false);
         }
 
         #endregion
@@ -382,7 +382,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                 await _managementUniformity.SaveShoppingCartContainer(ShoppingCartContainer);
                 RaisePropertiesChanged(new[] { "ShoppingCartBadge", "BadgeIsVisible", "CanGoToShoppingCart" });
             };
-            await TryRun(functionIteration, showIsBusy: false);
+            await TryRun(functionIteration, hasBusy: false);
         }
 
         #endregion

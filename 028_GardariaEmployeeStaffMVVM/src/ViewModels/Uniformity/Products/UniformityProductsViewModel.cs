@@ -8,7 +8,6 @@ using Gardaria.Employee.Entities.DataModel.Base;
 using Gardaria.Employee.MVVM.Models.Collections;
 using Gardaria.Employee.MVVM.Services;
 using Gardaria.Employee.Services.Helpers;
-using Gardaria.Employee.Services.Helpers.Extensions;
 using Gardaria.Employee.Staff.Entities.DataModel.Uniformity;
 using Gardaria.Employee.Staff.MVVM.IViewModels.Uniformity;
 using Gardaria.Employee.Staff.MVVM.Models.Uniformity;
@@ -168,7 +167,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Products
 				await GetOrdersPageFromServer();
 				ShowPullRefreshSpinner = false;
 				RaisePropertiesChanged(new[] { nameof(Products), nameof(IsProductsEmpty) });
-			}, showIsBusy: showIsBusy);
+			}, hasBusy: showIsBusy);
 		}
 
 		private async Task GetOrdersPageFromServer()
@@ -319,7 +318,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Products
 				await UniformityProductsPaginator.LoadPage(1, false);
 				ShowPullRefreshSpinner = false;
 				RaisePropertiesChanged(new[] { nameof(Products), nameof(IsProductsEmpty) });
-			}, showIsBusy: showIsBusy);
+			}, hasBusy: showIsBusy);
 		}
 		#endregion
 	}

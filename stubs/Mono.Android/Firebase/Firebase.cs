@@ -1,0 +1,300 @@
+// Stand-in for the Android host (Xamarin.Firebase, Crashlytics and Fabric bindings): Firebase as this
+// machine has it — no Google servers. Messaging keeps the topics and a device token, remote config
+// serves the app's bundled defaults, and Crashlytics writes unhandled exceptions to the standard
+// error stream.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Xml.Linq;
+using Android.App;
+using Android.Content;
+
+namespace Firebase
+{
+    public sealed class FirebaseApp : Java.Lang.Object
+    {
+        private static FirebaseApp _instance;
+
+        private FirebaseApp(Context context)
+        {
+            ApplicationContext = context.ApplicationContext ?? context;
+        }
+
+        public Context ApplicationContext { get; }
+
+        public static FirebaseApp Instance => _instance ?? throw new Java.Lang.RuntimeException("Default FirebaseApp is not initialized in this process. Make sure to call FirebaseApp.InitializeApp(Context) first.");
+
+        /// <summary>
+        /// Makes the default app once; later calls return it.
+        /// </summary>
+        public static FirebaseApp InitializeApp(Context context)
+        {
+            return _instance ??= new FirebaseApp(context);
+        }
+    }
+}
+
+namespace Firebase.Messaging
+{
+    /// <summary>
+    /// The device's topic subscriptions.
+    /// </summary>
+    public sealed class FirebaseMessaging : Java.Lang.Object
+    {
+        private readonly HashSet<string> _topics = new HashSet<string>();
+
+        private FirebaseMessaging()
+        {
+        }
+
+        public static FirebaseMessaging Instance { get; } = new FirebaseMessaging();
+
+        public IReadOnlyCollection<string> Topics
+        {
+            get
+            {
+                lock (_topics)
+                {
+                    return _topics.ToArray();
+                }
+            }
+        }
+
+        public Task SubscribeToTopic(string topic)
+        {
+            lock (_topics)
+            {
+                _topics.Add(topic);
+            }
+
+            return Task.CompletedTask;
+        }
+
+        public Task UnsubscribeFromTopic(string topic)
+        {
+            lock (_topics)
+            {
+                _topics.Remove(topic);
+            }
+
+            return Task.CompletedTask;
+        }
+    }
+
+    /// <summary>
+    /// A push message: its data and, for a display message, its notification.
+    /// </summary>
+    public class RemoteMessage : Java.Lang.Object
+    {
+        private readonly Notification _notification;
+
+        public RemoteMessage(IDictionary<string, string> data, Notification notification)
+        {
+            Data = new Dictionary<string, string>(data ?? new Dictionary<string, string>());
+            _notification = notification;
+        }
+
+        public IDictionary<string, string> Data { get; }
+
+        public Notification GetNotification() => _notification;
+
+        public class Notification : Java.Lang.Object
+        {
+            public Notification(string title, string body)
+            {
+                Title = title;
+                Body = body;
+            }
+
+            public string Title { get; }
+
+            public string Body { get; }
+        }
+    }
+
+    /// <summary>
+    /// Receives push messages and token changes; a host program hands it messages with
+    /// OnMessageReceived.
+    /// </summary>
+    public abstract class FirebaseMessagingService : Service
+    {
+        protected FirebaseMessagingService()
+        {
+        }
+
+        public abstract void OnMessageReceived(RemoteMessage message);
+
+        /// <summary>
+        /// The device got a new token; the base makes it the instance id's token.
+        /// </summary>
+        public virtual void OnNewToken(string token)
+        {
+            Iid.FirebaseInstanceId.Instance.Token = token;
+        }
+    }
+}
+
+namespace Firebase.Iid
+{
+    public sealed class FirebaseInstanceId : Java.Lang.Object
+    {
+        private FirebaseInstanceId()
+        {
+        }
+
+        public static FirebaseInstanceId Instance { get; } = new FirebaseInstanceId();
+
+        /// <summary>
+        /// The device's push token, made on first use.
+        /// </summary>
+        public string Token { get; internal set; } = Guid.NewGuid().ToString("N");
+    }
+}
+
+namespace Firebase.RemoteConfig
+{
+    /// <summary>
+    /// Remote settings. With no Firebase server, a fetch brings nothing new and the values are the
+    /// app's bundled defaults (an xml resource of key/value entries).
+    /// </summary>
+    public sealed class FirebaseRemoteConfig : Java.Lang.Object
+    {
+        private readonly Dictionary<string, string> _defaults = new Dictionary<string, string>();
+
+        private FirebaseRemoteConfig()
+        {
+        }
+
+        public static FirebaseRemoteConfig Instance { get; } = new FirebaseRemoteConfig();
+
+        /// <summary>
+        /// Reads the defaults from the xml resource (&lt;defaultsMap&gt;&lt;entry&gt;&lt;key/&gt;&lt;value/&gt;).
+        /// </summary>
+        public Task SetDefaultsAsync(int resourceId)
+        {
+            var document = Application.Context.Resources.GetXml(resourceId);
+            lock (_defaults)
+            {
+                _defaults.Clear();
+                foreach (var entry in document.Root.Elements("entry"))
+                {
+                    _defaults[(string)entry.Element("key")] = (string)entry.Element("value") ?? string.Empty;
+                }
+            }
+
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Asks the server for values; there is none, so nothing new comes.
+        /// </summary>
+        public Task FetchAsync(long minimumFetchIntervalInSeconds)
+        {
+            if (minimumFetchIntervalInSeconds < 0)
+            {
+                throw new ArgumentOutOfRangeException(nameof(minimumFetchIntervalInSeconds));
+            }
+
+            return Task.CompletedTask;
+        }
+
+        /// <summary>
+        /// Makes fetched values active; with nothing fetched there is nothing to activate.
+        /// </summary>
+        public bool Activate() => false;
+
+        /// <summary>
+        /// The default value of the key, else "".
+        /// </summary>
+        public string GetString(string key)
+        {
+            lock (_defaults)
+            {
+                return _defaults.TryGetValue(key, out var value) ? value : string.Empty;
+            }
+        }
+    }
+}
+
+namespace Firebase.Perf
+{
+    public sealed class FirebasePerformance : Java.Lang.Object
+    {
+        private FirebasePerformance()
+        {
+        }
+
+        public static FirebasePerformance Instance { get; } = new FirebasePerformance();
+
+        public bool PerformanceCollectionEnabled { get; set; }
+    }
+}
+
+namespace Fabric
+{
+    /// <summary>
+    /// A Fabric SDK kit.
+    /// </summary>
+    public abstract class Kit : Java.Lang.Object
+    {
+        internal abstract void Start(Context context);
+    }
+
+    /// <summary>
+    /// Starts the app's kits.
+    /// </summary>
+    public sealed class Fabric : Java.Lang.Object
+    {
+        private Fabric(Context context, Kit[] kits)
+        {
+            Context = context;
+            Kits = kits;
+        }
+
+        public Context Context { get; }
+
+        public IReadOnlyList<Kit> Kits { get; }
+
+        public static Fabric With(Context context, params Kit[] kits)
+        {
+            foreach (var kit in kits)
+            {
+                kit.Start(context);
+            }
+
+            return new Fabric(context, kits);
+        }
+    }
+}
+
+namespace Crashlytics
+{
+    /// <summary>
+    /// Crash reports: with managed exceptions handled, an unhandled exception is written to the
+    /// standard error stream as a crash report.
+    /// </summary>
+    public class Crashlytics : Fabric.Kit
+    {
+        private static bool _handling;
+
+        public Context Context { get; private set; }
+
+        public static void HandleManagedExceptions(bool displayStackTrace)
+        {
+            if (_handling)
+            {
+                return;
+            }
+
+            _handling = true;
+            AppDomain.CurrentDomain.UnhandledException += (sender, args) =>
+            {
+                var exception = args.ExceptionObject as Exception;
+                Console.Error.WriteLine("Crashlytics: " + (displayStackTrace ? exception?.ToString() : exception?.Message));
+            };
+        }
+
+        internal override void Start(Context context) => Context = context;
+    }
+}
