@@ -8,7 +8,6 @@ using Gardaria.Employee.Api.Contracts;
 using Gardaria.Employee.BL.IManagement;
 using Gardaria.Employee.Entities.DataModel.Users;
 using Gardaria.Employee.MVVM.Helpers;
-using Gardaria.Employee.Notify.Services.SignalR;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Services.Models;
 using WelsaLin.Services.CronServices.Base;

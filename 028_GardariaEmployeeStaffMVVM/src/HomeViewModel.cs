@@ -14,6 +14,7 @@ using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.Resources;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Staff.MVVM.IViewModels;
+using Gardaria.Employee.Staff.MVVM.Models.Enums;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Forms.BankGuarantee;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Holidays;
@@ -452,10 +453,10 @@ namespace Gardaria.Employee.Staff.MVVM
                             }
                         }
                         break;
-                    case nameof(Forms):
+                    case nameof(RemoteConfigConstants.Forms):
                         {
-                            bool action = _modulesConfig.StaffModules.FirstOrDefault(m => m.Name == nameof(Forms)).IsEnabled;
-                            bool visible = _modulesConfig.StaffModules.FirstOrDefault(m => m.Name == nameof(Forms)).IsVisible;
+                            bool action = _modulesConfig.StaffModules.FirstOrDefault(m => m.Name == nameof(RemoteConfigConstants.Forms)).IsEnabled;
+                            bool visible = _modulesConfig.StaffModules.FirstOrDefault(m => m.Name == nameof(RemoteConfigConstants.Forms)).IsVisible;
                             if (visible)
                             {
                                 modules.Add(new Models.Module()

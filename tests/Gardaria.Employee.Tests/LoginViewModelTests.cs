@@ -12,7 +12,6 @@ using Gardaria.Employee.Notify.Api.Contracts;
 using Gardaria.Employee.Notify.Services.IServices;
 using Gardaria.Employee.Resources;
 using Gardaria.Employee.Services.IServices;
-using MvvmCross;
 using MvvmCross.IoC;
 using MvvmCross.Logging;
 using MvvmCross.Navigation;
@@ -74,16 +73,12 @@ namespace Gardaria.Employee.Tests
         {
             var ioc = MvxIoCProvider.Initialize();
 
-            // Every service contract of the app's services part, and the other services the
+            // Every contract of the app's services and managers, and the other services the
             // screen's base resolves, answer through a recorder.
-            var appServices = typeof(IConnectionService).Assembly.GetTypes()
-                .Where(t => t.IsInterface && !t.IsGenericTypeDefinition && t.Namespace == typeof(IConnectionService).Namespace);
-            foreach (var serviceType in appServices.Concat(new[]
-            {
-                typeof(IManagementUsabillaKeys), typeof(IManagementSettings), typeof(IManagementAnalytics),
-                typeof(IManagementEmployee), typeof(IManagementUser), typeof(INotifyDialogService),
-                typeof(INotifyApiConfiguration), typeof(IMvxLog)
-            }))
+            var contracts = new[] { typeof(IConnectionService), typeof(IManagementLogin) }
+                .SelectMany(c => c.Assembly.GetTypes().Where(t => t.IsInterface && !t.IsGenericTypeDefinition && t.Namespace == c.Namespace))
+                .Concat(new[] { typeof(INotifyDialogService), typeof(INotifyApiConfiguration), typeof(IMvxLog) });
+            foreach (var serviceType in contracts)
             {
                 ioc.RegisterSingleton(serviceType, Record(serviceType).Service);
             }

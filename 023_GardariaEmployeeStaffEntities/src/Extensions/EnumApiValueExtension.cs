@@ -26,5 +26,14 @@ namespace Gardaria.Employee.Staff.Entities.Extensions
             else
                 return string.Empty;
         }
+
+        /// <summary>
+        /// For an enum kept as object, such as a picker item's Value: gives its ApiValue, or null
+        /// when the value is not an enum.
+        /// </summary>
+        public static string GetApiValue(this object value)
+        {
+            return value is Enum enumValue ? enumValue.GetApiValue() : null;
+        }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using Gardaria.Employee.Api.Models.ResponseModels.Shifts;
 using Xamarin.Forms;
 
 namespace Gardaria.Employee.Forms.Controls.Calendar

@@ -1,4 +1,4 @@
-using Gardaria.Employee.Forms.TemplateSelector.WalkthroughDataTemplateSelector;
+using static Gardaria.Employee.Forms.TemplateSelector.WalkthroughDataTemplateSelector;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

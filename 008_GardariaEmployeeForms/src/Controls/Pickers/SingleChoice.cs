@@ -1,4 +1,3 @@
-using Behaviors.Forms.Interfaces;
 using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.Navigation;
@@ -9,9 +8,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using Gardaria.Employee.Forms.Controls.Reporting.Common;
-using Gardaria.Employee.Forms.Views;
 using Gardaria.Employee.MVVM.ViewModels;
-using Gardaria.Employee.Resources.Strings.Reporting;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 

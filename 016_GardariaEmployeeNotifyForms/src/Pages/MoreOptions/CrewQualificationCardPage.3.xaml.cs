@@ -9,15 +9,6 @@ namespace Gardaria.Employee.Notify.Forms.Pages.MoreOptions
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CrewQualificationCardPage : BaseNotifyPage
     {
-        public CrewQualificationCardPage()
-        {
-            // InitializeComponent must run first, because it creates the ListView field that
-            // AssignDataTemplate sets the template on.
-            InitializeComponent();
-
-            AssignDataTemplate();
-        }
-
         void AssignDataTemplate()
         {
             // The factory runs once for each row, so every row gets its own grid, views and

@@ -19,6 +19,9 @@ namespace Gardaria.Employee.Notify.Forms.Pages.MoreOptions
         public CrewQualificationCardPage()
         {
             InitializeComponent();
+            // InitializeComponent must run first, because it creates the ListView field that
+            // AssignDataTemplate sets the template on.
+            AssignDataTemplate();
         }
 
         private void TapGestureRecognizer_OnTapped(object sender, EventArgs e)

@@ -297,7 +297,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
                         AddedToCalendar = false;
                         RaisePropertiesChanged(nameof(AddedToCalendar));
 
-                        _snackBarService.ShowSnack(StaffAppResources.Delete_Event_To_Calendar_Successfuly, backgroundColor: Color.FromHex("#999900"));
+                        _snackBarService.ShowSnack(StaffAppResources.Delete_Event_To_Calendar_Successfuly, snackColor: Color.FromHex("#999900"));
 
                         //Remove calendar events
                         inputParameter.CalendarEvents = new List<CalendarEvent>();

@@ -45,6 +45,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
         /// </summary>
         private int _expensesCurrentPage = -1;
         private bool _haveAllItems;
+        private bool _isClosed;
         private ExpensesSummaryDto _expensesSummary;
 
         private MvxObservableCollection<ExpensesListItem> _expenses;

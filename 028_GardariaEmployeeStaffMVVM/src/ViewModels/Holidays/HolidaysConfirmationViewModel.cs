@@ -7,6 +7,7 @@ using Gardaria.Employee.Services.Extensions;
 using System.Threading.Tasks;
 using Gardaria.Employee.Staff.MVVM.IViewModels.Holidays;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Base;
+using Gardaria.Employee.Services.Constants;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.Resources;
@@ -169,7 +170,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                 // the screen before the detail instead.
                 if (!DeepLinking)
                 {
-                    _messaging.Send(nameof(Helpers.MessagingService.EventType.RefreshMyHolidaysTasks), nameof(Helpers.MessagingService.EventType.RefreshMyHolidaysTasks));
+                    _messaging.Send(nameof(MessagingConstants.RefreshMyHolidaysTasks), nameof(MessagingConstants.RefreshMyHolidaysTasks));
                     await _navigationService.PopToViewModel<HolidaysMyTasksListViewModel>();
                 }
                 else
@@ -179,7 +180,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
             }
             else
             {
-                _messaging.Send(nameof(Helpers.MessagingService.EventType.RefreshHolidays), nameof(Helpers.MessagingService.EventType.RefreshHolidays));
+                _messaging.Send(nameof(MessagingConstants.RefreshHolidays), nameof(MessagingConstants.RefreshHolidays));
                 await _navigationService.PopToViewModel<HolidaysListViewModel>();
             }
         }

@@ -11,6 +11,7 @@ using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.Entities.DataModel.Holidays;
 using Gardaria.Employee.Staff.Holidays.Entities.Request;
 using Gardaria.Employee.Staff.Resources;
+using Gardaria.Employee.Services.Models.Preferences;
 
 namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
 {
@@ -118,7 +119,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
             await TryRun(async () =>
             {
                 // Written to the field directly, so no change notification is raised for Email.
-                _email = Xamarin.Essentials.Preferences.Get(nameof(Settings.Settings.Email), string.Empty);
+                _email = Xamarin.Essentials.Preferences.Get(nameof(PreferencesKey.Email), string.Empty);
                 var holidaysSent = await this._managementHolidays.GetRequestById(new Guid(_id));
                 this.HolidaysListItem = new HolidaysListItem(holidaysSent);
                 // IsNeedManagerAction and IsApproved are computed from HolidaysListItem and need

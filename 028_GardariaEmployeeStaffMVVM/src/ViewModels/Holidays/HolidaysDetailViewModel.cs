@@ -170,7 +170,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
 
             _messaging.Subscribe<HolidaysDetailViewModel, string>(this, "ShowSnack", (sender, value) =>
             {
-                _snackBarService.ShowSnack(value, 5000, null, backGroundColor: Color.FromHex("#999900"));
+                _snackBarService.ShowSnack(value, 5000, null, snackColor: Color.FromHex("#999900"));
             });
             
             return Task.CompletedTask;

@@ -530,7 +530,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity
             else
             {
                 _snackBarService.ShowSnack(AppResources.Uniformity_Request_Form_Error_Invalidate,
-                                           backgroundColor: Color.FromHex("#d2460c"));
+                                           snackColor: Color.FromHex("#d2460c"));
             }
 
 

@@ -251,7 +251,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity
             DescriptionPointsIsVisible = string.IsNullOrEmpty(ShoppingCartContainer?.UniformityContainer.OrderIdToEdit);
             if (!IsProductEditableEnabled)
             {
-                _snackBarService.ShowSnack(AppResources.Uniformity_Order_CanEdit_Reminder_Message, duration: 12, type: TypeFaceStyleEnum.Italic);
+                _snackBarService.ShowSnack(AppResources.Uniformity_Order_CanEdit_Reminder_Message, duration: 12, typeFaceStyle: TypeFaceStyleEnum.Italic);
             }
             return await Task.FromResult(pageResult);
         }

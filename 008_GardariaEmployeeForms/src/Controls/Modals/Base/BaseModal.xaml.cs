@@ -2,7 +2,6 @@ using Rg.Plugins.Popup.Pages;
 using System.ComponentModel;
 using System.Windows.Input;
 using Gardaria.Employee.Forms.Helpers;
-using Gardaria.Employee.Resources.Styles;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -65,6 +65,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
         public FlightType FlightType => InputParameter?.FlightType ?? 0;
 
         private string _id;
+        private bool dlh;
         private StandbyRequestBuilderDto _standbyRequestBuilderContainer;
 
         private string _pnr = string.Empty;

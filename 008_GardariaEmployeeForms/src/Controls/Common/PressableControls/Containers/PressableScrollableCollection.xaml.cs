@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Input;
 using Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers.Base;
-using Gardaria.Employee.Forms.Controls.Common.PressableControls.Pressables.Base;
 using Gardaria.Employee.Forms.Enums;
 using Gardaria.Employee.Services.IModels.Pressables;
 using Xamarin.Forms;
@@ -283,7 +282,7 @@ namespace Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers
             }
 
             // Check SelectionMode
-            if (control.SelectionMode != SelectionMode.Single)
+            if (control.SelectionMode != PressableContainerSelectionMode.Single)
             {
                 return;
             }
