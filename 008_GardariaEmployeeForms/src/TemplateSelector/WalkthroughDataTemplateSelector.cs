@@ -12,6 +12,14 @@ namespace Gardaria.Employee.Forms.TemplateSelector
     public class WalkthroughDataTemplateSelector : DataTemplateSelector
     {
         /// <summary>
+        /// Marks a view as the walkthrough page for items of type T; the selector finds the views
+        /// by this interface.
+        /// </summary>
+        public interface IWalkthroughTemplatedContentView<T>
+        {
+        }
+
+        /// <summary>
         /// The scan runs once, on the first template lookup, and is shared by every instance.
         /// </summary>
         private static readonly Lazy<IDictionary<Type, DataTemplate>> _templates = new Lazy<IDictionary<Type, DataTemplate>>(LoadTemplates);

@@ -13,14 +13,12 @@ namespace Gardaria.Employee.Notify.Forms.Services
     using Gardaria.Employee.Forms.Controls.Modals.Dialogs.QuestionDialogs.Base;
     using Gardaria.Employee.Forms.Services;
     using Gardaria.Employee.MVVM.Models;
-    using Gardaria.Employee.Notify.DL.Note.Scheduler.Communications;
     using Gardaria.Employee.Notify.Entities.DataModel.Scheduler.Base;
     using Gardaria.Employee.Notify.Forms.Controls.Dialogs;
     using Gardaria.Employee.Notify.MVVM.Models.Common;
     using Gardaria.Employee.Notify.MVVM.Models.SimulatorModels;
     using Gardaria.Employee.Notify.Resources;
     using Gardaria.Employee.Notify.Services.IServices;
-    using Gardaria.Employee.Services.Dependency.Contracts;
     using Gardaria.Employee.Services.IServices;
     using Gardaria.Employee.Services.Models;
     using WelsaLin.CrossCutting;

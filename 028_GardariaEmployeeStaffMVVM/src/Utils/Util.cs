@@ -32,7 +32,7 @@ namespace Gardaria.Employee.Staff.MVVM.Utils
         /// Needs obj and everything it references to be marked serializable, otherwise Serialize
         /// throws.
         /// </summary>
-        public static T DeepClone<T>(T obj)
+        public static T DeepClone<T>(this T obj)
         {
             using var ms = new MemoryStream();
             var formatter = new BinaryFormatter();

@@ -213,6 +213,20 @@ namespace Android.Webkit
         }
 
         /// <summary>
+        /// Shows the content as a page from the base address.
+        /// </summary>
+        public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
+        {
+            Data = data;
+            LoadUrl(baseUrl ?? "about:blank");
+        }
+
+        /// <summary>
+        /// The content last given with LoadDataWithBaseURL, or null.
+        /// </summary>
+        public string Data { get; private set; }
+
+        /// <summary>
         /// The host runs no JavaScript: the callback gets null, as for a script without a value.
         /// </summary>
         public void EvaluateJavascript(string script, IValueCallback resultCallback)

@@ -39,6 +39,10 @@ namespace Android
         public sealed class Id
         {
             public const int Content = 0x01020002;
+            public const int SearchPlate = 0x010201a4;
+            public const int SearchMagIcon = 0x010201a5;
+            public const int SearchCloseBtn = 0x010201a6;
+            public const int SearchSrcText = 0x010201a7;
 
             private Id()
             {
@@ -74,6 +78,10 @@ namespace Android
             ["color/white"] = Color.White,
             ["color/black"] = Color.Black,
             ["id/content"] = Id.Content,
+            ["id/search_plate"] = Id.SearchPlate,
+            ["id/search_mag_icon"] = Id.SearchMagIcon,
+            ["id/search_close_btn"] = Id.SearchCloseBtn,
+            ["id/search_src_text"] = Id.SearchSrcText,
             ["dimen/status_bar_height"] = Dimension.StatusBarHeight,
             ["dimen/navigation_bar_height"] = Dimension.NavigationBarHeight,
             ["attr/selectableItemBackground"] = Attribute.SelectableItemBackground,

@@ -276,6 +276,35 @@ namespace AndroidX.ConstraintLayout.Widget
     }
 }
 
+namespace AndroidX.CardView.Widget
+{
+    /// <summary>
+    /// A frame with rounded corners and a shadow.
+    /// </summary>
+    public class CardView : FrameLayout
+    {
+        public CardView(Context context) : base(context)
+        {
+        }
+
+        public CardView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        protected CardView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        public float CardElevation { get; set; }
+
+        public float Radius { get; set; }
+
+        public ColorStateList CardBackgroundColor { get; private set; }
+
+        public void SetCardBackgroundColor(Color color) => CardBackgroundColor = ColorStateList.ValueOf(color);
+    }
+}
+
 namespace AndroidX.Core.App
 {
     /// <summary>

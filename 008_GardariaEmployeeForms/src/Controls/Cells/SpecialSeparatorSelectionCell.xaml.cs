@@ -1,5 +1,5 @@
 using Gardaria.Employee.Forms.Controls.Cells.Base;
-using Gardaria.Employee.MVVM.ViewModels.SelectionViewModel;
+using static Gardaria.Employee.MVVM.ViewModels.SelectionViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

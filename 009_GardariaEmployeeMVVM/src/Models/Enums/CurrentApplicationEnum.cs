@@ -7,6 +7,7 @@ namespace Gardaria.Employee.MVVM.Models.Enums
     {
         None,
         Notify,
-        Staff
+        Staff,
+        StaffTravels
     }
 }

@@ -9,5 +9,8 @@ namespace Gardaria.Employee.MVVM.Models.Enums
     {
         Document = 1,
         Photo = 2,
+        JustDocuments = Document,
+        JustImages = Photo,
+        Either = Document | Photo,
     }
 }

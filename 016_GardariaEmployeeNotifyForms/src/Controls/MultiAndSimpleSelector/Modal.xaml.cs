@@ -3,7 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Gardaria.Employee.Forms.Styles;
 using Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector.Cell;
-using Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector.Entities.Enums;
+using Gardaria.Employee.Forms.Controls.Reporting.Selectors.Entities.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Gardaria.Employee.Forms.Controls.Reporting.Base;
-using Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector.Entities.Enums;
+using Gardaria.Employee.Forms.Controls.Reporting.Selectors.Entities.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

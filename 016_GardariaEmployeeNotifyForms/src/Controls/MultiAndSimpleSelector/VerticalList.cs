@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Gardaria.Employee.MVVM.Models;
 using Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector.Cell;
-using Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector.Entities.Enums;
+using Gardaria.Employee.Forms.Controls.Reporting.Selectors.Entities.Enums;
 using Xamarin.Forms;
 
 namespace Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector

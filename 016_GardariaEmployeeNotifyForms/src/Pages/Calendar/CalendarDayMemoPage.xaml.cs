@@ -1,6 +1,5 @@
 using MvvmCross.Forms.Presenters.Attributes;
 using SignaturePad.Forms;
-using Gardaria.Employee.Forms.Extensions;
 using Gardaria.Employee.Notify.Forms.Pages.Base;
 using Xamarin.Forms
 

@@ -1,4 +1,3 @@
-using Gardaria.Employee.Forms.Extensions;
 using Gardaria.Employee.Forms.Pages.Base;
 using Gardaria.Employee.MVVM.Models.Enums;
 

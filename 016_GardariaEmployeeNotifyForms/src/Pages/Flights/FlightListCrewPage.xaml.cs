@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 using Gardaria.Employee.Notify.Forms.Controls;
 using Gardaria.Employee.Notify.Resources;
 using System.Dynamic;
-using Gardaria.Employee.Notify.DL.Helpers;
 using System.Runtime.CompilerServices;
 using MvvmCross.ViewModels;
 using Plugin.SharedTransitions;

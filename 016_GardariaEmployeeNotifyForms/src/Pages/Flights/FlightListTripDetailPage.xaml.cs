@@ -1,6 +1,5 @@
 using Gardaria.Employee.Forms.Pages.Base;
 using Gardaria.Employee.Forms.Controls;
-using Gardaria.Employee.Notify.Forms.Extensions;
 using Gardaria.Employee.Notify.Forms.Controls.Flights;
 using Gardaria.Employee.Notify.Forms.Pages.Base;
 

@@ -1,5 +1,4 @@
 using Gardaria.Employee.Notify.Forms.Pages.Base;
-using Gardaria.Employee.Notify.Forms.Extensions;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

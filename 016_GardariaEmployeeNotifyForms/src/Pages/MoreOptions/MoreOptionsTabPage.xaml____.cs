@@ -1,5 +1,4 @@
 using Gardaria.Employee.Forms.Pages.Base;
-using Gardaria.Employee.Notify.Forms.Resources;
 using Gardaria.Employee.MVVM.Models.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,10 +1,7 @@
 using MvvmCross.Forms.Views;
 using MvvmCross.ViewModels;
 using Gardaria.Employee.Forms.Converters;
-using Gardaria.Employee.Forms.Renderers;
-using Gardaria.Employee.Notify.Forms.Pages.Base;
 using Gardaria.Employee.Notify.Resources;
-using Gardaria.Employee.Notify.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

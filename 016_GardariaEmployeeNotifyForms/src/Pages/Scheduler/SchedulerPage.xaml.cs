@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Gardaria.Employee.MVVM.Models.Enums;
-using Gardaria.Employee.Notify.Forms.Extensions;
 using Gardaria.Employee.Notify.Forms.Controls.Calendar;
 using Gardaria.Employee.Forms.Pages.Base;
 

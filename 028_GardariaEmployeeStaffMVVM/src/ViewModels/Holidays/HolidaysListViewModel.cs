@@ -317,7 +317,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                 InformationRequest = new HolidayInformationRequest
                 {
                     Created = DateTime.Now.Date,
-                    Status = (int)HolidaysStatus.Draft,
+                    Status = (int)Entities.Enums.HolidaysStatus.Draft,
                     UserCanView = true,
                     User = HolidaysUserInfo.UserId,
                     Employee = HolidaysUserInfo.UserId,

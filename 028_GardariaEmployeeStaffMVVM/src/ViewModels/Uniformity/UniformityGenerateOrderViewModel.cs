@@ -138,14 +138,14 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity
             _platformService.HTMLToPDF(
                 html: Document.DocumentNode.OuterHtml,
                 fileName: fileName,
-                executeOnSuccess: async (pdfData) =>
+                PDFHandleTaskOk: async (pdfData) =>
                 {
                     await _managementUniformity.SavePilotPdfOrder(pdfData, fileName, userId, orderNumber);
 
                     _snackBarService.ShowSnack(AppResources.Uniformity_Order_Detail_Save_Pdf_Message);
                     IsSavingPdfBusy = false;
                 },
-                executeOnFailure: async () =>
+                PDFHandleTaskCancel: async () =>
                 {
                     _snackBarService.ShowSnack(AppResources.Uniformity_Order_Detail_KO_Pdf_Message);
                     IsSavingPdfBusy = false;

@@ -7,6 +7,7 @@ using Gardaria.Employee.Services.Validation;
 using Gardaria.Employee.Staff.BL.IManagement;
 using Gardaria.Employee.Staff.Converter.IDtoConverter;
 using Gardaria.Employee.Staff.Entities.DataModel.Uniformity;
+using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.Resources;
 using Gardaria.Employee.Staff.MVVM.IViewModels.Uniformity;
 using Gardaria.Employee.Staff.Uniformity.Api.Entities.Response;

@@ -16,6 +16,7 @@ using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Services.Models;
 using Gardaria.Employee.Staff.BL.IManagement;
 using Gardaria.Employee.Staff.Entities.DataModel.Uniformity;
+using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.MVVM.IViewModels.Uniformity;
 using Gardaria.Employee.Staff.MVVM.Models.Uniformity;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Base;
@@ -243,10 +244,10 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity
             RatePaxPrices = new MvxObservableCollection<RatePaxPrice>(listPrice);
             // Quantity and delete commands work only on a Reported order, or on a Pending order
             // when IsTCP is set. Every other status leaves the cart read-only for those commands.
-            IsFullEditable = ShoppingCartContainer.UniformityContainer.OrderStatusToEdit == OrderStatusEnum.Reported || (ShoppingCartContainer.UniformityContainer.OrderStatusToEdit == OrderStatusEnum.Pending && ShoppingCartContainer.UniformityContainer.IsTCP);
+            IsFullEditable = ShoppingCartContainer.UniformityContainer.OrderStatusToEdit == (int)OrderStatus.Created || (ShoppingCartContainer.UniformityContainer.OrderStatusToEdit == (int)OrderStatus.PendingShipping && ShoppingCartContainer.UniformityContainer.IsTCP);
             // Editing is blocked only when the order is InProcess and the user is a pilot. A null
             // container makes the comparison true, so editing stays enabled.
-            IsProductEditableEnabled = ShoppingCartContainer?.UniformityContainer.OrderStatusToEdit != OrderStatusEnum.InProcess || !ShoppingCartContainer.UniformityContainer.IsPilot;
+            IsProductEditableEnabled = ShoppingCartContainer?.UniformityContainer.OrderStatusToEdit != (int)OrderStatus.InProgress || !ShoppingCartContainer.UniformityContainer.IsPilot;
 
             DescriptionPointsIsVisible = string.IsNullOrEmpty(ShoppingCartContainer?.UniformityContainer.OrderIdToEdit);
             if (!IsProductEditableEnabled)

@@ -591,6 +591,43 @@ namespace Android.Widget
         }
     }
 
+    /// <summary>
+    /// A search field: a plate holding the search icon, the query text and a close button, with
+    /// the framework's ids.
+    /// </summary>
+    public class SearchView : LinearLayout
+    {
+        public SearchView(Context context) : this(context, null)
+        {
+        }
+
+        public SearchView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            var plate = new LinearLayout(context) { Id = Android.Resource.Id.SearchPlate };
+            plate.AddView(new ImageView(context) { Id = Android.Resource.Id.SearchMagIcon });
+            QueryTextView = new EditText(context) { Id = Android.Resource.Id.SearchSrcText };
+            plate.AddView(QueryTextView);
+            plate.AddView(new ImageView(context) { Id = Android.Resource.Id.SearchCloseBtn });
+            AddView(plate);
+        }
+
+        protected SearchView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        private EditText QueryTextView { get; }
+
+        public string Query => QueryTextView.Text;
+
+        public string QueryHint
+        {
+            get => QueryTextView.Hint;
+            set => QueryTextView.Hint = value;
+        }
+
+        public void SetQuery(string query, bool submit) => QueryTextView.Text = query;
+    }
+
     public enum ToastLength
     {
         Short = 0,

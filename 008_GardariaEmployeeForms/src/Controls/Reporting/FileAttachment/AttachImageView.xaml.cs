@@ -3,7 +3,6 @@ using Plugin.Media;
 using Plugin.Media.Abstractions;
 using System;
 using System.IO;
-using Gardaria.Employee.BL.Managers.Reporting;
 using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Forms.Controls.Reporting.Base;
 using Gardaria.Employee.Notify.Resources;

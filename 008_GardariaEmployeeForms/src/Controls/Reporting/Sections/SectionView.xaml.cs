@@ -4,7 +4,6 @@ using Gardaria.Employee.Forms.Contracts;
 using Gardaria.Employee.Forms.Controls.Reporting.Base;
 using Gardaria.Employee.Forms.Converters;
 using Gardaria.Employee.Forms.Domain;
-using Gardaria.Employee.Forms.Services.Responses;
 using Gardaria.Employee.MVVM.IViewModels;
 using Gardaria.Employee.Notify.Resources;
 using Gardaria.Employee.Services.IServices;

@@ -274,6 +274,15 @@ namespace Gardaria.Employee.MVVM.ViewModels.Base.New
             await InitializeAsync();
         }
 
+        /// <summary>
+        /// Navigation's initialization step: loads the user, then runs InitializeAsync.
+        /// </summary>
+        public override async Task Initialize()
+        {
+            await base.Initialize();
+            await LoadUserAndAsyncInitialize();
+        }
+
         public virtual Task InitializeAsync()
         {
             return Task.CompletedTask;

@@ -1,5 +1,5 @@
 using System;
-using Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector.Entities.Enums;
+using Gardaria.Employee.Forms.Controls.Reporting.Selectors.Entities.Enums;
 using Xamarin.Forms;
 using Gardaria.Employee.MVVM.Models;
 

@@ -1,21 +1,19 @@
 using System;
 using System.Linq;
-using Gardaria.Employee.Application.Services;
-using Gardaria.Employee.Entities.EntitiesDataModel;
 using Gardaria.Employee.Forms.Controls.Reporting.Base;
 using Gardaria.Employee.Forms.Controls.Reporting.Sections;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Notify.Forms.Styles;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Gardaria.Employee.Forms.Statics;
 
 namespace Gardaria.Employee.Notify.Forms.Controls.Reporting.Trajectory
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NavigationPathView : ContentView, IDisposable
     {
-        private readonly ILoggerService logger = GlobalSetting.Instance.Logger;
+        // The app's logger, the one its container hands out to every part.
+        private readonly ILoggerService logger = MvvmCross.Mvx.IoCProvider.Resolve<ILoggerService>();
 
         private Button[] planeButtons;
         private FFImageLoading.Svg.Forms.SvgCachedImage[] planeSvg;

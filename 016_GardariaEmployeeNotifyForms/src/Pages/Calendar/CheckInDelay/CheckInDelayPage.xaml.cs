@@ -1,4 +1,3 @@
-using Gardaria.Employee.Forms.Extensions;
 using Gardaria.Employee.Notify.Forms.Pages.Base;
 using Xamarin.Forms
 

@@ -1,4 +1,3 @@
-using Gardaria.Employee.Notify.Forms.PageModels.Reports.AdditionalCrew;
 using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Notify.Forms.Pages.Reports.AdditionalCrew

@@ -1,7 +1,4 @@
-using Gardaria.Employee.Notify.Forms.Extensions;
 using Gardaria.Employee.Notify.Forms.Pages.Base;
-using Gardaria.Employee.Notify.Entities.Reports.CabinAnnualRouteCheck;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Reports.CabinAnnualRouteCheck;
 using Xamarin.Forms.Xaml;
 using MvvmCross.Forms.Presenters.Attributes;
 

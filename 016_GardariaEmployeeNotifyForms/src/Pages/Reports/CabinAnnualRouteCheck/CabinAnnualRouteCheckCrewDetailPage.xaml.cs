@@ -2,7 +2,6 @@ using Lottie.Forms;
 using MvvmCross.Forms.Presenters.Attributes;
 using Gardaria.Employee.Forms.Behaviors;
 using Gardaria.Employee.Notify.Forms.Pages.Base;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Reports.CabinAnnualRouteCheck;
 
 namespace Gardaria.Employee.Notify.Forms.Pages.Reports.CabinAnnualRouteCheck
 {

@@ -1,5 +1,4 @@
 using Gardaria.Employee.Notify.Forms.Pages.Base;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Reports.CabinAnnualRouteCheck;
 using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Notify.Forms.Pages.Reports.CabinAnnualRouteCheck

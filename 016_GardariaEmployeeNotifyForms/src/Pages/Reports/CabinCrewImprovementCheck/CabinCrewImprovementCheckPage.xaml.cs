@@ -1,7 +1,4 @@
-using Gardaria.Employee.Notify.Forms.Extensions;
 using Gardaria.Employee.Notify.Forms.Pages.Base;
-using Gardaria.Employee.Notify.Entities.Reports.CabinCrewImprovementCheck;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Reports.CabinCrewImprovementCheck;
 using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Notify.Forms.Pages.Reports.CabinCrewImprovementCheck

@@ -24,6 +24,9 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport
         private static readonly Color DarkTextColor = new Color(0.2, 0.2, 0.2);
         private static readonly Color LightTextColor = new Color(0.6, 0.6, 0.6);
 
+        private FlightReportDetailPage Page;
+        private ScrollView ScrollViewContainer;
+
         public FlightReportDetailPage()
         {
             InitializeComponent();

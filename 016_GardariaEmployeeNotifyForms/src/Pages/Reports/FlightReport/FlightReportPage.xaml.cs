@@ -1,7 +1,4 @@
 using Gardaria.Employee.Forms.Controls.Layouts;
-using Gardaria.Employee.Notify.Forms.Pages.Base;
-using Gardaria.Employee.Notify.MVVM.ViewModels.FlightReportViewModel;
-using Gardaria.Employee.Notify.MVVM.ViewModels.ReportViewModel.Base;
 using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport

@@ -1,8 +1,4 @@
-using Gardaria.Employee.Forms.Extensions;
-using Gardaria.Employee.Forms.PanGestureSample;
 using Gardaria.Employee.Notify.Forms.Pages.Base;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Reports.Hop;
-using Gardaria.Employee.Notify.Services.Interfaces.UI;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

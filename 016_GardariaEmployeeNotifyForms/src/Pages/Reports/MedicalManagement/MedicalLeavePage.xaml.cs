@@ -1,6 +1,4 @@
-using Gardaria.Employee.Forms.Extensions;
 using Gardaria.Employee.Notify.Forms.Pages.Base;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Reports.MedicalManagement;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

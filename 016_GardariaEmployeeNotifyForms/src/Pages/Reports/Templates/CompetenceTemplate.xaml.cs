@@ -1,4 +1,3 @@
-using Gardaria.Employee.Forms.Controls.Base;
 using Gardaria.Employee.Forms.Controls.Layouts;
 using Gardaria.Employee.Notify.Forms.Styles;
 using Xamarin.Forms;

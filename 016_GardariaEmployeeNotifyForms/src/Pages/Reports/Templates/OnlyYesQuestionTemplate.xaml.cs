@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using Gardaria.Employee.Forms.Controls.Base;
 using Gardaria.Employee.Forms.Controls.Layouts;
 using Gardaria.Employee.Notify.Forms.Styles;
 

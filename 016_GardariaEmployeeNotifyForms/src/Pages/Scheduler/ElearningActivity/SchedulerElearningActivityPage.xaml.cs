@@ -1,12 +1,9 @@
 using Gardaria.Employee.Forms.Controls;
 using Gardaria.Employee.Forms.Controls.Common;
 using Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers;
-using Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers.Base;
 using Gardaria.Employee.Forms.Converters;
 using Gardaria.Employee.Forms.Enums;
-using Gardaria.Employee.Forms.Resources;
 using Gardaria.Employee.Notify.Forms.Converters.Elearning;
-using Gardaria.Employee.Notify.Forms.Extensions;
 using Gardaria.Employee.Notify.Forms.Pages.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

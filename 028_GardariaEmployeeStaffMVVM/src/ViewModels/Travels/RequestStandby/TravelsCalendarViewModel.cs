@@ -152,7 +152,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
                     for (int i = 0; i < 3; i++)
                     {
                         var monthWeAdd = DateTime.Now.AddMonths(i);
-                        items.Add(new TravelsSchedulerItem(source: this)
+                        items.Add(new TravelsSchedulerItem(this)
                         {
                             Date = monthWeAdd,
                             StartDate = new DateTime(monthWeAdd.Year, monthWeAdd.Month, 1),

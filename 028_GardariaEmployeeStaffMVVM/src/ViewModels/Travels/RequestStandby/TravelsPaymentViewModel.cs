@@ -19,6 +19,7 @@ using Gardaria.Employee.Staff.MVVM.Models.Travels.Card;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Base;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking;
 using Gardaria.Employee.Staff.Resources;
+using AppResources = Gardaria.Employee.Staff.Resources.AppResources;
 using Gardaria.Employee.Staff.Services;
 using Gardaria.Employee.Staff.Travels.Api.Entities.Request;
 using Gardaria.Employee.Staff.Travels.Api.Entities.Response;

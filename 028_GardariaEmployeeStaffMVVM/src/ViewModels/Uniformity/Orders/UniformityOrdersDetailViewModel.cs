@@ -16,6 +16,7 @@ using Gardaria.Employee.Staff.MVVM.IViewModels.Uniformity;
 using Gardaria.Employee.Staff.MVVM.Models.Uniformity;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Base;
 using Gardaria.Employee.Staff.Resources;
+using AppResources = Gardaria.Employee.Staff.Resources.AppResources;
 using Gardaria.Employee.Staff.Uniformity.Api.Entities.Request;
 using Gardaria.Employee.Staff.Uniformity.Api.Entities.Response;
 using Xamarin.Forms;
@@ -520,7 +521,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                                                            async () =>
                                                            {
                                                                model.IsBusy = true;
-                                                               model.SignaturePointsBase64.ValidateCommand.Execute();
+                                                               model.SignaturePointsBase64.ValidateCommand.Execute(null);
 
                                                                // The signature is checked first. The dialog stays
                                                                // open, by returning false, when the signature is

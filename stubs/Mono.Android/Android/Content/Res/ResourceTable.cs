@@ -156,12 +156,12 @@ namespace Android.Content.Res
         {
             foreach (var resourceName in Assembly.GetManifestResourceNames())
             {
-                if (!resourceName.StartsWith(ResourcePrefix, StringComparison.Ordinal))
+                if (!resourceName.Replace('\\', '/').StartsWith(ResourcePrefix, StringComparison.Ordinal))
                 {
                     continue;
                 }
 
-                var relative = resourceName.Substring(ResourcePrefix.Length);
+                var relative = resourceName.Substring(ResourcePrefix.Length).Replace('\\', '/');
                 var slash = relative.IndexOf('/');
                 if (slash < 0)
                 {
@@ -184,7 +184,7 @@ namespace Android.Content.Res
                     continue;
                 }
 
-                var key = Key(type, Path.GetFileNameWithoutExtension(fileName));
+                var key = Key(type, fileName.Split('.')[0]);
                 if (!_files.ContainsKey(key) || !qualified)
                 {
                     _files[key] = resourceName;

@@ -23,6 +23,11 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport.SectionViews
 
     public partial class DelaySectionView : ContentView
     {
+        private DelaySectionView View;
+        private SectionContainer SectionContainer;
+        private PressableScrollableContainer SectionQuestionDeparture;
+        private PressableScrollableCollection Collection;
+
         /// <summary>
         /// Resources must be assigned before the can't-edit frame is built, because that frame
         /// looks up "BoolInverterConverter" through Resources, and it can only come from the merged
@@ -34,13 +39,8 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport.SectionViews
             var resources = new ResourceDictionary();
             resources.MergedWith = typeof(GenericReportStyle);
 
-            var sectionTemplate = new DataTemplate();
-            var templateLoader = new du
-            {
-                parentValues = new object[] { sectionTemplate, resources, this },
-                root = this
-            };
-            ((Xamarin.Forms.Internals.IDataTemplate)sectionTemplate).LoadTemplate = templateLoader.LoadDataTemplate;
+            // The row template of one delay, from CreateDelayTemplate.
+            var sectionTemplate = CreateDelayTemplate();
             resources.Add("SectionTemplateKey", sectionTemplate);
             Resources = resources;
 
@@ -309,6 +309,10 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport.SectionViews
             sectionContainer.SetValue(BaseExpandableContainer.ContentContainerProperty, contentLayout);
 
             View = this;
+            // The rows find this view by the name "View" to reach the section's binding context.
+            var nameScope = Xamarin.Forms.Internals.NameScope.GetNameScope(this) ?? new Xamarin.Forms.Internals.NameScope();
+            Xamarin.Forms.Internals.NameScope.SetNameScope(this, nameScope);
+            nameScope.RegisterName("View", this);
             SectionContainer = sectionContainer;
             SectionQuestionDeparture = delayQuestion;
             Collection = delaysCollection;

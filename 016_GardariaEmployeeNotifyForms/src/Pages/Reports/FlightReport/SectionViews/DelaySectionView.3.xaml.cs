@@ -3,20 +3,13 @@ using Gardaria.Employee.Forms.Controls.Layouts;
 using Gardaria.Employee.Forms.Controls.Material;
 using Gardaria.Employee.Forms.Controls.Material.Base;
 using Gardaria.Employee.Notify.Entities;
-using Gardaria.Employee.Resources.Resources;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport.SectionViews
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class DelaySectionView : ContentView
 	{
-		
-		public DelaySectionView()
-		{
-			InitializeComponent();
-		}
 
 		/// <summary>
 		/// Builds the row template for one delay entry: a time picker, a delay reason field and a

@@ -16,6 +16,10 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport.SectionViews
 {
     public partial class FacilitySectionView : ContentView
     {
+        private FacilitySectionView View;
+        private SectionContainer SectionContainer;
+        private PressableScrollableCollection SectionQuestionDeparture;
+
         /// <summary>
         /// Builds the view in code. Every binding except IsCollapsed uses source: this, so they
         /// follow whatever BindingContext this view has; IsCollapsed binds two-way against the
@@ -24,6 +28,11 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport.SectionViews
         private void InitializeComponent()
         {
             this.View = this;
+            // The answer and number cells find this view by the name "View" to reach the
+            // facility's binding context.
+            var nameScope = Xamarin.Forms.Internals.NameScope.GetNameScope(this) ?? new Xamarin.Forms.Internals.NameScope();
+            Xamarin.Forms.Internals.NameScope.SetNameScope(this, nameScope);
+            nameScope.RegisterName("View", this);
 
             var questionTemplate = new DataTemplate(LoadQuestionTemplate);
             var sectionTemplate = new DataTemplate(LoadSectionTemplate);

@@ -3,12 +3,8 @@ using Gardaria.Employee.Forms.Controls.Common;
 using Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers;
 using Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers.Base;
 using Gardaria.Employee.Forms.Controls.Common.PressableControls.Models;
-using Gardaria.Employee.Forms.Controls.Common.PressableControls.Models.Response;
 using Gardaria.Employee.Forms.Enums;
 using Gardaria.Employee.Forms.Extensions;
-using Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport.ViewModels;
-using Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport.ViewModels.Models;
-using Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport.ViewModels.Models.Reports.FlightReport.Sections;
 using Gardaria.Employee.Notify.MVVM.Extensions;
 using Gardaria.Employee.Notify.Resources;
 using Xamarin.Forms;
@@ -17,11 +13,6 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport.SectionViews
 {
     public partial class FacilitySectionView
     {
-        public FacilitySectionView()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds a new view tree for each question cell, so every cell gets its own behavior and
         /// action instances rather than sharing one.

@@ -4,10 +4,6 @@ using Xamarin.Forms.Xaml;
 using Gardaria.Employee.Forms.Controls.Loading;
 using Gardaria.Employee.Forms.Converters;
 using Gardaria.Employee.Forms.Helpers;
-using Gardaria.Employee.Notify.BL.ViewModels.Scheduler.FlightActivity;
-using Gardaria.Employee.Notify.Entities.Common;
-using Gardaria.Employee.Notify.Entities.Models.Scheduler.FlightActivity.Flights;
-using Gardaria.Employee.Notify.Forms.Controls.DataTemplates;
 
 namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.FlightActivity.Flights
 {

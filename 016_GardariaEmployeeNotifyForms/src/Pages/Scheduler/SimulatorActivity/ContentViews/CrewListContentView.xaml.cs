@@ -1,4 +1,3 @@
-using Gardaria.Employee.Notify.Forms.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

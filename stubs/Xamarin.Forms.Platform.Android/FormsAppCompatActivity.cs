@@ -1,0 +1,78 @@
+// Stand-in for Xamarin.Forms.Platform.Android: the activity that hosts a Xamarin.Forms application.
+// It keeps the loaded application current and tells it when the app starts, sleeps and resumes,
+// as the activity's lifecycle runs.
+using System;
+using Android.OS;
+using Android.Runtime;
+using AndroidX.AppCompat.App;
+
+namespace Xamarin.Forms.Platform.Android
+{
+    public class FormsAppCompatActivity : AppCompatActivity
+    {
+        private Application _application;
+        private bool _started;
+        private bool _sleeping;
+
+        public FormsAppCompatActivity()
+        {
+        }
+
+        protected FormsAppCompatActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
+        /// <summary>
+        /// The layout of the toolbar Forms pages show.
+        /// </summary>
+        public static int ToolbarResource { get; set; }
+
+        public static int TabLayoutResource { get; set; }
+
+        /// <summary>
+        /// Makes the application the current one; it starts when the activity starts (load it in
+        /// OnCreate).
+        /// </summary>
+        protected void LoadApplication(Application application)
+        {
+            if (!Forms.IsInitialized)
+            {
+                throw new InvalidOperationException("Call Forms.Init (Activity, Bundle) before this");
+            }
+
+            _application = application ?? throw new ArgumentNullException(nameof(application));
+            Xamarin.Forms.Application.SetCurrentApplication(application);
+        }
+
+        protected override void OnStart()
+        {
+            base.OnStart();
+            if (_application != null && !_started)
+            {
+                _started = true;
+                _application.SendStart();
+            }
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            if (_application != null && _sleeping)
+            {
+                _sleeping = false;
+                _application.SendResume();
+            }
+        }
+
+        protected override void OnPause()
+        {
+            if (_application != null && _started && !_sleeping)
+            {
+                _sleeping = true;
+                _application.SendSleep();
+            }
+
+            base.OnPause();
+        }
+    }
+}
