@@ -18,6 +18,7 @@ using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using NavigationPage = Xamarin.Forms.NavigationPage;
 using Page = Xamarin.Forms.Page;
+using Application = Xamarin.Forms.Application;
 
 namespace Gardaria.Employee.Forms
 {

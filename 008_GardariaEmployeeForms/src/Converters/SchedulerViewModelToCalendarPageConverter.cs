@@ -38,7 +38,7 @@ namespace Gardaria.Employee.Forms.Converters
 						case KnownSchedulerViewType.Month:
 							return DateTypeEnum.Month;
 
-						case KnownSchedulerViewType.Day:
+						case KnownSchedulerViewType.Normal:
 							return DateTypeEnum.Normal;
 					}
 				}
@@ -75,7 +75,7 @@ namespace Gardaria.Employee.Forms.Converters
 							return KnownSchedulerViewType.Month;
 
 						case DateTypeEnum.Normal:
-							return KnownSchedulerViewType.Day;
+							return KnownSchedulerViewType.Normal;
 					}
 				}
 

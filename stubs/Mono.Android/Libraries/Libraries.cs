@@ -46,6 +46,11 @@ namespace Com.Airbnb.Lottie
 
 namespace SkiaSharp.Views.Android
 {
+    public static class AndroidExtensions
+    {
+        public static SKColor ToSKColor(this global::Android.Graphics.Color color) => new SKColor(color.R, color.G, color.B, color.A);
+    }
+
     public class SKPaintSurfaceEventArgs : EventArgs
     {
         public SKPaintSurfaceEventArgs(SKSurface surface, SKImageInfo info)

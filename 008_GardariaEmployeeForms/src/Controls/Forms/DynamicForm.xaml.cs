@@ -611,7 +611,7 @@ namespace Gardaria.Employee.Forms.Controls.Forms
                     // The parameter path resolves against the field itself, and is bound only when
                     // the definition names one.
                     if (field.Value.CommandParameter != null)
-                        view.SetBinding(UriLink.NavigateCommandParameterProperty,new Binding(field.Value.CommandParameter, BindingMode.TwoWay, source: field));
+                        view.SetBinding(UriLink.NavigateCommandParameterProperty,new Binding(field.Value.CommandParameter.ToString(), BindingMode.TwoWay, source: field));
                     break;
                 default:
                     break;
@@ -822,7 +822,7 @@ namespace Gardaria.Employee.Forms.Controls.Forms
             else
             {                
                 // The notice stays for 5000 ms, in milliseconds.
-                _snackBarService.ShowSnack(text: AppResources.Form_General_Invalid_Error, duration: 5000, null, string.Empty, Color.FromRgb(210, 70, 12));
+                _snackBarService.ShowSnack(message: AppResources.Form_General_Invalid_Error, duration: 5000, null, string.Empty, Color.FromRgb(210, 70, 12));
             }
         }
 
@@ -875,7 +875,7 @@ namespace Gardaria.Employee.Forms.Controls.Forms
                 // message always uses the English title.
                 _currentSection.HeaderRightImageIsVisible = true;
                 _currentSection.HeaderRightImage = "alert.svg";
-                _snackBarService.ShowSnack(text: string.Format(AppResources.Form_Invalid_Section_Error, _currentFormSection.Value.Title_EN), duration: 5000, null, string.Empty, Color.FromRgb(210, 70, 12), topMarginDp: 20f);               
+                _snackBarService.ShowSnack(message: string.Format(AppResources.Form_Invalid_Section_Error, _currentFormSection.Value.Title_EN), duration: 5000, null, string.Empty, Color.FromRgb(210, 70, 12));               
             }
         }
 

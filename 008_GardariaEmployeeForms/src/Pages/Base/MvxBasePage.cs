@@ -8,6 +8,7 @@ using Gardaria.Employee.Forms.Controls;
 using Gardaria.Employee.MVVM.Models.Enums;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+using NavigationPage = Xamarin.Forms.NavigationPage;
 
 namespace Gardaria.Employee.Forms.Pages.Base
 {

@@ -96,11 +96,6 @@ namespace Android.Animation
     /// </summary>
     public class StateListAnimator : Java.Lang.Object
     {
-        private readonly List<KeyValuePair<int[], Animator>> _states = new List<KeyValuePair<int[], Animator>>();
-
-        public int StateCount => _states.Count;
-
-        public void AddState(int[] specs, Animator animator) => _states.Add(new KeyValuePair<int[], Animator>(specs, animator));
     }
 
     public enum LayoutTransitionType
@@ -126,8 +121,6 @@ namespace Android.Animation
         };
 
         public void EnableTransitionType(LayoutTransitionType transitionType) => _enabled.Add(transitionType);
-
-        public void DisableTransitionType(LayoutTransitionType transitionType) => _enabled.Remove(transitionType);
 
         public bool IsTransitionTypeEnabled(LayoutTransitionType transitionType) => _enabled.Contains(transitionType);
     }

@@ -54,7 +54,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
         /// <param name="help">Help value</param>
         /// <param name="isVisible">Checks is visible</param>
         /// <returns>Returns the base control for ReportLineEntry</returns>
-        public static FieldControlBase GetBaseControl(ReportLineEntry lineControl, IReportControl control, Layout container, string questionId, string question, string defaultValue, bool isMandatory, Action<string, string> result, Keyboard keyboard, bool hasHelp, string help, bool isVisible, int _maxLenght, ReportFieldFontSize font)
+        public static FieldControlBase GetBaseControl(ReportLineEntry lineControl, IReportControl control, Layout container, string questionId, string question, string defaultValue, bool isMandatory, Action<string, string> result, Keyboard keyboard, bool hasHelp, string help, bool isVisible = true, int _maxLenght = 0, ReportFieldFontSize font = ReportFieldFontSize.Normal)
         {
             // The field starts with the requested visibility; help text is handed to the base
             // control as well as to the help label built below.

@@ -505,7 +505,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.FileAttachment
             // Only the last three characters are compared, upper-cased. So "scan.png" gives "PNG"
             // and shows as an image. Any other ending, including a four-letter one, takes the
             // document path. Name must have at least three characters.
-            var extension = file.Name[file.Name.Length - 3..].ToUpper();
+            var extension = file.Name.Substring(file.Name.Length - 3).ToUpper();
             if (extension.Equals("GIF") || extension.Equals("PNG") || extension.Equals("JPG"))
             {
                 // The stream is created before the main-thread hop, and the same instance is
