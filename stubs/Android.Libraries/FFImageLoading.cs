@@ -1,4 +1,4 @@
-// Stand-in for FFImageLoading (Android): the image service. A task loads an image's bytes, lets a
+// Stand-in for the Android host (FFImageLoading for Android): the image service. A task loads an image's bytes, lets a
 // data resolver turn them into a bitmap (an SVG is drawn at the asked size), applies the
 // transformations, and puts the result in an image view or hands it back as a drawable.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for Rg.Plugins.Popup (Android): the Android entry points — Init, the back key, and the
+// Stand-in for the Android host (Rg.Plugins.Popup for Android): the Android entry points — Init, the back key, and the
 // renderer type of popup pages.
 using System;
 using System.Linq;

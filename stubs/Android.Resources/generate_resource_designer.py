@@ -1,7 +1,7 @@
 #!/usr/bin/env python3
-# Stand-in for the Xamarin.Android build (its resource designer step): reads a project's Android
-# Resources/ folder and writes its Resource class, the int ids of every resource by type
-# (Resource.Layout.x, Resource.Id.y, Resource.String.z ...), as Xamarin.Android generates it.
+# Stand-in for the Android host (the Xamarin.Android build's resource designer step): reads a
+# project's Android Resources/ folder and writes its Resource class, the int ids of every resource
+# by type (Resource.Layout.x, Resource.Id.y, Resource.String.z ...), as Xamarin.Android makes it.
 #
 # Ids are 0x7fTTEEEE: TT the type, EEEE the entry, entries numbered by name. An id can be pinned as
 # aapt does, with <public type="id" name="x" id="0x7f090163"/> in a values file; pinned ids keep

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.Platform.Android: Forms.Init. On a device it ties Xamarin.Forms to the
+// Stand-in for the Android host (Xamarin.Forms.Platform.Android): Forms.Init. On a device it ties Xamarin.Forms to the
 // Android platform; on this headless host it gives Xamarin.Forms platform services that run on the
 // caller's thread (timers on System.Threading.Timer, main-thread calls at once), the device info of
 // the host's display, system resources, and registers the [ExportRenderer] and [Dependency] types.

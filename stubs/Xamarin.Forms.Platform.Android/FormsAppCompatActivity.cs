@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.Platform.Android: the activity that hosts a Xamarin.Forms application.
+// Stand-in for the Android host (Xamarin.Forms.Platform.Android): the activity that hosts a Xamarin.Forms application.
 // It keeps the loaded application current and tells it when the app starts, sleeps and resumes,
 // as the activity's lifecycle runs.
 using System;
@@ -26,8 +26,6 @@ namespace Xamarin.Forms.Platform.Android
         /// The layout of the toolbar Forms pages show.
         /// </summary>
         public static int ToolbarResource { get; set; }
-
-        public static int TabLayoutResource { get; set; }
 
         /// <summary>
         /// Makes the application the current one; it starts when the activity starts (load it in

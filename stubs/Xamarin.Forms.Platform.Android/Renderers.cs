@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Forms.Platform.Android: the renderer base classes. A renderer is an Android
+// Stand-in for the Android host (Xamarin.Forms.Platform.Android): the renderer base classes. A renderer is an Android
 // view that shows one Forms element: SetElement gives it the element (OnElementChanged), property
 // changes of the element reach OnElementPropertyChanged, and the view renderers make a native
 // control and keep it in step with the element (text, date, time, clicks).

@@ -6,7 +6,7 @@ using Xamarin.Forms;
 namespace Gardaria.Employee.Staff.Forms.Converters
 {
     /// <summary>
-    /// Only ReturnDateState.Selectable gets the highlight colour; every other state is white.
+    /// Only ReturnDateState.Select gets the highlight colour; every other state is white.
     /// </summary>
     internal class CalendarReturnSelectDateToBackgroundColor : IValueConverter
     {
@@ -15,7 +15,7 @@ namespace Gardaria.Employee.Staff.Forms.Converters
             // The cast throws on null or on a value of another type.
             var selectReturn = (ReturnDateState)value;
 
-            if (selectReturn == ReturnDateState.Selectable)
+            if (selectReturn == ReturnDateState.Select)
             {
                 return Color.FromHex("#ffcc00");
             }

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Staff.Forms.Styles
 {
-    [XamlFilePath("Styles\\TravelsStyle.xaml")]
     public partial class TravelsStyle : ResourceDictionary
     {
         public TravelsStyle()

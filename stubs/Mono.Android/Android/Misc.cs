@@ -165,7 +165,6 @@ namespace Android.Webkit
     /// </summary>
     public class WebView : ViewGroup
     {
-        private static bool _contentsDebuggingEnabled;
         private readonly Dictionary<string, Java.Lang.Object> _javascriptInterfaces = new Dictionary<string, Java.Lang.Object>();
         private WebViewClient _client = new WebViewClient();
 
@@ -187,9 +186,12 @@ namespace Android.Webkit
 
         public int Progress { get; internal set; }
 
-        public static bool ContentsDebuggingEnabled => _contentsDebuggingEnabled;
+        /// <summary>
+        /// Whether web contents may be debugged, as the app last set it.
+        /// </summary>
+        public static bool ContentsDebuggingEnabled { get; private set; }
 
-        public static void SetWebContentsDebuggingEnabled(bool enabled) => _contentsDebuggingEnabled = enabled;
+        public static void SetWebContentsDebuggingEnabled(bool enabled) => ContentsDebuggingEnabled = enabled;
 
         public void SetWebViewClient(WebViewClient client) => _client = client ?? new WebViewClient();
 

@@ -25,8 +25,6 @@ namespace Android.OS
             }
         }
 
-        public ICollection<string> KeySet() => _values.Keys;
-
         public bool ContainsKey(string key) => key != null && _values.ContainsKey(key);
 
         public bool IsEmpty => _values.Count == 0;
@@ -45,8 +43,6 @@ namespace Android.OS
 
         public void PutInt(string key, int value) => _values[key] = value;
 
-        public void PutLong(string key, long value) => _values[key] = value;
-
         public void PutDouble(string key, double value) => _values[key] = value;
 
         public void PutString(string key, string value) => _values[key] = value;
@@ -54,10 +50,6 @@ namespace Android.OS
         public bool GetBoolean(string key, bool defaultValue = false) => Get(key, defaultValue);
 
         public int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
-
-        public long GetLong(string key, long defaultValue = 0) => Get(key, defaultValue);
-
-        public double GetDouble(string key, double defaultValue = 0) => Get(key, defaultValue);
 
         public string GetString(string key) => Get<string>(key, null);
 
@@ -92,8 +84,6 @@ namespace Android.OS
 
     public static class Build
     {
-        public const string Manufacturer = "Android host stand-in";
-
         public static class VERSION
         {
             /// <summary>
@@ -136,15 +126,6 @@ namespace Android.OS
             action();
             return true;
         }
-
-        /// <summary>
-        /// Runs the action after the delay on a pool thread.
-        /// </summary>
-        public bool PostDelayed(Action action, long delayMillis)
-        {
-            System.Threading.Tasks.Task.Delay(TimeSpan.FromMilliseconds(System.Math.Max(0, delayMillis))).ContinueWith(_ => action());
-            return true;
-        }
     }
 
     /// <summary>
@@ -153,7 +134,5 @@ namespace Android.OS
     public static class Environment
     {
         public const string DirectoryDownloads = "Download";
-        public const string DirectoryDocuments = "Documents";
-        public const string DirectoryPictures = "Pictures";
     }
 }

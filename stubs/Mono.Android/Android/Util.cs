@@ -54,22 +54,6 @@ namespace Android.Util
 
             return null;
         }
-
-        /// <summary>
-        /// The value of "android:name", or null.
-        /// </summary>
-        public string GetAndroid(string name)
-        {
-            foreach (var pair in _attributes)
-            {
-                if (pair.Key == "android:" + name)
-                {
-                    return pair.Value;
-                }
-            }
-
-            return null;
-        }
     }
 
     public enum ComplexUnitType

@@ -312,8 +312,6 @@ namespace AndroidX.Core.App
     /// </summary>
     public static class NotificationCompat
     {
-        public const int PriorityDefault = 0;
-        public const int PriorityHigh = 1;
         public const int PriorityMax = 2;
 
         public abstract class Style : Java.Lang.Object

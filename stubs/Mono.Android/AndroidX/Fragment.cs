@@ -37,8 +37,6 @@ namespace AndroidX.Fragment.App
 
         public FragmentManager FragmentManager { get; internal set; }
 
-        public FragmentManager ParentFragmentManager => FragmentManager;
-
         /// <summary>
         /// The manager of the fragments inside this one; usable once the fragment is added.
         /// </summary>
@@ -55,8 +53,6 @@ namespace AndroidX.Fragment.App
             }
         }
 
-        public Bundle Arguments { get; set; }
-
         public View View { get; internal set; }
 
         public int Id { get; internal set; }
@@ -72,8 +68,6 @@ namespace AndroidX.Fragment.App
         public LayoutInflater LayoutInflater => LayoutInflater.From(Context ?? Application.Context);
 
         public string GetString(int resId) => Resources.GetString(resId);
-
-        public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.RuntimeException($"Fragment {this} not attached to an activity.");
 
         public Context RequireContext() => Context ?? throw new Java.Lang.RuntimeException($"Fragment {this} not attached to a context.");
 
@@ -157,7 +151,6 @@ namespace AndroidX.Fragment.App
     public class FragmentManager : Java.Lang.Object
     {
         private readonly List<Fragment> _fragments = new List<Fragment>();
-        private readonly Stack<FragmentTransaction> _backStack = new Stack<FragmentTransaction>();
         private readonly Fragment _parent;
 
         internal FragmentManager(FragmentActivity activity, Context context, Fragment parent)
@@ -173,29 +166,7 @@ namespace AndroidX.Fragment.App
 
         public IList<Fragment> Fragments => _fragments.ToList();
 
-        public int BackStackEntryCount => _backStack.Count;
-
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
-
-        public Fragment FindFragmentById(int id) => _fragments.LastOrDefault(f => f.Id == id);
-
-        public Fragment FindFragmentByTag(string tag) => _fragments.LastOrDefault(f => f.Tag == tag);
-
-        /// <summary>
-        /// Undoes the last transaction put on the back stack; false when there is none.
-        /// </summary>
-        public bool PopBackStackImmediate()
-        {
-            if (_backStack.Count == 0)
-            {
-                return false;
-            }
-
-            _backStack.Pop().Revert();
-            return true;
-        }
-
-        internal void PushBackStack(FragmentTransaction transaction) => _backStack.Push(transaction);
 
         /// <summary>
         /// The state fragments of this manager may reach: their host's.
@@ -342,14 +313,12 @@ namespace AndroidX.Fragment.App
     }
 
     /// <summary>
-    /// Fragment adds, replaces and removes, run together on Commit.
+    /// Fragment adds and removes, run together on Commit.
     /// </summary>
     public class FragmentTransaction : Java.Lang.Object
     {
         private readonly FragmentManager _manager;
         private readonly List<Action> _operations = new List<Action>();
-        private readonly List<Action> _reverts = new List<Action>();
-        private bool _addToBackStack;
         private bool _committed;
 
         internal FragmentTransaction(FragmentManager manager)
@@ -357,74 +326,26 @@ namespace AndroidX.Fragment.App
             _manager = manager;
         }
 
-        public FragmentTransaction Add(int containerViewId, Fragment fragment) => Add(containerViewId, fragment, null);
-
-        public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag)
-        {
-            _operations.Add(() => _manager.Add(fragment, FindContainer(containerViewId), containerViewId, tag));
-            _reverts.Add(() => _manager.Remove(fragment));
-            return this;
-        }
-
+        /// <summary>
+        /// Adds a fragment with no view container (a dialog fragment).
+        /// </summary>
         public FragmentTransaction Add(Fragment fragment, string tag)
         {
             _operations.Add(() => _manager.Add(fragment, null, 0, tag));
-            _reverts.Add(() => _manager.Remove(fragment));
             return this;
         }
 
         internal FragmentTransaction Add(ViewGroup container, Fragment fragment)
         {
             _operations.Add(() => _manager.Add(fragment, container, container.Id, null));
-            _reverts.Add(() => _manager.Remove(fragment));
-            return this;
-        }
-
-        /// <summary>
-        /// Removes the fragments in the container and adds this one.
-        /// </summary>
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Replace(containerViewId, fragment, null);
-
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag)
-        {
-            var removed = new List<Fragment>();
-            _operations.Add(() =>
-            {
-                removed.AddRange(_manager.Fragments.Where(f => f.Id == containerViewId));
-                removed.ForEach(_manager.Remove);
-                _manager.Add(fragment, FindContainer(containerViewId), containerViewId, tag);
-            });
-            _reverts.Add(() =>
-            {
-                _manager.Remove(fragment);
-                removed.ForEach(f => _manager.Add(f, FindContainer(containerViewId), containerViewId, f.Tag));
-            });
             return this;
         }
 
         public FragmentTransaction Remove(Fragment fragment)
         {
-            var container = fragment.Container;
-            var id = fragment.Id;
-            var tag = fragment.Tag;
             _operations.Add(() => _manager.Remove(fragment));
-            _reverts.Add(() => _manager.Add(fragment, container, id, tag));
             return this;
         }
-
-        public FragmentTransaction AddToBackStack(string name)
-        {
-            _addToBackStack = true;
-            return this;
-        }
-
-        public int Commit()
-        {
-            CommitNow();
-            return _addToBackStack ? _manager.BackStackEntryCount - 1 : -1;
-        }
-
-        public int CommitAllowingStateLoss() => Commit();
 
         public void CommitNow()
         {
@@ -435,24 +356,6 @@ namespace AndroidX.Fragment.App
 
             _committed = true;
             _operations.ForEach(operation => operation());
-            if (_addToBackStack)
-            {
-                _manager.PushBackStack(this);
-            }
-        }
-
-        internal void Revert()
-        {
-            for (var i = _reverts.Count - 1; i >= 0; i--)
-            {
-                _reverts[i]();
-            }
-        }
-
-        private ViewGroup FindContainer(int containerViewId)
-        {
-            var container = _manager.Activity?.FindViewById(containerViewId) as ViewGroup;
-            return container ?? throw new Java.Lang.RuntimeException($"No view found for id 0x{containerViewId:x} for fragment");
         }
     }
 
@@ -503,17 +406,6 @@ namespace AndroidX.Fragment.App
         {
             _supportFragmentManager?.MoveAllTo(FragmentState.Initialized);
             base.OnDestroy();
-        }
-
-        /// <summary>
-        /// The back key pops the fragment back stack first.
-        /// </summary>
-        public override void OnBackPressed()
-        {
-            if (_supportFragmentManager == null || !_supportFragmentManager.PopBackStackImmediate())
-            {
-                base.OnBackPressed();
-            }
         }
     }
 

@@ -62,12 +62,6 @@ namespace AndroidX.RecyclerView.Widget
             RequestLayout();
         }
 
-        public bool HasFixedSize { get; private set; }
-
-        public void SetHasFixedSize(bool hasFixedSize) => HasFixedSize = hasFixedSize;
-
-        public int ItemDecorationCount => _decorations.Count;
-
         public void AddItemDecoration(ItemDecoration decor)
         {
             _decorations.Add(decor);
@@ -88,12 +82,10 @@ namespace AndroidX.RecyclerView.Widget
             return _holders.FirstOrDefault(holder => holder.ItemView == child)?.AdapterPosition ?? NoPosition;
         }
 
-        public ViewHolder FindViewHolderForAdapterPosition(int position) => _holders.FirstOrDefault(holder => holder.AdapterPosition == position);
-
         /// <summary>
-        /// The offsets each decoration asks around the item view.
+        /// The offsets the decorations ask around the item view.
         /// </summary>
-        public Rect GetItemDecorInsets(View child)
+        private Rect GetItemDecorInsets(View child)
         {
             var total = new Rect();
             foreach (var decoration in _decorations)
@@ -147,6 +139,10 @@ namespace AndroidX.RecyclerView.Widget
                 _holders.Add(holder);
                 Bind(holder, position);
                 AddView(holder.ItemView, holder.ItemView.LayoutParameters ?? GenerateDefaultLayoutParams());
+                if (holder.ItemView.LayoutParameters is LayoutParams parameters)
+                {
+                    parameters.DecorInsets = GetItemDecorInsets(holder.ItemView);
+                }
             }
         }
 
@@ -206,8 +202,6 @@ namespace AndroidX.RecyclerView.Widget
 
             public int LayoutPosition => Position;
 
-            public int BindingAdapterPosition => Position;
-
             internal int Position { get; set; } = NoPosition;
 
             internal RecyclerView Owner { get; set; }
@@ -230,8 +224,6 @@ namespace AndroidX.RecyclerView.Widget
 
             public abstract int ItemCount { get; }
 
-            public bool HasStableIds { get; set; }
-
             public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
 
             public abstract void OnBindViewHolder(ViewHolder holder, int position);
@@ -240,8 +232,6 @@ namespace AndroidX.RecyclerView.Widget
             /// The kind of view the item needs; the base has one kind, 0.
             /// </summary>
             public virtual int GetItemViewType(int position) => 0;
-
-            public virtual long GetItemId(int position) => NoPosition;
 
             /// <summary>
             /// Called when a holder stops showing its item.
@@ -313,8 +303,6 @@ namespace AndroidX.RecyclerView.Widget
 
             public View GetChildAt(int index) => RecyclerView?.GetChildAt(index);
 
-            public int GetPosition(View view) => RecyclerView?.GetChildAdapterPosition(view) ?? NoPosition;
-
             public abstract LayoutParams GenerateDefaultLayoutParams();
 
             /// <summary>
@@ -338,6 +326,11 @@ namespace AndroidX.RecyclerView.Widget
             public LayoutParams(Context context, IAttributeSet attrs) : base(context, attrs)
             {
             }
+
+            /// <summary>
+            /// The room the item decorations take around the item.
+            /// </summary>
+            internal Rect DecorInsets { get; set; } = new Rect();
         }
 
         /// <summary>
@@ -397,7 +390,6 @@ namespace AndroidX.RecyclerView.Widget
         /// </summary>
         public abstract class SmoothScroller : Java.Lang.Object
         {
-            public int TargetPosition { get; set; } = NoPosition;
         }
     }
 
@@ -476,10 +468,6 @@ namespace AndroidX.RecyclerView.Widget
             }
         }
 
-        public SpanSizeLookup SpanSizeLookupHandler { get; private set; }
-
-        public void SetSpanSizeLookup(SpanSizeLookup spanSizeLookup) => SpanSizeLookupHandler = spanSizeLookup;
-
         /// <summary>
         /// How many spans each item takes.
         /// </summary>
@@ -487,6 +475,7 @@ namespace AndroidX.RecyclerView.Widget
         {
             public abstract int GetSpanSize(int position);
         }
+
     }
 
     /// <summary>

@@ -246,7 +246,6 @@ namespace Google.Android.Material.Shape
     public static class CornerFamily
     {
         public const int Rounded = 0;
-        public const int Cut = 1;
     }
 
     /// <summary>
@@ -307,8 +306,6 @@ namespace Google.Android.Material.Shape
     /// </summary>
     public class MaterialShapeDrawable : Drawable
     {
-        public const int ShadowCompatModeDefault = 0;
-        public const int ShadowCompatModeNever = 1;
         public const int ShadowCompatModeAlways = 2;
 
         private int[] _state = new int[0];

@@ -3,7 +3,6 @@ using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Forms.Contracts;
 using Gardaria.Employee.Forms.Controls.Reporting;
 using Gardaria.Employee.Forms.Controls.Reporting.Base;
-using Gardaria.Employee.Forms.Controls.Reporting.Fields;
 using Gardaria.Employee.Staff.Entities.DataModel;
 using Gardaria.Employee.Staff.Forms.Contracts;
 

@@ -1,8 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Gardaria.Employee.Forms.Helpers.Styles;
 using Gardaria.Employee.Staff.Forms.Pages.Base;
-using Gardaria.Employee.Staff.Entities.Expenses;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Expenses
 {

@@ -10,6 +10,13 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Expenses
 {
     public partial class ExpenseEditPage : Base.BaseStaffPage
     {
+        private ExpenseEditPage @this;
+        private StackLayout Container;
+        private StackLayout Body_Empty_Section_Help;
+        private ListView ExpenseLinesListView;
+        private AttachmentsList attachmentsListControl;
+        private ExLabel ImageErrorLabel;
+
         /// <summary>
         /// Builds the page in code; the loading view is added after the ScrollView so it overlays
         /// the form while IsBusy is true.

@@ -1,12 +1,8 @@
 using Gardaria.Employee.MVVM.Helpers;
 using Gardaria.Employee.Staff.Entities;
 using Gardaria.Employee.Staff.Entities.Enums;
-using Gardaria.Employee.Staff.Forms.Helpers;
 using Gardaria.Employee.Staff.Forms.Pages.Base;
-using Gardaria.Employee.Staff.MVVM.ViewModels.BaseViewModels;
 using Gardaria.Employee.Staff.Resources;
-using Gardaria.Employee.Staff.Services.Core;
-using Gardaria.Employee.Staff.Services.UseCase;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;

@@ -5,7 +5,6 @@ using FFImageLoading.Svg.Forms;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Expenses
 {
-    [XamlFilePath("Pages\\Expenses\\ExpensesConfirmationPage.xaml")]
     public partial class ExpensesConfirmationPage : BaseStaffPage
     {
         public ExpensesConfirmationPage()

@@ -1,5 +1,3 @@
-using Gardaria.Employee.Forms.Controls.Reporting.ExpensesControls;
-using Gardaria.Employee.Staff.Forms.Page;
 using Gardaria.Employee.Staff.Forms.Pages.Base;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
 using Xamarin.Forms;

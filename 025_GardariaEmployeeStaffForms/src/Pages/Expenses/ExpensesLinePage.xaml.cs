@@ -1,7 +1,4 @@
-using Gardaria.Employee.Staff.Forms.Behaviors;
-using Gardaria.Employee.Staff.Forms.Controls.Expenses;
 using Gardaria.Employee.Staff.Forms.Pages.Base;
-using Gardaria.Employee.Staff.MVVM.Expenses;
 using Xamarin.Forms;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Expenses

@@ -1,5 +1,4 @@
 using Gardaria.Employee.Staff.Forms.Pages.Base;
-using Gardaria.Employee.Staff.Forms.Controls.Dialog;
 using Xamarin.Forms;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Expenses

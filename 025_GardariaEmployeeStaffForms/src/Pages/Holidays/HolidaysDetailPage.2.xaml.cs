@@ -9,7 +9,6 @@ using Gardaria.Employee.Staff.Forms.Extensions;
 using Gardaria.Employee.Staff.Forms.Pages.Base;
 using Gardaria.Employee.Staff.Forms.Pages.Holidays.Views;
 using Gardaria.Employee.Staff.Forms.Styles;
-using Gardaria.Employee.Staff.Forms.ViewModels.Holidays;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -3,7 +3,6 @@ using MvvmCross.Base;
 using MvvmCross.Navigation.EventArguments;
 using Gardaria.Employee.Staff.Forms.Pages.Base;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Holidays;
-using Gardaria.Employee.Staff.Services.Handlers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

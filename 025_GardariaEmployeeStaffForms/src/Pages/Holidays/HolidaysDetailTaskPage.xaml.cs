@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Holidays
 {
-    [XamlFilePath("Pages\\Holidays\\HolidaysDetailTaskPage.xaml")]
     public partial class HolidaysDetailTaskPage : BaseStaffPage
     {
         /// <summary>

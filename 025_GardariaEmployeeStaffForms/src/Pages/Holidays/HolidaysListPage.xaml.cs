@@ -1,7 +1,6 @@
 using MvvmCross.Forms.Presenters.Attributes;
 using Gardaria.Employee.Staff.Forms.Controls.Cells;
 using Gardaria.Employee.Staff.Forms.Pages.Base;
-using Gardaria.Employee.Staff.Forms.ViewModels.Holidays;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using PancakeView = Xamarin.Forms.PancakeView;

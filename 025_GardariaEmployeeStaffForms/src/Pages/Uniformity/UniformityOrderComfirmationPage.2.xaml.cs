@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class UniformityOrderComfirmationPage : BaseStaffPage
 	{
 	}

@@ -4,12 +4,8 @@ using Gardaria.Employee.Staff.Forms.Pages.Base;
 using MvvmCross.Forms.Views;
 using MvvmCross.ViewModels;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity;
-using Gardaria.Employee.Staff.Forms.Resources.Utils;
 using Gardaria.Employee.Forms.Pages.Base;
-using Gardaria.Employee.Staff.Forms.Utils;
-using Xamarin.Forms.Extensions;
 using Gardaria.Employee.Forms.Utils;
-using Gardaria.Employee.Staff.Entities.Outfit.Enums;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity
 {

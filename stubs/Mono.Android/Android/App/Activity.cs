@@ -48,8 +48,6 @@ namespace Android.App
 
         public bool IsFinishing { get; internal set; }
 
-        public bool IsDestroyed => State == ActivityState.Destroyed;
-
         internal ActivityState State { get; set; }
 
         internal Activity Caller { get; set; }
@@ -228,11 +226,7 @@ namespace Android.App
 
         public string Theme { get; set; }
 
-        public string Icon { get; set; }
-
         public bool MainLauncher { get; set; }
-
-        public bool NoHistory { get; set; }
 
         public ScreenOrientation ScreenOrientation { get; set; }
 

@@ -130,10 +130,5 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
     public sealed class ApplicationAttribute : Attribute
     {
-        public string Label { get; set; }
-
-        public string Theme { get; set; }
-
-        public string Icon { get; set; }
     }
 }

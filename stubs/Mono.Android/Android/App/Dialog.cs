@@ -18,7 +18,7 @@ namespace Android.App
 
     public class Dialog : Java.Lang.Object, IDialogInterface
     {
-        private IDialogInterfaceOnCancelListener _cancelListener;
+        private readonly IDialogInterfaceOnCancelListener _cancelListener;
 
         public Dialog(Context context) : this(context, 0)
         {
@@ -65,8 +65,6 @@ namespace Android.App
         public virtual void SetTitle(string title) => Title = title;
 
         public void SetCancelable(bool flag) => Cancelable = flag;
-
-        public void SetOnCancelListener(IDialogInterfaceOnCancelListener listener) => _cancelListener = listener;
 
         public virtual void Show()
         {

@@ -217,8 +217,6 @@ namespace Android.App
     public sealed class ServiceAttribute : Attribute
     {
         public string Name { get; set; }
-
-        public bool Exported { get; set; }
     }
 }
 

@@ -17,7 +17,6 @@ namespace Android.Content
         public const string LayoutInflaterService = "layout_inflater";
         public const string NotificationService = "notification";
         public const string WindowService = "window";
-        public const string InputMethodService = "input_method";
 
         protected Context()
         {

@@ -24,7 +24,6 @@ namespace Android.Content
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
         public const string CategoryLauncher = "android.intent.category.LAUNCHER";
-        public const string ExtraIntent = "android.intent.extra.INTENT";
         public const string ExtraTitle = "android.intent.extra.TITLE";
 
         private readonly List<string> _categories = new List<string>();
@@ -148,8 +147,6 @@ namespace Android.Content
             (Extras ??= new Bundle()).PutAll(extras);
             return this;
         }
-
-        public string GetStringExtra(string name) => Extras?.GetString(name);
 
         /// <summary>
         /// An intent that lets the user choose who handles <paramref name="target"/>.

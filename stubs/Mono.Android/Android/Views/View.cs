@@ -81,7 +81,6 @@ namespace Android.Views
         private bool _enabled = true;
         private ViewGroup.LayoutParams _layoutParameters;
         private Drawable _background;
-        private IOnClickListener _clickListener;
         private IOnSystemUiVisibilityChangeListener _systemUiListener;
         private StatusBarVisibility _systemUiVisibility;
         private ViewTreeObserver _viewTreeObserver;
@@ -119,8 +118,6 @@ namespace Android.Views
 
         public int Id { get; set; } = NoId;
 
-        public Java.Lang.Object Tag { get; set; }
-
         public virtual ViewStates Visibility
         {
             get => _visibility;
@@ -137,13 +134,9 @@ namespace Android.Views
 
         public bool Focusable { get; set; }
 
-        public bool Selected { get; set; }
-
         public float Alpha { get; set; } = 1f;
 
         public float Elevation { get; set; }
-
-        public float TranslationX { get; set; }
 
         public float TranslationY { get; set; }
 
@@ -276,11 +269,7 @@ namespace Android.Views
 
         public event EventHandler<TouchEventArgs> Touch;
 
-        public float GetX() => Left + TranslationX;
-
         public float GetY() => Top + TranslationY;
-
-        public void SetX(float x) => TranslationX = x - Left;
 
         public void SetY(float y) => TranslationY = y - Top;
 
@@ -307,19 +296,12 @@ namespace Android.Views
 
         public void SetWillNotDraw(bool willNotDraw) => WillNotDraw = willNotDraw;
 
-        public void SetOnClickListener(IOnClickListener listener)
-        {
-            Clickable = true;
-            _clickListener = listener;
-        }
-
         public void SetOnSystemUiVisibilityChangeListener(IOnSystemUiVisibilityChangeListener listener) => _systemUiListener = listener;
 
-        public bool HasOnClickListeners => _clickListener != null || Click != null;
+        public bool HasOnClickListeners => Click != null;
 
         /// <summary>
-        /// Calls the click listener and the Click handlers, as a tap on an enabled view does;
-        /// false when the view has none.
+        /// Calls the Click handlers, as a tap on the view does; false when the view has none.
         /// </summary>
         public virtual bool PerformClick()
         {
@@ -328,7 +310,6 @@ namespace Android.Views
                 return false;
             }
 
-            _clickListener?.OnClick(this);
             Click?.Invoke(this, EventArgs.Empty);
             return true;
         }
@@ -531,12 +512,6 @@ namespace Android.Views
             animation.Start();
         }
 
-        public void ClearAnimation()
-        {
-            Animation?.Cancel();
-            Animation = null;
-        }
-
         /// <summary>
         /// Reads the attributes every view takes from a layout.
         /// </summary>
@@ -563,12 +538,6 @@ namespace Android.Views
             Focusable = attrs.GetBoolean("focusable", Focusable);
             Alpha = attrs.GetFloat("alpha", 1f);
             Elevation = attrs.GetDimension("elevation", 0f);
-            var tag = attrs.GetString("tag");
-            if (tag != null)
-            {
-                Tag = new Java.Lang.String(tag);
-            }
-
             var background = attrs.GetDrawable("background");
             if (background != null)
             {
@@ -592,15 +561,9 @@ namespace Android.Views
                 FocusChange = null;
                 LayoutChange = null;
                 Touch = null;
-                _clickListener = null;
             }
 
             base.Dispose(disposing);
-        }
-
-        public interface IOnClickListener
-        {
-            void OnClick(View v);
         }
 
         public interface IOnSystemUiVisibilityChangeListener

@@ -67,8 +67,6 @@ namespace Android.Views
 
         public View GetChildAt(int index) => index >= 0 && index < _children.Count ? _children[index] : null;
 
-        public int IndexOfChild(View child) => _children.IndexOf(child);
-
         public virtual void AddView(View child) => AddView(child, -1);
 
         public virtual void AddView(View child, int index)
@@ -118,8 +116,6 @@ namespace Android.Views
                 RequestLayout();
             }
         }
-
-        public void RemoveViewAt(int index) => RemoveView(GetChildAt(index));
 
         public virtual void RemoveAllViews()
         {
@@ -308,7 +304,6 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
             public const int WrapContent = -2;
 
             public LayoutParams(int width, int height)

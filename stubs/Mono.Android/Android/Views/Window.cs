@@ -48,22 +48,13 @@ namespace Android.Views
 
         public WindowManagerFlags Flags { get; private set; }
 
-        public SoftInput SoftInputMode { get; private set; }
-
         public Drawable BackgroundDrawable { get; private set; }
-
-        /// <summary>
-        /// The view SetContentView put in the content frame, or null.
-        /// </summary>
-        public View ContentView => _contentParent.ChildCount > 0 ? _contentParent.GetChildAt(0) : null;
 
         public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Flags = (Flags & ~mask) | (flags & mask);
 
         public void AddFlags(WindowManagerFlags flags) => Flags |= flags;
 
         public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
-
-        public void SetSoftInputMode(SoftInput mode) => SoftInputMode = mode;
 
         public void SetBackgroundDrawable(Drawable drawable) => BackgroundDrawable = drawable;
 
@@ -181,8 +172,6 @@ namespace Android.Views
         {
             return new WindowInsets((int)Math.Round(24 * metrics.Density), (int)Math.Round(48 * metrics.Density));
         }
-
-        public int StableInsetTop => _statusBar;
 
         public int StableInsetBottom => _navigationBar;
 

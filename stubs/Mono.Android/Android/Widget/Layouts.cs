@@ -209,12 +209,11 @@ namespace Android.Widget
 
             public void AddRule(LayoutRules verb, int subject) => _rules[verb] = subject;
 
-            public void RemoveRule(LayoutRules verb) => _rules.Remove(verb);
         }
     }
 
     /// <summary>
-    /// A frame whose one child can be taller than the frame; the scroll position is kept.
+    /// A frame whose one child can be taller than the frame.
     /// </summary>
     public class ScrollView : FrameLayout
     {
@@ -233,10 +232,6 @@ namespace Android.Widget
         protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
-
-        public int ScrollY { get; private set; }
-
-        public void ScrollTo(int x, int y) => ScrollY = Math.Max(0, y);
 
         public override void AddView(View child, int index, ViewGroup.LayoutParams @params)
         {

@@ -83,8 +83,6 @@ namespace Android.Widget
 
         public ColorStateList TextColors { get; private set; } = ColorStateList.ValueOf(Color.Black);
 
-        public Color CurrentTextColor => new Color(TextColors.DefaultColor);
-
         public ColorStateList HintTextColors { get; private set; }
 
         public Typeface Typeface { get; set; } = Typeface.Default;
@@ -195,8 +193,6 @@ namespace Android.Widget
         public void SetIncludeFontPadding(bool includePad) => IncludeFontPadding = includePad;
 
         public void SetFilters(IInputFilter[] filters) => _filters = filters ?? throw new ArgumentNullException(nameof(filters));
-
-        public IInputFilter[] GetFilters() => _filters.ToArray();
 
         /// <summary>
         /// Takes the style's textSize, textColor and textStyle items.

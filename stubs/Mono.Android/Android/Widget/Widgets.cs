@@ -48,8 +48,6 @@ namespace Android.Widget
         }
 
         public void SetImageBitmap(Bitmap bitmap) => SetImageDrawable(bitmap == null ? null : new BitmapDrawable(Resources, bitmap));
-
-        public void SetImageResource(int resId) => SetImageDrawable(resId == 0 ? null : Context.GetDrawable(resId));
     }
 
     public class ImageButton : ImageView
@@ -147,10 +145,6 @@ namespace Android.Widget
             get => _value;
             set => _value = Math.Max(_minValue, Math.Min(_maxValue, value));
         }
-
-        public bool WrapSelectorWheel { get; set; } = true;
-
-        public string[] GetDisplayedValues() => _displayedValues;
 
         /// <summary>
         /// Labels shown for MinValue..MaxValue; there must be at least as many as values.
@@ -410,8 +404,6 @@ namespace Android.Widget
 
         public T GetItem(int position) => _items[position];
 
-        public int GetPosition(T item) => _items.IndexOf(item);
-
         public void Add(T item)
         {
             _items.Add(item);
@@ -616,8 +608,6 @@ namespace Android.Widget
         }
 
         private EditText QueryTextView { get; }
-
-        public string Query => QueryTextView.Text;
 
         public string QueryHint
         {

@@ -1,4 +1,3 @@
-using Gardaria.Employee.Staff.Entities.Common.Expenses;
 using Gardaria.Employee.Staff.MVVM;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

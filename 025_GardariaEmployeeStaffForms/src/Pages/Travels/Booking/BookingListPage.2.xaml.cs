@@ -20,11 +20,6 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.Booking
         private MvxListView BookingListView;
         private ActivityIndicator LoadingIndicator;
 
-        public BookingListPage()
-        {
-            InitializeComponent();                      
-        }        
-
         /// <summary>
         /// The empty-state view and the list share one grid cell and bind inverse visibility on
         /// IsBookingListEmpty, so exactly one shows.
@@ -159,7 +154,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.Booking
             this.CreateBinding(BookingListView).For("ItemsSource").To("BookingList").Apply();
             this.CreateBinding(BookingListView).For("ItemClick").To("CmdItemSelected").Apply();
             this.CreateBinding(BookingListView).For("RefreshCommand").To("CmdPullRefresh").Apply();
-            BookingListView.ItemTemplate = new DataTemplate(LoadBookingItemTemplate);
+            BookingListView.ItemTemplate = new DataTemplate(LoadDataTemplate);
 
             LoadingIndicator = new ActivityIndicator
             {

@@ -14,11 +14,6 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.Booking
     [MvxContentPagePresentation (WrapInNavigationPage = true, NoHistory = false, Title = "Bookings.trip_selected")]
     public partial class BookingListPage : BaseStaffPage
     {
-        public BookingListPage ()
-        {
-            InitializeComponent ();
-        }
-
         /// <summary>
         /// Looks up a resource by key, as StaticResource would in XAML, for a template that is
         /// built in code.

@@ -1,9 +1,7 @@
 using MvvmCross;
 
 using Gardaria.Employee.Staff.Forms.Pages.Base;
-using Gardaria.Employee.Staff.Forms.Pages.Filter.Bookings;
 using Gardaria.Employee.Staff.Resources;
-using Gardaria.Employee.Staff.Services.Interfaces.Services;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,7 +1,6 @@
 using MvvmCross.Base;
 using MvvmCross.ViewModels;
 using System.ComponentModel;
-using Gardaria.Employee.MVVM.ViewModels.SelectDate;
 using Gardaria.Employee.Staff.Forms.Pages.Base;
 using Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby.Views;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking;

@@ -1,22 +1,15 @@
 using System.Globalization;
 using Gardaria.Employee.Forms.Controls.Calendar;
-using Gardaria.Employee.Staff.Entities.Travels.Request;
-using Gardaria.Employee.Staff.Entities.Travels.RequestType;
 using Gardaria.Employee.Staff.Forms.Controls.Calendar;
 using Gardaria.Employee.Staff.Forms.Pages.Base;
-using Gardaria.Employee.Staff.Forms.Resx;
-using Gardaria.Employee.Staff.MVVM.Extensions;
 using Gardaria.Employee.Staff.MVVM.Models.Enums;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels;
-using Gardaria.Employee.Staff.Styles;
-using Gardaria.Employee.Staff.Telemetry.Resx;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using CalendarControl = Gardaria.Employee.Forms.Controls.Calendar.Calendar;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TravelsCalendarPage : BaseStaffPage
     {
         /// <summary>

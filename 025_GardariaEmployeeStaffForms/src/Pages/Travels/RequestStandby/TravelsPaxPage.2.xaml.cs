@@ -18,6 +18,15 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby
 {
     public partial class TravelsPaxPage : BaseStaffPage
     {
+        private TravelsPaxPage @this;
+        private ScrollView ScrollViewVertical;
+        private GridView BeneficiaryList;
+        private ExLabel LabelRemainderAddBeneficiaries;
+        private GridView OtherPassengersList;
+        private BaseEntryWithErrorControl phoneEntry;
+        private BaseEntryWithErrorControl emailEntry;
+        private StackLayout StackMargin;
+
         /// <summary>
         /// Resources must be assigned before the first GetStaticResource call, because lookups read
         /// the page dictionary first.
@@ -123,6 +132,11 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby
                 HeightRequest = 0
             };
             OtherPassengersList.SetBinding(ListView.ItemsSourceProperty, new Binding("OtherPassengers"));
+            // The passenger cells find the page and this list by name, as x:Reference would.
+            var nameScope = new NameScope();
+            NameScope.SetNameScope(this, nameScope);
+            nameScope.RegisterName("this", this);
+            nameScope.RegisterName("OtherPassengersList", OtherPassengersList);
             OtherPassengersList.IsPullToRefreshEnabled = true;
             OtherPassengersList.IsRefreshing = true;
             OtherPassengersList.SetValue(GridView.RowHeightTodoProperty, OnPlatformValue(110d, 120d));

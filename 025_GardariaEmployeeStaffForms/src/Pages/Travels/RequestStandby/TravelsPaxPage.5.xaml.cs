@@ -12,7 +12,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby
 {
     public partial class TravelsPaxPage : BaseStaffPage
     {
-        private sealed partial class bc
+        private sealed partial class OtherPassengerTemplate
         {
             /// <summary>
             /// Builds one cell of the passenger grid. All four child layouts sit in the same grid

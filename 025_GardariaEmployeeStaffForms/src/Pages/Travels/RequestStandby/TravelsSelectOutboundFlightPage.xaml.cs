@@ -1,6 +1,5 @@
 using Gardaria.Employee.Staff.Forms.Extensions;
 using Gardaria.Employee.Staff.Forms.Pages.Base;
-using Gardaria.Employee.Staff.Resources.i18n;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,8 +1,6 @@
 namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity.Orders
 {
     using Gardaria.Employee.Staff.Forms.Pages.Base;
-    using Gardaria.Employee.Staff.Forms.Pages.Uniformity.Orders.Base;
-    using Gardaria.Employee.Staff.Forms.Resources;
     using Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders;
     using Xamarin.Forms.Xaml;
 

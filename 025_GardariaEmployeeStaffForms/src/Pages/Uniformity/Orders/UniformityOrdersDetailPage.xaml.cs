@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity.Orders
 {
-    [XamlFilePath("Pages\\Uniformity\\Orders\\UniformityOrdersDetailPage.xaml")]
     public partial class UniformityOrdersDetailPage : BaseStaffPage
     {
         public UniformityOrdersDetailPage()

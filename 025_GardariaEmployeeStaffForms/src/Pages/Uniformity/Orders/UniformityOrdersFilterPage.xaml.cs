@@ -1,7 +1,6 @@
 using FFImageLoading.Svg.Forms;
 using Gardaria.Employee.Staff.Forms.Controls;
 using Gardaria.Employee.Staff.Forms.Pages.Base;
-using Gardaria.Employee.Staff.Services.Base;
 using Xamarin.Forms;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity.Orders

@@ -3,24 +3,17 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity.Products
     using ffimageloadingsvg = FFImageLoading.Svg.Forms;
 
     using System.CodeDom.Compiler;
-    using Gardaria.Employee.Staff.Entities.Enums.Identity;
     using FFImageLoading.Forms;
-    using Gardaria.Employee.Staff.Entities.Models.Identity;
     using Gardaria.Employee.Staff.Forms.Controls.Buttons;
     using Gardaria.Employee.Forms.Controls.Common;
     using Gardaria.Employee.Forms.Enums;
     using Gardaria.Employee.Staff.Forms.Pages.Base;
     using Gardaria.Employee.MVVM;
-    using Gardaria.Employee.Staff.Forms.Pages.Menu;
-    using Gardaria.Employee.Staff.Forms.Pages.Auth;
     using Gardaria.Employee.Staff.Forms.Styles;
-    using Gardaria.Employee.Staff.MVVM.ViewModels.Menu;
-    using Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Product;
     using Xamarin.Forms;
     using Gardaria.Employee.Forms.Controls.Media;
     using CarouselView = Xamarin.Forms.CarouselView;
     using FFImageLoading.Svg.Forms;
-    using Gardaria.Employee.Staff.Entities.Models.Uniformity.Api;
 
     public partial class UniformityProductsDetailPage : BaseStaffPage
     {

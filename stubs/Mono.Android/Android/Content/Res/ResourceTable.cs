@@ -105,7 +105,8 @@ namespace Android.Content.Res
         {
             foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
-                if (assembly.IsDynamic)
+                // Only an assembly built against this host can hold the app's resources.
+                if (assembly.IsDynamic || !assembly.GetReferencedAssemblies().Any(reference => reference.Name == "Mono.Android"))
                 {
                     continue;
                 }

@@ -49,14 +49,7 @@ namespace Android.Content.Res
             return string.Format(CultureInfo.CurrentCulture, JavaFormatToNet(GetString(id)), formatArgs);
         }
 
-        public string[] GetStringArray(int id)
-        {
-            return Value(id, "array").Elements("item").Select(item => Table.ResolveText(ResourceTable.UnescapeString(item.Value))).ToArray();
-        }
-
         public bool GetBoolean(int id) => bool.Parse(Table.ResolveText(Value(id, "bool").Value.Trim()));
-
-        public int GetInteger(int id) => int.Parse(Table.ResolveText(Value(id, "integer").Value.Trim()), CultureInfo.InvariantCulture);
 
         public Color GetColor(int id, Theme theme) => ResolveColor(id);
 
@@ -111,11 +104,6 @@ namespace Android.Content.Res
             }
 
             return framework ? Android.Resource.GetFrameworkId(type, name) : Table.GetId(type, name);
-        }
-
-        public string GetResourceEntryName(int id)
-        {
-            return Table.TryGetName(id, out _, out var name) ? name : throw new NotFoundException("Unable to find resource ID #0x" + id.ToString("x"));
         }
 
         public Drawable GetDrawable(int id) => GetDrawable(id, null);

@@ -200,8 +200,6 @@ namespace Android.Graphics.Drawables
 
         internal void AddLayer(int id, Drawable drawable) => _layers.Add(new KeyValuePair<int, Drawable>(id, drawable));
 
-        public int NumberOfLayers => _layers.Count;
-
         public Drawable GetDrawable(int index) => _layers[index].Value;
 
         /// <summary>

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Staff.Forms.Controls.Modals.Dialogs.QuestionDialogs
 {
-    [XamlFilePath("Controls\\Modals\\Dialogs\\QuestionDialogs\\FeedBackDialog.xaml")]
     public partial class FeedBackDialog : TitleQuestionDialog
     {
         public FeedBackDialog() => InitializeComponent();

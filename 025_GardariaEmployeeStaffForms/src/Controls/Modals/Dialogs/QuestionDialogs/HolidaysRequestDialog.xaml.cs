@@ -1,6 +1,5 @@
 using FFImageLoading.Svg.Forms;
 using Gardaria.Employee.Forms.Controls.Common;
-using Gardaria.Employee.Forms.Controls.Editors;
 using Gardaria.Employee.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,14 +1,6 @@
-using Gardaria.Employee.Staff.Forms.Common.Extensions;
-using Gardaria.Employee.Staff.Forms.Controls.Common;
 
-using Gardaria.Employee.Staff.Entities.Configuration;
-using Gardaria.Employee.Staff.Entities.Common;
-using Gardaria.Employee.Staff.Entities.Travels;
 
 using MvvmCross;
-using Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby.Helpers;
-using Gardaria.Employee.Staff.Forms.Helpers;
-using Gardaria.Employee.Forms.Common.Extensions;
 using Xamarin.Forms;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby.Views

@@ -16,10 +16,16 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby.Views
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TravelsSelectFlightContentView : ContentView
     {
-        public TravelsSelectFlightContentView()
-        {
-            InitializeComponent();
-        }
+        private TravelsSelectFlightContentView TravelsSelectFlight;
+        private ExLabelExtended StandbyType;
+        private ExLabelExtended OriginAirportNameLabel;
+        private ExLabelExtended OriginAirportIataLabel;
+        private SvgCachedImage img;
+        private ExLabelExtended DestinationAirportNameLabel;
+        private ExLabelExtended DestinationAirportIataLabel;
+        private HorizontalScrollView ScrollView;
+        private SvgCachedImage imgNoFlights;
+        private ListView FlightsListView;
 
         private async void OnFlightTapped(object sender, System.EventArgs e)
         {

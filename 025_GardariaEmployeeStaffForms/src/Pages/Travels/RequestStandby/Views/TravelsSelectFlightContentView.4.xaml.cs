@@ -6,7 +6,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby.Views
 {
     public partial class TravelsSelectFlightContentView : ContentView
     {
-        private sealed partial class DayItemTemplate
+        private sealed partial class DaysItemTemplate
         {
             /// <summary>
             /// Builds one day tile: an outer ShadowFrame that resizes and recolours on selection,

@@ -6,7 +6,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby.Views {
     
     
     public partial class TravelsSelectFlightContentView : global::Xamarin.Forms.ContentView {
-        private sealed partial class bk {
+        private sealed partial class FlightsItemTemplate {
             /// <summary>
             /// Builds a fresh cell for each item. All bindings resolve against that item's
             /// BindingContext, so it must expose DepartureTime, ArrivalTime, FlightNumber,

@@ -1,10 +1,3 @@
-using Gardaria.Employee.Staff.Forms.Controls.BottomSheet;
-using Gardaria.Employee.Staff.Forms.Controls.ExtendedRefreshView;
-using Gardaria.Employee.Staff.Forms.Controls.TwoThumbControl;
-using Gardaria.Employee.Staff.Forms.Controls.TwoThumbsSlider;
-using Gardaria.Employee.Staff.Forms.Pages.MyProfile.ViewModels;
-using Gardaria.Employee.Staff.Forms.Pages.MyProfile.Views;
-using Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

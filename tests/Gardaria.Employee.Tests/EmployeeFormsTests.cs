@@ -1,0 +1,203 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using Gardaria.Employee.BL.IManagement;
+using Gardaria.Employee.Entities.Enums;
+using Gardaria.Employee.Forms;
+using Gardaria.Employee.Forms.Controls;
+using Gardaria.Employee.Forms.Controls.Cells;
+using Gardaria.Employee.Forms.Controls.Pickers;
+using Gardaria.Employee.Forms.Converters;
+using Gardaria.Employee.Forms.Pages.Base;
+using Gardaria.Employee.MVVM.Converters;
+using Gardaria.Employee.MVVM.Services;
+using Gardaria.Employee.MVVM.ViewModels;
+using Gardaria.Employee.Notify.Api.Contracts;
+using Gardaria.Employee.Notify.Services.IServices;
+using Gardaria.Employee.Resources;
+using Gardaria.Employee.Services.IServices;
+using MvvmCross.Forms.Presenters;
+using MvvmCross.Forms.Presenters.Attributes;
+using MvvmCross.IoC;
+using MvvmCross.Logging;
+using MvvmCross.Navigation;
+using MvvmCross.ViewModels;
+using MvvmCross.Views;
+using WelsaLin.Services.Services;
+using WelsaLin.UseCases.Permissions;
+using Xamarin.Forms;
+using Xunit;
+
+namespace Gardaria.Employee.Tests
+{
+    /// <summary>
+    /// The employee screens as the app shows them: the page presenter creates the page mapped to
+    /// a view model and binds it to that view model, so what the page shows follows the view
+    /// model's state. Forms runs on the headless Android platform stand-in.
+    /// </summary>
+    public class EmployeeFormsTests
+    {
+        /// <summary>
+        /// Stands for a service the screens resolve: answers every call with nothing (a completed
+        /// task, a default value).
+        /// </summary>
+        public class SilentService : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                var returnType = targetMethod.ReturnType;
+                if (returnType == typeof(Task))
+                {
+                    return Task.CompletedTask;
+                }
+
+                if (returnType.IsGenericType && returnType.GetGenericTypeDefinition() == typeof(Task<>))
+                {
+                    var result = returnType.GenericTypeArguments[0];
+                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(result)
+                        .Invoke(null, new[] { result.IsValueType ? Activator.CreateInstance(result) : null });
+                }
+
+                return returnType.IsValueType && returnType != typeof(void) ? Activator.CreateInstance(returnType) : null;
+            }
+        }
+
+        private readonly IMvxIoCProvider _ioc;
+
+        public EmployeeFormsTests()
+        {
+            Xamarin.Forms.Forms.Init(Android.App.Application.Context, null);
+
+            _ioc = MvxIoCProvider.Initialize();
+            var contracts = new[] { typeof(IConnectionService), typeof(IManagementLogin) }
+                .SelectMany(c => c.Assembly.GetTypes().Where(t => t.IsInterface && !t.IsGenericTypeDefinition && t.Namespace == c.Namespace))
+                .Concat(new[] { typeof(INotifyDialogService), typeof(INotifyApiConfiguration), typeof(IMvxLog), typeof(IMvxNavigationService) });
+            foreach (var serviceType in contracts)
+            {
+                _ioc.RegisterSingleton(serviceType, DispatchProxy.Create(serviceType, typeof(SilentService)));
+            }
+
+            _ioc.RegisterType<IRemoteConfigConverter>(() => new RemoteConfigConverter());
+            _ioc.RegisterType<ITranslationService>(() => new TranslationService());
+            _ioc.RegisterType<IPermissionsService>(() => new PermissionService());
+            RegisterBuiltWithSilentServices(typeof(GetApplicationDataIfNotExistService));
+            RegisterBuiltWithSilentServices(typeof(GetFunctionalitiesPermissionsSavedInLocalApplicationService));
+            RegisterBuiltWithSilentServices(typeof(GetFunctionalitiesPermissionsAndSaveInLocalApplicationService));
+
+            var views = new MvxViewsContainer();
+            views.Add(typeof(SelectionViewModel), typeof(SelectionPage));
+            _ioc.RegisterSingleton<IMvxViewsContainer>(views);
+        }
+
+        [Fact]
+        public void ThePickerPage_ShownByThePresenter_ShowsAndFollowsItsViewModel()
+        {
+            var viewModel = (SelectionViewModel)_ioc.IoCConstruct(typeof(SelectionViewModel));
+            var madrid = new SelectionViewModel.ListItem { Caption = "Madrid", Value = "MAD" };
+            var barcelona = new SelectionViewModel.ListItem { Caption = "Barcelona", Value = "BCN", IsSelected = true };
+            viewModel.Prepare(new SelectionViewModel.InputParameter
+            {
+                Title = "Choose your bases",
+                MaxSelectedItems = 2,
+                ItemList = new List<SelectionViewModel.ListItem> { madrid, barcelona }
+            });
+
+            var presenter = new CustomMvxFormsPagePresenter(new MvxFormsViewPresenter(new FormsApp()));
+            var request = new MvxViewModelInstanceRequest(viewModel);
+            var attribute = presenter.GetPresentationAttribute(request);
+            var shown = presenter.CreatePage(attribute.ViewType, request, attribute);
+
+            // The picker opens as a modal, wrapped in the app's navigation page.
+            Assert.IsType<MvxModalPresentationAttribute>(attribute);
+            var navigationPage = Assert.IsType<MvxBaseNavigationPage>(shown);
+            var page = Assert.IsType<SelectionPage>(navigationPage.RootPage);
+            Assert.Same(viewModel, page.ViewModel);
+
+            // Several can be picked, so the page has its title and an Ok button, and lists the
+            // items in order.
+            Assert.Equal("Choose your bases", page.Title);
+            Assert.True(page.NavigationBarItems.Single().IsVisible);
+            var list = page.Content.Descendants().OfType<ListView>().Single();
+            Assert.Equal(new[] { "Madrid", "Barcelona" }, list.ItemsSource.Cast<SelectionViewModel.ListItem>().Select(i => i.Caption));
+
+            // Each row shows its caption and its tick follows the item's selection.
+            var row = (ViewCell)list.ItemTemplate.CreateContent();
+            row.BindingContext = barcelona;
+            var cell = Assert.IsType<SpecialSeparatorSelectionCell>(row.View);
+            Assert.Equal("Barcelona", cell.Title);
+            Assert.True(cell.ImgSelectedIsVisible);
+            barcelona.IsSelected = false;
+            Assert.False(cell.ImgSelectedIsVisible);
+
+            // Later changes of the view model reach the page.
+            viewModel.Title = "Choose your base";
+            viewModel.OkButtonVisibility = false;
+            Assert.Equal("Choose your base", page.Title);
+            Assert.False(page.NavigationBarItems.Single().IsVisible);
+        }
+
+        [Theory]
+        [InlineData(1, "#FFCC00")]
+        [InlineData(2, "#F3F3F3")]
+        [InlineData(3, "#3366FF")]
+        [InlineData(42, "#3366FF")]
+        public void ANewsTag_NamesAndColoursItsType_AnyOtherTypeCountingAsVideo(int type, string color)
+        {
+            var name = new NewsTypeToStringConverter().Convert(type, typeof(string), null, null);
+            var tagColor = (Color)new NewsTypeToColorConverter().Convert(type, typeof(Color), null, null);
+
+            var expectedName = type == (int)NewType.News ? AppResources.News_Type
+                             : type == (int)NewType.Press ? AppResources.News_Press_Type
+                             : AppResources.News_Video_Type;
+            Assert.Equal(expectedName, name);
+            Assert.Equal(Color.FromHex(color), tagColor);
+        }
+
+        /// <summary>
+        /// Registers a use case built by the container, with a silent service for every interface
+        /// it takes (and the same, recursively, for the classes it takes).
+        /// </summary>
+        private void RegisterBuiltWithSilentServices(Type type)
+        {
+            foreach (var parameter in type.GetConstructors().SelectMany(c => c.GetParameters()))
+            {
+                var parameterType = parameter.ParameterType;
+                if (_ioc.CanResolve(parameterType))
+                {
+                    continue;
+                }
+
+                if (parameterType.IsInterface)
+                {
+                    _ioc.RegisterSingleton(parameterType, DispatchProxy.Create(parameterType, typeof(SilentService)));
+                }
+                else if (parameterType.IsClass && parameterType != typeof(string))
+                {
+                    RegisterBuiltWithSilentServices(parameterType);
+                }
+            }
+
+            _ioc.RegisterType(type, type);
+        }
+    }
+
+    internal static class ElementTreeExtensions
+    {
+        /// <summary>
+        /// The element and every element under it, depth first.
+        /// </summary>
+        public static IEnumerable<Element> Descendants(this Element element)
+        {
+            yield return element;
+            foreach (var child in ((IElementController)element).LogicalChildren)
+            {
+                foreach (var descendant in child.Descendants())
+                {
+                    yield return descendant;
+                }
+            }
+        }
+    }
+}
