@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Notify.Forms.Styles
 {
-    [XamlFilePath("Styles\\DrawingTrajectoryStyle.xaml")]
     public partial class DrawingTrajectoryStyle : ResourceDictionary
     {
         public DrawingTrajectoryStyle()

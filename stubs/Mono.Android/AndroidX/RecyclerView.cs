@@ -205,6 +205,11 @@ namespace AndroidX.RecyclerView.Widget
             internal int Position { get; set; } = NoPosition;
 
             internal RecyclerView Owner { get; set; }
+
+            /// <summary>
+            /// The adapter of the recycler view this holder is bound in; null while unbound.
+            /// </summary>
+            public Adapter BindingAdapter => Owner?.GetAdapter();
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Notify.Forms.Controls.Calendar
 {
-    [XamlFilePath("Controls\\Calendar\\EventView.xaml")]
     public partial class EventView : ContentView
     {
         public EventView(Activity schedulerEvent)

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 namespace Gardaria.Employee.Notify.Forms.Pages.MoreOptions
 {
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CrewQualificationCardPage : BaseNotifyPage
     {
         void AssignDataTemplate()

@@ -1,11 +1,24 @@
 using Gardaria.Employee.Staff.Forms.Pages.Base;
 using Gardaria.Employee.Staff.Forms.Pages.Expenses.Templates;
+using Gardaria.Employee.Staff.Forms.TemplateSelectors;
 using Xamarin.Forms;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Expenses
 {
     public partial class ExpensesListPage : BaseStaffPage
     {
+        public ExpensesListPage()
+        {
+            InitializeNavigationPageProperties();
+            InitializeComponent();
+            // Notes that can still change get the swipeable row, the others the plain one.
+            ExpensesListView.ItemTemplate = new ExpensesItemsTemplateSelector
+            {
+                SwipeViewTemplate = ExpenseSwipeItemTemplate,
+                DefaultViewTemplate = ExpenseDefaultItemTemplate
+            };
+        }
+
         /// <summary>
         /// Shared by both row templates, so swipeable and plain rows keep the same fixed height in
         /// the list.

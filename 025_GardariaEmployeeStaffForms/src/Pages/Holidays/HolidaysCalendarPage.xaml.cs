@@ -20,6 +20,8 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Holidays
             InitializeNavigationPageProperties();
             InitializeComponent();
             CalendarSelectHelper = new CalendarSelectHelper();
+            // Each row of the list is a month, built by LoadDataTemplate.
+            HolidaysCalendarListView.ItemTemplate = new DataTemplate(LoadDataTemplate);
 
             // Reminder fades in over half a second, stays eight seconds, then fades out; the
             // sequence runs once per page instance and is not tied to appearing.

@@ -7,7 +7,7 @@ using Android.Util;
 
 namespace MvvmCross.DroidX.RecyclerView
 {
-    public class MvxRecyclerView : AndroidX.RecyclerView.Widget.RecyclerView
+    public class MvxRecyclerView : global::AndroidX.RecyclerView.Widget.RecyclerView
     {
         private IMvxRecyclerAdapter _adapter;
 
@@ -39,7 +39,7 @@ namespace MvvmCross.DroidX.RecyclerView
             set
             {
                 _adapter = value;
-                SetAdapter(value as Adapter);
+                SetAdapter(value as global::AndroidX.RecyclerView.Widget.RecyclerView.Adapter);
             }
         }
 

@@ -20,7 +20,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Pickers.TimePicker
             BindableProperty.Create(
                 propertyName: nameof(DoValidations),
                 returnType: typeof(bool),
-                declaringType: typeof(TimePickerView),
+                declaringType: typeof(TimePickerPlaceHolderView),
                 defaultValue: false,
                 defaultBindingMode: BindingMode.OneWay,
                 propertyChanged: OnErrorChanged);
@@ -38,7 +38,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Pickers.TimePicker
             BindableProperty.Create(
                 propertyName: nameof(IsMandatory),
                 returnType: typeof(bool),
-                declaringType: typeof(TimePickerView),
+                declaringType: typeof(TimePickerPlaceHolderView),
                 defaultValue: null,
                 defaultBindingMode: BindingMode.OneWay,
                 propertyChanged: OnIsMandatoryChanged);
@@ -103,7 +103,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Pickers.TimePicker
         public static readonly BindableProperty TimeProperty =
             BindableProperty.Create(nameof(Time),
                 typeof(TimeSpan?),
-                typeof(TimePickerView),
+                typeof(TimePickerPlaceHolderView),
                 null,
                 BindingMode.OneWay,
                 null,

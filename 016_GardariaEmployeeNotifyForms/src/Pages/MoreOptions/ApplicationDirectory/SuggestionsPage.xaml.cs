@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 namespace Gardaria.Employee.Notify.Forms.Pages.MoreOptions.ApplicationDirectory
 {
 	[MvxModalPresentation(WrapInNavigationPage = false)]
-	[XamlFilePath("Pages\\MoreOptions\\ApplicationDirectory\\SuggestionsPage.xaml")]
 	public partial class SuggestionsPage : BaseNotifyPage
 	{
 		public SuggestionsPage()

@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 namespace Gardaria.Employee.Notify.Forms.Pages.MoreOptions.ContentViews
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Pages\\MoreOptions\\ContentViews\\MoreOptionsListItemTemplate.xaml")]
     public partial class MoreOptionsListItemTemplate : ContentView
     {
         /// <summary>

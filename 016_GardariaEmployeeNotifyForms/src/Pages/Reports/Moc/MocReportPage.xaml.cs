@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Notify.Forms.Pages.Reports.Moc
 {
-    [XamlFilePath("Pages\\Reports\\Moc\\MocReportPage.xaml")]
     public partial class MocReportPage : BaseNotifyPage
     {
         public MocReportPage()

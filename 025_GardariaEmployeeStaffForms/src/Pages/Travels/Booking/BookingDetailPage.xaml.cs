@@ -15,6 +15,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.Booking
         {
             InitializeNavigationPageProperties();
             InitializeComponent();
+            AddPassengersListViewBehaviour();
         }
 
         public string CancelRedImage => "cancel-red.svg";

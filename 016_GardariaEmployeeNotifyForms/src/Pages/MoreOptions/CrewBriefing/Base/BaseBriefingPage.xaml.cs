@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Gardaria.Employee.Notify.Forms.Pages.MoreOptions.CrewBriefing.Base
 {
-    [XamlFilePath("Pages\\MoreOptions\\CrewBriefing\\Base\\BaseBriefingPage.xaml")]
     public partial class BaseBriefingPage : MvxBasePage
     {
         private Layout _visiblePage;

@@ -17,7 +17,7 @@ namespace MvvmCross.Binding.Bindings.Target.Construction
 
         /// <summary>
         /// Builds the binding of <paramref name="targetName"/> on the target: the registration of the
-        /// target's nearest type wins (the later one when a type has two); with none, a plain
+        /// target's nearest type wins (a type registered again is replaced); with none, a plain
         /// property binding when the target has a public property of that name.
         /// </summary>
         bool TryCreateBinding(object target, string targetName, out IMvxTargetBinding binding);
@@ -59,17 +59,6 @@ namespace MvvmCross.Binding.Bindings.Target.Construction
                     for (var type = target.GetType(); type != null && factory == null; type = type.BaseType)
                     {
                         byType.TryGetValue(type, out factory);
-                    }
-
-                    if (factory == null)
-                    {
-                        foreach (var pair in byType)
-                        {
-                            if (pair.Key.IsInterface && pair.Key.IsInstanceOfType(target))
-                            {
-                                factory = pair.Value;
-                            }
-                        }
                     }
                 }
             }

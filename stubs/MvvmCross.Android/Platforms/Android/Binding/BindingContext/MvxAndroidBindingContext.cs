@@ -13,7 +13,7 @@ namespace MvvmCross.Platforms.Android.Binding.BindingContext
 
     public interface IMvxAndroidBindingContext : IMvxBindingContext
     {
-        IMvxLayoutInflaterHolder LayoutInflaterHolder { get; set; }
+        IMvxLayoutInflaterHolder LayoutInflaterHolder { get; }
 
         /// <summary>
         /// Inflates the layout with the holder's inflater (or, without one, the context's), its
@@ -33,7 +33,7 @@ namespace MvvmCross.Platforms.Android.Binding.BindingContext
             LayoutInflaterHolder = layoutInflaterHolder;
         }
 
-        public IMvxLayoutInflaterHolder LayoutInflaterHolder { get; set; }
+        public IMvxLayoutInflaterHolder LayoutInflaterHolder { get; }
 
         public View BindingInflate(int resourceId, ViewGroup viewGroup, bool attachToRoot)
         {

@@ -3,6 +3,7 @@ using System;
 using System.Reflection;
 using System.Windows.Input;
 using Android.Views;
+using Android.Text;
 using Android.Widget;
 using MvvmCross.Binding;
 using MvvmCross.Binding.Bindings.Target;
