@@ -2043,6 +2043,15 @@ namespace Gardaria.Employee.Notify.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to the text of the PDF calendar's date range picker, with the shortest ({0}) and longest ({1}) range in days.
+        /// </summary>
+        public static string SchedulePdf_DateRangePicker_Text {
+            get {
+                return ResourceManager.GetString("SchedulePdf_DateRangePicker_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Report sent.
         /// </summary>
         public static string Report_Sent_OnlyEnglish {

@@ -70,7 +70,7 @@ namespace Gardaria.Employee.Droid
 
         public const string IntentFilterAction = "FCM_DATA";
 
-        protected override void OnApplyThemeResource(Resources.Theme theme, int resid, bool first)
+        protected override void OnApplyThemeResource(Android.Content.Res.Resources.Theme theme, int resid, bool first)
         {
             Window.SetBackgroundDrawable(null);
             base.OnApplyThemeResource(theme, Resource.Style.MainTheme, first);
@@ -237,7 +237,7 @@ namespace Gardaria.Employee.Droid
                 {
                     var messaging = Mvx.IoCProvider.Resolve<IMessagingCenterService>();
 
-                    await managementNotification.GetAsync(0, 0);
+                    await managementNotification.GetAsync(0, 0, 20);
 
                     messaging.Send(nameof(NotificationsChangeConstants.NotificationsChange), NotificationsChangeConstants.NotificationsChange);
                     if (NavigationHelper.IsCurrentPageInNavigationStack(typeof(NotificationsPage)))

@@ -86,12 +86,20 @@ namespace FFImageLoading.Work
         }
 
         /// <summary>
-        /// Loads the image and shows it in the view.
+        /// Loads the image and shows it in the view. A load that fails is logged and leaves the
+        /// view as it was.
         /// </summary>
         public async void Into(ImageView imageView)
         {
-            var drawable = await AsBitmapDrawableAsync().ConfigureAwait(false);
-            imageView.SetImageDrawable(drawable);
+            try
+            {
+                var drawable = await AsBitmapDrawableAsync().ConfigureAwait(false);
+                imageView.SetImageDrawable(drawable);
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Trace.TraceError("FFImageLoading: image loading failed: " + ex.Message);
+            }
         }
 
         public async Task<Drawables.SelfDisposingBitmapDrawable> AsBitmapDrawableAsync()

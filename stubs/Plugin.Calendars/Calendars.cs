@@ -115,6 +115,26 @@ namespace Plugin.Calendars
             }
         }
 
+        /// <summary>
+        /// Removes the calendar and its events; false when there is no calendar of that id.
+        /// </summary>
+        public Task<bool> DeleteCalendarAsync(Calendar calendar)
+        {
+            if (calendar == null)
+                throw new ArgumentNullException(nameof(calendar));
+
+            lock (_lock)
+            {
+                var found = _calendars.FirstOrDefault(c => c.ExternalID == calendar.ExternalID);
+                if (found == null)
+                    return Task.FromResult(false);
+
+                _calendars.Remove(found);
+                _events.Remove(found.ExternalID);
+                return Task.FromResult(true);
+            }
+        }
+
         private Calendar Find(Calendar calendar)
         {
             if (calendar == null)
@@ -142,6 +162,8 @@ namespace Plugin.Calendars.Abstractions
         Task AddOrUpdateEventAsync(Calendar calendar, CalendarEvent calendarEvent);
 
         Task<bool> DeleteEventAsync(Calendar calendar, CalendarEvent calendarEvent);
+
+        Task<bool> DeleteCalendarAsync(Calendar calendar);
     }
 
     public class Calendar

@@ -8,7 +8,10 @@ namespace Gardaria.Employee.Forms.Controls
     /// <summary>
     /// An embedded SVG (<see cref="ImageFile"/> in <see cref="SvgAssembly"/>) that runs
     /// <see cref="Command"/> with <see cref="CommandParameter"/> when tapped, if the command can
-    /// run. A Background image fills the button; a Foreground one keeps its proportions inside it.
+    /// run. A Background image fills the button; a Foreground one keeps its proportions inside it,
+    /// placed by <see cref="HorizontalAlignment"/> and <see cref="VerticalAlignment"/>.
+    /// <see cref="SelectableItemBackgroundBorderless"/> tells the platform whether the touch ripple
+    /// may spread beyond the button.
     /// </summary>
     public class SvgImageButton : ContentView
     {
@@ -29,6 +32,23 @@ namespace Gardaria.Employee.Forms.Controls
                                                                                             typeof(SvgImageButton),
                                                                                             SvgImageType.Foreground,
                                                                                             propertyChanged: (bindable, oldValue, newValue) => ((SvgImageButton)bindable).UpdateAspect());
+
+        public static readonly BindableProperty HorizontalAlignmentProperty = BindableProperty.Create(nameof(HorizontalAlignment),
+                                                                                                      typeof(SvgImageHorizontalAlignment),
+                                                                                                      typeof(SvgImageButton),
+                                                                                                      SvgImageHorizontalAlignment.Center,
+                                                                                                      propertyChanged: (bindable, oldValue, newValue) => ((SvgImageButton)bindable).UpdateAspect());
+
+        public static readonly BindableProperty VerticalAlignmentProperty = BindableProperty.Create(nameof(VerticalAlignment),
+                                                                                                    typeof(SvgImageVerticalAlignment),
+                                                                                                    typeof(SvgImageButton),
+                                                                                                    SvgImageVerticalAlignment.Center,
+                                                                                                    propertyChanged: (bindable, oldValue, newValue) => ((SvgImageButton)bindable).UpdateAspect());
+
+        public static readonly BindableProperty SelectableItemBackgroundBorderlessProperty = BindableProperty.Create(nameof(SelectableItemBackgroundBorderless),
+                                                                                                                     typeof(bool),
+                                                                                                                     typeof(SvgImageButton),
+                                                                                                                     true);
 
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command),
                                                                                           typeof(ICommand),
@@ -80,6 +100,24 @@ namespace Gardaria.Employee.Forms.Controls
             set => SetValue(ImageTypeProperty, value);
         }
 
+        public SvgImageHorizontalAlignment HorizontalAlignment
+        {
+            get => (SvgImageHorizontalAlignment)GetValue(HorizontalAlignmentProperty);
+            set => SetValue(HorizontalAlignmentProperty, value);
+        }
+
+        public SvgImageVerticalAlignment VerticalAlignment
+        {
+            get => (SvgImageVerticalAlignment)GetValue(VerticalAlignmentProperty);
+            set => SetValue(VerticalAlignmentProperty, value);
+        }
+
+        public bool SelectableItemBackgroundBorderless
+        {
+            get => (bool)GetValue(SelectableItemBackgroundBorderlessProperty);
+            set => SetValue(SelectableItemBackgroundBorderlessProperty, value);
+        }
+
         public ICommand Command
         {
             get => (ICommand)GetValue(CommandProperty);
@@ -99,7 +137,21 @@ namespace Gardaria.Employee.Forms.Controls
 
         private void UpdateAspect()
         {
-            _image.Aspect = ImageType == SvgImageType.Background ? Aspect.AspectFill : Aspect.AspectFit;
+            var background = ImageType == SvgImageType.Background;
+            _image.Aspect = background ? Aspect.AspectFill : Aspect.AspectFit;
+
+            // A foreground image keeps its own size and sits where the alignments say; a
+            // background one fills the button.
+            _image.HorizontalOptions = background
+                ? LayoutOptions.FillAndExpand
+                : HorizontalAlignment == SvgImageHorizontalAlignment.Left ? LayoutOptions.StartAndExpand
+                : HorizontalAlignment == SvgImageHorizontalAlignment.Right ? LayoutOptions.EndAndExpand
+                : LayoutOptions.FillAndExpand;
+            _image.VerticalOptions = background
+                ? LayoutOptions.FillAndExpand
+                : VerticalAlignment == SvgImageVerticalAlignment.Top ? LayoutOptions.StartAndExpand
+                : VerticalAlignment == SvgImageVerticalAlignment.Bottom ? LayoutOptions.EndAndExpand
+                : LayoutOptions.FillAndExpand;
         }
     }
 }

@@ -7,6 +7,15 @@ namespace Gardaria.Employee.Forms.Enums
     {
         Core,
         Notify,
-        Staff
+        Staff,
+        /// <summary>
+        /// Names the Android app gives its image sets: Droid and Images are the Core images;
+        /// NotifyDroid, Calendar and GardariaEmployeeNotify the Notify ones.
+        /// </summary>
+        Droid,
+        NotifyDroid,
+        Images,
+        Calendar,
+        GardariaEmployeeNotify
     }
 }

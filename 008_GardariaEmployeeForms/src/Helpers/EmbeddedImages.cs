@@ -10,7 +10,8 @@ namespace Gardaria.Employee.Forms.Helpers
 {
     /// <summary>
     /// Finds the images embedded in the resource assemblies: Core is Gardaria.Employee.Resources,
-    /// Notify is Gardaria.Employee.Notify.Resources and Staff is Gardaria.Employee.Staff.Resources.
+    /// Notify (and the Android names of its set: NotifyDroid, Calendar, GardariaEmployeeNotify) is
+    /// Gardaria.Employee.Notify.Resources and Staff is Gardaria.Employee.Staff.Resources.
     /// An image is stored under a name ending in ".Images.{file}".
     /// </summary>
     public static class EmbeddedImages
@@ -20,6 +21,9 @@ namespace Gardaria.Employee.Forms.Helpers
             switch (resourceAssembly)
             {
                 case ResourceAssembly.Notify:
+                case ResourceAssembly.NotifyDroid:
+                case ResourceAssembly.Calendar:
+                case ResourceAssembly.GardariaEmployeeNotify:
                     return typeof(Notify.Resources.AppResources).GetTypeInfo().Assembly;
                 case ResourceAssembly.Staff:
                     return typeof(Staff.Resources.AppResources).GetTypeInfo().Assembly;

@@ -1,17 +1,18 @@
 using System.Reflection;
 using Gardaria.Employee.Forms.Converters;
+using Gardaria.Employee.Notify.Resources;
 
 namespace Gardaria.Employee.Notify.Forms.Converters
 {
     /// <summary>
-    /// Looks up images embedded under the Images folder of the crew area's Forms assembly, for
-    /// example "clock.svg".
+    /// Looks up images embedded under the Images folder of the assembly that holds the crew area's
+    /// AppResources, for example "clock.svg".
     /// </summary>
     public class NotifyStringToImageSourceConverter : StringToImageSourceConverter
     {
         protected override Assembly ResourcesAssembly
         {
-            get { return typeof(NotifyStringToImageSourceConverter).GetTypeInfo().Assembly; }
+            get { return typeof(AppResources).GetTypeInfo().Assembly; }
         }
     }
 }

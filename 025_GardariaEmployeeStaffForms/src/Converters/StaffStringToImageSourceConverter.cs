@@ -1,25 +1,11 @@
-using System;
-using System.Globalization;
-using System.Reflection;
-using Gardaria.Employee.Forms.Converters;
-using Xamarin.Forms;
-
 namespace Gardaria.Employee.Staff.Forms.Converters
 {
     /// <summary>
-    /// The staff pages' file-name-to-image converter: resolves a file name ("menu-back.svg") to the
-    /// image embedded under "Images" in this assembly, where the staff images are kept.
+    /// The staff pages' file-name-to-image converter (the key the staff styles and the staff image
+    /// converters name): the shared staff converter, which resolves a file name ("menu-back.svg") to
+    /// the image embedded with the staff resources.
     /// </summary>
-    public class StaffStringToImageSourceConverter : StringToImageSourceConverter
+    public class StaffStringToImageSourceConverter : Gardaria.Employee.Forms.Converters.StaffStringToImageSourceConverter
     {
-        protected override Assembly ResourcesAssembly => typeof(StaffStringToImageSourceConverter).GetTypeInfo().Assembly;
-
-        /// <summary>
-        /// The image source of <paramref name="file"/>, or null when no such image is embedded.
-        /// </summary>
-        public ImageSource ConvertFromString(string file)
-        {
-            return Convert(file, typeof(ImageSource), null, CultureInfo.CurrentCulture) as ImageSource;
-        }
     }
 }

@@ -78,7 +78,7 @@ namespace Gardaria.Employee.Droid.CustomRenderers
             OnElementChanged(e.NewElement);
         }
 
-        private void OnFocusChange(object sender, View.FocusChangeEventArgs e)
+        private void OnFocusChange(object sender, Android.Views.View.FocusChangeEventArgs e)
         {
             // Only losing focus runs the command; gaining focus does nothing.
             if (!e.HasFocus)

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Android.Content;
 using Gardaria.Employee.Forms.Controls.Material;
 
@@ -18,7 +19,7 @@ namespace Gardaria.Employee.Droid.CustomRenderers
             Control.SubTitle = element.SubTitle;
             Control.DisplayMemberPath = element.DisplayMemberPath;
             Control.SelectedItem = element.SelectedItem;
-            Control.ItemsSource = element.ItemsSource;
+            Control.ItemsSource = element.ItemsSource?.Cast<object>();
             Control.ItemSelected -= ItemSelectedChange;
             Control.ItemSelected += ItemSelectedChange;
         }
@@ -31,7 +32,7 @@ namespace Gardaria.Employee.Droid.CustomRenderers
                 Control.SubTitle = Element.SubTitle;
 
             if (propertyName == nameof(MaterialSingleChoiceField.ItemsSource))
-                Control.ItemsSource = Element.ItemsSource;
+                Control.ItemsSource = Element.ItemsSource?.Cast<object>();
 
             if (propertyName == nameof(MaterialSingleChoiceField.SelectedItem))
                 Control.SelectedItem = Element.SelectedItem;

@@ -1,6 +1,5 @@
 using Android.Content;
 using Android.Views;
-using Gardaria.Employee.Home;
 using Gardaria.Employee.Staff;
 using WelsaLin.CrossCutting;
 using Google.Android.Material.BottomNavigation;

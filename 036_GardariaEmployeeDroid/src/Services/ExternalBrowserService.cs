@@ -15,8 +15,6 @@ using Gardaria.Employee.Droid.Dialogs;
 using Gardaria.Employee.Services.Helpers;
 using Gardaria.Employee.Services.IServices;
 using Xamarin.Essentials;
-using Java.Util;
-using Javax.Crypto;
 using Java.Interop;
 
 namespace Gardaria.Employee.Droid.Services

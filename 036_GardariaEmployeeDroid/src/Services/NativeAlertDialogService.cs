@@ -26,13 +26,13 @@ namespace Gardaria.Employee.Droid.Services
                 activity,
                 Resource.Style.DoublePickerTheme,
                 confirmText,
-                cancelAction: (pickers) =>
+                onCancel: (pickers) =>
                 {
-                    tcs.SetResult((null, null));
+                    tcs.TrySetResult((null, null));
                 },
-                doneAction: (pickers) =>
+                onConfirm: (pickers) =>
                 {
-                    tcs.SetResult((
+                    tcs.TrySetResult((
                             firstItemsSource
                             .ElementAt(pickers.FirstPicker.Value),
                             seconItemsSource

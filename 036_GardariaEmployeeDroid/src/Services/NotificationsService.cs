@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -114,7 +115,7 @@ namespace Gardaria.Employee.Droid.Services
 
             if (!string.IsNullOrEmpty(deepLink))
             {
-                var bundle = Utils.Utils.BuildBundle(new()
+                var bundle = Utils.Utils.BuildBundle(new Dictionary<string, object>()
                 {
                     [_owner] = owner.ToString(),
                     [_notificationType] = ((int)notificationType).ToString(),

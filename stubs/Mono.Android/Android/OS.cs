@@ -129,6 +129,16 @@ namespace Android.OS
     }
 
     /// <summary>
+    /// The device's clocks; the host's time since boot is the time since this process started.
+    /// </summary>
+    public static class SystemClock
+    {
+        private static readonly System.Diagnostics.Stopwatch SinceBoot = System.Diagnostics.Stopwatch.StartNew();
+
+        public static long ElapsedRealtime() => SinceBoot.ElapsedMilliseconds;
+    }
+
+    /// <summary>
     /// The shared storage folders' names.
     /// </summary>
     public static class Environment

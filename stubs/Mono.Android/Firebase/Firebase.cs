@@ -1,7 +1,7 @@
 // Stand-in for the Android host (Xamarin.Firebase, Crashlytics and Fabric bindings): Firebase as this
 // machine has it — no Google servers. Messaging keeps the topics and a device token, remote config
-// serves the app's bundled defaults, and Crashlytics writes unhandled exceptions to the standard
-// error stream.
+// serves the app's bundled defaults, analytics keeps the logged events, and Crashlytics writes
+// unhandled and reported exceptions to the standard error stream.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -217,6 +217,92 @@ namespace Firebase.RemoteConfig
     }
 }
 
+namespace Firebase.Analytics
+{
+    /// <summary>
+    /// Usage analytics. With no Google server, each logged event is kept (in order) and written to
+    /// the debug log; user properties are kept by name.
+    /// </summary>
+    public sealed class FirebaseAnalytics : Java.Lang.Object
+    {
+        private static FirebaseAnalytics _instance;
+        private readonly List<KeyValuePair<string, Android.OS.Bundle>> _events = new List<KeyValuePair<string, Android.OS.Bundle>>();
+        private readonly Dictionary<string, string> _userProperties = new Dictionary<string, string>();
+
+        private FirebaseAnalytics()
+        {
+        }
+
+        public static FirebaseAnalytics GetInstance(Context context)
+        {
+            if (context == null)
+            {
+                throw new ArgumentNullException(nameof(context));
+            }
+
+            return _instance ??= new FirebaseAnalytics();
+        }
+
+        public IReadOnlyList<KeyValuePair<string, Android.OS.Bundle>> Events
+        {
+            get
+            {
+                lock (_events)
+                {
+                    return _events.ToArray();
+                }
+            }
+        }
+
+        public IReadOnlyDictionary<string, string> UserProperties
+        {
+            get
+            {
+                lock (_userProperties)
+                {
+                    return new Dictionary<string, string>(_userProperties);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Logs the event with its parameters (null for none).
+        /// </summary>
+        public void LogEvent(string name, Android.OS.Bundle parameters)
+        {
+            if (string.IsNullOrEmpty(name))
+            {
+                throw new ArgumentException("An event needs a name.", nameof(name));
+            }
+
+            lock (_events)
+            {
+                _events.Add(new KeyValuePair<string, Android.OS.Bundle>(name, parameters == null ? new Android.OS.Bundle() : new Android.OS.Bundle(parameters)));
+            }
+
+            System.Diagnostics.Debug.WriteLine("FirebaseAnalytics: " + name);
+        }
+
+        /// <summary>
+        /// Sets the user property; a null value removes it.
+        /// </summary>
+        public void SetUserProperty(string name, string value)
+        {
+            lock (_userProperties)
+            {
+                if (value == null)
+                {
+                    _userProperties.Remove(name);
+                }
+                else
+                {
+                    _userProperties[name] = value;
+                }
+            }
+        }
+    }
+}
+
 namespace Firebase.Perf
 {
     public sealed class FirebasePerformance : Java.Lang.Object
@@ -293,6 +379,22 @@ namespace Crashlytics
                 var exception = args.ExceptionObject as Exception;
                 Console.Error.WriteLine("Crashlytics: " + (displayStackTrace ? exception?.ToString() : exception?.Message));
             };
+        }
+
+        /// <summary>
+        /// Reports a handled exception, as a non-fatal crash report on the standard error stream.
+        /// </summary>
+        public static void LogException(Exception exception)
+        {
+            Console.Error.WriteLine("Crashlytics (non-fatal): " + exception);
+        }
+
+        /// <summary>
+        /// Adds a line to the crash report log on the standard error stream.
+        /// </summary>
+        public static void Log(string message)
+        {
+            Console.Error.WriteLine("Crashlytics: " + message);
         }
 
         internal override void Start(Context context) => Context = context;

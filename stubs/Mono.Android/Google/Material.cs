@@ -107,6 +107,11 @@ namespace Google.Android.Material.TextField
 
         public bool HelperTextEnabled { get; set; }
 
+        /// <summary>
+        /// Text shown in the empty field while it has focus.
+        /// </summary>
+        public string PlaceholderText { get; set; }
+
         public bool CounterEnabled { get; set; }
 
         public int CounterMaxLength { get; set; } = -1;

@@ -7,7 +7,9 @@ namespace Gardaria.Employee.Forms.Controls.Base
     /// A bordered box with a header and a body (<see cref="ContentContainer"/>). Tapping the
     /// header collapses or expands the body; <see cref="IsCollapsed"/> can also be bound. Each
     /// change calls <see cref="CollapseChanged"/> and raises <see cref="OnCollapsedChanged"/>.
-    /// Derived containers fill the header through <see cref="HeaderContent"/>.
+    /// Derived containers fill the header through <see cref="HeaderContent"/>. A container that is
+    /// not <see cref="IsCollapsable"/> ignores taps on its header; one given a
+    /// <see cref="ParentScrollView"/> scrolls it to show itself when it expands.
     /// </summary>
     public class BaseExpandableContainer : ValidatableControl
     {
@@ -54,6 +56,16 @@ namespace Gardaria.Employee.Forms.Controls.Base
                                                                                                            false,
                                                                                                            propertyChanged: (bindable, oldValue, newValue) => ((BaseExpandableContainer)bindable).UpdateSeparator());
 
+        public static readonly BindableProperty IsCollapsableProperty = BindableProperty.Create(nameof(IsCollapsable),
+                                                                                                typeof(bool),
+                                                                                                typeof(BaseExpandableContainer),
+                                                                                                true);
+
+        public static readonly BindableProperty ParentScrollViewProperty = BindableProperty.Create(nameof(ParentScrollView),
+                                                                                                   typeof(ScrollView),
+                                                                                                   typeof(BaseExpandableContainer),
+                                                                                                   null);
+
         private readonly Frame _frame;
         private readonly ContentView _header;
         private readonly BoxView _separator;
@@ -63,7 +75,13 @@ namespace Gardaria.Employee.Forms.Controls.Base
         {
             _header = new ContentView { Padding = HeaderPadding };
             var tap = new TapGestureRecognizer();
-            tap.Tapped += (sender, e) => IsCollapsed = !IsCollapsed;
+            tap.Tapped += (sender, e) =>
+            {
+                if (IsCollapsable)
+                {
+                    IsCollapsed = !IsCollapsed;
+                }
+            };
             _header.GestureRecognizers.Add(tap);
 
             _separator = new BoxView { HeightRequest = 1, Color = Color.FromHex("#DDDDDD"), IsVisible = false };
@@ -134,6 +152,24 @@ namespace Gardaria.Employee.Forms.Controls.Base
         }
 
         /// <summary>
+        /// Whether a tap on the header collapses or expands the body.
+        /// </summary>
+        public bool IsCollapsable
+        {
+            get => (bool)GetValue(IsCollapsableProperty);
+            set => SetValue(IsCollapsableProperty, value);
+        }
+
+        /// <summary>
+        /// The scroll view holding the container, scrolled to the container when it expands.
+        /// </summary>
+        public ScrollView ParentScrollView
+        {
+            get => (ScrollView)GetValue(ParentScrollViewProperty);
+            set => SetValue(ParentScrollViewProperty, value);
+        }
+
+        /// <summary>
         /// What the header shows.
         /// </summary>
         protected View HeaderContent
@@ -149,6 +185,11 @@ namespace Gardaria.Employee.Forms.Controls.Base
         {
             _body.IsVisible = !newValue;
             UpdateSeparator();
+
+            if (!newValue && ParentScrollView != null)
+            {
+                ParentScrollView.ScrollToAsync(this, ScrollToPosition.MakeVisible, true);
+            }
         }
 
         private void UpdateSeparator()

@@ -42,6 +42,12 @@ namespace Gardaria.Employee.Forms.Controls.Calendar
     /// </summary>
     public enum TextAlign
     {
+        Left = 1 << 0,
+        CenterHorizontal = 1 << 1,
+        Right = 1 << 2,
+        Top = 1 << 3,
+        CenterVertical = 1 << 4,
+        Bottom = 1 << 5,
         LeftTop = 1 << 3 | 1 << 0,
         LeftCenter = 1 << 4 | 1 << 0,
         LeftBottom = 1 << 5 | 1 << 0,

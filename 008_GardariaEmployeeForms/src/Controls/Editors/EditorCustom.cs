@@ -4,11 +4,19 @@ namespace Gardaria.Employee.Forms.Controls.Editors
 {
     /// <summary>
     /// A multi-line text box that the platform draws with a rounded border while
-    /// <see cref="HasBorder"/> is set, and bare otherwise.
+    /// <see cref="HasBorder"/> is set (in <see cref="BorderColor"/>), and bare otherwise.
     /// </summary>
     public class EditorCustom : Editor
     {
         public static readonly BindableProperty HasBorderProperty = BindableProperty.Create(nameof(HasBorder), typeof(bool), typeof(EditorCustom), true);
+
+        public static readonly BindableProperty BorderColorProperty = BindableProperty.Create(nameof(BorderColor), typeof(Color), typeof(EditorCustom), Color.FromHex("#979797"));
+
+        public Color BorderColor
+        {
+            get => (Color)GetValue(BorderColorProperty);
+            set => SetValue(BorderColorProperty, value);
+        }
 
         public bool HasBorder
         {

@@ -1,4 +1,5 @@
 using Gardaria.Employee.Forms.Controls.Base;
+using Gardaria.Employee.Forms.Controls.Common;
 using Xamarin.Forms;
 
 namespace Gardaria.Employee.Forms.Controls.Layouts
@@ -6,7 +7,9 @@ namespace Gardaria.Employee.Forms.Controls.Layouts
     /// <summary>
     /// An expandable container whose header is a title, an optional image after it (an embedded
     /// SVG named by <see cref="TitleImage"/>, shown while <see cref="TitleImageIsVisible"/>) and,
-    /// at the end, <see cref="LeftView"/> (e.g. an arrow).
+    /// at the end, <see cref="LeftView"/> (e.g. an arrow). Under the title an optional
+    /// <see cref="SubTitleText"/>; with <see cref="ShowErrorMark"/> a red mark follows the title
+    /// while the container is not valid.
     /// </summary>
     public class LabelExpandableContainer : BaseExpandableContainer
     {
@@ -58,8 +61,28 @@ namespace Gardaria.Employee.Forms.Controls.Layouts
                                                                                            null,
                                                                                            propertyChanged: (bindable, oldValue, newValue) => ((LabelExpandableContainer)bindable)._end.Content = (View)newValue);
 
+        public static readonly BindableProperty SubTitleTextProperty = BindableProperty.Create(nameof(SubTitleText),
+                                                                                               typeof(string),
+                                                                                               typeof(LabelExpandableContainer),
+                                                                                               null,
+                                                                                               propertyChanged: (bindable, oldValue, newValue) => ((LabelExpandableContainer)bindable).UpdateSubTitle());
+
+        public static readonly BindableProperty SubTitleIsVisibleProperty = BindableProperty.Create(nameof(SubTitleIsVisible),
+                                                                                                    typeof(bool),
+                                                                                                    typeof(LabelExpandableContainer),
+                                                                                                    true,
+                                                                                                    propertyChanged: (bindable, oldValue, newValue) => ((LabelExpandableContainer)bindable).UpdateSubTitle());
+
+        public static readonly BindableProperty ShowErrorMarkProperty = BindableProperty.Create(nameof(ShowErrorMark),
+                                                                                                typeof(bool),
+                                                                                                typeof(LabelExpandableContainer),
+                                                                                                false,
+                                                                                                propertyChanged: (bindable, oldValue, newValue) => ((LabelExpandableContainer)bindable).UpdateErrorMark());
+
         private readonly StackLayout _headerLayout;
         private readonly Label _title;
+        private readonly Label _subTitle;
+        private readonly CircleView _errorMark;
         private readonly SvgImage _titleImage;
         private readonly ContentView _end;
 
@@ -72,6 +95,22 @@ namespace Gardaria.Employee.Forms.Controls.Layouts
                 FontSize = TitleSize,
                 VerticalTextAlignment = TextAlignment.Center,
                 VerticalOptions = LayoutOptions.Center
+            };
+            _subTitle = new Label
+            {
+                FontSize = 12,
+                TextColor = Color.FromHex("#999999"),
+                IsVisible = false
+            };
+            _errorMark = new CircleView
+            {
+                CircleWidth = 16,
+                CircleHeight = 16,
+                CircleColor = Color.FromHex("#E02020"),
+                TextValue = "!",
+                TextColor = Color.White,
+                VerticalOptions = LayoutOptions.Center,
+                IsVisible = false
             };
             _titleImage = new SvgImage
             {
@@ -88,7 +127,11 @@ namespace Gardaria.Employee.Forms.Controls.Layouts
                 HeightRequest = HeaderHeight,
                 Spacing = 8
             };
-            _headerLayout.Children.Add(_title);
+            var titles = new StackLayout { Spacing = 0, VerticalOptions = LayoutOptions.Center };
+            titles.Children.Add(_title);
+            titles.Children.Add(_subTitle);
+            _headerLayout.Children.Add(titles);
+            _headerLayout.Children.Add(_errorMark);
             _headerLayout.Children.Add(_titleImage);
             _headerLayout.Children.Add(_end);
             HeaderContent = _headerLayout;
@@ -143,6 +186,47 @@ namespace Gardaria.Employee.Forms.Controls.Layouts
         {
             get => (View)GetValue(LeftViewProperty);
             set => SetValue(LeftViewProperty, value);
+        }
+
+        public string SubTitleText
+        {
+            get => (string)GetValue(SubTitleTextProperty);
+            set => SetValue(SubTitleTextProperty, value);
+        }
+
+        /// <summary>
+        /// Whether the subtitle line is shown (it never is while <see cref="SubTitleText"/> is empty).
+        /// </summary>
+        public bool SubTitleIsVisible
+        {
+            get => (bool)GetValue(SubTitleIsVisibleProperty);
+            set => SetValue(SubTitleIsVisibleProperty, value);
+        }
+
+        /// <summary>
+        /// Whether the red mark shows after the title while <see cref="ValidatableControl.IsValid"/> is false.
+        /// </summary>
+        public bool ShowErrorMark
+        {
+            get => (bool)GetValue(ShowErrorMarkProperty);
+            set => SetValue(ShowErrorMarkProperty, value);
+        }
+
+        public override void IsValidChanged()
+        {
+            base.IsValidChanged();
+            UpdateErrorMark();
+        }
+
+        private void UpdateSubTitle()
+        {
+            _subTitle.Text = SubTitleText;
+            _subTitle.IsVisible = SubTitleIsVisible && !string.IsNullOrEmpty(SubTitleText);
+        }
+
+        private void UpdateErrorMark()
+        {
+            _errorMark.IsVisible = ShowErrorMark && !IsValid;
         }
 
         private void UpdateTitleImage()

@@ -6,6 +6,12 @@ namespace Gardaria.Employee.Forms.Controls.Material
     public enum AutoCompleteTemplateEnum
     {
         Default,
-        MocReport
+        MocReport,
+        /// <summary>
+        /// Templates of the Android suggestion list: a plain text row, or an aircraft row with its
+        /// alert icon.
+        /// </summary>
+        Material,
+        MocPrincipal
     }
 }

@@ -10,7 +10,8 @@ namespace Gardaria.Employee.Forms.Pages.Base
     /// navigation bar button opens a menu over <see cref="PageContent"/> offering the other
     /// areas; choosing one closes the menu and runs <see cref="CmdGoNotify"/> or
     /// <see cref="CmdGoStaff"/>. The area of the page (<see cref="CurrentApplication"/>) is
-    /// marked and runs nothing.
+    /// marked and runs nothing. While <see cref="AppIconVisible"/> is false (a user of one area
+    /// only) the drop-down button is hidden and the menu stays closed.
     /// </summary>
     public class DropDownPage : MvxBasePage
     {
@@ -29,6 +30,10 @@ namespace Gardaria.Employee.Forms.Pages.Base
         public static readonly BindableProperty IsDropDownVisibleProperty = BindableProperty.Create(nameof(IsDropDownVisible), typeof(bool), typeof(DropDownPage), false,
                                                                                                     propertyChanged: (bindable, oldValue, newValue) => ((DropDownPage)bindable)._menu.IsVisible = (bool)newValue);
 
+        public static readonly BindableProperty AppIconVisibleProperty = BindableProperty.Create(nameof(AppIconVisible), typeof(bool), typeof(DropDownPage), true,
+                                                                                                 propertyChanged: (bindable, oldValue, newValue) => ((DropDownPage)bindable).UpdateAppIcon());
+
+        private readonly NavigationBarItem _menuItem;
         private readonly ContentView _pageContent;
         private readonly StackLayout _menu;
         private readonly Button _notifyButton;
@@ -57,9 +62,9 @@ namespace Gardaria.Employee.Forms.Pages.Base
             grid.Children.Add(_menu);
             Content = grid;
 
-            var menuItem = new NavigationBarItem { ImageName = DropDownIcon };
-            menuItem.Clicked += (sender, e) => IsDropDownVisible = !IsDropDownVisible;
-            NavigationBarItems.Add(menuItem);
+            _menuItem = new NavigationBarItem { ImageName = DropDownIcon };
+            _menuItem.Clicked += (sender, e) => IsDropDownVisible = AppIconVisible && !IsDropDownVisible;
+            NavigationBarItems.Add(_menuItem);
             UpdateMenu();
         }
 
@@ -96,10 +101,28 @@ namespace Gardaria.Employee.Forms.Pages.Base
             set => SetValue(IsDropDownVisibleProperty, value);
         }
 
+        /// <summary>
+        /// Whether the drop-down button that switches areas is shown.
+        /// </summary>
+        public bool AppIconVisible
+        {
+            get => (bool)GetValue(AppIconVisibleProperty);
+            set => SetValue(AppIconVisibleProperty, value);
+        }
+
         protected override void OnDisappearing()
         {
             IsDropDownVisible = false;
             base.OnDisappearing();
+        }
+
+        private void UpdateAppIcon()
+        {
+            _menuItem.IsVisible = AppIconVisible;
+            if (!AppIconVisible)
+            {
+                IsDropDownVisible = false;
+            }
         }
 
         private static Button CreateMenuButton(string text)

@@ -36,7 +36,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Reporting
         public static readonly BindableProperty DefaultValueProperty =
         BindableProperty.Create("DefaultValue", typeof(string), typeof(NotifyEntryWithErrorControl), null, BindingMode.TwoWay, propertyChanged: (bindable, oldValue, newValue) =>
         {
-            var entryControlControl = bindable as BaseEntryWithErrorControl;
+            var entryControlControl = bindable as NotifyEntryWithErrorControl;
             // Setting a default both fills the field and reports it as the answer, so the user
             // does not have to type anything for it to count.
             entryControlControl.Text = newValue.ToString();
@@ -104,6 +104,30 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Reporting
         FieldControlBase _baseControl;
         GenericReportViewModel _viewModel;
         private string _questionId;
+
+        /// <summary>
+        /// Whether the question must be answered; its placeholder then carries the mandatory mark.
+        /// </summary>
+        private bool _isMandatory;
+
+        /// <summary>
+        /// The layout under the entry that holds its error message, where the error label can be
+        /// found by its name "ErrorLabel".
+        /// </summary>
+        private StackLayout Container
+        {
+            get
+            {
+                if (Xamarin.Forms.Internals.NameScope.GetNameScope(ErrorHelpStack) == null)
+                {
+                    Xamarin.Forms.Internals.INameScope nameScope = new Xamarin.Forms.Internals.NameScope();
+                    nameScope.RegisterName("ErrorLabel", ErrorLabel);
+                    Xamarin.Forms.Internals.NameScope.SetNameScope(ErrorHelpStack, nameScope);
+                }
+
+                return ErrorHelpStack;
+            }
+        }
 
         public NotifyEntryWithErrorControl()
         {

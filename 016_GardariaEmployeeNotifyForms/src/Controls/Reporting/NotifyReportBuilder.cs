@@ -16,6 +16,9 @@ using Gardaria.Employee.Notify.Services.IServices;
 using MvvmCross;
 using Gardaria.Employee.Forms;
 using Xamarin.Forms;
+using DatePickerView = Gardaria.Employee.Notify.Forms.Controls.Pickers.DatePicker.DatePickerView;
+using ExtendedEditor = Gardaria.Employee.Notify.Forms.Controls.Common.ExtendedEditor;
+using TimePickerView = Gardaria.Employee.Notify.Forms.Controls.Pickers.TimePicker.TimePickerView;
 
 namespace Gardaria.Employee.Notify.Forms.Controls.Reporting
 {
@@ -35,7 +38,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Reporting
             switch (data.DataType)
             {
                 case (int)ControlType.TextEditor:
-                    fieldControl = ExtendedEditor.CreateElement(data.Id, data.Question, data.DefaultValue, isMandatory, result: result, keyboard: Keyboard.Default, hasHelp: data.HasHelp, help: data.HelpDescription, isVisible: data.IsVisible, maxLength: data.MaxLength);
+                    fieldControl = ExtendedEditor.CreateElement(data.Id, data.Question, data.DefaultValue, isMandatory, result: result, keyboard: Keyboard.Default, hasHelp: data.HasHelp, help: data.HelpDescription, isVisible: data.IsVisible, _maxLenght: data.MaxLength);
                     break;
                 case (int)ControlType.NavigationPathView:
                     fieldControl = NavigationPathView.CreateElement(data.Id, data.Question, isMandatory, result: result, data.HasHelp, data.HelpDescription);

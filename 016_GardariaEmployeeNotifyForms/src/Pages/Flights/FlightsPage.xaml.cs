@@ -8,6 +8,7 @@ using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.Resources;
 using Gardaria.Employee.Services.IServices;
 using Xamarin.Forms;
+using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 
 namespace Gardaria.Employee.Notify.Forms.Pages.Flights

@@ -7,6 +7,11 @@ namespace Gardaria.Employee.Notify.MVVM.Models.Enums
     {
         Pending,
         Rejected,
-        Approved
+        Approved,
+
+        /// <summary>
+        /// A request that ended without approval: the same state as Rejected.
+        /// </summary>
+        Closed = Rejected
     }
 }

@@ -7,6 +7,11 @@ namespace Gardaria.Employee.Notify.MVVM.Models.MedicalLeave
     {
         SendMedicalLeave,
         UpdateMedicalLeave,
-        DischargeMedicalLeave
+        DischargeMedicalLeave,
+
+        /// <summary>
+        /// Sending the files an existing leave still needs; its end date is already set.
+        /// </summary>
+        RequestNeedFiles
     }
 }

@@ -29,7 +29,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Holidays
         {
             Resources = new ResourceDictionary { MergedWith = typeof(HolidaysStyle) };
             BackgroundColor = Color.White;
-            SetBinding(TitleProperty, "HolidayTitle");
+            this.SetBinding(TitleProperty, "HolidayTitle");
 
             Container = new StackLayout { Spacing = 0d };
 
@@ -209,7 +209,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Holidays
             scrollContent.Children.Add(detailFrame);
 
             addToCalendarView = new AddToCalendarView { Margin = new Thickness(0d) };
-            addToCalendarView.SetValue(Layout.PaddingProperty, new Thickness(0d));
+            addToCalendarView.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(0d));
             scrollContent.Children.Add(addToCalendarView);
 
             scrollView.Content = scrollContent;

@@ -27,7 +27,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels {
 
             var vm = this.BindingContext as BaseViewModel;
             if(vm != null) {
-                vm.ErrorMessageString = AppResources.ResourceManager.GetString(vm.ErrorCode, AppResources.Culture);
+                vm.ErrorMessageString = Gardaria.Employee.Staff.Resources.AppResources.ResourceManager.GetString(vm.ErrorCode, Gardaria.Employee.Staff.Resources.AppResources.Culture);
                 // OnError fires only when the resource lookup found a string for ErrorCode; a code
                 // with no matching resource reports nothing.
                 if(vm.ErrorMessageString != null) {

@@ -6,7 +6,6 @@ using Android.Content;
 using Android.Runtime;
 using Android.Util;
 using Android.Widget;
-using AndroidX.Core.Graphics.Drawable;
 using FFImageLoading;
 using MvvmCross.Binding.Extensions;
 using Gardaria.Employee.Droid.Dialogs;

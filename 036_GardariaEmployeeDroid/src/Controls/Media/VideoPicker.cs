@@ -2,7 +2,6 @@ using Android.App;
 using Android.Content;
 using System.Threading.Tasks;
 using Gardaria.Employee.Forms.Contracts.Controls;
-using Gardaria.Employee.Services.Contracts;
 using Xamarin.Essentials;
 
 namespace Gardaria.Employee.Droid.Controls.Media

@@ -13,7 +13,6 @@ using MvvmCross.Commands;
 using Gardaria.Employee.MVVM.Models.Canvas;
 using System.Collections.Generic;
 using System.Linq;
-using GardariaEmployee.Droid;
 using FFImageLoading;
 using FFImageLoading.Extensions;
 using WelsaLin.CrossCutting;

@@ -8,7 +8,7 @@ using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
 
 namespace Gardaria.Employee.Droid.Fragments.Calendar
 {
-    using Calendar = WelsaLin.Droid.Resources.Controls.Calendar.Calendar;
+    using Calendar = Gardaria.Employee.Droid.Resource.Id;
 
     /// <summary>
     /// Read-only view that shows the memo text the view model holds for the selected day.

@@ -22,7 +22,7 @@ using WelsaLin.Domain.Calendar.ValueObject.Settings;
 
 namespace Gardaria.Employee.Droid.Fragments.Calendar
 {
-    using Calendar = WelsaLin.Droid.Resources.Controls.Calendar.Calendar;
+    using Calendar = Gardaria.Employee.Droid.Resource.Id;
 
     /// <summary>
     /// Android fragment for the monthly work calendar. It wires the calendar control, the totals

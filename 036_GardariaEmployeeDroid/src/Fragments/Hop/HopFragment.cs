@@ -28,7 +28,6 @@ using Gardaria.Employee.Droid.Fragments.Base;
 using Gardaria.Employee.Forms;
 using Gardaria.Employee.Forms.Contracts.Controls;
 using Gardaria.Employee.Forms.Converters;
-using Gardaria.Employee.Notify.Forms.Controls.PositiveNegative;
 using Gardaria.Employee.Notify.MVVM.ViewModels.HopOn;
 using Gardaria.Employee.Notify.Resources;
 using Gardaria.Employee.Services.IModels.Pressables;

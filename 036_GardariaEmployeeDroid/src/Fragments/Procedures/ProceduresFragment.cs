@@ -8,7 +8,6 @@ using Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Procedures;
 using Gardaria.Employee.Droid.CustomRecyclerViews.Decorators;
 using Gardaria.Employee.Droid.CustomRecyclerViews.Decorators.Base;
 using Gardaria.Employee.Droid.Fragments.Base;
-using Gardaria.Employee.Droid.Resources;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
 using Android.Graphics;
 using Android.Graphics.Drawables;

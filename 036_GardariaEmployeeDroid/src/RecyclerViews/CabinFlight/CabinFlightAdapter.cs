@@ -7,7 +7,6 @@ using Gardaria.Employee.Droid.RecyclerViews.Base;
 using Xamarin.Forms;
 using Gardaria.Employee.Notify.Entities.DataModel.Flight.Base;
 using AndroidX.RecyclerView.Widget;
-using Gardaria.Employee.Utils.Extensions;
 using Gardaria.Employee.Notify.Forms.Converters;
 using Gardaria.Employee.Services.IServices;
 using MvvmCross;
@@ -101,7 +100,7 @@ namespace Gardaria.Employee.Droid.RecyclerViews.CabinFlight
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             var inflater = LayoutInflater.From(parent.Context);
-            View itemView = inflater.Inflate(Resource.Layout.view_cabin_flight_cell, parent, false);
+            Android.Views.View itemView = inflater.Inflate(Resource.Layout.view_cabin_flight_cell, parent, false);
             CabinFlightViewHolder vh = new CabinFlightViewHolder(itemView, _translation, this);
             return vh;
         }

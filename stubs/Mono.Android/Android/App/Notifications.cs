@@ -1,6 +1,6 @@
-// Stand-in for the Android host (Mono.Android): notifications, pending intents and services. The
-// notification manager keeps the posted notifications and channels (the host's status bar), for a
-// host program to read.
+// Stand-in for the Android host (Mono.Android): notifications, pending intents, alarms and services.
+// The notification manager keeps the posted notifications and channels (the host's status bar), for
+// a host program to read; alarms send their pending intents on timers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -166,22 +166,130 @@ namespace Android.App
     /// </summary>
     public sealed class PendingIntent : Java.Lang.Object
     {
-        private PendingIntent(Context context, Intent intent)
+        private readonly bool _isBroadcast;
+
+        private PendingIntent(Context context, Intent intent, int requestCode = 0, bool isBroadcast = false)
         {
             Context = context;
             Intent = intent;
+            RequestCode = requestCode;
+            _isBroadcast = isBroadcast;
         }
 
         public Context Context { get; }
 
         public Intent Intent { get; }
 
-        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, new Intent(intent));
+        public int RequestCode { get; }
+
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, new Intent(intent), requestCode);
 
         /// <summary>
-        /// Starts the activity.
+        /// A pending broadcast to the receiver class the intent names.
         /// </summary>
-        public void Send() => Context.StartActivity(Intent);
+        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, new Intent(intent), requestCode, true);
+
+        /// <summary>
+        /// Starts the activity, or, for a broadcast, makes the receiver and lets it receive the
+        /// intent.
+        /// </summary>
+        public void Send()
+        {
+            if (!_isBroadcast)
+            {
+                Context.StartActivity(Intent);
+                return;
+            }
+
+            var receiver = (BroadcastReceiver)Activator.CreateInstance(Intent.Component ?? throw new InvalidOperationException("The broadcast names no receiver."));
+            receiver.OnReceive(Context, new Intent(Intent));
+        }
+
+        /// <summary>
+        /// Pending intents are the same when they do the same thing: same kind, request code,
+        /// action and target class.
+        /// </summary>
+        public bool IsSameAs(PendingIntent other)
+        {
+            return other != null && other._isBroadcast == _isBroadcast && other.RequestCode == RequestCode
+                && other.Intent.Action == Intent.Action && other.Intent.Component == Intent.Component;
+        }
+    }
+
+    public enum AlarmType
+    {
+        RtcWakeup = 0,
+        Rtc = 1,
+        ElapsedRealtimeWakeup = 2,
+        ElapsedRealtime = 3,
+    }
+
+    /// <summary>
+    /// Alarms that send a pending intent at a time and then again at an interval, on a timer of
+    /// this process. Setting an alarm for the same pending intent replaces it.
+    /// </summary>
+    public sealed class AlarmManager : Java.Lang.Object
+    {
+        public const long IntervalFifteenMinutes = 15 * 60 * 1000;
+        public const long IntervalHalfHour = 2 * IntervalFifteenMinutes;
+        public const long IntervalHour = 2 * IntervalHalfHour;
+
+        private readonly List<KeyValuePair<PendingIntent, System.Threading.Timer>> _alarms = new List<KeyValuePair<PendingIntent, System.Threading.Timer>>();
+
+        internal AlarmManager()
+        {
+        }
+
+        /// <summary>
+        /// The pending intents of the alarms set.
+        /// </summary>
+        public IReadOnlyList<PendingIntent> Alarms
+        {
+            get
+            {
+                lock (_alarms)
+                {
+                    return _alarms.Select(alarm => alarm.Key).ToArray();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Sends <paramref name="operation"/> at <paramref name="triggerAtMillis"/> (wall clock
+        /// milliseconds for the Rtc types, milliseconds since start for the ElapsedRealtime types)
+        /// and every <paramref name="intervalMillis"/> after.
+        /// </summary>
+        public void SetInexactRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation)
+        {
+            if (operation == null)
+            {
+                throw new ArgumentNullException(nameof(operation));
+            }
+
+            var now = type == AlarmType.Rtc || type == AlarmType.RtcWakeup ? DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() : Android.OS.SystemClock.ElapsedRealtime();
+            var dueTime = Math.Max(0, triggerAtMillis - now);
+            Cancel(operation);
+            lock (_alarms)
+            {
+                var timer = new System.Threading.Timer(state => operation.Send(), null, dueTime, Math.Max(1, intervalMillis));
+                _alarms.Add(new KeyValuePair<PendingIntent, System.Threading.Timer>(operation, timer));
+            }
+        }
+
+        /// <summary>
+        /// Removes the alarms that send the same pending intent.
+        /// </summary>
+        public void Cancel(PendingIntent operation)
+        {
+            lock (_alarms)
+            {
+                foreach (var alarm in _alarms.Where(alarm => alarm.Key.IsSameAs(operation)).ToArray())
+                {
+                    alarm.Value.Dispose();
+                    _alarms.Remove(alarm);
+                }
+            }
+        }
     }
 
     /// <summary>

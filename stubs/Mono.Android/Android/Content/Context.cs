@@ -17,6 +17,7 @@ namespace Android.Content
         public const string LayoutInflaterService = "layout_inflater";
         public const string NotificationService = "notification";
         public const string WindowService = "window";
+        public const string AlarmService = "alarm";
 
         protected Context()
         {

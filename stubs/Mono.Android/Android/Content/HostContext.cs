@@ -76,6 +76,9 @@ namespace Android.Content
                     case WindowService:
                         service = new WindowManager(SharedResources.DisplayMetrics);
                         break;
+                    case AlarmService:
+                        service = new AlarmManager();
+                        break;
                     default:
                         return null;
                 }

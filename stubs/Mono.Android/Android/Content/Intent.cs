@@ -166,6 +166,24 @@ namespace Android.Content
     }
 
     /// <summary>
+    /// A component that receives broadcast intents (sent by the app or by alarms).
+    /// </summary>
+    public abstract class BroadcastReceiver : Java.Lang.Object
+    {
+        public abstract void OnReceive(Context context, Intent intent);
+    }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false)]
+    public sealed class BroadcastReceiverAttribute : Attribute
+    {
+        public bool Enabled { get; set; } = true;
+
+        public bool Exported { get; set; }
+
+        public string Name { get; set; }
+    }
+
+    /// <summary>
     /// The intents an activity, service or receiver takes (actions, categories, data).
     /// </summary>
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

@@ -20,6 +20,7 @@ namespace Android.Text
         ClassDatetime = 4,
         TextVariationEmailAddress = 32,
         TextVariationPassword = 128,
+        TextFlagCapCharacters = 4096,
         NumberFlagSigned = 4096,
         NumberFlagDecimal = 8192,
         TextFlagMultiLine = 131072,

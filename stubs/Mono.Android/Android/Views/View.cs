@@ -77,6 +77,13 @@ namespace Android.Views
     {
         public const int NoId = -1;
 
+        private static int _nextGeneratedId = 1;
+
+        /// <summary>
+        /// A new id for a view made in code, unused by the app's resources (which are 0x7F......).
+        /// </summary>
+        public static int GenerateViewId() => System.Threading.Interlocked.Increment(ref _nextGeneratedId) - 1;
+
         private ViewStates _visibility = ViewStates.Visible;
         private bool _enabled = true;
         private ViewGroup.LayoutParams _layoutParameters;
@@ -694,6 +701,18 @@ namespace Android.Views
             _view.SetY(value);
             return this;
         }
+
+        public ViewPropertyAnimator Rotation(float value)
+        {
+            _view.Rotation = value;
+            return this;
+        }
+
+        /// <summary>
+        /// The values asked for are already set, so starting only has the view drawn again with
+        /// them.
+        /// </summary>
+        public void Start() => _view.Invalidate();
 
         public ViewPropertyAnimator SetDuration(long duration)
         {

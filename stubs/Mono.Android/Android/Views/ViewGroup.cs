@@ -23,6 +23,8 @@ namespace Android.Views
         FillVertical = 112,
         Center = 17,
         Fill = 119,
+        Start = 8388611,
+        End = 8388613,
     }
 
     public abstract class ViewGroup : View, IViewParent

@@ -56,6 +56,40 @@ namespace Android.Widget
 
         public event EventHandler<TextChangedEventArgs> TextChanged;
 
+        /// <summary>
+        /// Raised when the keyboard's action key (Next, Done ...) is pressed in the view.
+        /// </summary>
+        public event EventHandler<EditorActionEventArgs> EditorAction;
+
+        /// <summary>
+        /// The user pressed the keyboard's action key: raises EditorAction; true when a handler
+        /// took the action.
+        /// </summary>
+        public bool OnEditorAction(ImeAction actionCode)
+        {
+            if (EditorAction == null)
+            {
+                return false;
+            }
+
+            var e = new EditorActionEventArgs(true, actionCode);
+            EditorAction(this, e);
+            return e.Handled;
+        }
+
+        public class EditorActionEventArgs : EventArgs
+        {
+            public EditorActionEventArgs(bool handled, ImeAction actionId)
+            {
+                Handled = handled;
+                ActionId = actionId;
+            }
+
+            public bool Handled { get; set; }
+
+            public ImeAction ActionId { get; }
+        }
+
         public string Text
         {
             get => _text.ToString();

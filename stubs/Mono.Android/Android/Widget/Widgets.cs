@@ -41,9 +41,27 @@ namespace Android.Widget
 
         public Drawable Drawable { get; private set; }
 
+        /// <summary>
+        /// The color the image is tinted with (also for images set later), once SetColorFilter was
+        /// called.
+        /// </summary>
+        public Color? ColorFilter { get; private set; }
+
         public virtual void SetImageDrawable(Drawable drawable)
         {
             Drawable = drawable;
+            if (drawable != null && ColorFilter.HasValue)
+            {
+                drawable.SetColorFilter(ColorFilter.Value, PorterDuff.Mode.SrcAtop);
+            }
+
+            Invalidate();
+        }
+
+        public void SetColorFilter(Color color)
+        {
+            ColorFilter = color;
+            Drawable?.SetColorFilter(color, PorterDuff.Mode.SrcAtop);
             Invalidate();
         }
 

@@ -19,6 +19,8 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby
             InitializeNavigationPageProperties();
             InitializeComponent();
             CalendarSelectHelper = new CalendarSelectHelper();
+            // Each row of the list is a month, built by CreateCalendarTemplate.
+            CalendarListView.ItemTemplate = CreateCalendarTemplate();
         }
 
         protected override void OnAppearing()

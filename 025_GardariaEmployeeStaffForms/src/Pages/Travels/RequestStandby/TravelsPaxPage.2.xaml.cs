@@ -133,7 +133,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby
             };
             OtherPassengersList.SetBinding(ListView.ItemsSourceProperty, new Binding("OtherPassengers"));
             // The passenger cells find the page and this list by name, as x:Reference would.
-            var nameScope = new NameScope();
+            INameScope nameScope = new NameScope();
             NameScope.SetNameScope(this, nameScope);
             nameScope.RegisterName("this", this);
             nameScope.RegisterName("OtherPassengersList", OtherPassengersList);

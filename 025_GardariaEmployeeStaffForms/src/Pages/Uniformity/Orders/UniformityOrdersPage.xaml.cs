@@ -13,6 +13,8 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity.Orders
 
             // Initialize the component from the xaml page
             InitializeComponent();
+            // Each row is an order cell, built by CreateOrdersItemTemplate.
+            OrdersListView.ItemTemplate = CreateOrdersItemTemplate();
         }
         
         //Background                

@@ -39,6 +39,8 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity.Products
             NavigationPage.SetHasNavigationBar(this, false);
 
             InitializeComponent();
+            // The heights' rows, built by LoadDataTemplate.
+            LoadDataTemplate();
         }
     }
 }

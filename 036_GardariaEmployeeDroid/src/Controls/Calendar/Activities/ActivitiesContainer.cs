@@ -19,25 +19,15 @@ using MvvmCross.DroidX.RecyclerView;
 using Gardaria.Employee.Droid.Controls.Calendar.Adapters;
 using Gardaria.Employee.Droid.Controls.Images;
 using Gardaria.Employee.Droid.Utils;
-using AndroidX.AppCompat.View.Menu;
-using Com.Google.Android.Flexbox;
 using System.Collections.Generic;
 using Gardaria.Employee.Notify.Resources;
 using WelsaLin.CrossCutting.Extensions;
 using MvvmCross.Commands;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities;
-using Gardaria.Employee.Notify.MVVM.Models.Calendar.Drawable;
 using FFImageLoading.Extensions;
 using System.Linq;
 using FFImageLoading;
-using Gardaria.Employee.Notify.MVVM.Models.Calendar.Activities;
-using Gardaria.Employee.Droid.Controls.CustomDialogContent;
-using Gardaria.Employee.Notify.MVVM.Models.Calendar.PositionalActivities;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Days;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.PositionalActivities;
 using MvvmCross.ViewModels;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Flights;
-using Google.Android.Material.ImageView;
 using WelsaLin.Domain.MedicalManagement.ValueObject;
 
 namespace Gardaria.Employee.Droid.Controls.Calendar.Activities

@@ -15,7 +15,6 @@ using MvvmCross.Commands;
 using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Platforms.Android;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
-using Gardaria.Employee.Droid.CustomBinding.Bindings;
 using Gardaria.Employee.Droid.Utils;
 using Gardaria.Employee.Droid.Controls.Images;
 using Gardaria.Employee.Notify.MVVM.Models.Calendar;
@@ -25,8 +24,6 @@ using WelsaLin.CrossCutting;
 using WelsaLin.CrossCutting.Extensions;
 using WelsaLin.Domain.Calendar.ValueObject.Activities;
 using Gardaria.Employee.Droid.Controls.Calendar.Activities;
-using Gardaria.Employee.Notify.MVVM.Models.Calendar.Activities;
-using Gardaria.Employee.Notify.MVVM.Models.Calendar.PositionalActivities;
 
 namespace Gardaria.Employee.Droid.Controls.Calendar.ViewHolders
 {

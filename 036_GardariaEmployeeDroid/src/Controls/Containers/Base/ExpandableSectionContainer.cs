@@ -9,9 +9,9 @@ using FFImageLoading.Extensions;
 using System;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using Java.Util;
 using static Android.Animation.ValueAnimator;
 using static Android.Views.ViewGroup;
+using static Android.Views.ViewGroup.LayoutParams;
 
 namespace Gardaria.Employee.Droid.Controls.Containers.Base
 {

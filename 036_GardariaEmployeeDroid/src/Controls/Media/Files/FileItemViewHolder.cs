@@ -15,7 +15,6 @@ using Xamarin.Forms;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Gardaria.Employee.MVVM.Extensions;
-using GardariaEmployee.Droid;
 using View = Android.Views.View;
 using Gardaria.Employee.Forms.Enums;
 using FFImageLoading.Views;

@@ -11,7 +11,6 @@ using MvvmCross.Binding.Extensions;
 using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using Gardaria.Employee.Services.IModels.Pressables;
-using Gardaria.Employee.Services.IPresenters;
 using Xamarin.Forms.Internals;
 
 namespace Gardaria.Employee.Droid.Controls.Pressables.Container

@@ -91,7 +91,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.AdditionalCrew
         /// </summary>
         private async void LoadImage()
         {
-            _buttonIcon = await ImageService.Instance.LoadFileFromAssembly(Forms.Enums.ResourceAssembly.GardariaEmployeeNotify, "green_check.svg")
+            _buttonIcon = await ImageService.Instance.LoadFileFromAssembly(Forms.Enums.ResourceAssembly.Notify, "green_check.svg")
                                          .WithCustomDataResolver(new SvgDataResolver(16, 16, true))
                                          .AsBitmapDrawableAsync();
 

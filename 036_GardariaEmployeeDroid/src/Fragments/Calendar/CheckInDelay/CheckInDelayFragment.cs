@@ -13,7 +13,7 @@ using Gardaria.Employee.Notify.Resources;
 
 namespace Gardaria.Employee.Droid.Fragments.Calendar.CheckInDelay
 {
-    using Calendar = WelsaLin.Droid.Resources.Controls.Calendar.Calendar;
+    using Calendar = Gardaria.Employee.Droid.Resource.Id;
 
     /// <summary>
     /// Form to report either a check-in delay with an estimated arrival time and reason, or an

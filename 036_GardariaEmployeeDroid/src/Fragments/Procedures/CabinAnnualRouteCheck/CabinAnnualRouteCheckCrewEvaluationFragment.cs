@@ -17,7 +17,7 @@ using Gardaria.Employee.Services.IModels.Pressables;
 using Gardaria.Employee.Forms.Converters;
 using Gardaria.Employee.Notify.Resources;
 using Path = System.IO.Path;
-using Gardaria.Employee.MVVM.Models.Procedures.CabinAnnualRouteCheck;
+using TAAirportType = WelsaLin.Domain.Common.ValueObject.Airport;
 using Gardaria.Employee.Droid.Controls.Views;
 using Debug = System.Diagnostics.Debug;
 using Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Procedures.CabinAnnualRouteCheck;

@@ -14,7 +14,6 @@ using Gardaria.Employee.Notify.MVVM.Extensions;
 using Gardaria.Employee.Notify.MVVM.Models.CabinAnnualRouteCheckModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.CabinAnnualRouteCheck;
 using Gardaria.Employee.Notify.Resources;
-using Gardaria.Employee.Services.Infrastructure;
 using Gardaria.Employee.Services.IModels.Pressables;
 using Xamarin.Essentials;
 using Platform = Xamarin.Essentials.Platform;

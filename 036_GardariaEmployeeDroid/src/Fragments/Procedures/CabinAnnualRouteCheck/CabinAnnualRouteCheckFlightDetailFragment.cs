@@ -10,7 +10,6 @@ using Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Procedures.CabinAnnua
 using Gardaria.Employee.Droid.Fragments.Base;
 using Gardaria.Employee.Notify.MVVM.ViewModels.CabinAnnualRouteCheck;
 using Gardaria.Employee.Notify.Resources;
-using Gardaria.Employee.Services.Infrastructure;
 
 namespace Gardaria.Employee.Droid.Fragments.Procedures.CabinAnnualRouteCheck
 {

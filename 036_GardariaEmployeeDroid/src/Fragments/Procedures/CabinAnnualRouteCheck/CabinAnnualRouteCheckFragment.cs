@@ -14,10 +14,8 @@ using Gardaria.Employee.Droid.Controls.MaterialEditTexts;
 using Gardaria.Employee.Droid.Controls.MaterialEditTexts.AutoComplete;
 using Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Procedures.CabinAnnualRouteCheck;
 using Gardaria.Employee.Droid.Fragments.Base;
-using Gardaria.Employee.Droid.Resources.Styles;
 using Gardaria.Employee.Notify.MVVM.ViewModels.CabinAnnualRouteCheck;
 using Gardaria.Employee.Notify.Resources;
-using Gardaria.Employee.Services.Infrastructure;
 using Xamarin.Essentials;
 
 namespace Gardaria.Employee.Droid.Fragments.Procedures.CabinAnnualRouteCheck

@@ -75,51 +75,51 @@ namespace Gardaria.Employee.Droid.Fragments.Procedures.CabinCrewImprovementCheck
         {
             // The layout is inflated with a null root, so layout params declared on its root
             // element are not resolved against a container.
-            View view = inflater.Inflate(Gardaria.Employee.Notify.Forms.Resource.Layout.fragment_crew_evaluation_crew_information, null);
+            View view = inflater.Inflate(Resource.Layout.fragment_crew_evaluation_crew_information, null);
 
-            _crewName = view.FindViewById<TextView>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_header_crewName);
-            NestedScrollView scroll = view.FindViewById<NestedScrollView>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_nestedScrollView);
+            _crewName = view.FindViewById<TextView>(Resource.Id.crew_header_crewName);
+            NestedScrollView scroll = view.FindViewById<NestedScrollView>(Resource.Id.crew_information_nestedScrollView);
             // This asks the scroll view's ancestors not to intercept touch events, so nested
             // scrolling reaches the lists and fields inside it.
             scroll.RequestDisallowInterceptTouchEvent(true);
 
-            TextView crewEvaluationDate = view.FindViewById<TextView>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_date);
-            TextView crewEvaluationDateValue = view.FindViewById<TextView>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_date_value);
-            TextView crewEvaluationSupervisor = view.FindViewById<TextView>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_supervisor);
-            TextView crewEvaluationSupervisorName = view.FindViewById<TextView>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_supervisor_value_name);
-            TextView crewEvaluationSupervisorNumber = view.FindViewById<TextView>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_supervisor_value_number);
+            TextView crewEvaluationDate = view.FindViewById<TextView>(Resource.Id.crew_information_date);
+            TextView crewEvaluationDateValue = view.FindViewById<TextView>(Resource.Id.crew_information_date_value);
+            TextView crewEvaluationSupervisor = view.FindViewById<TextView>(Resource.Id.crew_information_supervisor);
+            TextView crewEvaluationSupervisorName = view.FindViewById<TextView>(Resource.Id.crew_information_supervisor_value_name);
+            TextView crewEvaluationSupervisorNumber = view.FindViewById<TextView>(Resource.Id.crew_information_supervisor_value_number);
 
-            TextView crewEvaluationCrewId = view.FindViewById<TextView>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_crew_number);
+            TextView crewEvaluationCrewId = view.FindViewById<TextView>(Resource.Id.crew_information_crew_number);
 
-            TitleRightStateSectionContainer crewEvaluationGeneralSection = view.FindViewById<TitleRightStateSectionContainer>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_generalSection);
-            TitleRightStateSectionContainer competencesSection = view.FindViewById<TitleRightStateSectionContainer>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_competencesSection);
-            TitleRightStateSectionContainer valuesSection = view.FindViewById<TitleRightStateSectionContainer>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_valuesSection);
-            TitleRightStateSectionContainer remarksSection = view.FindViewById<TitleRightStateSectionContainer>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_remarksSection);
-
-
-            DatePickerMaterialField crewEvaluationDateToEvaluateTexField = view.FindViewById<DatePickerMaterialField>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_day_to_evaluate_field);
-            AutoCompleteMaterialTextField crewEvaluationDepartureLocationTexField = view.FindViewById<AutoCompleteMaterialTextField>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_departure_location_field);
-            MaterialEditText crewEvaluationFlightNumberTextField = view.FindViewById<MaterialEditText>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_flight_number_field);
-            NumberMaterialTextField crewIdTextField = view.FindViewById<NumberMaterialTextField>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_crew_number_field);
-            MaterialEditText crewCheckTextField = view.FindViewById<MaterialEditText>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_crew_check_field);
+            TitleRightStateSectionContainer crewEvaluationGeneralSection = view.FindViewById<TitleRightStateSectionContainer>(Resource.Id.crew_information_generalSection);
+            TitleRightStateSectionContainer competencesSection = view.FindViewById<TitleRightStateSectionContainer>(Resource.Id.crew_information_competencesSection);
+            TitleRightStateSectionContainer valuesSection = view.FindViewById<TitleRightStateSectionContainer>(Resource.Id.crew_information_valuesSection);
+            TitleRightStateSectionContainer remarksSection = view.FindViewById<TitleRightStateSectionContainer>(Resource.Id.crew_information_remarksSection);
 
 
-            MvxRecyclerView competencesList = view.FindViewById<MvxRecyclerView>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_competences_list);
+            DatePickerMaterialField crewEvaluationDateToEvaluateTexField = view.FindViewById<DatePickerMaterialField>(Resource.Id.crew_information_day_to_evaluate_field);
+            AutoCompleteMaterialTextField crewEvaluationDepartureLocationTexField = view.FindViewById<AutoCompleteMaterialTextField>(Resource.Id.crew_information_departure_location_field);
+            MaterialEditText crewEvaluationFlightNumberTextField = view.FindViewById<MaterialEditText>(Resource.Id.crew_information_flight_number_field);
+            NumberMaterialTextField crewIdTextField = view.FindViewById<NumberMaterialTextField>(Resource.Id.crew_information_crew_number_field);
+            MaterialEditText crewCheckTextField = view.FindViewById<MaterialEditText>(Resource.Id.crew_information_crew_check_field);
+
+
+            MvxRecyclerView competencesList = view.FindViewById<MvxRecyclerView>(Resource.Id.crew_information_competences_list);
             SectionCallback<string> sectionCallback = new SectionCallback<string>();
             // The adapter and the decorator share one SectionCallback instance, so the section
             // headers the decorator draws match the grouping the adapter uses.
             CabinCrewImprovementCheckCompetencesKeySectionItemDecorator competenceSectionItemDecorator = new CabinCrewImprovementCheckCompetencesKeySectionItemDecorator(sectionCallback);
             _competencesAdapter = new CabinCrewImprovementCheckCompetencesAdapter(sectionCallback, competenceSectionItemDecorator);
             competencesList.Adapter = _competencesAdapter;
-            MvxRecyclerView valuesList = view.FindViewById<MvxRecyclerView>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_values_list);
+            MvxRecyclerView valuesList = view.FindViewById<MvxRecyclerView>(Resource.Id.crew_information_values_list);
             _valuesAdapter = new CabinCrewImprovementCheckValuesAdapter();
             valuesList.Adapter = _valuesAdapter;
 
-            Controls.PressableScrollableCollectionControl crewEvaluationFinalResult = view.FindViewById<Controls.PressableScrollableCollectionControl>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_final_result);
-            TextView remakrsSectionTitle = view.FindViewById<TextView>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_remarks_title);
-            MultiLineMaterialTextField crewMarkRemarks = view.FindViewById<MultiLineMaterialTextField>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_remarks_value);
-            CanvasView crewEvaluationSupervisorSignature = view.FindViewById<CanvasView>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_supervisorSignatureValue);
-            CanvasView crewEvaluationSupervisedSignature = view.FindViewById<CanvasView>(Gardaria.Employee.Notify.Forms.Resource.Id.crew_information_supervisedSignatureValue);
+            Controls.Pressables.Container.PressableScrollableCollectionControl crewEvaluationFinalResult = view.FindViewById<Controls.Pressables.Container.PressableScrollableCollectionControl>(Resource.Id.crew_information_final_result);
+            TextView remakrsSectionTitle = view.FindViewById<TextView>(Resource.Id.crew_information_remarks_title);
+            MultiLineMaterialTextField crewMarkRemarks = view.FindViewById<MultiLineMaterialTextField>(Resource.Id.crew_information_remarks_value);
+            CanvasView crewEvaluationSupervisorSignature = view.FindViewById<CanvasView>(Resource.Id.crew_information_supervisorSignatureValue);
+            CanvasView crewEvaluationSupervisedSignature = view.FindViewById<CanvasView>(Resource.Id.crew_information_supervisedSignatureValue);
 
             // Remarks are capped at 500 characters by the field.
             crewMarkRemarks.MaxCharacters = 500;

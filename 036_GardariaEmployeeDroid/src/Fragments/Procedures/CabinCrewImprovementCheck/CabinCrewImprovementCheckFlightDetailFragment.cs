@@ -118,7 +118,7 @@ namespace Gardaria.Employee.Droid.Fragments.Procedures.CabinCrewImprovementCheck
         {
             // The departure field shows each suggested airport by its IataCode, so the Text bound
             // two-way to Departure.Value carries that code.
-            DepartureBaseInput.DisplayMemberPath = nameof(Entities.Airport.IataCode);
+            DepartureBaseInput.DisplayMemberPath = nameof(WelsaLin.Domain.Common.ValueObject.Airport.IataCode);
 
             // The adapter is attached to the list before binding, so the Crews collection and the
             // selection command reach a list that is already wired.

@@ -16,7 +16,6 @@ using Context = Android.Content.Context;
 using Object = Java.Lang.Object;
 using Gardaria.Employee.Droid.Controls.Containers;
 using Android.Views.InputMethods;
-using Gardaria.Employee.Droid.Constants;
 using Xamarin.Essentials;
 using Color = Android.Graphics.Color;
 using Gardaria.Employee.Notify.Resources;

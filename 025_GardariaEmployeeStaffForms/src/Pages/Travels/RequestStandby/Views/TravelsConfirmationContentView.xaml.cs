@@ -16,6 +16,16 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby.Views
             PassengersListView.ItemTemplate = CreatePassengerItemTemplate();
         }
 
+        /// <summary>
+        /// The passengers' list, so the page holding this view can size it to its rows.
+        /// </summary>
+        public ListView PassengersListViewControl => PassengersListView;
+
+        /// <summary>
+        /// The calendar reminder, which the page fades in once the trip is added to the calendar.
+        /// </summary>
+        public View ReminderContainer => addToCalendarView.ReminderContainer;
+
         private DataTemplate CreatePassengerItemTemplate()
         {
             return new DataTemplate(() =>

@@ -16,7 +16,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby.Views
             internal object LoadDataTemplate()
             {
                 var dayCell = new ViewCell();
-                var nameScope = new NameScope();
+                INameScope nameScope = new NameScope();
                 NameScope.SetNameScope(dayCell, nameScope);
 
                 var dayShadowFrame = new ShadowFrame

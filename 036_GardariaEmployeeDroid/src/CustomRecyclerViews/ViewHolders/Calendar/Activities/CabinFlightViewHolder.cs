@@ -15,10 +15,8 @@ using Gardaria.Employee.Droid.Controls.Images;
 using Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Calendar.Activities.Flight;
 using Gardaria.Employee.Forms.Converters;
 using Gardaria.Employee.Notify.MVVM.Models.Calendar;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities.Flight.Base;
 using Gardaria.Employee.Notify.Resources;
 using WelsaLin.CrossCutting.Extensions;
-using WelsaLin.Domain.Calendar.ValueObject.Activities.Flight.CabinCrew.Trigger;
 using WelsaLin.Domain.Calendar.ValueObject.Settings;
 using WelsaLin.Domain.Flights.ValueObject.Base;
 

@@ -17,7 +17,6 @@ using Gardaria.Employee.Droid.Controls.Images;
 using Gardaria.Employee.Forms.Converters;
 using Gardaria.Employee.Notify.MVVM.Models.Calendar;
 using Gardaria.Employee.Notify.Resources;
-using Gardaria.Employee.MVVM.RecyclerView.Base;
 using MvvmCross.Binding.BindingContext;
 using Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Calendar.Activities.Flight;
 

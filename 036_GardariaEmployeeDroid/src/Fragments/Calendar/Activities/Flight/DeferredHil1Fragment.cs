@@ -4,13 +4,11 @@ using Android.Views;
 using AndroidX.RecyclerView.Widget;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.DroidX.RecyclerView;
-using Gardaria.Employee.Droid.Controls.Pressables.Pressable.CheckBox;
 using Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Calendar.Activities;
 using Gardaria.Employee.Droid.CustomRecyclerViews.Decorators.Base;
 using Gardaria.Employee.Droid.CustomRecyclerViews.Decorators.Calendar.Activities.Deferred;
 using Gardaria.Employee.Droid.Fragments.Base;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities.Flight;
-using Gardaria.Employee.Notify.Services.IModels.Calendar.Activities.Flight;
 using WelsaLin.CrossCutting.Helpers;
 
 namespace Gardaria.Employee.Droid.Fragments.Calendar.Activities.Flight

@@ -2,7 +2,6 @@ using Android.OS;
 using Android.Views;
 using MvvmCross.Binding.BindingContext;
 using Gardaria.Employee.Droid.Fragments.Calendar.Activities.Base;
-using Gardaria.Employee.Droid.Fragments.Calendar.Activities.Services.Base;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities;
 using Gardaria.Employee.Notify.Resources;
 

@@ -5,7 +5,6 @@ using MvvmCross.Binding.Extensions;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Views;
 using Gardaria.Employee.Droid.Fragments.Calendar.Activities.Flight;
-using Gardaria.Employee.Droid.Fragments.Calendar.Activities.Links;
 using WelsaLin.Domain.Calendar.ValueObject.Activities;
 using Gardaria.Employee.Droid.Converters;
 

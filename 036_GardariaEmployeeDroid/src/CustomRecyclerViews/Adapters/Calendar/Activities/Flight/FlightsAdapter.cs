@@ -1,14 +1,12 @@
 using System;
 using Android.Content;
 using AndroidX.RecyclerView.Widget;
-using Com.Google.Android.Flexbox;
 using FFImageLoading;
 using MvvmCross.DroidX.RecyclerView;
 using Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.Calendar.Activities;
 using Gardaria.Employee.Notify.MVVM.Models.Calendar;
 using Android.Graphics;
 using MvvmCross.Commands;
-using MvvmCross.Platforms.Android.Binding.Extensions;
 
 namespace Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Calendar.Activities.Flight
 {
