@@ -55,7 +55,7 @@ namespace Gardaria.Employee.Forms.Controls
         private const double SuggestionRowHeight = 40;
 
         private readonly LineEntry _entry;
-        private readonly ListView _suggestionList;
+        private readonly Xamarin.Forms.ListView _suggestionList;
         private readonly Label _error;
 
         public AutoCompleteEntry()
@@ -69,7 +69,7 @@ namespace Gardaria.Employee.Forms.Controls
                 LostFocusEvent?.Invoke(this, new FocusEventArgs(this, false));
             };
 
-            _suggestionList = new ListView
+            _suggestionList = new Xamarin.Forms.ListView
             {
                 IsVisible = false,
                 RowHeight = (int)SuggestionRowHeight,

@@ -34,10 +34,11 @@ namespace Gardaria.Employee.Droid.CustomRenderers
     public class GridViewAdapter : RecyclerView.Adapter
     {
         /// <summary>
-        /// The internal Platform property of Forms elements; a cell made outside the grid gets
-        /// the grid's platform through it, so it renders as the grid's other views do.
+        /// The Platform property of Forms elements (hidden from code completion); a cell made
+        /// outside the grid gets the grid's platform through it, so it renders as the grid's
+        /// other views do.
         /// </summary>
-        public static readonly PropertyInfo PlatformProperty = typeof(Element).GetProperty("Platform", BindingFlags.NonPublic | BindingFlags.Instance);
+        public static readonly PropertyInfo PlatformProperty = typeof(Element).GetProperty("Platform", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 
         private readonly RecyclerView _recyclerView;
         private readonly GridView _gridView;

@@ -12,7 +12,9 @@ namespace Gardaria.Employee.Forms.Controls.Collections
     /// <see cref="CollectionPadding"/>. Scrolling tells <see cref="InfiniteListLoader"/> the last
     /// item seen, so it can load the next page; tapping an item runs <see cref="TapCommand"/> with
     /// it. The platform runs <see cref="PreRevealAnimationAsync"/> then
-    /// <see cref="RevealAnimationAsync"/> on each cell it shows.
+    /// <see cref="RevealAnimationAsync"/> on each cell it shows. An item template may build a cell
+    /// (a <see cref="DraggableViewCell"/>): the collection shows the cell's view, sized to
+    /// <see cref="ItemHeight"/> and <see cref="ItemWidth"/> when they are set.
     /// </summary>
     public class VPCollectionView : CollectionView
     {
@@ -133,6 +135,19 @@ namespace Gardaria.Employee.Forms.Controls.Collections
         /// </summary>
         public Func<ViewCell, Task> RevealAnimationAsync { get; set; }
 
+        protected override void OnPropertyChanged(string propertyName = null)
+        {
+            base.OnPropertyChanged(propertyName);
+
+            if (propertyName == ItemTemplateProperty.PropertyName
+                && ItemTemplate != null
+                && !(ItemTemplate is DataTemplateSelector)
+                && !(ItemTemplate is CellViewTemplate))
+            {
+                ItemTemplate = new CellViewTemplate(ItemTemplate, this);
+            }
+        }
+
         private void UpdateItemsLayout()
         {
             switch (CollectionLayout)
@@ -159,6 +174,43 @@ namespace Gardaria.Employee.Forms.Controls.Collections
                     ItemsLayout = new LinearItemsLayout(ItemsLayoutOrientation.Horizontal) { ItemSpacing = ItemSpacing };
                     break;
             }
+        }
+    }
+
+    /// <summary>
+    /// An item template that turns the cell the given template builds into the view shown for the
+    /// item; a template that builds a view is used as it is.
+    /// </summary>
+    internal class CellViewTemplate : DataTemplate
+    {
+        public CellViewTemplate(DataTemplate template, VPCollectionView collection)
+            : base(() => Build(template, collection))
+        {
+        }
+
+        private static object Build(DataTemplate template, VPCollectionView collection)
+        {
+            var content = template.CreateContent();
+            if (!(content is ViewCell cell))
+            {
+                return content;
+            }
+
+            var view = cell.View;
+            cell.View = null;
+
+            var host = new ContentView { Content = view };
+            if (collection.ItemHeight > 0)
+            {
+                host.HeightRequest = collection.ItemHeight;
+            }
+
+            if (collection.ItemWidth > 0)
+            {
+                host.WidthRequest = collection.ItemWidth;
+            }
+
+            return host;
         }
     }
 }

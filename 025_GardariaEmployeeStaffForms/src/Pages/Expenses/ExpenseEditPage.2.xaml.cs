@@ -5,6 +5,7 @@ using MvvmCross.Binding.BindingContext;
 using Xamarin.Forms;
 using Gardaria.Employee.Forms.Controls.Common;
 using Gardaria.Employee.Staff.Forms.Controls;
+using ListView = Xamarin.Forms.ListView;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Expenses
 {

@@ -107,17 +107,17 @@ namespace Gardaria.Employee.Droid.Controls.Calendar
             _selectedDay = day;
             _activitiesContainer.DataContext = day;
 
-            var rows = new List<object>();
-            foreach (var activity in day?.Activities ?? Enumerable.Empty<CalendarActivity>())
-            {
-                rows.Add(activity);
-                rows.AddRange(activity.Flights ?? Enumerable.Empty<CalendarFlight>());
-            }
-
             if (day == null)
             {
                 _activitiesContainer.Visibility = ViewStates.Gone;
                 return;
+            }
+
+            var rows = new List<object>();
+            foreach (var activity in day.Activities ?? Enumerable.Empty<CalendarActivity>())
+            {
+                rows.Add(activity);
+                rows.AddRange(activity.Flights ?? Enumerable.Empty<CalendarFlight>());
             }
 
             _activitiesContainer.Visibility = ViewStates.Visible;

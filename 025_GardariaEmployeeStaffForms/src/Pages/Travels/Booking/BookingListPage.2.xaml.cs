@@ -10,6 +10,7 @@ using Gardaria.Employee.Staff.Forms.Pages.Base;
 using Gardaria.Employee.Staff.Forms.Styles;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using ListView = Xamarin.Forms.ListView;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Travels.Booking
 {

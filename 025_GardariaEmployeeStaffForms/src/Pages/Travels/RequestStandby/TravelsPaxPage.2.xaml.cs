@@ -13,6 +13,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 using GridView = Gardaria.Employee.Forms.Controls.GridView.GridView;
+using ListView = Xamarin.Forms.ListView;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby
 {

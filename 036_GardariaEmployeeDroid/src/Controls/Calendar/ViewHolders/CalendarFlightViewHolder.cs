@@ -6,6 +6,7 @@ using AndroidX.ConstraintLayout.Widget;
 using Google.Android.Material.Shape;
 using FFImageLoading.Extensions;
 using MvvmCross.DroidX.RecyclerView;
+using MvvmCross.Binding.BindingContext;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using System;
 using System.Linq;

@@ -10,6 +10,7 @@ using Gardaria.Employee.Staff.Forms.Controls.HorizontalListView;
 using Gardaria.Employee.Forms.Controls.Layouts;
 using Gardaria.Employee.Staff.Forms.Styles;
 using FFImageLoading.Forms;
+using ListView = Xamarin.Forms.ListView;
 
 namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby.Views
 {
