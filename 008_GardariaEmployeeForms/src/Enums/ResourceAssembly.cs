@@ -16,6 +16,10 @@ namespace Gardaria.Employee.Forms.Enums
         NotifyDroid,
         Images,
         Calendar,
-        GardariaEmployeeNotify
+        GardariaEmployeeNotify,
+        /// <summary>
+        /// The images of the shared Forms screens, kept with the Core images.
+        /// </summary>
+        Forms
     }
 }

@@ -3,7 +3,11 @@ using Xamarin.Forms;
 
 namespace Gardaria.Employee.Staff.Forms.Controls
 {
-    public class SvgCachedImageCustom : FFImageLoading.Svg.Forms.SvgCachedImage
+    /// <summary>
+    /// The shared SVG image view (scaled down to its size), with the corners the staff screens
+    /// round.
+    /// </summary>
+    public class SvgCachedImageCustom : Gardaria.Employee.Forms.Controls.Common.SvgCachedImageCustom
     {
         #region Variables locales
 

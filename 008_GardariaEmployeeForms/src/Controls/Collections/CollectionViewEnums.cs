@@ -1,11 +1,17 @@
 namespace Gardaria.Employee.Forms.Controls.Collections
 {
+    /// <summary>
+    /// VerticalGrid and VerticalGridHorizontalFlow are grids that scroll vertically, their items
+    /// filling each row before the next, like Grid.
+    /// </summary>
     public enum CollectionViewLayout
     {
         Horizontal,
         Grid,
         Carousel,
-        Vertical
+        Vertical,
+        VerticalGrid,
+        VerticalGridHorizontalFlow
     }
 
     /// <summary>

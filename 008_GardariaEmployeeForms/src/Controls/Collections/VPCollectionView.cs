@@ -153,6 +153,8 @@ namespace Gardaria.Employee.Forms.Controls.Collections
             switch (CollectionLayout)
             {
                 case CollectionViewLayout.Grid:
+                case CollectionViewLayout.VerticalGrid:
+                case CollectionViewLayout.VerticalGridHorizontalFlow:
                     ItemsLayout = new GridItemsLayout(Math.Max(1, ColumnCount), ItemsLayoutOrientation.Vertical)
                     {
                         HorizontalItemSpacing = ItemSpacing,
