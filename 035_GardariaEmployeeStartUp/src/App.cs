@@ -15,6 +15,7 @@ using Gardaria.Employee.DL.Platform;
 using Gardaria.Employee.Entities.DataModel.Base;
 using Gardaria.Employee.Entities.DataModel.Users;
 using Gardaria.Employee.Forms.Contracts;
+using Gardaria.Employee.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Gardaria.Employee.Forms.Controls.Reporting;
 using Gardaria.Employee.Forms.IoC.Walkthrough;
 using Gardaria.Employee.Forms.Services;

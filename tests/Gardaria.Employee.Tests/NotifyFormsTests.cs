@@ -62,7 +62,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public void AppVersionPage_MadeByThePresenter_ShowsItsViewModelsState()
         {
-            Forms.Init(new Android.App.Activity(), null);
+            Xamarin.Forms.Forms.Init(new Android.App.Activity(), null);
             var viewModel = CreateAppVersionViewModel();
             viewModel.VersionItem = new VersionAppItem { Version = "Versió 5.2.1", UpdatedLabel = "Actualitzat el 01/03/2024" };
             viewModel.CurrentEndPoint = "http://127.0.0.1:5080/notify";

@@ -9,8 +9,8 @@ namespace Gardaria.Employee.Forms.Enums
         Notify,
         Staff,
         /// <summary>
-        /// Names the Android app gives its image sets: Droid and Images are the Core images;
-        /// NotifyDroid, Calendar and GardariaEmployeeNotify the Notify ones.
+        /// The Android app's own image sets (its images first, then the shared sets); outside the
+        /// Android app they are the Core images.
         /// </summary>
         Droid,
         NotifyDroid,
@@ -20,6 +20,19 @@ namespace Gardaria.Employee.Forms.Enums
         /// <summary>
         /// The images of the shared Forms screens, kept with the Core images.
         /// </summary>
-        Forms
+        Forms,
+
+        /// <summary>
+        /// Names the crew area's pages give the image sets: BaseNotify is the Notify images;
+        /// Shared, Employee, Base, Bundled, Resource, Resources and Xamarin the Core ones.
+        /// </summary>
+        BaseNotify = Notify,
+        Shared = Core,
+        Employee = Core,
+        Base = Core,
+        Bundled = Core,
+        Resource = Core,
+        Resources = Core,
+        Xamarin = Core
     }
 }

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using FFImageLoading;
@@ -9,43 +10,46 @@ using Gardaria.Employee.Forms.Helpers;
 namespace Gardaria.Employee.Forms.Extensions
 {
     /// <summary>
-    /// Loads the images embedded in the resource assemblies into native views.
+    /// Loads the images embedded in the resource assemblies and in the Android app into native
+    /// views.
     /// </summary>
     public static class ImageServiceExtension
     {
+        private static readonly ResourceAssembly[] ImageSets = { ResourceAssembly.Core, ResourceAssembly.Notify, ResourceAssembly.Staff };
+
         /// <summary>
-        /// A load of the image <paramref name="fileName"/> ("arrow_right.svg") embedded in the
-        /// assembly <paramref name="resourceAssembly"/> names; the file is opened when the load
-        /// runs and a file that is not embedded fails the load.
+        /// A load of the image <paramref name="fileName"/> ("arrow_right.svg"). It is looked for in
+        /// the image set <paramref name="resourceAssembly"/> names first (the Android app's own
+        /// sets, Droid, NotifyDroid, Images, Calendar and GardariaEmployeeNotify, are its own
+        /// images), then in the app's own images and the other sets. The file is opened when the
+        /// load runs; a file embedded nowhere fails the load.
         /// </summary>
         public static TaskParameter LoadFileFromAssembly(this IImageService imageService, ResourceAssembly resourceAssembly, string fileName)
         {
-            var assembly = EmbeddedImages.GetAssembly(ToImageSet(resourceAssembly));
-            return imageService.LoadStream(token => Task.FromResult(OpenEmbeddedFile(assembly, fileName)));
+            return imageService.LoadStream(token => Task.FromResult(OpenEmbeddedFile(resourceAssembly, fileName)));
         }
 
-        /// <summary>
-        /// The Android app's names of the Notify image set are the Notify images; the others
-        /// name their own set (Droid and Images fall back to Core).
-        /// </summary>
-        private static ResourceAssembly ToImageSet(ResourceAssembly resourceAssembly)
+        private static Stream OpenEmbeddedFile(ResourceAssembly resourceAssembly, string fileName)
         {
-            switch (resourceAssembly)
+            var appAssembly = typeof(ImageServiceExtension).Assembly;
+            var first = IsAppImageSet(resourceAssembly) ? appAssembly : EmbeddedImages.GetAssembly(resourceAssembly);
+            var candidates = new[] { first, appAssembly }.Concat(ImageSets.Select(EmbeddedImages.GetAssembly)).Distinct();
+
+            foreach (var assembly in candidates)
             {
-                case ResourceAssembly.NotifyDroid:
-                case ResourceAssembly.Calendar:
-                case ResourceAssembly.GardariaEmployeeNotify:
-                    return ResourceAssembly.Notify;
-                default:
-                    return resourceAssembly;
+                var resourceName = EmbeddedImages.FindResourceName(assembly, fileName);
+                if (resourceName != null)
+                {
+                    return assembly.GetManifestResourceStream(resourceName);
+                }
             }
+
+            throw new FileNotFoundException($"The image {fileName} ({resourceAssembly}) is not embedded.", fileName);
         }
 
-        private static Stream OpenEmbeddedFile(Assembly assembly, string fileName)
+        private static bool IsAppImageSet(ResourceAssembly resourceAssembly)
         {
-            var resourceName = EmbeddedImages.FindResourceName(assembly, fileName)
-                ?? throw new FileNotFoundException($"The image {fileName} is not embedded in {assembly.GetName().Name}.", fileName);
-            return assembly.GetManifestResourceStream(resourceName);
+            return !ImageSets.Contains(resourceAssembly);
         }
     }
 }

@@ -12,9 +12,9 @@ namespace Gardaria.Employee.Droid.Helpers
     /// </summary>
     public class HtmlTagHandler : Java.Lang.Object, Html.ITagHandler
     {
-        public const string UnorderedListTag = "gardaria_ul";
-        public const string OrderedListTag = "gardaria_ol";
-        public const string ListItemTag = "gardaria_li";
+        public const string UnorderedListTag = "gardariaul";
+        public const string OrderedListTag = "gardariaol";
+        public const string ListItemTag = "gardariali";
 
         private const string Bullet = "\u2022 ";
         private const string Indentation = "  ";
@@ -91,7 +91,7 @@ namespace Gardaria.Employee.Droid.Helpers
                 return html;
             }
 
-            return ListTag.Replace(html, match => $"<{match.Groups[1].Value}gardaria_{match.Groups[2].Value.ToLowerInvariant()}>");
+            return ListTag.Replace(html, match => $"<{match.Groups[1].Value}gardaria{match.Groups[2].Value.ToLowerInvariant()}>");
         }
     }
 }

@@ -12,6 +12,11 @@ namespace Gardaria.Employee.Forms.Controls.Material
         /// alert icon.
         /// </summary>
         Material,
-        MocPrincipal
+        MocPrincipal,
+
+        /// <summary>
+        /// The name the MOC report page gives the aircraft row: the same as MocPrincipal.
+        /// </summary>
+        Aircraft = MocPrincipal
     }
 }

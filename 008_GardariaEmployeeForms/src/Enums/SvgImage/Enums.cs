@@ -20,6 +20,17 @@ namespace Gardaria.Employee.Forms.Enums.SvgImage
     public enum SvgImageType
     {
         Foreground,
-        Background
+        Background,
+
+        /// <summary>
+        /// The plain image, drawn in front: the same as Foreground.
+        /// </summary>
+        Normal = Foreground,
+
+        /// <summary>
+        /// A round button drawn by the image itself, which fills the button: the same as
+        /// Background.
+        /// </summary>
+        Rounded = Background
     }
 }

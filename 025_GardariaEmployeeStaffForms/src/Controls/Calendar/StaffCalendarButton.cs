@@ -11,6 +11,13 @@ namespace Gardaria.Employee.Staff.Forms.Controls.Calendar
 
         public FFImageLoading.Svg.Forms.SvgCachedImage CachedImage { get; set; }
 
+        /// <summary>
+        /// Where the day's text sits in the button, across and up and down; centred unless set.
+        /// </summary>
+        public Xamarin.Forms.TextAlignment HorizontalContentAlignment { get; set; } = Xamarin.Forms.TextAlignment.Center;
+
+        public Xamarin.Forms.TextAlignment VerticalContentAlignment { get; set; } = Xamarin.Forms.TextAlignment.Center;
+
         public StaffCalendarButton()
         {
         }

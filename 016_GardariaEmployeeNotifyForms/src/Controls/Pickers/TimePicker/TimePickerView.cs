@@ -56,6 +56,15 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Pickers.TimePicker
             Content = grid;
         }
 
+        /// <summary>
+        /// The time in the picker; setting it picks that time (and reports it as the answer).
+        /// </summary>
+        public TimeSpan Time
+        {
+            get => _timePicker.Time;
+            set => _timePicker.Time = value;
+        }
+
         public static FieldControlBase CreateElement(string questionId, string question, string defaultValue, bool isMandatory, Action<string, string> result, bool hasHelp = false, string help = null, bool isEmpty = false)
         {
             var baseControl = new FieldControlBase(hasHelp, help);

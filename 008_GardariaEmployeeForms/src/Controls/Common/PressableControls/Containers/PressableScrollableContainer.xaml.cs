@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers.Base;
@@ -10,6 +11,11 @@ namespace Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers
 {
     public partial class PressableScrollableContainer : BasePressableContainer
     {
+        /// <summary>
+        /// Raised, like PressedCommand, after a press selects an item in Single selection mode.
+        /// </summary>
+        public event EventHandler PressedChanged;
+
         public bool IsMandatory
         {
             get => (bool)GetValue(IsMandatoryProperty);
@@ -184,6 +190,7 @@ namespace Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers
             // updated below.
             Device.BeginInvokeOnMainThread(() =>
             {
+                control.PressedChanged?.Invoke(control, EventArgs.Empty);
                 control.PressedCommand?.Execute(null);
             });
 

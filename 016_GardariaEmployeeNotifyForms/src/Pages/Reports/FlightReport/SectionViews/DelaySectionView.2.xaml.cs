@@ -171,7 +171,7 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport.SectionViews
             delayQuestion.SetValue(BasePressableContainer.TitleProperty, AppResources.FlightReportDetail_Exist_Delay);
             delayQuestion.SetValue(BasePressableContainer.SpacingContentProperty, 10);
             delayQuestion.SetValue(BasePressableContainer.OrientationProperty, PressableContainerOrientation.Vertical);
-            delayQuestion.SetValue(BasePressableContainer.SelectionModeProperty, PresableSelectionModeEnum.Single);
+            delayQuestion.SetValue(BasePressableContainer.SelectionModeProperty, BasePressableContainer.PressableContainerSelectionMode.Single);
             delayQuestion.SetBinding(VisualElement.IsVisibleProperty, new Binding("Entity.IsAtdInformed", converter: new BoolInverterConverter()));
             delayQuestion.SetBinding(PressableScrollableContainer.SelectedValueProperty, new Binding("UsersInformDelayValue", BindingMode.TwoWay));
             delayQuestion.SetValue(PressableScrollableContainer.ItemSourceProperty, new Xamarin.Forms.View[]

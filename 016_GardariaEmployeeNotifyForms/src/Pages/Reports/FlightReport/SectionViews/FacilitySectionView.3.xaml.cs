@@ -56,7 +56,7 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport.SectionViews
                 cellQuestion.SetValue(PressableScrollableCollection.IsScrollEnabledProperty, false);
                 cellQuestion.SetBinding(PressableScrollableCollection.ItemsSourceProperty, new Binding("PossibleAnswers"));
                 // Only one answer per question can be selected at a time.
-                cellQuestion.SetValue(BasePressableContainer.SelectionModeProperty, PresableSelectionModeEnum.Single);
+                cellQuestion.SetValue(BasePressableContainer.SelectionModeProperty, BasePressableContainer.PressableContainerSelectionMode.Single);
                 cellQuestion.SetValue(PressableScrollableCollection.DataTemplateProperty, CreatePossibleAnswerTemplate());
 
                 var changeAction = new InvokeCommandAction();
@@ -96,7 +96,7 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport.SectionViews
                 subQuestions.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsSubQuestionVisible"));
                 subQuestions.SetBinding(PressableScrollableCollection.ItemsSourceProperty, new Binding("SubQuestions"));
                 subQuestions.SetValue(BasePressableContainer.OrientationProperty, (PressableContainerOrientation?)PressableContainerOrientation.Vertical);
-                subQuestions.SetValue(BasePressableContainer.SelectionModeProperty, PresableSelectionModeEnum.Single);
+                subQuestions.SetValue(BasePressableContainer.SelectionModeProperty, BasePressableContainer.PressableContainerSelectionMode.Single);
                 subQuestions.SetValue(PressableScrollableCollection.DataTemplateProperty, CreateSubQuestionTemplate());
 
                 var content = new StackLayout

@@ -1,0 +1,105 @@
+// The start of Gardaria Employee on this machine. It does Android's part and no more: it makes the
+// app's MainApplication, starts the launcher activity through the Android host stand-in and lets
+// their lifecycle run the program (Setup, App.Initialize, FormsApp, AppStart); then it prints the
+// page and view model shown. With "--email X" it then signs in as X on the login screen and prints
+// what is shown after. The back end (stubs/Backend) should be listening on 127.0.0.1:5080.
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Runtime;
+using Gardaria.Employee.Droid;
+using Gardaria.Employee.MVVM.ViewModels;
+using Xamarin.Forms;
+using Application = Xamarin.Forms.Application;
+
+namespace Gardaria.Employee.Example
+{
+    public static class Program
+    {
+        public static async Task<int> Main(string[] args)
+        {
+            // The app's data folder: the one given, else a fresh one, so no stored user leaks between runs.
+            var appData = Environment.GetEnvironmentVariable("GARDARIA_APP_DATA");
+            if (string.IsNullOrWhiteSpace(appData))
+            {
+                appData = Path.Combine(Path.GetTempPath(), "gardaria-" + Guid.NewGuid().ToString("N"));
+                Environment.SetEnvironmentVariable("GARDARIA_APP_DATA", appData);
+            }
+
+            // Android's runtime points HOME at the app's files folder, where SpecialFolder.Personal (the
+            // database's folder) lands; on Linux that folder is HOME/Documents.
+            var home = Path.Combine(appData, "files");
+            Directory.CreateDirectory(Path.Combine(home, "Documents"));
+            Environment.SetEnvironmentVariable("HOME", home);
+            Console.WriteLine("GARDARIA_APP_DATA=" + appData);
+
+            // The app process: its Application, then the launcher activity, as Android starts them.
+            var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+            var instrumentation = new Instrumentation();
+            instrumentation.CallApplicationOnCreate(application);
+            instrumentation.StartActivitySync(application.PackageManager.GetLaunchIntentForPackage(application.PackageName));
+
+            var shown = await ShownAsync();
+            Print("Shown at start:", shown);
+
+            var email = args.SkipWhile(arg => arg != "--email").Skip(1).FirstOrDefault();
+            if (email == null)
+            {
+                return 0;
+            }
+
+            if (!(shown?.BindingContext is LoginViewModel login))
+            {
+                Console.WriteLine("--email needs the login screen; a user is already signed in.");
+                return 1;
+            }
+
+            Console.WriteLine("Signing in " + email);
+            login.Email.Value = email;
+            await login.CmdTryLogin.ExecuteAsync();
+            Print("Shown after sign-in:", await ShownAsync());
+            foreach (var error in login.Email.Errors ?? Enumerable.Empty<string>())
+            {
+                Console.WriteLine("  e-mail error: " + error);
+            }
+
+            return 0;
+        }
+
+        /// <summary>
+        /// The page on top (through the modal stack and the navigation page), once it has its view
+        /// model; null when none is shown within 30 seconds.
+        /// </summary>
+        private static async Task<Page> ShownAsync()
+        {
+            for (var waited = 0; waited < 30000; waited += 50)
+            {
+                var page = Application.Current?.MainPage;
+                page = page?.Navigation.ModalStack.LastOrDefault() ?? page;
+                while (page is NavigationPage navigationPage && navigationPage.CurrentPage != null)
+                {
+                    page = navigationPage.CurrentPage;
+                }
+
+                if (page?.BindingContext != null)
+                {
+                    return page;
+                }
+
+                await Task.Delay(50);
+            }
+
+            return null;
+        }
+
+        private static void Print(string title, Page page)
+        {
+            Console.WriteLine(title);
+            Console.WriteLine("  main page:  " + Application.Current?.MainPage?.GetType().FullName);
+            Console.WriteLine("  page:       " + page?.GetType().FullName);
+            Console.WriteLine("  view model: " + page?.BindingContext?.GetType().FullName);
+        }
+    }
+}
