@@ -42,6 +42,9 @@ namespace Xamarin.Forms
             Device.Info = new HeadlessDeviceInfo(metrics.WidthPixels, metrics.HeightPixels, metrics.Density);
             Device.SetIdiom(TargetIdiom.Phone);
             Device.SetFlowDirection(FlowDirection.LeftToRight);
+            // The XAML part's services (the resource loader style sheets read through) are found
+            // only in assemblies already loaded when the registrations are scanned.
+            Assembly.Load("Xamarin.Forms.Xaml");
             DependencyService.Register<ISystemResourcesProvider, HeadlessResourcesProvider>();
             Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
             IsInitialized = true;

@@ -27,6 +27,10 @@ namespace Gardaria.Employee.Entities.Enums
         /// <summary>
         /// The entry is not checked, so it never reports an error.
         /// </summary>
-        Unused
+        Unused,
+        /// <summary>
+        /// The spelling the XAML uses (EntryTypeValue="Alphanumeric"); the same value as AlphaNumeric.
+        /// </summary>
+        Alphanumeric = AlphaNumeric
     }
 }

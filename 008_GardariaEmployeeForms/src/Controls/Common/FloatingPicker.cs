@@ -14,7 +14,7 @@ namespace Gardaria.Employee.Forms.Controls.Common
     /// The inner picker is registered as "CustomPicker" (FindByName) and sits two layouts deep, so
     /// its Parent chain reaches this control at the third step.
     /// <see cref="PickerSelectedItem"/> is raised by the inner picker (it is the sender) when the
-    /// user picks; <see cref="OnFocusLostEvent"/> when the picker loses focus.
+    /// user picks; <see cref="OnFocusLostEvent"/> and <see cref="PickerUnFocus"/> when the picker loses focus.
     /// </summary>
     public class FloatingPicker : ValidatableControl
     {
@@ -74,6 +74,7 @@ namespace Gardaria.Employee.Forms.Controls.Common
             };
             _picker.SelectedIndexChanged += OnPickerSelectedIndexChanged;
             _picker.Unfocused += (sender, e) => OnFocusLostEvent?.Invoke(this, new FocusEventArgs(this, false));
+            _picker.Unfocused += (sender, e) => PickerUnFocus?.Invoke(this, EventArgs.Empty);
 
             var pickerContainer = new Grid { Padding = new Thickness(0) };
             pickerContainer.Children.Add(_picker);
@@ -110,6 +111,11 @@ namespace Gardaria.Employee.Forms.Controls.Common
         /// Raised when the picker loses focus.
         /// </summary>
         public event EventHandler<FocusEventArgs> OnFocusLostEvent;
+
+        /// <summary>
+        /// Raised when the picker loses focus, for handlers that take plain event arguments.
+        /// </summary>
+        public event EventHandler PickerUnFocus;
 
         public IList ItemsSource
         {
