@@ -25,7 +25,7 @@ namespace Gardaria.Employee.Forms.Controls.Common
 
         private static void OnFontNamedSizeChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var label = (ExLabel)bindable;
+            var label = (Label)bindable;
             label.FontSize = Device.GetNamedSize((NamedSize)newValue, label);
         }
     }
