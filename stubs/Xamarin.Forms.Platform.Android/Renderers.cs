@@ -189,6 +189,26 @@ namespace Xamarin.Forms.Platform.Android
             }
         }
 
+        /// <summary>
+        /// For OnElementChanged: false when there is no new element; else makes the native
+        /// control if there is none yet (<paramref name="hook"/> then wires its events) and is true.
+        /// </summary>
+        private protected bool PrepareControl(ElementChangedEventArgs<TView> e, Action<TNativeView> hook = null)
+        {
+            if (e.NewElement == null)
+            {
+                return false;
+            }
+
+            if (Control == null)
+            {
+                SetNativeControl(CreateNativeControl());
+                hook?.Invoke(Control);
+            }
+
+            return true;
+        }
+
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             base.OnElementPropertyChanged(sender, e);
@@ -220,18 +240,10 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnElementChanged(ElementChangedEventArgs<Button> e)
         {
             base.OnElementChanged(e);
-            if (e.NewElement == null)
+            if (PrepareControl(e, control => control.Click += OnClick))
             {
-                return;
+                Control.Text = e.NewElement.Text;
             }
-
-            if (Control == null)
-            {
-                SetNativeControl(CreateNativeControl());
-                Control.Click += OnClick;
-            }
-
-            Control.Text = e.NewElement.Text;
         }
 
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -260,17 +272,10 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnElementChanged(ElementChangedEventArgs<Label> e)
         {
             base.OnElementChanged(e);
-            if (e.NewElement == null)
+            if (PrepareControl(e))
             {
-                return;
+                Control.Text = e.NewElement.Text;
             }
-
-            if (Control == null)
-            {
-                SetNativeControl(CreateNativeControl());
-            }
-
-            Control.Text = e.NewElement.Text;
         }
 
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -311,20 +316,15 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnElementChanged(ElementChangedEventArgs<TElement> e)
         {
             base.OnElementChanged(e);
-            if (e.NewElement == null)
+            if (PrepareControl(e, control =>
             {
-                return;
-            }
-
-            if (Control == null)
+                control.TextChanged += OnTextChanged;
+                control.FocusChange += OnFocusChange;
+            }))
             {
-                SetNativeControl(CreateNativeControl());
-                Control.TextChanged += OnTextChanged;
-                Control.FocusChange += OnFocusChange;
+                Control.Text = e.NewElement.Text;
+                Control.Hint = (string)e.NewElement.GetValue(_placeholderProperty);
             }
-
-            Control.Text = e.NewElement.Text;
-            Control.Hint = (string)e.NewElement.GetValue(_placeholderProperty);
         }
 
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -385,18 +385,10 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnElementChanged(ElementChangedEventArgs<DatePicker> e)
         {
             base.OnElementChanged(e);
-            if (e.NewElement == null)
+            if (PrepareControl(e, control => control.Click += OnClick))
             {
-                return;
+                UpdateDate();
             }
-
-            if (Control == null)
-            {
-                SetNativeControl(CreateNativeControl());
-                Control.Click += OnClick;
-            }
-
-            UpdateDate();
         }
 
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -440,18 +432,10 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnElementChanged(ElementChangedEventArgs<TimePicker> e)
         {
             base.OnElementChanged(e);
-            if (e.NewElement == null)
+            if (PrepareControl(e, control => control.Click += OnClick))
             {
-                return;
+                UpdateTime();
             }
-
-            if (Control == null)
-            {
-                SetNativeControl(CreateNativeControl());
-                Control.Click += OnClick;
-            }
-
-            UpdateTime();
         }
 
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -495,18 +479,11 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnElementChanged(ElementChangedEventArgs<SearchBar> e)
         {
             base.OnElementChanged(e);
-            if (e.NewElement == null)
+            if (PrepareControl(e))
             {
-                return;
+                Control.QueryHint = e.NewElement.Placeholder;
+                Control.SetQuery(e.NewElement.Text, false);
             }
-
-            if (Control == null)
-            {
-                SetNativeControl(CreateNativeControl());
-            }
-
-            Control.QueryHint = e.NewElement.Placeholder;
-            Control.SetQuery(e.NewElement.Text, false);
         }
 
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -533,10 +510,7 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnElementChanged(ElementChangedEventArgs<ListView> e)
         {
             base.OnElementChanged(e);
-            if (e.NewElement != null && Control == null)
-            {
-                SetNativeControl(CreateNativeControl());
-            }
+            PrepareControl(e);
         }
     }
 
@@ -554,17 +528,10 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnElementChanged(ElementChangedEventArgs<WebView> e)
         {
             base.OnElementChanged(e);
-            if (e.NewElement == null)
+            if (PrepareControl(e))
             {
-                return;
+                Load();
             }
-
-            if (Control == null)
-            {
-                SetNativeControl(CreateNativeControl());
-            }
-
-            Load();
         }
 
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Threading.Tasks;
 using Gardaria.Employee.BL.IManagement;
 using Gardaria.Employee.Entities.Enums;
 using Gardaria.Employee.Forms;
@@ -11,8 +9,6 @@ using Gardaria.Employee.Forms.Controls.Cells;
 using Gardaria.Employee.Forms.Controls.Pickers;
 using Gardaria.Employee.Forms.Converters;
 using Gardaria.Employee.Forms.Pages.Base;
-using Gardaria.Employee.MVVM.Converters;
-using Gardaria.Employee.MVVM.Services;
 using Gardaria.Employee.MVVM.ViewModels;
 using Gardaria.Employee.Notify.Api.Contracts;
 using Gardaria.Employee.Notify.Services.IServices;
@@ -21,12 +17,8 @@ using Gardaria.Employee.Services.IServices;
 using MvvmCross.Forms.Presenters;
 using MvvmCross.Forms.Presenters.Attributes;
 using MvvmCross.IoC;
-using MvvmCross.Logging;
-using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using MvvmCross.Views;
-using WelsaLin.Services.Services;
-using WelsaLin.UseCases.Permissions;
 using Xamarin.Forms;
 using Xunit;
 
@@ -39,52 +31,13 @@ namespace Gardaria.Employee.Tests
     /// </summary>
     public class EmployeeFormsTests
     {
-        /// <summary>
-        /// Stands for a service the screens resolve: answers every call with nothing (a completed
-        /// task, a default value).
-        /// </summary>
-        public class SilentService : DispatchProxy
-        {
-            protected override object Invoke(MethodInfo targetMethod, object[] args)
-            {
-                var returnType = targetMethod.ReturnType;
-                if (returnType == typeof(Task))
-                {
-                    return Task.CompletedTask;
-                }
-
-                if (returnType.IsGenericType && returnType.GetGenericTypeDefinition() == typeof(Task<>))
-                {
-                    var result = returnType.GenericTypeArguments[0];
-                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(result)
-                        .Invoke(null, new[] { result.IsValueType ? Activator.CreateInstance(result) : null });
-                }
-
-                return returnType.IsValueType && returnType != typeof(void) ? Activator.CreateInstance(returnType) : null;
-            }
-        }
-
         private readonly IMvxIoCProvider _ioc;
 
         public EmployeeFormsTests()
         {
             Xamarin.Forms.Forms.Init(Android.App.Application.Context, null);
 
-            _ioc = MvxIoCProvider.Initialize();
-            var contracts = new[] { typeof(IConnectionService), typeof(IManagementLogin) }
-                .SelectMany(c => c.Assembly.GetTypes().Where(t => t.IsInterface && !t.IsGenericTypeDefinition && t.Namespace == c.Namespace))
-                .Concat(new[] { typeof(INotifyDialogService), typeof(INotifyApiConfiguration), typeof(IMvxLog), typeof(IMvxNavigationService) });
-            foreach (var serviceType in contracts)
-            {
-                _ioc.RegisterSingleton(serviceType, DispatchProxy.Create(serviceType, typeof(SilentService)));
-            }
-
-            _ioc.RegisterType<IRemoteConfigConverter>(() => new RemoteConfigConverter());
-            _ioc.RegisterType<ITranslationService>(() => new TranslationService());
-            _ioc.RegisterType<IPermissionsService>(() => new PermissionService());
-            RegisterBuiltWithSilentServices(typeof(GetApplicationDataIfNotExistService));
-            RegisterBuiltWithSilentServices(typeof(GetFunctionalitiesPermissionsSavedInLocalApplicationService));
-            RegisterBuiltWithSilentServices(typeof(GetFunctionalitiesPermissionsAndSaveInLocalApplicationService));
+            _ioc = HeadlessForms.CreateContainer(new[] { typeof(IConnectionService), typeof(IManagementLogin) }, typeof(INotifyDialogService), typeof(INotifyApiConfiguration));
 
             var views = new MvxViewsContainer();
             views.Add(typeof(SelectionViewModel), typeof(SelectionPage));
@@ -153,51 +106,6 @@ namespace Gardaria.Employee.Tests
                              : AppResources.News_Video_Type;
             Assert.Equal(expectedName, name);
             Assert.Equal(Color.FromHex(color), tagColor);
-        }
-
-        /// <summary>
-        /// Registers a use case built by the container, with a silent service for every interface
-        /// it takes (and the same, recursively, for the classes it takes).
-        /// </summary>
-        private void RegisterBuiltWithSilentServices(Type type)
-        {
-            foreach (var parameter in type.GetConstructors().SelectMany(c => c.GetParameters()))
-            {
-                var parameterType = parameter.ParameterType;
-                if (_ioc.CanResolve(parameterType))
-                {
-                    continue;
-                }
-
-                if (parameterType.IsInterface)
-                {
-                    _ioc.RegisterSingleton(parameterType, DispatchProxy.Create(parameterType, typeof(SilentService)));
-                }
-                else if (parameterType.IsClass && parameterType != typeof(string))
-                {
-                    RegisterBuiltWithSilentServices(parameterType);
-                }
-            }
-
-            _ioc.RegisterType(type, type);
-        }
-    }
-
-    internal static class ElementTreeExtensions
-    {
-        /// <summary>
-        /// The element and every element under it, depth first.
-        /// </summary>
-        public static IEnumerable<Element> Descendants(this Element element)
-        {
-            yield return element;
-            foreach (var child in ((IElementController)element).LogicalChildren)
-            {
-                foreach (var descendant in child.Descendants())
-                {
-                    yield return descendant;
-                }
-            }
         }
     }
 }

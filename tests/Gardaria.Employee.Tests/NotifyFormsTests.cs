@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Threading.Tasks;
 using Gardaria.Employee.BL.IManagement;
-using Gardaria.Employee.MVVM.Converters;
-using Gardaria.Employee.MVVM.Services;
 using Gardaria.Employee.Notify.Entities.DataModel;
 using Gardaria.Employee.Notify.Entities.Enums;
 using Gardaria.Employee.Notify.Forms.Converters.Reports.Simulator;
@@ -17,11 +13,7 @@ using Gardaria.Employee.Services.IServices;
 using MvvmCross.Forms.Presenters;
 using MvvmCross.Forms.Presenters.Attributes;
 using MvvmCross.IoC;
-using MvvmCross.Logging;
-using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
-using WelsaLin.Services.Services;
-using WelsaLin.UseCases.Permissions;
 using Xamarin.Forms;
 using Xunit;
 
@@ -34,31 +26,6 @@ namespace Gardaria.Employee.Tests
     /// </summary>
     public class NotifyFormsTests
     {
-        /// <summary>
-        /// Stands for a service the view model resolves: answers every call with nothing (a
-        /// completed task, a default value).
-        /// </summary>
-        public class SilentService : DispatchProxy
-        {
-            protected override object Invoke(MethodInfo targetMethod, object[] args)
-            {
-                var returnType = targetMethod.ReturnType;
-                if (returnType == typeof(Task))
-                {
-                    return Task.CompletedTask;
-                }
-
-                if (returnType.IsGenericType && returnType.GetGenericTypeDefinition() == typeof(Task<>))
-                {
-                    var result = returnType.GenericTypeArguments[0];
-                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(result)
-                        .Invoke(null, new[] { result.IsValueType ? Activator.CreateInstance(result) : null });
-                }
-
-                return returnType.IsValueType && returnType != typeof(void) ? Activator.CreateInstance(returnType) : null;
-            }
-        }
-
         [Fact]
         public void AppVersionPage_MadeByThePresenter_ShowsItsViewModelsState()
         {
@@ -72,7 +39,7 @@ namespace Gardaria.Employee.Tests
 
             var appVersionPage = Assert.IsType<AppVersionPage>(page);
             Assert.Same(viewModel, appVersionPage.ViewModel);
-            var labels = Descendants(appVersionPage).OfType<Label>().ToList();
+            var labels = appVersionPage.Descendants().OfType<Label>().ToList();
             Assert.Contains(labels, label => label.Text == "Versió 5.2.1");
             Assert.Contains(labels, label => label.Text == "Actualitzat el 01/03/2024");
             var endPointLabel = Assert.Single(labels, label => label.Text == "http://127.0.0.1:5080/notify");
@@ -82,7 +49,7 @@ namespace Gardaria.Employee.Tests
             viewModel.VersionItem = new VersionAppItem { Version = "Versió 5.3.0", UpdatedLabel = "Ja dispose de l'última versió." };
             viewModel.IsSecretVisible = true;
 
-            labels = Descendants(appVersionPage).OfType<Label>().ToList();
+            labels = appVersionPage.Descendants().OfType<Label>().ToList();
             Assert.Contains(labels, label => label.Text == "Versió 5.3.0");
             Assert.DoesNotContain(labels, label => label.Text == "Versió 5.2.1");
             Assert.True(endPointLabel.IsVisible);
@@ -111,60 +78,8 @@ namespace Gardaria.Employee.Tests
         /// </summary>
         private static AppVersionViewModel CreateAppVersionViewModel()
         {
-            var ioc = MvxIoCProvider.Initialize();
-            var contracts = new[] { typeof(IConnectionService), typeof(IManagementSettings) }
-                .SelectMany(c => c.Assembly.GetTypes().Where(t => t.IsInterface && !t.IsGenericTypeDefinition && t.Namespace == c.Namespace))
-                .Concat(new[] { typeof(INotifyDialogService), typeof(IMvxLog), typeof(IMvxNavigationService) });
-            foreach (var serviceType in contracts)
-            {
-                ioc.RegisterSingleton(serviceType, DispatchProxy.Create(serviceType, typeof(SilentService)));
-            }
-
-            ioc.RegisterType<IRemoteConfigConverter>(() => new RemoteConfigConverter());
-            ioc.RegisterType<ITranslationService>(() => new TranslationService());
-            ioc.RegisterType<IPermissionsService>(() => new PermissionService());
-            RegisterBuiltWithSilentServices(ioc, typeof(GetApplicationDataIfNotExistService));
-            RegisterBuiltWithSilentServices(ioc, typeof(GetFunctionalitiesPermissionsSavedInLocalApplicationService));
-            RegisterBuiltWithSilentServices(ioc, typeof(GetFunctionalitiesPermissionsAndSaveInLocalApplicationService));
-
+            var ioc = HeadlessForms.CreateContainer(new[] { typeof(IConnectionService), typeof(IManagementSettings) }, typeof(INotifyDialogService));
             return (AppVersionViewModel)ioc.IoCConstruct(typeof(AppVersionViewModel));
-        }
-
-        private static void RegisterBuiltWithSilentServices(IMvxIoCProvider ioc, Type type)
-        {
-            foreach (var parameterType in type.GetConstructors().SelectMany(c => c.GetParameters()).Select(p => p.ParameterType))
-            {
-                if (ioc.CanResolve(parameterType))
-                {
-                    continue;
-                }
-
-                if (parameterType.IsInterface)
-                {
-                    ioc.RegisterSingleton(parameterType, DispatchProxy.Create(parameterType, typeof(SilentService)));
-                }
-                else if (parameterType.IsClass && parameterType != typeof(string))
-                {
-                    RegisterBuiltWithSilentServices(ioc, parameterType);
-                }
-            }
-
-            if (!ioc.CanResolve(type))
-            {
-                ioc.RegisterType(type, type);
-            }
-        }
-
-        private static IEnumerable<Element> Descendants(Element element)
-        {
-            foreach (var child in ((IElementController)element).LogicalChildren)
-            {
-                yield return child;
-                foreach (var descendant in Descendants(child))
-                {
-                    yield return descendant;
-                }
-            }
         }
     }
 }

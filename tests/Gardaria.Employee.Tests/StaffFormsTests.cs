@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Threading.Tasks;
 using Gardaria.Employee.BL.IManagement;
-using Gardaria.Employee.MVVM.Converters;
-using Gardaria.Employee.MVVM.Services;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Staff.BL.IManagement;
 using Gardaria.Employee.Staff.Converter.IDtoConverter;
@@ -21,11 +17,7 @@ using FFImageLoading.Svg.Forms;
 using MvvmCross.Forms.Presenters;
 using MvvmCross.Forms.Presenters.Attributes;
 using MvvmCross.IoC;
-using MvvmCross.Logging;
-using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
-using WelsaLin.Services.Services;
-using WelsaLin.UseCases.Permissions;
 using Xamarin.Forms;
 using Xunit;
 using StaffResources = Gardaria.Employee.Staff.Resources.AppResources;
@@ -40,31 +32,6 @@ namespace Gardaria.Employee.Tests
     /// </summary>
     public class StaffFormsTests
     {
-        /// <summary>
-        /// Stands for a service the view model or the styles resolve: answers every call with
-        /// nothing (a completed task, a default value).
-        /// </summary>
-        public class SilentService : DispatchProxy
-        {
-            protected override object Invoke(MethodInfo targetMethod, object[] args)
-            {
-                var returnType = targetMethod.ReturnType;
-                if (returnType == typeof(Task))
-                {
-                    return Task.CompletedTask;
-                }
-
-                if (returnType.IsGenericType && returnType.GetGenericTypeDefinition() == typeof(Task<>))
-                {
-                    var result = returnType.GenericTypeArguments[0];
-                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(result)
-                        .Invoke(null, new[] { result.IsValueType ? Activator.CreateInstance(result) : null });
-                }
-
-                return returnType.IsValueType && returnType != typeof(void) ? Activator.CreateInstance(returnType) : null;
-            }
-        }
-
         [Fact]
         public void HolidaysListPage_MadeByThePresenter_ShowsItsViewModelsState_AndItsRequests()
         {
@@ -89,7 +56,7 @@ namespace Gardaria.Employee.Tests
 
             var holidaysPage = Assert.IsType<HolidaysListPage>(page);
             Assert.Same(viewModel, holidaysPage.ViewModel);
-            var texts = Descendants(holidaysPage).OfType<Label>().Select(label => label.Text).ToList();
+            var texts = holidaysPage.Descendants().OfType<Label>().Select(label => label.Text).ToList();
             Assert.Contains("Marta Soler", texts);
             Assert.Contains(viewModel.FormattedAvailabilityAmount, texts);
             Assert.Contains($"3 {StaffResources.Days}", texts);
@@ -101,12 +68,12 @@ namespace Gardaria.Employee.Tests
             Assert.True(list.IsVisible);
             var row = Assert.IsType<ViewCell>(list.ItemTemplate.CreateContent());
             row.BindingContext = request;
-            var rowTexts = Descendants(row.View).OfType<Label>().Select(label => label.Text).ToList();
+            var rowTexts = row.View.Descendants().OfType<Label>().Select(label => label.Text).ToList();
             Assert.Contains("05 Aug 2024 - 16 Aug 2024", rowTexts);
             Assert.Contains(request.Description, rowTexts);
 
             // The page follows the view model: applying filters shows the filter mark at once.
-            var filterMark = Descendants(holidaysPage).OfType<BoxView>().Single(box => box.WidthRequest == 8);
+            var filterMark = holidaysPage.Descendants().OfType<BoxView>().Single(box => box.WidthRequest == 8);
             Assert.False(filterMark.IsVisible);
             viewModel.HaveFilters = true;
             Assert.True(filterMark.IsVisible);
@@ -142,60 +109,8 @@ namespace Gardaria.Employee.Tests
         /// </summary>
         private static HolidaysListViewModel CreateHolidaysListViewModel()
         {
-            var ioc = MvxIoCProvider.Initialize();
-            var contracts = new[] { typeof(IConnectionService), typeof(IManagementSettings), typeof(IManagementHolidays), typeof(IHolidaysConverter), typeof(IStaffDialogService) }
-                .SelectMany(c => c.Assembly.GetTypes().Where(t => t.IsInterface && !t.IsGenericTypeDefinition && t.Namespace == c.Namespace))
-                .Concat(new[] { typeof(Gardaria.Employee.Notify.Services.IServices.INotifyDialogService), typeof(Gardaria.Employee.Notify.Api.Contracts.INotifyApiConfiguration), typeof(IMvxLog), typeof(IMvxNavigationService) });
-            foreach (var serviceType in contracts)
-            {
-                ioc.RegisterSingleton(serviceType, DispatchProxy.Create(serviceType, typeof(SilentService)));
-            }
-
-            ioc.RegisterType<IRemoteConfigConverter>(() => new RemoteConfigConverter());
-            ioc.RegisterType<ITranslationService>(() => new TranslationService());
-            ioc.RegisterType<IPermissionsService>(() => new PermissionService());
-            RegisterBuiltWithSilentServices(ioc, typeof(GetApplicationDataIfNotExistService));
-            RegisterBuiltWithSilentServices(ioc, typeof(GetFunctionalitiesPermissionsSavedInLocalApplicationService));
-            RegisterBuiltWithSilentServices(ioc, typeof(GetFunctionalitiesPermissionsAndSaveInLocalApplicationService));
-
+            var ioc = HeadlessForms.CreateContainer(new[] { typeof(IConnectionService), typeof(IManagementSettings), typeof(IManagementHolidays), typeof(IHolidaysConverter), typeof(IStaffDialogService) }, typeof(Gardaria.Employee.Notify.Services.IServices.INotifyDialogService), typeof(Gardaria.Employee.Notify.Api.Contracts.INotifyApiConfiguration));
             return (HolidaysListViewModel)ioc.IoCConstruct(typeof(HolidaysListViewModel));
-        }
-
-        private static void RegisterBuiltWithSilentServices(IMvxIoCProvider ioc, Type type)
-        {
-            foreach (var parameterType in type.GetConstructors().SelectMany(c => c.GetParameters()).Select(p => p.ParameterType))
-            {
-                if (ioc.CanResolve(parameterType))
-                {
-                    continue;
-                }
-
-                if (parameterType.IsInterface)
-                {
-                    ioc.RegisterSingleton(parameterType, DispatchProxy.Create(parameterType, typeof(SilentService)));
-                }
-                else if (parameterType.IsClass && parameterType != typeof(string))
-                {
-                    RegisterBuiltWithSilentServices(ioc, parameterType);
-                }
-            }
-
-            if (!ioc.CanResolve(type))
-            {
-                ioc.RegisterType(type, type);
-            }
-        }
-
-        private static IEnumerable<Element> Descendants(Element element)
-        {
-            foreach (var child in ((IElementController)element).LogicalChildren)
-            {
-                yield return child;
-                foreach (var descendant in Descendants(child))
-                {
-                    yield return descendant;
-                }
-            }
         }
     }
 }

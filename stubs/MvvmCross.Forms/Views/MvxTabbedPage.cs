@@ -16,12 +16,8 @@ namespace MvvmCross.Forms.Views
 
         public new IMvxBindingContext BindingContext
         {
-            get => _bindingContext ?? (_bindingContext = new MvxBindingContext(base.BindingContext));
-            set
-            {
-                _bindingContext = value;
-                base.BindingContext = value?.DataContext;
-            }
+            get => MvxViewBinding.Get(ref _bindingContext, this);
+            set => MvxViewBinding.Set(ref _bindingContext, this, value);
         }
 
         public object DataContext
@@ -38,10 +34,7 @@ namespace MvvmCross.Forms.Views
 
         protected override void OnBindingContextChanged()
         {
-            if (_bindingContext != null)
-            {
-                _bindingContext.DataContext = base.BindingContext;
-            }
+            MvxViewBinding.Changed(_bindingContext, this);
             base.OnBindingContextChanged();
             // ViewModel is read from the binding context, so bindings on it
             // ({x:Reference This}, Path=ViewModel) must hear of the change.

@@ -7,6 +7,12 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity.Products
     public partial class UniformityProductsDetailPage : BaseStaffPage
     {
 		/// <summary>
+		/// A resource of the page's styles (UniformityStyle and what it merges), else of the
+		/// application, as the page's XAML finds its static resources.
+		/// </summary>
+		private object PageResource(string key) => Resources.TryGetValue(key, out var value) ? value : Application.Current.Resources[key];
+
+		/// <summary>
 		/// Loads the data template.
 		/// </summary>
 		private void LoadDataTemplate()
@@ -21,7 +27,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity.Products
                 // border stays visible around the content.
                 var pancake = new Xamarin.Forms.PancakeView.PancakeView
                 {
-                    BackgroundColor = (Color)Application.Current.Resources["TabbTextMenuColor"],
+                    BackgroundColor = (Color)PageResource("TabbTextMenuColor"),
                     Padding = 1,
                     Margin = new Thickness(0, 5, 0, 5),
                     HeightRequest = 45,
@@ -29,7 +35,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity.Products
                     CornerRadius = new CornerRadius(3),
                     Border = new Xamarin.Forms.PancakeView.Border()
                     {
-                        Color = (Color)Application.Current.Resources["TabbTextMenuColor"],
+                        Color = (Color)PageResource("TabbTextMenuColor"),
                         Thickness = 1
                     },
                     Shadow = new Xamarin.Forms.PancakeView.DropShadow()
@@ -50,7 +56,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity.Products
                             Value = "True",
                             Setters = {
                                 new Setter { Property = VisualElement.BackgroundColorProperty,
-                                    Value = Application.Current.Resources["GreyBlack"] }
+                                    Value = PageResource("GreyBlack") }
                             }
                         },
                         new DataTrigger(typeof(ContentView))
@@ -59,7 +65,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity.Products
                             Value = "False",
                             Setters = {
                                 new Setter { Property = VisualElement.BackgroundColorProperty,
-                                    Value = Application.Current.Resources["GreyMainTravels"] }
+                                    Value = PageResource("GreyMainTravels") }
                             }
                         }
                     }
@@ -89,7 +95,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity.Products
                             Binding = new Binding("IsSelected"),
                             Value = "False",
                             Setters = {
-                                            new Setter { Property = Label.TextColorProperty, Value = Application.Current.Resources["NavigationBarTextColor"] }
+                                            new Setter { Property = Label.TextColorProperty, Value = PageResource("NavigationBarTextColor") }
                                         }
                         }
                     }

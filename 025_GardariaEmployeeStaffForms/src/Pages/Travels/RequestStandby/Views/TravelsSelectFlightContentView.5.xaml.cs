@@ -167,12 +167,12 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby.Views {
             }
 
             /// <summary>
-            /// Resources are read once, when the template loads, so they must already be in the
-            /// application dictionary. A missing key makes the indexer throw. A value of another
-            /// type makes the caller's cast fail.
+            /// Resources are read once, when the template loads, from the view's styles (then the
+            /// application's), as the view's own XAML resources are. A missing key throws. A value
+            /// of another type makes the caller's cast fail.
             /// </summary>
-            private static object GetResource(string key) {
-                return Application.Current.Resources[key];
+            private object GetResource(string key) {
+                return root.GetResource(key);
             }
 
             private static string Translate(string key) {

@@ -1,0 +1,191 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Runtime;
+using Gardaria.Employee.Droid;
+using Gardaria.Employee.MVVM.ViewModels;
+using Gardaria.Employee.MVVM.ViewModels.News;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Holidays;
+using MvvmCross;
+using MvvmCross.Navigation;
+using MvvmCross.ViewModels;
+using Xamarin.Forms;
+using Xunit;
+using Application = Xamarin.Forms.Application;
+using StaffHomeViewModel = Gardaria.Employee.Staff.MVVM.HomeViewModel;
+
+namespace Gardaria.Employee.Tests
+{
+    /// <summary>
+    /// The program started once in this process, as example/ starts it (MainApplication, then the
+    /// launcher activity), against the back-end stand-in on loopback, with the seeded staff member
+    /// signed in through the login screen. The tests of the collection run one after another with
+    /// nothing in between, so no other test replaces the container (Mvx.IoCProvider) meanwhile.
+    /// </summary>
+    public sealed class RunningProgramFixture : IDisposable
+    {
+        private readonly StartAndSignInTests.BackendFixture _backend = new StartAndSignInTests.BackendFixture();
+        private readonly string _appData = Path.Combine(Path.GetTempPath(), "gardaria-jobs-" + Guid.NewGuid().ToString("N"));
+        private string _signedIn;
+
+        public RunningProgramFixture()
+        {
+            // The app's data folder, and HOME where Android points it (SpecialFolder.Personal is
+            // HOME/Documents on Linux), before the program reads either.
+            var home = Path.Combine(_appData, "files");
+            Directory.CreateDirectory(Path.Combine(home, "Documents"));
+            Environment.SetEnvironmentVariable("GARDARIA_APP_DATA", _appData);
+            Environment.SetEnvironmentVariable("HOME", home);
+
+            var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+            var instrumentation = new Instrumentation();
+            instrumentation.CallApplicationOnCreate(application);
+            instrumentation.StartActivitySync(application.PackageManager.GetLaunchIntentForPackage(application.PackageName));
+        }
+
+        /// <summary>
+        /// Signs in <paramref name="email"/> on the login screen (once; the tests are all for that
+        /// user) and returns the home view model shown, going back to it (closing what a job opened
+        /// on top of it, as the back button does) when a test before opened a job.
+        /// </summary>
+        public async Task<TViewModel> SignedInAsync<TViewModel>(string email) where TViewModel : class
+        {
+            Assert.True(_signedIn == null || _signedIn == email, "The running program has " + _signedIn + " signed in.");
+            if (_signedIn == null)
+            {
+                var login = await ShownAsync<LoginViewModel>();
+                login.Email.Value = email;
+                await login.CmdTryLogin.ExecuteAsync();
+                _signedIn = email;
+            }
+
+            for (var back = 0; back < 5 && Shown() is IMvxViewModel top && !(top is TViewModel); back++)
+            {
+                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(top);
+            }
+
+            return await ShownAsync<TViewModel>();
+        }
+
+        /// <summary>
+        /// The view model of the page on top once it is a <typeparamref name="TViewModel"/>.
+        /// </summary>
+        public static async Task<TViewModel> ShownAsync<TViewModel>() where TViewModel : class
+        {
+            object shown = null;
+            for (var waited = 0; waited < 30000; waited += 50)
+            {
+                shown = Shown();
+                if (shown is TViewModel viewModel)
+                {
+                    return viewModel;
+                }
+
+                await Task.Delay(50);
+            }
+
+            throw new Xunit.Sdk.XunitException($"{typeof(TViewModel).Name} is not shown; {shown?.GetType().Name ?? "nothing"} is.");
+        }
+
+        /// <summary>
+        /// The view model of the page on top, through the modal stack and the navigation page.
+        /// </summary>
+        private static object Shown()
+        {
+            var page = Application.Current?.MainPage;
+            page = page?.Navigation.ModalStack.LastOrDefault() ?? page;
+            while (page is NavigationPage navigationPage && navigationPage.CurrentPage != null)
+            {
+                page = navigationPage.CurrentPage;
+            }
+
+            return page?.BindingContext;
+        }
+
+        public void Dispose()
+        {
+            _backend.Dispose();
+            try
+            {
+                Directory.Delete(_appData, true);
+            }
+            catch (IOException)
+            {
+                // The program may still hold its database open; the temporary folder stays.
+            }
+        }
+    }
+
+    [CollectionDefinition(Name)]
+    public sealed class RunningProgramCollection : ICollectionFixture<RunningProgramFixture>
+    {
+        public const string Name = "The running program";
+    }
+
+    /// <summary>
+    /// One short test a job of the staff area, signed in as the seeded staff member.
+    /// </summary>
+    [Collection(RunningProgramCollection.Name)]
+    public class StaffJobTests
+    {
+        private const string StaffEmail = "ana.garcia@airline.example";
+        private readonly RunningProgramFixture _program;
+
+        public StaffJobTests(RunningProgramFixture program)
+        {
+            _program = program;
+        }
+
+        [Fact]
+        public async Task Expenses_TheHomeTileOpensTheList_OfMyOwnExpenseNotes()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+
+            await home.CmdGoExpenses.ExecuteAsync(true);
+            var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
+            await expenses.LoadMyExpensesTask.Task;
+
+            Assert.Equal(new[] { "NG-00007" }, expenses.Expenses.Select(note => note.RequestNumber));
+        }
+
+        [Fact]
+        public async Task Holidays_TheHomeTileOpensMyHolidayRequests_AsTheApproverOfTheTeam()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+
+            await home.CmdGoHolidays.ExecuteAsync(true);
+            var holidays = await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
+            await holidays.LoadMyHolidaysTask.Task;
+            await holidays.LoadMyHolidayUserInfoTask.Task;
+
+            Assert.Equal(new[] { "VAC-0012" }, holidays.Holidays.Select(request => request.Holiday.Number));
+            Assert.True(holidays.IsManager);
+        }
+
+        [Fact]
+        public async Task Notifications_TheHomeOpensMyNotifications_FromTheBackEnd()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+
+            await home.CmdGoNotifications.ExecuteAsync();
+            var notifications = await RunningProgramFixture.ShownAsync<NotificationsViewModel>();
+
+            Assert.Equal(new[] { "Bienvenida", "Nota de gastos pendiente", "Solicitud de vacaciones pendiente" },
+                         notifications.NotificationList.Select(notification => notification.Title).OrderBy(title => title));
+        }
+
+        [Fact]
+        public async Task News_TheHomeOpensTheNewsList_FromTheBackEnd()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+
+            await home.CmdGoNews.ExecuteAsync();
+            var news = await RunningProgramFixture.ShownAsync<NewsListViewModel>();
+
+            Assert.Contains("Nueva ruta a Londres", news.NewsList.Select(item => item.Value.Title));
+        }
+    }
+}
