@@ -463,7 +463,7 @@ namespace Backend
                 ["Departure"] = f["Departure"],
                 ["Arrival"] = f["Arrival"],
                 ["LegCode"] = f["LegCode"],
-                ["Carrier"] = S(Carrier(store, f), "Code"),
+                ["Carrier"] = S(f, "CarrierId"),
                 ["AircraftType"] = S(Aircraft(store, S(f, "Registration"))?["Type"], "IataCode"),
                 ["ExpectedPax"] = S(paxs, "Expected"),
                 ["RegistrationId"] = f["Registration"],
@@ -596,6 +596,8 @@ namespace Backend
                 };
                 if (entry["Facility"] != null)
                     activity["Facility"] = entry["Facility"];
+                if (S(entry, "Group") is "Simulator" or "GroundTraining")
+                    activity["CrewDetails"] = Array(SessionCrew(store, crewId, day, S(entry, "Group") == "Simulator"));
                 yield return activity;
             }
             foreach (var leave in store.List("medical-leaves").Where(l => I(l, "CrewId") == crewId && Date(l, "BeginDate")?.Date <= day && Date(l, "EndDate")?.Date >= day))
@@ -611,6 +613,22 @@ namespace Backend
                     ["Planifications"] = new JArray(Planification("Medical leave", day, day.AddDays(1).AddMinutes(-1), 0))
                 };
             }
+        }
+
+        /// <summary>
+        /// The crew of a training session: the crew member and, in a simulator session they
+        /// instruct, their trainees of that day.
+        /// </summary>
+        private static IEnumerable<JObject> SessionCrew(Store store, int crewId, DateTime day, bool simulator)
+        {
+            var trainees = simulator
+                ? store.SeedList("simulatorTrainees").Where(t => I(t, "TrainerId") == crewId && Date(t["Session"], "SessionDate")?.Date == day).Select(t => I(t, "Id"))
+                : Enumerable.Empty<int>();
+            return new[] { crewId }.Concat(trainees).Distinct().Select(id => Crew(store, id)).Where(m => m != null).Select(m => new JObject
+            {
+                ["crewId"] = m["CrewId"], ["fullName"] = m["FullName"], ["name"] = m["Name"], ["base"] = m["Base"], ["rank"] = m["Rank"],
+                ["email"] = m["Email"], ["phoneNumber"] = m["PhoneNumber"], ["photoUpdateDate"] = m["PhotoUpdateDate"]
+            });
         }
 
         private static JObject Planification(string title, DateTime begin, DateTime end, int order) => new()

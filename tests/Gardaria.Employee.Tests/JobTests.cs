@@ -6,7 +6,10 @@ using Android.App;
 using Android.Runtime;
 using Gardaria.Employee.Droid;
 using Gardaria.Employee.MVVM.ViewModels;
+using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.MVVM.ViewModels.News;
+using Gardaria.Employee.Notify.MVVM.ViewModels;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Holidays;
 using MvvmCross;
@@ -15,6 +18,7 @@ using MvvmCross.ViewModels;
 using Xamarin.Forms;
 using Xunit;
 using Application = Xamarin.Forms.Application;
+using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
 using StaffHomeViewModel = Gardaria.Employee.Staff.MVVM.HomeViewModel;
 
 namespace Gardaria.Employee.Tests
@@ -47,13 +51,20 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// Signs in <paramref name="email"/> on the login screen (once; the tests are all for that
-        /// user) and returns the home view model shown, going back to it (closing what a job opened
-        /// on top of it, as the back button does) when a test before opened a job.
+        /// Signs in <paramref name="email"/> on the login screen and returns the home view model
+        /// shown, going back to it (closing what a job opened on top of it, as the back button
+        /// does) when a test before opened a job. When another user is signed in, that user first
+        /// signs out through the logout its home offers, as a user switching accounts does.
         /// </summary>
         public async Task<TViewModel> SignedInAsync<TViewModel>(string email) where TViewModel : class
         {
-            Assert.True(_signedIn == null || _signedIn == email, "The running program has " + _signedIn + " signed in.");
+            if (_signedIn != null && _signedIn != email)
+            {
+                var home = await BackToHomeAsync();
+                await home.CmdCloseSession.ExecuteAsync();
+                _signedIn = null;
+            }
+
             if (_signedIn == null)
             {
                 var login = await ShownAsync<LoginViewModel>();
@@ -62,12 +73,24 @@ namespace Gardaria.Employee.Tests
                 _signedIn = email;
             }
 
-            for (var back = 0; back < 5 && Shown() is IMvxViewModel top && !(top is TViewModel); back++)
+            await BackToHomeAsync();
+            return await ShownAsync<TViewModel>();
+        }
+
+        /// <summary>
+        /// Closes what a job opened on top of the home of the user signed in (the staff home, the
+        /// crew home or, once opened, the crew area's tabs, which take its place) and returns that
+        /// home.
+        /// </summary>
+        private static async Task<BaseViewModel> BackToHomeAsync()
+        {
+            static bool IsHome(object shown) => shown is StaffHomeViewModel || shown is NotifyHomeViewModel || shown is TabsViewModel;
+            for (var back = 0; back < 5 && Shown() is IMvxViewModel top && !IsHome(top); back++)
             {
                 await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(top);
             }
 
-            return await ShownAsync<TViewModel>();
+            return await ShownAsync<BaseViewModel>();
         }
 
         /// <summary>
@@ -119,7 +142,12 @@ namespace Gardaria.Employee.Tests
         }
     }
 
-    [CollectionDefinition(Name)]
+    /// <summary>
+    /// Run on its own, after the other tests: its back-end stand-in takes the port that
+    /// StartAndSignInTests' back end takes, and the program holds the container the other tests
+    /// replace.
+    /// </summary>
+    [CollectionDefinition(Name, DisableParallelization = true)]
     public sealed class RunningProgramCollection : ICollectionFixture<RunningProgramFixture>
     {
         public const string Name = "The running program";
@@ -186,6 +214,83 @@ namespace Gardaria.Employee.Tests
             var news = await RunningProgramFixture.ShownAsync<NewsListViewModel>();
 
             Assert.Contains("Nueva ruta a Londres", news.NewsList.Select(item => item.Value.Title));
+        }
+    }
+
+    /// <summary>
+    /// One short test a job of the crew area, signed in as the seeded crew member (the staff
+    /// member signed in before, if any, signs out first through the program's logout).
+    /// </summary>
+    [Collection(RunningProgramCollection.Name)]
+    public class CrewJobTests
+    {
+        private const string CrewEmail = "luis.martin@airline.example";
+        private readonly RunningProgramFixture _program;
+
+        public CrewJobTests(RunningProgramFixture program)
+        {
+            _program = program;
+        }
+
+        [Fact]
+        public async Task Calendar_TheCrewTabsOpenOnMySchedule_WithTheActivitiesOfMyRoster()
+        {
+            var tabs = await CrewTabsAsync();
+            var calendar = (CalendarViewModel)tabs.CalendarViewModel;
+
+            var days = await Until(() => calendar.Days);
+
+            string[] TitlesOn(int fromToday) =>
+                days.Where(day => day.Day.Date == DateTime.Today.AddDays(fromToday))
+                    .SelectMany(day => day.Activities ?? Enumerable.Empty<Gardaria.Employee.Notify.MVVM.Models.Calendar.CalendarActivity>())
+                    .Select(activity => activity.Title).ToArray();
+            Assert.Contains("SBY", TitlesOn(1));
+            Assert.Contains("SIM OPC", TitlesOn(4));
+        }
+
+        [Fact]
+        public async Task Flights_TheFlightsTabSearchesTheFlightsOfADay_FromTheBackEnd()
+        {
+            var tabs = await CrewTabsAsync();
+            var flights = (FlightsViewModel)tabs.FlightsViewModel;
+
+            flights.FlightDate = DateTime.Today.AddDays(-1);
+            await flights.SearchFlightsCommand.ExecuteAsync();
+
+            Assert.Equal(new short[] { 1450, 1451 }, flights.FlightList.Select(flight => flight.FlightNumber).OrderBy(number => number));
+        }
+
+        /// <summary>
+        /// The crew area's tabs, opened from the crew member's home (the tabs then take its place).
+        /// </summary>
+        private async Task<TabsViewModel> CrewTabsAsync()
+        {
+            var home = await _program.SignedInAsync<BaseViewModel>(CrewEmail);
+
+            if (home is NotifyHomeViewModel crewHome)
+            {
+                await crewHome.CmdStartNotify.ExecuteAsync();
+            }
+
+            return await RunningProgramFixture.ShownAsync<TabsViewModel>();
+        }
+
+        /// <summary>
+        /// The value once the program has set it (a tab loads in the background when it opens).
+        /// </summary>
+        private static async Task<T> Until<T>(Func<T> value) where T : class
+        {
+            for (var waited = 0; waited < 30000; waited += 50)
+            {
+                if (value() is T set)
+                {
+                    return set;
+                }
+
+                await Task.Delay(50);
+            }
+
+            throw new Xunit.Sdk.XunitException(typeof(T).Name + " was not set within 30 s.");
         }
     }
 }
