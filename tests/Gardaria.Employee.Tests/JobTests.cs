@@ -10,8 +10,13 @@ using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.MVVM.ViewModels.News;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
+using Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Holidays;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Travels;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders;
 using MvvmCross;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
@@ -116,7 +121,7 @@ namespace Gardaria.Employee.Tests
         /// <summary>
         /// The view model of the page on top, through the modal stack and the navigation page.
         /// </summary>
-        private static object Shown()
+        internal static object Shown()
         {
             var page = Application.Current?.MainPage;
             page = page?.Navigation.ModalStack.LastOrDefault() ?? page;
@@ -215,6 +220,33 @@ namespace Gardaria.Employee.Tests
 
             Assert.Contains("Nueva ruta a Londres", news.NewsList.Select(item => item.Value.Title));
         }
+
+        [Fact]
+        public async Task Travels_TheHomeTileOpensTheStandbyOptionsOfMyAllowance_AndMyBookings()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+
+            // The tile waits while the home is still loading, as it is just after signing in.
+            for (var waited = 0; home.IsBusy && waited < 30000; waited += 50)
+            {
+                await Task.Delay(50);
+            }
+
+            await home.CmdGoTravels.ExecuteAsync(true);
+            var travels = await RunningProgramFixture.ShownAsync<MainTravelsViewModel>();
+            await travels.LoadMainData.Task;
+
+            // The seed gives her 2 priority and 12 standard standby tickets; she is no pilot.
+            Assert.True(travels.CanGoPriorityStandbys);
+            Assert.True(travels.CanGoStandardStandbys);
+
+            await travels.CmdGoBooking.ExecuteAsync();
+            var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
+            await bookings.LoadBookingDataTask.Task;
+
+            // The back end starts with no booking of hers: the list loads, empty.
+            Assert.True(bookings.IsBookingListEmpty);
+        }
     }
 
     /// <summary>
@@ -260,6 +292,46 @@ namespace Gardaria.Employee.Tests
             Assert.Equal(new short[] { 1450, 1451 }, flights.FlightList.Select(flight => flight.FlightNumber).OrderBy(number => number));
         }
 
+        [Fact]
+        public async Task FlightReports_TheProceduresFlightEntryOpens_TheFlightsOfMyRosterToReport()
+        {
+            var tabs = await CrewTabsAsync();
+            var procedures = (ProceduresViewModel)tabs.ProceduresViewModel;
+
+            // Listed once the permissions are in, openable once its reference data is stored.
+            var flightEntry = await Until(() => procedures.Procedures?.SelectMany(group => group)
+                .FirstOrDefault(procedure => procedure.Code == "Flight" && !procedure.HasErrors && !procedure.IsBusy));
+
+            // The user taps the Procedures tab, then its Flight entry; the list opens in that tab.
+            var tabbedPage = (TabbedPage)Application.Current.MainPage;
+            var firstTab = tabbedPage.CurrentPage;
+            var proceduresTab = tabbedPage.Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == procedures);
+            tabbedPage.CurrentPage = proceduresTab;
+            FlightReportListViewModel reports = null;
+            try
+            {
+                await procedures.CmdNavigeToProcedure.ExecuteAsync(flightEntry);
+                reports = await Until(() => proceduresTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightReportListViewModel);
+
+                // What the page does on appearing (the headless host raises no appearing).
+                await reports.InitializeReports();
+
+                // Today's roster flights, none reported yet on the back end.
+                var flightNumbers = await Until(() => reports.Reports?.Select(report => report.FlightNumber).OrderBy(number => number).ToArray() is { Length: > 0 } numbers ? numbers : null);
+                Assert.Equal(new[] { 1234, 1235, 1240, 1241 }, flightNumbers);
+            }
+            finally
+            {
+                // Back to the crew area as it opens, as the back button and the first tab do.
+                if (reports != null)
+                {
+                    await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(reports);
+                }
+
+                tabbedPage.CurrentPage = firstTab;
+            }
+        }
+
         /// <summary>
         /// The crew area's tabs, opened from the crew member's home (the tabs then take its place).
         /// </summary>
@@ -291,6 +363,77 @@ namespace Gardaria.Employee.Tests
             }
 
             throw new Xunit.Sdk.XunitException(typeof(T).Name + " was not set within 30 s.");
+        }
+    }
+
+    /// <summary>
+    /// The uniforms job, which the seed turns on for the crew member only: signed in as the crew
+    /// member, it opens the staff area from the crew home, and goes back to the crew home after.
+    /// </summary>
+    [Collection(RunningProgramCollection.Name)]
+    public class CrewStaffAreaJobTests
+    {
+        private const string CrewEmail = "luis.martin@airline.example";
+        private readonly RunningProgramFixture _program;
+
+        public CrewStaffAreaJobTests(RunningProgramFixture program)
+        {
+            _program = program;
+        }
+
+        [Fact]
+        public async Task Uniforms_TheStaffHomeTileOpensMyOrders_WithThePointsOfMyRange()
+        {
+            // The crew home, or the crew area's tabs when a crew test opened them: either offers
+            // the staff area (the home's tile, the tabs' app selector).
+            var crewArea = await _program.SignedInAsync<BaseViewModel>(CrewEmail);
+            try
+            {
+                if (crewArea is NotifyHomeViewModel crewHome)
+                {
+                    await crewHome.CmdStartStaff.ExecuteAsync();
+                }
+                else
+                {
+                    await ((CalendarViewModel)((TabsViewModel)crewArea).CalendarViewModel).CmdGoStaff.ExecuteAsync();
+                }
+
+                var home = await RunningProgramFixture.ShownAsync<StaffHomeViewModel>();
+
+                for (var waited = 0; home.IsBusy && waited < 30000; waited += 50)
+                {
+                    await Task.Delay(50);
+                }
+
+                await home.CmdGoUniformity.ExecuteAsync(true);
+                var orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
+                for (var waited = 0; orders.UniformitySummary == null && waited < 30000; waited += 50)
+                {
+                    await Task.Delay(50);
+                }
+
+                // The seed's year points of the PILOTOS range, with no order of his yet.
+                Assert.Equal(400, orders.UniformitySummary?.AvailablePoints);
+            }
+            finally
+            {
+                // The staff home took the crew home's place: close what the job opened on it, as
+                // the back button does, and go back to the crew area through its app selector.
+                var navigation = Mvx.IoCProvider.Resolve<IMvxNavigationService>();
+                for (var back = 0; back < 5 && RunningProgramFixture.Shown() is IMvxViewModel top && !(top is StaffHomeViewModel || top is NotifyHomeViewModel || top is TabsViewModel); back++)
+                {
+                    await navigation.Close(top);
+                }
+
+                if (RunningProgramFixture.Shown() is StaffHomeViewModel staffHome)
+                {
+                    await staffHome.CmdGoNotify.ExecuteAsync();
+                    for (var waited = 0; waited < 30000 && !(RunningProgramFixture.Shown() is TabsViewModel || RunningProgramFixture.Shown() is NotifyHomeViewModel); waited += 50)
+                    {
+                        await Task.Delay(50);
+                    }
+                }
+            }
         }
     }
 }
