@@ -4,6 +4,7 @@
 // page and view model shown. With "--email X" it then signs in as X on the login screen and prints
 // what is shown after. The back end (stubs/Backend) should be listening on 127.0.0.1:5080.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -34,6 +35,13 @@ namespace Gardaria.Employee.Example
             Directory.CreateDirectory(Path.Combine(home, "Documents"));
             Environment.SetEnvironmentVariable("HOME", home);
             Console.WriteLine("GARDARIA_APP_DATA=" + appData);
+
+            // Android's runtime gives the app a writable culture of the device's locale, for every thread.
+            var culture = new CultureInfo(CultureInfo.CurrentCulture.Name);
+            CultureInfo.DefaultThreadCurrentCulture = culture;
+            CultureInfo.DefaultThreadCurrentUICulture = culture;
+            CultureInfo.CurrentCulture = culture;
+            CultureInfo.CurrentUICulture = culture;
 
             // The app process: its Application, then the launcher activity, as Android starts them.
             var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);

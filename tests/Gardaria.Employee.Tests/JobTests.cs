@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -48,6 +49,13 @@ namespace Gardaria.Employee.Tests
             Directory.CreateDirectory(Path.Combine(home, "Documents"));
             Environment.SetEnvironmentVariable("GARDARIA_APP_DATA", _appData);
             Environment.SetEnvironmentVariable("HOME", home);
+
+            // Android's runtime gives the app a writable culture of the device's locale, for every thread.
+            var culture = new CultureInfo(CultureInfo.CurrentCulture.Name);
+            CultureInfo.DefaultThreadCurrentCulture = culture;
+            CultureInfo.DefaultThreadCurrentUICulture = culture;
+            CultureInfo.CurrentCulture = culture;
+            CultureInfo.CurrentUICulture = culture;
 
             var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
             var instrumentation = new Instrumentation();

@@ -76,7 +76,7 @@ namespace Gardaria.Employee.MVVM.Services
             {
                 lock (_lock)
                     foreach (var action in _connectionChangedActions)
-                        action.BeginInvoke(null, null);
+                        Task.Run(action);
 
                 return false;
             });
@@ -91,7 +91,7 @@ namespace Gardaria.Employee.MVVM.Services
 
             lock (_fakeLock)
                 foreach (var action in _connectionChangedActions)
-                    action.BeginInvoke(null, null);
+                    Task.Run(action);
         }
     }
 }
