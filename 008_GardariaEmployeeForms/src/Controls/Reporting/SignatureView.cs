@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Gardaria.Employee.Entities.DataModel;
+using Newtonsoft.Json;
 using SignaturePad.Forms;
 using Xamarin.Forms;
 
@@ -11,7 +13,8 @@ namespace Gardaria.Employee.Forms.Controls.Reporting
     /// <summary>
     /// A signature pad bound to its data: <see cref="Stroke"/> holds the strokes drawn (two way:
     /// given strokes are drawn back on the pad) and <see cref="Base64Image"/> the signature as a
-    /// base64 PNG, empty while nothing is drawn. <see cref="DrawnEvent"/> is raised after each
+    /// FileImage in JSON whose File is the PNG in base64 (what the report senders upload and the
+    /// documents show), empty while nothing is drawn. <see cref="DrawnEvent"/> is raised after each
     /// stroke once the image is updated; <see cref="OnFocusLostEvent"/> when the pad loses focus.
     /// </summary>
     public class SignatureView : SignaturePadCanvasView
@@ -88,7 +91,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting
         }
 
         /// <summary>
-        /// Renders the strokes as a base64 PNG; empty when nothing is drawn.
+        /// Renders the strokes as a PNG inside a FileImage in JSON; empty when nothing is drawn.
         /// </summary>
         public async Task<string> GetBase64ImageAsync()
         {
@@ -102,7 +105,11 @@ namespace Gardaria.Employee.Forms.Controls.Reporting
                 using (var buffer = new MemoryStream())
                 {
                     await stream.CopyToAsync(buffer);
-                    return Convert.ToBase64String(buffer.ToArray());
+                    return JsonConvert.SerializeObject(new FileImage
+                    {
+                        Path = System.IO.Path.Combine(nameof(SignatureView), Guid.NewGuid().ToString("N") + ".png"),
+                        File = Convert.ToBase64String(buffer.ToArray())
+                    });
                 }
             }
         }
