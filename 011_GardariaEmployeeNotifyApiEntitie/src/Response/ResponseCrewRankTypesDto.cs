@@ -30,12 +30,12 @@ namespace Gardaria.Employee.Notify.Api.Entities.Response
         }
 
         /// <summary>
-        /// The numeric CrewRankTypeId also becomes the text Id.
+        /// The rank code becomes the text Id, the code the crew rosters carry as their rank.
         /// </summary>
         public static RankType ToEntity(this ResponseCrewRankTypesDto context) =>
             new RankType
             {
-                Id = context.CrewRankTypeId.ToString(),
+                Id = context.RankCode,
                 CrewRankTypeId = context.CrewRankTypeId,
                 RankCode = context.RankCode,
                 RankCodeAIMS = context.RankCodeAIMS,
