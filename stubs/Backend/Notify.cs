@@ -70,7 +70,7 @@ namespace Backend
                 var captain = crew.FirstOrDefault(m => S(m, "Rank") == "CP");
                 return Json(new JObject
                 {
-                    ["FlightDate"] = S(flight, "Day"),
+                    ["FlightDate"] = Iso(Std(flight).Date),
                     ["FlightNumber"] = flight["FlightNumber"],
                     ["Departure"] = flight["Departure"],
                     ["LegCode"] = flight["LegCode"],
@@ -85,7 +85,7 @@ namespace Backend
                         ["RankCode"] = m["Rank"],
                         ["Name"] = m["FullName"],
                         ["AircraftType"] = S(Aircraft(store, S(flight, "Registration"))?["Type"], "IataCode"),
-                        ["IsPositional"] = false
+                        ["IsPositional"] = Positional(store, flight, I(m, "CrewId"))
                     }))
                 });
             });
@@ -104,21 +104,22 @@ namespace Backend
                 {
                     ["RotationFlights"] = Array(flights.Select(f => new JObject
                     {
-                        ["FlightDate"] = S(f, "Day"),
+                        ["FlightDate"] = Iso(Std(f).Date),
                         ["FlightNumber"] = S(f, "FlightNumber"),
                         ["Departure"] = f["Departure"],
                         ["Arrival"] = f["Arrival"],
                         ["LegCode"] = f["LegCode"],
                         ["Carrier"] = f["CarrierId"],
                         ["DepartureScheduledTime"] = Iso(Std(f)),
-                        ["DepartureTime"] = (Atd(f) ?? Etd(f)).ToString("HH:mm"),
+                        ["DepartureTime"] = Iso(Atd(f) ?? Etd(f)),
                         ["DepartureTimeType"] = Atd(f) != null ? "A" : "E",
                         ["ArrivalScheduledTime"] = Iso(Sta(f)),
-                        ["ArrivalTime"] = (Ata(f) ?? Eta(f)).ToString("HH:mm"),
+                        ["ArrivalTime"] = Iso(Ata(f) ?? Eta(f)),
                         ["ArrivalTimeType"] = Ata(f) != null ? "A" : "E",
                         ["TripDay"] = (Std(f).Date - first).Days + 1,
                         ["RegistrationId"] = f["Registration"],
-                        ["BlockHours"] = (Sta(f) - Std(f)).ToString(@"hh\:mm"),
+                        // The block time as the clock of a date-time.
+                        ["BlockHours"] = Iso(Std(f).Date + (Sta(f) - Std(f))),
                         ["DHC"] = 0
                     }))
                 }));
@@ -249,13 +250,19 @@ namespace Backend
                 Json(Array(store.SeedList("crewInTraining")
                     .Where(t => Date(t, "Day") == Date(date) && I(t, "TrainerId") == Me(c).CrewId).Select(t => Without(t, "Day")))));
 
-            // Functionalities the crew member's rank may use, in the client library's envelope.
+            // Functionalities the crew member's rank may use, in the client library's envelope,
+            // stamped with the time they are served (the app keeps them until they expire).
             api.MapGet("/v1/permissions/functionalities/crew/{crewId:int}", (int crewId) =>
             {
                 var rank = S(Crew(store, crewId), "Rank");
                 return Json(Success(Array(store.SeedList("functionalities")
                     .Where(f => f["Ranks"] is not JArray ranks || ranks.Any(r => (string)r == rank))
-                    .Select(f => Without(f, "Ranks")))));
+                    .Select(f =>
+                    {
+                        var functionality = Without(f, "Ranks");
+                        functionality["LastUpdateUtc"] = Iso(DateTime.UtcNow);
+                        return functionality;
+                    }))));
             });
 
             #endregion
@@ -270,6 +277,12 @@ namespace Backend
         private static JObject Carrier(Store store, JObject flight) => store.SeedList("carriers").FirstOrDefault(c => I(c, "CarrierId") == I(flight, "CarrierId"));
 
         private static JObject Airport(Store store, string code) => store.SeedList("airports").FirstOrDefault(a => S(a, "IataCode") == code);
+
+        /// <summary>
+        /// The airport's time zone offset from UTC (zero for an airport the seed does not hold).
+        /// </summary>
+        private static TimeSpan Offset(Store store, string code) =>
+            TimeSpan.TryParse(S(Airport(store, code), "TimeZoneOffset"), out var offset) ? offset : TimeSpan.Zero;
 
         private static JObject AircraftType(JObject type) => new()
         {
@@ -357,6 +370,13 @@ namespace Backend
         public static IEnumerable<JObject> FlightCrew(Store store, JObject flight) =>
             store.SeedList("pairings").Where(p => PairingFlights(store, p).Contains(flight))
                 .SelectMany(p => Ids(p["Crew"])).Distinct().Select(id => Crew(store, id)).Where(m => m != null);
+
+        /// <summary>
+        /// Whether the crew member flies the flight as a positional (deadhead) crew member: the
+        /// pairing that takes them on it is a positional one.
+        /// </summary>
+        private static bool Positional(Store store, JObject flight, int crewId) =>
+            store.SeedList("pairings").Any(p => B(p, "Positional") && Ids(p["Crew"]).Contains(crewId) && PairingFlights(store, p).Contains(flight));
 
         private static bool CheckedIn(Store store, int crewId, DateTime day) =>
             store.List("checkins").Any(x => I(x, "CrewId") == crewId && S(x, "Day") == Day(day));
@@ -452,9 +472,8 @@ namespace Backend
         /// </summary>
         private static JObject Old(Store store, JObject f)
         {
-            TimeSpan Offset(string code) => TimeSpan.TryParse(S(Airport(store, code), "TimeZoneOffset"), out var o) ? o : TimeSpan.Zero;
-            var depOffset = Offset(S(f, "Departure"));
-            var arrOffset = Offset(S(f, "Arrival"));
+            var depOffset = Offset(store, S(f, "Departure"));
+            var arrOffset = Offset(store, S(f, "Arrival"));
             var paxs = f["Paxs"];
             return new JObject
             {
@@ -560,7 +579,7 @@ namespace Backend
                 var title = string.Join(" ", flights.Select(f => S(f, "Departure"))) + " " + S(flights[^1], "Arrival");
                 yield return new JObject
                 {
-                    ["isPositional"] = false,
+                    ["isPositional"] = B(pairing, "Positional"),
                     ["FlightDetails"] = Array(flights.Select(f => Camel(Extended(store, f, technical)))),
                     ["BlockTime"] = Span(TimeSpan.FromMinutes(flights.Sum(f => (Sta(f) - Std(f)).TotalMinutes))),
                     ["DutyPeriod"] = Span(release - report),
@@ -576,7 +595,7 @@ namespace Backend
                     ["group"] = "Flight",
                     ["color"] = "#1E88E5",
                     ["Planifications"] = Array(flights.Select((f, i) => Planification(S(f, "Departure") + "-" + S(f, "Arrival"),
-                        i == 0 ? report : Std(f), i == flights.Count - 1 ? release : Sta(f), i)))
+                        i == 0 ? report : Std(f), i == flights.Count - 1 ? release : Sta(f), i, Offset(store, S(f, "Departure")))))
                 };
             }
             foreach (var entry in store.SeedList("roster").Where(r => I(r, "CrewId") == crewId && Date(r, "Day") == day && r["Group"] != null))
@@ -590,12 +609,20 @@ namespace Backend
                     ["isAllDayEvent"] = allDay,
                     ["group"] = entry["Group"],
                     ["color"] = entry["Color"] ?? "#9E9E9E",
-                    ["Planifications"] = new JArray(Planification(S(entry, "Title"),
+                    // A session (e.g. of a simulator) has a title of its own; the planification is at
+                    // the activity's facility, or else at the crew member's base.
+                    ["Planifications"] = new JArray(Planification(S(entry, "Session") ?? S(entry, "Title"),
                         allDay ? day : Date(Day(day) + "T" + S(entry, "Begin")).Value,
-                        allDay ? day.AddDays(1).AddMinutes(-1) : Date(Day(day) + "T" + S(entry, "End")).Value, 0))
+                        allDay ? day.AddDays(1).AddMinutes(-1) : Date(Day(day) + "T" + S(entry, "End")).Value, 0,
+                        Offset(store, S(entry["Facility"], "Location") ?? S(Crew(store, crewId), "Base"))))
                 };
                 if (entry["Facility"] != null)
                     activity["Facility"] = entry["Facility"];
+                if (entry["Component"] != null)
+                {
+                    activity["Component"] = entry["Component"];
+                    activity["Course"] = entry["Course"];
+                }
                 if (S(entry, "Group") is "Simulator" or "GroundTraining")
                     activity["CrewDetails"] = Array(SessionCrew(store, crewId, day, S(entry, "Group") == "Simulator"));
                 yield return activity;
@@ -610,30 +637,32 @@ namespace Backend
                     ["isAllDayEvent"] = true,
                     ["group"] = "Sick",
                     ["color"] = "#E53935",
-                    ["Planifications"] = new JArray(Planification("Medical leave", day, day.AddDays(1).AddMinutes(-1), 0))
+                    ["Planifications"] = new JArray(Planification("Medical leave", day, day.AddDays(1).AddMinutes(-1), 0,
+                        Offset(store, S(Crew(store, crewId), "Base"))))
                 };
             }
         }
 
         /// <summary>
-        /// The crew of a training session: the crew member and, in a simulator session they
-        /// instruct, their trainees of that day.
+        /// The crew of a training session with their roles: the crew member (the instructor of a
+        /// simulator session with trainees that day, else a trainee) and those trainees.
         /// </summary>
         private static IEnumerable<JObject> SessionCrew(Store store, int crewId, DateTime day, bool simulator)
         {
             var trainees = simulator
-                ? store.SeedList("simulatorTrainees").Where(t => I(t, "TrainerId") == crewId && Date(t["Session"], "SessionDate")?.Date == day).Select(t => I(t, "Id"))
-                : Enumerable.Empty<int>();
+                ? store.SeedList("simulatorTrainees").Where(t => I(t, "TrainerId") == crewId && Date(t["Session"], "SessionDate")?.Date == day).Select(t => I(t, "Id")).ToList()
+                : new List<int>();
             return new[] { crewId }.Concat(trainees).Distinct().Select(id => Crew(store, id)).Where(m => m != null).Select(m => new JObject
             {
                 ["crewId"] = m["CrewId"], ["fullName"] = m["FullName"], ["name"] = m["Name"], ["base"] = m["Base"], ["rank"] = m["Rank"],
-                ["email"] = m["Email"], ["phoneNumber"] = m["PhoneNumber"], ["photoUpdateDate"] = m["PhotoUpdateDate"]
+                ["email"] = m["Email"], ["phoneNumber"] = m["PhoneNumber"], ["photoUpdateDate"] = m["PhotoUpdateDate"],
+                ["role"] = I(m, "CrewId") == crewId && trainees.Count > 0 ? "Instructor" : "Trainee"
             });
         }
 
-        private static JObject Planification(string title, DateTime begin, DateTime end, int order) => new()
+        private static JObject Planification(string title, DateTime begin, DateTime end, int order, TimeSpan offset) => new()
         {
-            ["begin"] = Iso(begin), ["end"] = Iso(end), ["title"] = title, ["order"] = order, ["offSet"] = Span(TimeSpan.Zero)
+            ["begin"] = Iso(begin), ["end"] = Iso(end), ["title"] = title, ["order"] = order, ["offSet"] = Span(offset)
         };
 
         /// <summary>

@@ -13,6 +13,11 @@ namespace Backend
         private const int Open = 1, Closed = 2;
         private const int ManageAdditionalCrew = 12;
 
+        /// <summary>
+        /// A hop-on request's status as the app's enum numbers it (Pending, Rejected, Approved).
+        /// </summary>
+        private const int HopOnPending = 0;
+
         public static void Map(RouteGroupBuilder api, Store store)
         {
             var v1 = api.MapGroup("/v1/notify");
@@ -447,7 +452,7 @@ namespace Backend
                     var requests = store.List("hop-on");
                     if (requests.Any(h => I(h, "CrewId") == I(request, "CrewId") && S(h, "UncrewedDutyKey") == S(route, "UncrewedDutyKey")))
                         return Json(Failure(409, "The route is already requested."), 409);
-                    requests.Add(new JObject { ["UncrewedDutyKey"] = route["UncrewedDutyKey"], ["CrewId"] = I(request, "CrewId"), ["Status"] = Pending });
+                    requests.Add(new JObject { ["UncrewedDutyKey"] = route["UncrewedDutyKey"], ["CrewId"] = I(request, "CrewId"), ["Status"] = HopOnPending });
                 }
                 return Results.Ok();
             });

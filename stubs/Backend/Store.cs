@@ -27,6 +27,7 @@ namespace Backend
     public class Store
     {
         private static readonly Regex Relative = new(@"^@(today|year)([+-]\d+)?(.*)$");
+        private static readonly Regex Hourly = new(@"^@now([+-]\d+)h:(date|time)$");
         private readonly Dictionary<string, List<JObject>> _lists = new();
         private readonly Dictionary<string, int> _counters = new();
 
@@ -37,12 +38,14 @@ namespace Backend
 
         /// <summary>
         /// Reads the seed. Strings such as "@today", "@today+2T06:30:00" or "@year-1-12-25" become
-        /// dates relative to the day the server starts.
+        /// dates relative to the day the server starts; "@now+2h:date" and "@now+2h:time" the day
+        /// and the time of that hour from the (UTC) hour it starts.
         /// </summary>
         public static Store Load(string path)
         {
             var store = new Store { Seed = (JObject)Api.Parse(File.ReadAllText(path)) };
-            Resolve(store.Seed, DateTime.Today);
+            var now = DateTime.UtcNow;
+            Resolve(store.Seed, DateTime.Today, new DateTime(now.Year, now.Month, now.Day, now.Hour, 0, 0));
             foreach (JObject user in store.Seed["users"])
             {
                 var email = (string)user["Profile"]["Email"];
@@ -51,15 +54,22 @@ namespace Backend
             return store;
         }
 
-        private static void Resolve(JToken token, DateTime today)
+        private static void Resolve(JToken token, DateTime today, DateTime hour)
         {
             switch (token)
             {
                 case JContainer container:
                     foreach (var child in container.Children().ToList())
-                        Resolve(child, today);
+                        Resolve(child, today, hour);
                     break;
                 case JValue { Type: JTokenType.String } value:
+                    var hourly = Hourly.Match((string)value);
+                    if (hourly.Success)
+                    {
+                        var at = hour.AddHours(int.Parse(hourly.Groups[1].Value));
+                        value.Value = hourly.Groups[2].Value == "date" ? Api.Day(at) : at.ToString("HH:mm:ss");
+                        break;
+                    }
                     var match = Relative.Match((string)value);
                     if (!match.Success)
                         break;
