@@ -324,9 +324,10 @@ namespace Gardaria.Employee.Tests
                 // What the page does on appearing (the headless host raises no appearing).
                 await reports.InitializeReports();
 
-                // Today's roster flights, none reported yet on the back end.
+                // Today's roster flights (with the duty the seed places around the time the back
+                // end started, when that is today), none reported yet on the back end.
                 var flightNumbers = await Until(() => reports.Reports?.Select(report => report.FlightNumber).OrderBy(number => number).ToArray() is { Length: > 0 } numbers ? numbers : null);
-                Assert.Equal(new[] { 1234, 1235, 1240, 1241 }, flightNumbers);
+                Assert.Superset(new System.Collections.Generic.HashSet<int> { 1234, 1235, 1240, 1241 }, new System.Collections.Generic.HashSet<int>(flightNumbers));
             }
             finally
             {

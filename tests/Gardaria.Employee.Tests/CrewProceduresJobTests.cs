@@ -1,0 +1,191 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using Gardaria.Employee.Droid.Services;
+using Gardaria.Employee.MVVM.ViewModels.Base;
+using Gardaria.Employee.Notify.MVVM.Models.Enums;
+using Gardaria.Employee.Notify.MVVM.ViewModels;
+using Gardaria.Employee.Notify.MVVM.ViewModels.CabinAnnualRouteCheck;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities;
+using Gardaria.Employee.Notify.MVVM.ViewModels.HopOn;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
+using MvvmCross;
+using MvvmCross.Navigation;
+using MvvmCross.ViewModels;
+using Newtonsoft.Json.Linq;
+using Xamarin.Forms;
+using Xunit;
+using Application = Xamarin.Forms.Application;
+using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
+
+namespace Gardaria.Employee.Tests
+{
+    /// <summary>
+    /// Crew jobs of the procedures and the calendar, signed in as the seeded captain, against the
+    /// back-end stand-in the running program talks to.
+    /// </summary>
+    [Collection(RunningProgramCollection.Name)]
+    public class CrewProceduresJobTests
+    {
+        private const string CrewEmail = "luis.martin@airline.example";
+        private readonly RunningProgramFixture _program;
+
+        public CrewProceduresJobTests(RunningProgramFixture program)
+        {
+            _program = program;
+        }
+
+        [Fact]
+        public async Task Procedures_TheTabListsTheProceduresOfMyPermissions_AndTheRouteCheckOpensOnMyFlight()
+        {
+            var tabs = await CrewTabsAsync();
+            var procedures = (ProceduresViewModel)tabs.ProceduresViewModel;
+
+            // Listed by type once the permissions are in.
+            var codes = await Until(() => procedures.Procedures?.SelectMany(group => group).Select(p => p.Code).ToArray() is { } listed
+                && listed.Contains("HopOn") ? listed : null);
+            Assert.Equal(new[]
+            {
+                "OM-A", "Flight", "Vibration", "ExcessActivity", "Incidencia", "Moc", "ARCK", "EBT", "Simulator", "CARCK", "CCIC",
+                "AdditionalCrew", "HopOn", "Medic", "AdditionalCrewManagement"
+            }, codes);
+
+            // An entry whose reference data is not stored yet shows an error until the user pulls
+            // the list to refresh it from the back end.
+            for (var pulls = 0; procedures.Procedures.SelectMany(group => group).First(p => p.Code == "CARCK").HasErrors && pulls < 10; pulls++)
+            {
+                await procedures.CmdRefresh.ExecuteAsync();
+                await Task.Delay(500);
+            }
+
+            // The cabin route check opens on today's flight on which the captain is the checker.
+            await OpenProcedureAsync<CabinAnnualRouteCheckViewModel>(procedures, "CARCK", async shown =>
+            {
+                var flights = await Until(() => !shown.IsBusy && shown.HasData ? shown.Flights : null);
+                Assert.Equal(new short[] { 1234 }, flights.Select(flight => flight.FlightNumber));
+            });
+        }
+
+        [Fact]
+        public async Task CallMePlease_FromTheDutyUnderWay_ReachesCrewControlAsAHandover()
+        {
+            var tabs = await CrewTabsAsync();
+            var calendar = (CalendarViewModel)tabs.CalendarViewModel;
+
+            // The duty the seed places around the time the back end started.
+            var duty = await Until(() => calendar.Days?.SelectMany(day => day.Activities ?? Enumerable.Empty<Gardaria.Employee.Notify.MVVM.Models.Calendar.CalendarActivity>())
+                .FirstOrDefault(activity => activity.Flights?.Any(flight => flight.FlightNumber == 1236) == true));
+            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
+
+            calendar.SelectedActivityCommand.Execute(duty);
+            var flightActivity = await Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightActivityViewModel);
+            try
+            {
+                // The button shows once the view permissions are read.
+                await Until(() => flightActivity.ShowCallMePlease ? flightActivity : null);
+                await flightActivity.CallMePleaseCommand.ExecuteAsync();
+
+                // Crew control's tasks of the HANDOVER category (id 1 in the seed) for the captain.
+                var tasks = await BackendAsync("/v1/crew-control/handover/task/filter", "{\"CrewIdList\":[10234],\"CategoriesList\":[1]}");
+                Assert.Equal(new[] { "CALL ME PLEASE - CP LMR (10234) (BCN)" }, tasks.Select(task => (string)task["Title"]));
+            }
+            finally
+            {
+                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(flightActivity);
+            }
+        }
+
+        [Fact]
+        public async Task HopOn_ARouteIRequest_ShowsAsPending()
+        {
+            var tabs = await CrewTabsAsync();
+            var procedures = (ProceduresViewModel)tabs.ProceduresViewModel;
+            await Until(() => procedures.Procedures?.SelectMany(group => group).FirstOrDefault(p => p.Code == "HopOn" && !p.IsBusy));
+
+            await OpenProcedureAsync<HopViewModel>(procedures, "HopOn", async hop =>
+            {
+                var route = await Until(() => hop.IsBusy ? null : hop.HopRoutesList.FirstOrDefault());
+
+                // The user taps the route, then the bottom sheet's confirm button (the headless
+                // host draws no sheet: its button's click is raised through the service showing it).
+                hop.RequestRouteCommand.Execute(route);
+                var sheet = (BottomSheetDialogService)typeof(Gardaria.Employee.MVVM.ViewModels.Base.New.BaseViewModel)
+                    .GetField("BottomSheetDialogService", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hop);
+                sheet.HandleClickEvent(null, EventArgs.Empty);
+
+                var request = await Until(() => hop.HopRequestsList.SelectMany(group => group).FirstOrDefault());
+                Assert.Equal((route.RouteName, HopOnStatus.Pending), (request.RouteName, request.Status));
+            });
+        }
+
+        /// <summary>
+        /// Taps the Procedures tab and its entry of <paramref name="code"/>, checks what opens in
+        /// that tab, then goes back as the back button and the first tab do.
+        /// </summary>
+        private static async Task OpenProcedureAsync<TViewModel>(ProceduresViewModel procedures, string code, Func<TViewModel, Task> check)
+            where TViewModel : class, IMvxViewModel
+        {
+            var tabbedPage = (TabbedPage)Application.Current.MainPage;
+            var firstTab = tabbedPage.CurrentPage;
+            var proceduresTab = tabbedPage.Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == procedures);
+            tabbedPage.CurrentPage = proceduresTab;
+            TViewModel shown = null;
+            try
+            {
+                await procedures.CmdNavigeToProcedure.ExecuteAsync(procedures.Procedures.SelectMany(group => group).First(p => p.Code == code));
+                shown = await Until(() => proceduresTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as TViewModel);
+                await check(shown);
+            }
+            finally
+            {
+                if (shown != null)
+                {
+                    await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(shown);
+                }
+
+                tabbedPage.CurrentPage = firstTab;
+            }
+        }
+
+        /// <summary>
+        /// What the back-end stand-in holds, read as the signed-in captain.
+        /// </summary>
+        private static async Task<JArray> BackendAsync(string path, string body)
+        {
+            var user = Convert.ToBase64String(Encoding.UTF8.GetBytes(CrewEmail)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            using var client = new HttpClient();
+            client.DefaultRequestHeaders.Add("Authorization", $"Bearer standin.{user}.{DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds()}");
+            var response = await client.PostAsync("http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api" + path, new StringContent(body, Encoding.UTF8, "application/json"));
+            return JArray.Parse(await response.Content.ReadAsStringAsync());
+        }
+
+        private async Task<TabsViewModel> CrewTabsAsync()
+        {
+            if (await _program.SignedInAsync<BaseViewModel>(CrewEmail) is NotifyHomeViewModel crewHome)
+            {
+                await crewHome.CmdStartNotify.ExecuteAsync();
+            }
+
+            return await RunningProgramFixture.ShownAsync<TabsViewModel>();
+        }
+
+        private static async Task<T> Until<T>(Func<T> value) where T : class
+        {
+            for (var waited = 0; waited < 30000; waited += 50)
+            {
+                if (value() is T set)
+                {
+                    return set;
+                }
+
+                await Task.Delay(50);
+            }
+
+            throw new Xunit.Sdk.XunitException(typeof(T).Name + " was not set within 30 s.");
+        }
+    }
+}
