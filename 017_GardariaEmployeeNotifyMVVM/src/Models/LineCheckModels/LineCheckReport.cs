@@ -561,11 +561,11 @@ namespace Gardaria.Employee.Notify.MVVM.Models.LineCheckModels
             });
 
             // TotalOutcome has only this range rule and no separate presence rule. The message is
-            // formatted from the same constants as the bounds, with the arguments "0" and "10", so
+            // formatted from the field's name and the same constants as the bounds ("0" and "10"), so
             // changing a constant keeps the rule and its text in step.
             TotalOutcome.Validations.Add(new IsNumberBetweenValues<string>
             {
-                ValidationMessage = string.Format(AppResources.Report_LC__Error_LenghtBetweenValues, TotalOutcomeMinValue.ToString(), TotalOutcomeMaxValue.ToString()),
+                ValidationMessage = string.Format(AppResources.Report_LC__Error_LenghtBetweenValues, AppResources.Report_LC_Remarks_TotalOutcome, TotalOutcomeMinValue.ToString(), TotalOutcomeMaxValue.ToString()),
                 MinValue = TotalOutcomeMinValue,
                 MaxValue = TotalOutcomeMaxValue
         });
