@@ -1,9 +1,12 @@
-// The start of Gardaria Employee on this machine. It does Android's part and no more: it makes the
-// app's MainApplication, starts the launcher activity through the Android host stand-in and lets
-// their lifecycle run the program (Setup, App.Initialize, FormsApp, AppStart); then it prints the
-// page and view model shown. With "--email X" it then signs in as X on the login screen and prints
-// what is shown after. The back end (stubs/Backend) should be listening on 127.0.0.1:5080.
+// The start of Gardaria Employee on this machine. It does Android's part and no more: on the host's
+// main thread it makes the app's MainApplication, then starts the launcher activity through the
+// Android host stand-in and lets their lifecycle run the program (Setup, App.Initialize, FormsApp,
+// AppStart); then it prints the page and view model shown, and the renderers made for the page. With
+// "--email X" it then signs in as X as a user does: it types X into the login screen's e-mail view
+// and clicks its login button, and prints what is shown after. The back end (stubs/Backend) should be
+// listening on 127.0.0.1:5080.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -11,8 +14,10 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Runtime;
 using Gardaria.Employee.Droid;
+using Gardaria.Employee.Droid.Controls.MaterialEditTexts.Base;
 using Gardaria.Employee.MVVM.ViewModels;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 using Application = Xamarin.Forms.Application;
 
 namespace Gardaria.Employee.Example
@@ -43,10 +48,15 @@ namespace Gardaria.Employee.Example
             CultureInfo.CurrentCulture = culture;
             CultureInfo.CurrentUICulture = culture;
 
-            // The app process: its Application, then the launcher activity, as Android starts them.
-            var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+            // The app process: its Application, then the launcher activity, as Android starts them
+            // on the main thread.
             var instrumentation = new Instrumentation();
-            instrumentation.CallApplicationOnCreate(application);
+            MainApplication application = null;
+            instrumentation.RunOnMainSync(() =>
+            {
+                application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+                instrumentation.CallApplicationOnCreate(application);
+            });
             instrumentation.StartActivitySync(application.PackageManager.GetLaunchIntentForPackage(application.PackageName));
 
             var shown = await ShownAsync();
@@ -64,9 +74,31 @@ namespace Gardaria.Employee.Example
                 return 1;
             }
 
+            // The login screen is the login fragment's view, shown by the renderer of the page's
+            // native content.
+            var loginView = shown.Descendants().OfType<VisualElement>().Select(Platform.GetRenderer).FirstOrDefault(renderer => renderer != null)?.View;
+            var emailView = loginView?.FindViewById<MaterialEditText>(Resource.Id.typeUser);
+            var loginButton = loginView?.FindViewById(Resource.Id.loginButton);
+            if (emailView == null || loginButton == null)
+            {
+                Console.WriteLine("The login screen shows no e-mail view and login button.");
+                return 1;
+            }
+
             Console.WriteLine("Signing in " + email);
-            login.Email.Value = email;
-            await login.CmdTryLogin.ExecuteAsync();
+            instrumentation.RunOnMainSync(() =>
+            {
+                emailView.EditText.Text = email;
+                loginButton.PerformClick();
+            });
+
+            // Signed in once another screen is shown and has loaded (the login screen is busy until
+            // then); refused once the e-mail shows an error.
+            for (var waited = 0; waited < 30000 && ((Shown() == shown && !(login.Email.Errors?.Any() ?? false)) || login.IsBusy); waited += 50)
+            {
+                await Task.Delay(50);
+            }
+
             Print("Shown after sign-in:", await ShownAsync());
             foreach (var error in login.Email.Errors ?? Enumerable.Empty<string>())
             {
@@ -84,13 +116,7 @@ namespace Gardaria.Employee.Example
         {
             for (var waited = 0; waited < 30000; waited += 50)
             {
-                var page = Application.Current?.MainPage;
-                page = page?.Navigation.ModalStack.LastOrDefault() ?? page;
-                while (page is NavigationPage navigationPage && navigationPage.CurrentPage != null)
-                {
-                    page = navigationPage.CurrentPage;
-                }
-
+                var page = Shown();
                 if (page?.BindingContext != null)
                 {
                     return page;
@@ -102,12 +128,44 @@ namespace Gardaria.Employee.Example
             return null;
         }
 
+        /// <summary>
+        /// The page on top, through the modal stack and the navigation page.
+        /// </summary>
+        private static Page Shown()
+        {
+            var page = Application.Current?.MainPage;
+            page = page?.Navigation.ModalStack.LastOrDefault() ?? page;
+            while (page is NavigationPage navigationPage && navigationPage.CurrentPage != null)
+            {
+                page = navigationPage.CurrentPage;
+            }
+
+            return page;
+        }
+
         private static void Print(string title, Page page)
         {
             Console.WriteLine(title);
             Console.WriteLine("  main page:  " + Application.Current?.MainPage?.GetType().FullName);
             Console.WriteLine("  page:       " + page?.GetType().FullName);
             Console.WriteLine("  view model: " + page?.BindingContext?.GetType().FullName);
+            Console.WriteLine("  renderers:  " + string.Join(", ", page?.Descendants().OfType<VisualElement>().Select(Platform.GetRenderer)
+                                                                     .Where(renderer => renderer != null).Select(renderer => renderer.GetType().Name) ?? Enumerable.Empty<string>()));
+        }
+
+        /// <summary>
+        /// The element and every element under it, depth first.
+        /// </summary>
+        private static IEnumerable<Element> Descendants(this Element element)
+        {
+            yield return element;
+            foreach (var child in ((IElementController)element).LogicalChildren)
+            {
+                foreach (var descendant in child.Descendants())
+                {
+                    yield return descendant;
+                }
+            }
         }
     }
 }

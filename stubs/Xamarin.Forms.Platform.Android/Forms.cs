@@ -1,7 +1,8 @@
 // Stand-in for the Android host (Xamarin.Forms.Platform.Android): Forms.Init. On a device it ties Xamarin.Forms to the
-// Android platform; on this headless host it gives Xamarin.Forms platform services that run on the
-// caller's thread (timers on System.Threading.Timer, main-thread calls at once), the device info of
-// the host's display, system resources, and registers the [ExportRenderer] and [Dependency] types.
+// Android platform; on this headless host it gives Xamarin.Forms platform services whose main thread
+// is the host's (main-thread calls, timer callbacks and animation ticks are posted to the main
+// looper, as on Android), the device info of the host's display, system resources, and registers
+// the [ExportRenderer] and [Dependency] types.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -83,15 +84,20 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         /// <summary>
-        /// The host has one thread of control: every thread counts as the main one.
+        /// True off the main looper's thread.
         /// </summary>
-        public bool IsInvokeRequired => false;
+        public bool IsInvokeRequired => !Looper.MainLooper.IsCurrentThread;
+
+        private static readonly Handler MainHandler = new Handler(Looper.MainLooper);
 
         public OSAppTheme RequestedTheme => OSAppTheme.Light;
 
         public string RuntimePlatform => Device.Android;
 
-        public void BeginInvokeOnMainThread(Action action) => action();
+        /// <summary>
+        /// Posts the action to the main looper, from the main thread as well, as Android does.
+        /// </summary>
+        public void BeginInvokeOnMainThread(Action action) => MainHandler.Post(action);
 
         public Ticker CreateTicker() => new HeadlessTicker();
 
@@ -175,18 +181,17 @@ namespace Xamarin.Forms.Platform.Android
         }
 
         /// <summary>
-        /// Calls the callback every interval on a pool thread until it returns false.
+        /// Calls the callback on the main thread every interval until it returns false.
         /// </summary>
         public void StartTimer(TimeSpan interval, Func<bool> callback)
         {
-            Timer timer = null;
-            timer = new Timer(_ =>
+            MainHandler.PostDelayed(() =>
             {
-                if (!callback())
+                if (callback())
                 {
-                    timer.Dispose();
+                    StartTimer(interval, callback);
                 }
-            }, null, interval, interval);
+            }, (long)interval.TotalMilliseconds);
         }
 
         public void QuitApplication() => (Forms.Context as Activity)?.Finish();
@@ -204,22 +209,36 @@ namespace Xamarin.Forms.Platform.Android
     }
 
     /// <summary>
-    /// The animation clock: it ticks every 16 ms on a pool thread while enabled.
+    /// The animation clock: it ticks every 16 ms on the main thread while enabled.
     /// </summary>
     internal sealed class HeadlessTicker : Ticker
     {
-        private Timer _timer;
+        private readonly Handler _handler = new Handler(Looper.MainLooper);
+        private Action _tick;
 
         protected override void EnableTimer()
         {
-            _timer?.Dispose();
-            _timer = new Timer(_ => SendSignals(), null, 16, 16);
+            DisableTimer();
+            Action tick = null;
+            tick = () =>
+            {
+                SendSignals();
+                if (_tick == tick)
+                {
+                    _handler.PostDelayed(tick, 16);
+                }
+            };
+            _tick = tick;
+            _handler.PostDelayed(tick, 16);
         }
 
         protected override void DisableTimer()
         {
-            _timer?.Dispose();
-            _timer = null;
+            if (_tick != null)
+            {
+                _handler.RemoveCallbacks(_tick);
+                _tick = null;
+            }
         }
     }
 

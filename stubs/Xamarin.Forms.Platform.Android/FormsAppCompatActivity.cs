@@ -1,6 +1,6 @@
 // Stand-in for the Android host (Xamarin.Forms.Platform.Android): the activity that hosts a Xamarin.Forms application.
-// It keeps the loaded application current and tells it when the app starts, sleeps and resumes,
-// as the activity's lifecycle runs.
+// It keeps the loaded application current, shows its pages through the platform, and tells it
+// when the app starts, sleeps and resumes, as the activity's lifecycle runs.
 using System;
 using Android.OS;
 using Android.Runtime;
@@ -11,6 +11,7 @@ namespace Xamarin.Forms.Platform.Android
     public class FormsAppCompatActivity : AppCompatActivity
     {
         private Application _application;
+        private Platform _platform;
         private bool _started;
         private bool _sleeping;
 
@@ -28,8 +29,8 @@ namespace Xamarin.Forms.Platform.Android
         public static int ToolbarResource { get; set; }
 
         /// <summary>
-        /// Makes the application the current one; it starts when the activity starts (load it in
-        /// OnCreate).
+        /// Makes the application the current one and shows its pages in this activity; it starts
+        /// when the activity starts (load it in OnCreate).
         /// </summary>
         protected void LoadApplication(Application application)
         {
@@ -40,6 +41,7 @@ namespace Xamarin.Forms.Platform.Android
 
             _application = application ?? throw new ArgumentNullException(nameof(application));
             Xamarin.Forms.Application.SetCurrentApplication(application);
+            _platform = new Platform(this, application);
         }
 
         protected override void OnStart()

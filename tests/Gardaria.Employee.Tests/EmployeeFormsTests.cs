@@ -45,7 +45,7 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public void ThePickerPage_ShownByThePresenter_ShowsAndFollowsItsViewModel()
+        public void ThePickerPage_ShownByThePresenter_ShowsAndFollowsItsViewModel() => HeadlessForms.OnMainThread(() =>
         {
             var viewModel = (SelectionViewModel)_ioc.IoCConstruct(typeof(SelectionViewModel));
             var madrid = new SelectionViewModel.ListItem { Caption = "Madrid", Value = "MAD" };
@@ -89,7 +89,7 @@ namespace Gardaria.Employee.Tests
             viewModel.OkButtonVisibility = false;
             Assert.Equal("Choose your base", page.Title);
             Assert.False(page.NavigationBarItems.Single().IsVisible);
-        }
+        });
 
         [Theory]
         [InlineData(1, "#FFCC00")]

@@ -74,6 +74,12 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
+        /// Runs a test of the screens on the host's main thread, where the app shows and changes
+        /// its pages (a change made elsewhere reaches a page through the main thread's queue).
+        /// </summary>
+        public static void OnMainThread(Action test) => new Android.App.Instrumentation().RunOnMainSync(test);
+
+        /// <summary>
         /// Registers a type built by the container, with a silent service for every interface it
         /// takes (and the same, recursively, for the classes it takes).
         /// </summary>

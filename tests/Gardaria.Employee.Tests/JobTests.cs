@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Runtime;
 using Gardaria.Employee.Droid;
+using Gardaria.Employee.Droid.Controls.MaterialEditTexts.Base;
+using Gardaria.Employee.Forms.Controls;
 using Gardaria.Employee.MVVM.ViewModels;
 using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.MVVM.ViewModels.News;
@@ -22,6 +24,7 @@ using MvvmCross;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 using Xunit;
 using Application = Xamarin.Forms.Application;
 using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
@@ -39,6 +42,7 @@ namespace Gardaria.Employee.Tests
     {
         private readonly StartAndSignInTests.BackendFixture _backend = new StartAndSignInTests.BackendFixture();
         private readonly string _appData = Path.Combine(Path.GetTempPath(), "gardaria-jobs-" + Guid.NewGuid().ToString("N"));
+        private readonly Instrumentation _instrumentation = new Instrumentation();
         private string _signedIn;
 
         public RunningProgramFixture()
@@ -57,10 +61,13 @@ namespace Gardaria.Employee.Tests
             CultureInfo.CurrentCulture = culture;
             CultureInfo.CurrentUICulture = culture;
 
-            var application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
-            var instrumentation = new Instrumentation();
-            instrumentation.CallApplicationOnCreate(application);
-            instrumentation.StartActivitySync(application.PackageManager.GetLaunchIntentForPackage(application.PackageName));
+            MainApplication application = null;
+            _instrumentation.RunOnMainSync(() =>
+            {
+                application = new MainApplication(IntPtr.Zero, JniHandleOwnership.DoNotTransfer);
+                _instrumentation.CallApplicationOnCreate(application);
+            });
+            _instrumentation.StartActivitySync(application.PackageManager.GetLaunchIntentForPackage(application.PackageName));
         }
 
         /// <summary>
@@ -71,24 +78,59 @@ namespace Gardaria.Employee.Tests
         /// </summary>
         public async Task<TViewModel> SignedInAsync<TViewModel>(string email) where TViewModel : class
         {
-            if (_signedIn != null && _signedIn != email)
+            if (_signedIn != email)
             {
-                var home = await BackToHomeAsync();
-                await home.CmdCloseSession.ExecuteAsync();
-                _signedIn = null;
-            }
+                var login = await SignedOutAsync();
+                await SignInAsync(email);
 
-            if (_signedIn == null)
-            {
-                var login = await ShownAsync<LoginViewModel>();
-                login.Email.Value = email;
-                await login.CmdTryLogin.ExecuteAsync();
+                // Signed in once the home is shown and has loaded (the login screen is busy until then).
+                await Until(() => Shown() is LoginViewModel ? null : Shown());
+                await Until(() => login.IsBusy ? null : login);
                 _signedIn = email;
             }
 
             await BackToHomeAsync();
             return await ShownAsync<TViewModel>();
         }
+
+        /// <summary>
+        /// Signs out the user signed in, if any, through the logout the home offers, and returns
+        /// the login screen's view model.
+        /// </summary>
+        public async Task<LoginViewModel> SignedOutAsync()
+        {
+            if (_signedIn != null)
+            {
+                var home = await BackToHomeAsync();
+                await home.CmdCloseSession.ExecuteAsync();
+                _signedIn = null;
+            }
+
+            return await ShownAsync<LoginViewModel>();
+        }
+
+        /// <summary>
+        /// Signs in as a user does on the login screen, the login fragment's view: types the
+        /// e-mail into its e-mail view and clicks its login button, on the main thread. Returns
+        /// the e-mail view.
+        /// </summary>
+        public async Task<MaterialEditText> SignInAsync(string email)
+        {
+            var login = (Page)await Until(() => ShownPage()?.BindingContext is LoginViewModel ? ShownPage() : null);
+            var view = (await Until(() => login.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
+            var emailView = view.FindViewById<MaterialEditText>(Resource.Id.typeUser);
+            OnMainThread(() =>
+            {
+                emailView.EditText.Text = email;
+                view.FindViewById(Resource.Id.loginButton).PerformClick();
+            });
+            return emailView;
+        }
+
+        /// <summary>
+        /// Runs the action on the main thread, as a user's taps run, and waits for it.
+        /// </summary>
+        public void OnMainThread(Action action) => _instrumentation.RunOnMainSync(action);
 
         /// <summary>
         /// Closes what a job opened on top of the home of the user signed in (the staff home, the
@@ -129,7 +171,9 @@ namespace Gardaria.Employee.Tests
         /// <summary>
         /// The view model of the page on top, through the modal stack and the navigation page.
         /// </summary>
-        internal static object Shown()
+        internal static object Shown() => ShownPage()?.BindingContext;
+
+        internal static Page ShownPage()
         {
             var page = Application.Current?.MainPage;
             page = page?.Navigation.ModalStack.LastOrDefault() ?? page;
@@ -138,7 +182,25 @@ namespace Gardaria.Employee.Tests
                 page = navigationPage.CurrentPage;
             }
 
-            return page?.BindingContext;
+            return page;
+        }
+
+        /// <summary>
+        /// The value once the program has set it (a screen loads in the background when it opens).
+        /// </summary>
+        public static async Task<T> Until<T>(Func<T> value) where T : class
+        {
+            for (var waited = 0; waited < 30000; waited += 50)
+            {
+                if (value() is T set)
+                {
+                    return set;
+                }
+
+                await Task.Delay(50);
+            }
+
+            throw new Xunit.Sdk.XunitException(typeof(T).Name + " was not set within 30 s.");
         }
 
         public void Dispose()
@@ -310,19 +372,17 @@ namespace Gardaria.Employee.Tests
             var flightEntry = await Until(() => procedures.Procedures?.SelectMany(group => group)
                 .FirstOrDefault(procedure => procedure.Code == "Flight" && !procedure.HasErrors && !procedure.IsBusy));
 
-            // The user taps the Procedures tab, then its Flight entry; the list opens in that tab.
+            // The user taps the Procedures tab, then its Flight entry; the list opens in that tab
+            // and loads as it appears.
             var tabbedPage = (TabbedPage)Application.Current.MainPage;
             var firstTab = tabbedPage.CurrentPage;
             var proceduresTab = tabbedPage.Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == procedures);
-            tabbedPage.CurrentPage = proceduresTab;
+            _program.OnMainThread(() => tabbedPage.CurrentPage = proceduresTab);
             FlightReportListViewModel reports = null;
             try
             {
                 await procedures.CmdNavigeToProcedure.ExecuteAsync(flightEntry);
                 reports = await Until(() => proceduresTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightReportListViewModel);
-
-                // What the page does on appearing (the headless host raises no appearing).
-                await reports.InitializeReports();
 
                 // Today's roster flights, none reported yet on the back end.
                 var flightNumbers = await Until(() => reports.Reports?.Select(report => report.FlightNumber).OrderBy(number => number).ToArray() is { Length: > 0 } numbers ? numbers : null);
@@ -336,7 +396,7 @@ namespace Gardaria.Employee.Tests
                     await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(reports);
                 }
 
-                tabbedPage.CurrentPage = firstTab;
+                _program.OnMainThread(() => tabbedPage.CurrentPage = firstTab);
             }
         }
 
@@ -355,23 +415,7 @@ namespace Gardaria.Employee.Tests
             return await RunningProgramFixture.ShownAsync<TabsViewModel>();
         }
 
-        /// <summary>
-        /// The value once the program has set it (a tab loads in the background when it opens).
-        /// </summary>
-        private static async Task<T> Until<T>(Func<T> value) where T : class
-        {
-            for (var waited = 0; waited < 30000; waited += 50)
-            {
-                if (value() is T set)
-                {
-                    return set;
-                }
-
-                await Task.Delay(50);
-            }
-
-            throw new Xunit.Sdk.XunitException(typeof(T).Name + " was not set within 30 s.");
-        }
+        private static Task<T> Until<T>(Func<T> value) where T : class => RunningProgramFixture.Until(value);
     }
 
     /// <summary>

@@ -27,7 +27,7 @@ namespace Gardaria.Employee.Tests
     public class NotifyFormsTests
     {
         [Fact]
-        public void AppVersionPage_MadeByThePresenter_ShowsItsViewModelsState()
+        public void AppVersionPage_MadeByThePresenter_ShowsItsViewModelsState() => HeadlessForms.OnMainThread(() =>
         {
             Xamarin.Forms.Forms.Init(new Android.App.Activity(), null);
             var viewModel = CreateAppVersionViewModel();
@@ -53,7 +53,7 @@ namespace Gardaria.Employee.Tests
             Assert.Contains(labels, label => label.Text == "Versió 5.3.0");
             Assert.DoesNotContain(labels, label => label.Text == "Versió 5.2.1");
             Assert.True(endPointLabel.IsVisible);
-        }
+        });
 
         [Fact]
         public void SessionTypeOption_IsEnabledOnlyForTheSelectedPilotsSessionTypes()

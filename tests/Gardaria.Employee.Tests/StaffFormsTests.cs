@@ -33,7 +33,7 @@ namespace Gardaria.Employee.Tests
     public class StaffFormsTests
     {
         [Fact]
-        public void HolidaysListPage_MadeByThePresenter_ShowsItsViewModelsState_AndItsRequests()
+        public void HolidaysListPage_MadeByThePresenter_ShowsItsViewModelsState_AndItsRequests() => HeadlessForms.OnMainThread(() =>
         {
             Xamarin.Forms.Forms.Init(new Android.App.Activity(), null);
             var viewModel = CreateHolidaysListViewModel();
@@ -77,7 +77,7 @@ namespace Gardaria.Employee.Tests
             Assert.False(filterMark.IsVisible);
             viewModel.HaveFilters = true;
             Assert.True(filterMark.IsVisible);
-        }
+        });
 
         [Fact]
         public void BookingCards_TellADraftFromASentOrCancelledBooking()

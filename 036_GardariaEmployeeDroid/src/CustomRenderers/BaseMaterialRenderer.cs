@@ -71,8 +71,8 @@ namespace Gardaria.Employee.Droid.CustomRenderers
             // the values just copied in.
             Task.Run(async () =>
             {
-                Platform.CurrentActivity.RunOnUiThread(() => Control.EnableHint(false));
-                Platform.CurrentActivity.RunOnUiThread(() => Control.EnableHint(true));
+                Xamarin.Essentials.Platform.CurrentActivity.RunOnUiThread(() => Control.EnableHint(false));
+                Xamarin.Essentials.Platform.CurrentActivity.RunOnUiThread(() => Control.EnableHint(true));
             });
 
             OnElementChanged(e.NewElement);
@@ -137,8 +137,8 @@ namespace Gardaria.Employee.Droid.CustomRenderers
 
         private async Task RefreshHintAsync()
         {
-            Platform.CurrentActivity.RunOnUiThread(() => Control.EnableHint(false));
-            Platform.CurrentActivity.RunOnUiThread(() => Control.EnableHint(true));
+            Xamarin.Essentials.Platform.CurrentActivity.RunOnUiThread(() => Control.EnableHint(false));
+            Xamarin.Essentials.Platform.CurrentActivity.RunOnUiThread(() => Control.EnableHint(true));
         }
     }
 }

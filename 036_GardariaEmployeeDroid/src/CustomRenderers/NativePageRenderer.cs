@@ -8,8 +8,11 @@ using MvvmCross.Platforms.Android.Views;
 using MvvmCross.Platforms.Android.Views.Fragments;
 using Gardaria.Employee.Forms.Controls;
 using Xamarin.Essentials;
+using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using Gardaria.Employee.Droid.CustomRenderers;
 
+[assembly: ExportRenderer(typeof(NativePage), typeof(NativePageRenderer))]
 namespace Gardaria.Employee.Droid.CustomRenderers
 {
     /// <summary>
@@ -36,7 +39,7 @@ namespace Gardaria.Employee.Droid.CustomRenderers
             _bindingContextStack = Mvx.IoCProvider.Resolve<IMvxBindingContextStack<IMvxAndroidBindingContext>>();
             // The current activity must be an MvxFormsApplicationActivity, because its layout
             // inflater is used when the view is created.
-            _activity = Platform.CurrentActivity as MvxFormsApplicationActivity;
+            _activity = Xamarin.Essentials.Platform.CurrentActivity as MvxFormsApplicationActivity;
         }
 
         #endregion

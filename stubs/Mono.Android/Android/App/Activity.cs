@@ -141,9 +141,19 @@ namespace Android.App
         public View FindViewById(int id) => Window.FindViewById(id);
 
         /// <summary>
-        /// Runs the action; the host's calls all run on the caller's thread, so it runs at once.
+        /// Runs the action at once on the main thread, else posts it there.
         /// </summary>
-        public void RunOnUiThread(Action action) => action();
+        public void RunOnUiThread(Action action)
+        {
+            if (Looper.MainLooper.IsCurrentThread)
+            {
+                action();
+            }
+            else
+            {
+                new Handler(Looper.MainLooper).Post(action);
+            }
+        }
 
         public override void StartActivity(Intent intent) => ActivityHost.Start(intent, this, -1);
 

@@ -198,15 +198,58 @@ namespace Android.App
 
     /// <summary>
     /// Makes activities and calls their lifecycle methods. The host runs every activity through
-    /// it; a host program may call it as well, e.g. StartActivitySync to start an activity and get
-    /// it back.
+    /// it; a host program may call it as well, from a thread of its own, as Android's
+    /// instrumentation does: RunOnMainSync to run code on the main thread (making the
+    /// application and calling its OnCreate there), StartActivitySync to start an activity and
+    /// get it back.
     /// </summary>
     public class Instrumentation : Java.Lang.Object
     {
         /// <summary>
-        /// Starts the activity and returns it once it is resumed.
+        /// Starts the activity on the main thread and returns it once it is resumed.
         /// </summary>
-        public Activity StartActivitySync(Intent intent) => ActivityHost.Start(intent, null, -1);
+        public Activity StartActivitySync(Intent intent)
+        {
+            Activity activity = null;
+            RunOnMainSync(() => activity = ActivityHost.Start(intent, null, -1));
+            return activity;
+        }
+
+        /// <summary>
+        /// Runs the action on the main thread and waits for it; an exception it throws is
+        /// thrown here. Not to be called on the main thread, which would wait for itself.
+        /// </summary>
+        public void RunOnMainSync(Action action)
+        {
+            var looper = OS.Looper.MainLooper;
+            if (looper.IsCurrentThread)
+            {
+                throw new Java.Lang.RuntimeException("This method can not be called from the main application thread");
+            }
+
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo failure = null;
+            using (var done = new System.Threading.ManualResetEventSlim())
+            {
+                looper.Enqueue(() =>
+                {
+                    try
+                    {
+                        action();
+                    }
+                    catch (Exception exception)
+                    {
+                        failure = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(exception);
+                    }
+                    finally
+                    {
+                        done.Set();
+                    }
+                }, 0);
+                done.Wait();
+            }
+
+            failure?.Throw();
+        }
 
         public Activity NewActivity(Type type, Intent intent)
         {
