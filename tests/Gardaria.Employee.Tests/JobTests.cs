@@ -415,7 +415,23 @@ namespace Gardaria.Employee.Tests
             return await RunningProgramFixture.ShownAsync<TabsViewModel>();
         }
 
-        private static Task<T> Until<T>(Func<T> value) where T : class => RunningProgramFixture.Until(value);
+        /// <summary>
+        /// The value once the program has set it (a tab loads in the background when it opens).
+        /// </summary>
+        private static async Task<T> Until<T>(Func<T> value) where T : class
+        {
+            for (var waited = 0; waited < 30000; waited += 50)
+            {
+                if (value() is T set)
+                {
+                    return set;
+                }
+
+                await Task.Delay(50);
+            }
+
+            throw new Xunit.Sdk.XunitException(typeof(T).Name + " was not set within 30 s.");
+        }
     }
 
     /// <summary>
