@@ -126,13 +126,13 @@ namespace Gardaria.Employee.Tests
         /// Taps the Procedures tab and its entry of <paramref name="code"/>, checks what opens in
         /// that tab, then goes back as the back button and the first tab do.
         /// </summary>
-        private static async Task OpenProcedureAsync<TViewModel>(ProceduresViewModel procedures, string code, Func<TViewModel, Task> check)
+        private async Task OpenProcedureAsync<TViewModel>(ProceduresViewModel procedures, string code, Func<TViewModel, Task> check)
             where TViewModel : class, IMvxViewModel
         {
             var tabbedPage = (TabbedPage)Application.Current.MainPage;
             var firstTab = tabbedPage.CurrentPage;
             var proceduresTab = tabbedPage.Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == procedures);
-            tabbedPage.CurrentPage = proceduresTab;
+            _program.OnMainThread(() => tabbedPage.CurrentPage = proceduresTab);
             TViewModel shown = null;
             try
             {
@@ -147,7 +147,7 @@ namespace Gardaria.Employee.Tests
                     await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(shown);
                 }
 
-                tabbedPage.CurrentPage = firstTab;
+                _program.OnMainThread(() => tabbedPage.CurrentPage = firstTab);
             }
         }
 
