@@ -1,11 +1,19 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Forms.Controls.Modals.Dialogs.Alerts.Base;
+using Gardaria.Employee.Notify.Forms.Controls.Dialogs;
 using Gardaria.Employee.Forms.Controls.Reporting;
 using Gardaria.Employee.MVVM.ViewModels.Base;
+using Gardaria.Employee.Notify.Entities.DataModel;
+using Gardaria.Employee.Notify.Forms.Pages.Flights;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
+using MvvmCross;
+using MvvmCross.Navigation;
+using MvvmCross.ViewModels;
 using Newtonsoft.Json;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -31,22 +39,87 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
+        public async Task TripDetail_ATappedFlightsTripDetail_ShowsARowForEachLeg()
+        {
+            await InTabAsync(tabs => tabs.FlightsViewModel, async (FlightsViewModel flights, Page tab) =>
+            {
+                flights.FlightDate = DateTime.Today.AddDays(-1);
+                await flights.SearchFlightsCommand.ExecuteAsync();
+
+                // A tapped flight offers its crew and its trip; the user picks the trip.
+                await flights.ItemTappedCommand.ExecuteAsync(flights.FlightList.First(flight => flight.FlightNumber == 1450));
+                var choice = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<ButtonsModal>().LastOrDefault());
+                _program.OnMainThread(() => ((Button)choice.ItemsSource.ElementAt(1)).Command.Execute(null));
+
+                var trip = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightListTripDetailViewModel);
+                var legs = await RunningProgramFixture.Until(() => trip.FlightDetail);
+                var list = ((FlightListTripDetailPage)tab.Navigation.NavigationStack.Last()).FindByName<ListView>("FlightDetailList");
+                var rows = ((ITemplatedItemsView<Cell>)list).TemplatedItems.Cast<ViewCell>().ToList();
+
+                // A row for each leg of the seed's pairing of flight 1450: out to CDG and back.
+                Assert.Equal(legs.Count, rows.Count);
+                Assert.Equal(new[] { "BCN", "CDG" }, rows.Select(row => ((Grid)row.View).Children.OfType<StackLayout>().First().Children.OfType<Label>().Last().Text));
+            });
+        }
+
+        [Fact]
         public async Task SharedSchedule_ARankFilter_KeepsTheCrewOfThatRank()
         {
-            var tabs = await CrewTabsAsync();
-            var shared = (SharedSchedulerViewModel)tabs.SharedSchedulerViewModel;
-            await Until(() => shared.Schedule?.Any() == true && !shared.IsBusy ? shared.Schedule : null);
+            await InTabAsync(tabs => tabs.SharedSchedulerViewModel, async (SharedSchedulerViewModel shared, Page tab) =>
+            {
+                await RunningProgramFixture.Until(() => shared.Schedule?.Any() == true && !shared.IsBusy ? shared.Schedule : null);
 
-            // The filter sheet lists the ranks; the user ticks FO and applies it.
-            await shared.CmdFilter.ExecuteAsync();
-            var sheet = await Until(() => PopupNavigation.Instance.PopupStack.OfType<DynamicDialog>().LastOrDefault());
-            sheet.Descendants().OfType<StackLayout>()
-                .First(row => row.Children.OfType<Label>().Any(label => label.Text == "FO"))
-                .Children.OfType<CheckBox>().Single().IsChecked = true;
-            sheet.ButtonRightCommand.Execute(null);
+                // The filter sheet lists the ranks; the user ticks FO and applies it.
+                await shared.CmdFilter.ExecuteAsync();
+                var sheet = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<DynamicDialog>().LastOrDefault());
+                _program.OnMainThread(() =>
+                {
+                    sheet.Descendants().OfType<StackLayout>()
+                        .First(row => row.Children.OfType<Label>().Any(label => label.Text == "FO"))
+                        .Children.OfType<CheckBox>().Single().IsChecked = true;
+                    sheet.ButtonRightCommand.Execute(null);
+                });
 
-            var kept = await Until(() => shared.Schedule.All(crew => crew.Rank == "FO") ? shared.Schedule.ToList() : null);
-            Assert.Equal(new[] { "Elena Vidal Costa", "Sara Molina Díaz" }, kept.Select(crew => crew.FullName).OrderBy(name => name));
+                var kept = await RunningProgramFixture.Until(() => shared.Schedule.All(crew => crew.Rank == "FO") ? shared.Schedule.ToList() : null);
+                Assert.Equal(new[] { "Elena Vidal Costa", "Sara Molina Díaz" }, kept.Select(crew => crew.FullName).OrderBy(name => name));
+            });
+        }
+
+        [Fact]
+        public async Task ExcessActivity_ASignedReport_ShowsAsSentInThePendingReportsList()
+        {
+            await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
+            {
+                var report = await OpenFilledExcessActivityAsync(procedures, tab);
+                var sentBefore = (await PendingReportsListAsync(procedures)).Count(entry => !entry.IsPending);
+
+                report.SendReportCommand.Execute(null);
+
+                var list = await PendingReportsListAsync(procedures, entries => entries.Count(entry => !entry.IsPending) > sentBefore);
+                Assert.DoesNotContain(list, entry => entry.IsPending);
+            });
+        }
+
+        [Fact]
+        public async Task OfflineSwitch_AReportSentOffline_IsSentWhenTheConnectionReturns()
+        {
+            await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
+            {
+                var report = await OpenFilledExcessActivityAsync(procedures, tab);
+
+                // The connection icon of the Procedures tab turns the app offline: the report is
+                // kept (an alert says so) and the report closes.
+                procedures.WifiIconCommand.Execute(null);
+                await RunningProgramFixture.Until(() => procedures.IsConnected ? null : (object)true);
+                report.SendReportCommand.Execute(null);
+                await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? (object)true : null);
+                await PendingReportsListAsync(procedures, entries => entries.Any(entry => entry.IsPending));
+
+                // Tapped again, the app is online and sends what it kept.
+                procedures.WifiIconCommand.Execute(null);
+                var list = await PendingReportsListAsync(procedures, entries => procedures.IsConnected && !entries.Any(entry => entry.IsPending));
+                Assert.Contains(list, entry => !entry.IsPending);
+            });
         }
 
         [Fact]
@@ -57,35 +130,112 @@ namespace Gardaria.Employee.Tests
 
             pad.Strokes = new[] { new[] { new Point(2, 2), new Point(40, 30), new Point(80, 12) } };
 
-            var signature = await Until(() => string.IsNullOrEmpty(pad.Base64Image) ? null : JsonConvert.DeserializeObject<FileImage>(pad.Base64Image));
+            var signature = await RunningProgramFixture.Until(() => string.IsNullOrEmpty(pad.Base64Image) ? null : JsonConvert.DeserializeObject<FileImage>(pad.Base64Image));
             Assert.Equal(".png", signature.Extension);
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, Convert.FromBase64String(signature.File).Take(4));
         }
 
+        /// <summary>
+        /// The excess activity report opened from the Procedures tab, filled in and signed on its
+        /// pad as the crew member does.
+        /// </summary>
+        private async Task<ExcessActivityReportViewModel> OpenFilledExcessActivityAsync(ProceduresViewModel procedures, Page tab)
+        {
+            var entry = await RunningProgramFixture.Until(() => procedures.Procedures?.SelectMany(group => group)
+                .FirstOrDefault(procedure => procedure.Code == "ExcessActivity" && !procedure.HasErrors && !procedure.IsBusy));
+            await procedures.CmdNavigeToProcedure.ExecuteAsync(entry);
+            var report = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as ExcessActivityReportViewModel);
+            var page = tab.Navigation.NavigationStack.Last();
+
+            var form = await RunningProgramFixture.Until(() => report.DutyTimeExceedance);
+            form.ReportDate.Value = DateTime.Today;
+            form.FlightNumber.Value = "1234";
+            form.CpName.Value = "Luis Martin";
+            form.FoName.Value = "Pedro Ruiz";
+            form.JcName.Value = "Ana Sanz";
+            form.Aircraft.Value = report.Aircrafts.First().AircraftId;
+            form.DepartureTime.Value = new TimeSpan(6, 0, 0);
+            form.ArrivalTime.Value = new TimeSpan(20, 0, 0);
+            form.OverDutyTime.Value = new TimeSpan(1, 0, 0);
+            form.Comments.Value = "Long day";
+            _program.OnMainThread(() => page.Descendants().OfType<SignatureView>().Single().Strokes = new[] { new[] { new Point(1, 1), new Point(40, 30), new Point(80, 10) } });
+            await RunningProgramFixture.Until(() => form.Signature.Value);
+            return report;
+        }
+
+        /// <summary>
+        /// The entries of the pending-reports list the Procedures tab opens, once they show what
+        /// <paramref name="shown"/> waits for (pulled to refresh until then); the list is closed
+        /// again, as the back button does.
+        /// </summary>
+        private static async Task<List<ReportHistory>> PendingReportsListAsync(ProceduresViewModel procedures, Func<List<ReportHistory>, bool> shown = null)
+        {
+            await procedures.CmdPendingReports.ExecuteAsync();
+            var list = await RunningProgramFixture.Until(() => RunningProgramFixture.Shown() as PendingReportsViewModel);
+            try
+            {
+                return await RunningProgramFixture.Until(() =>
+                {
+                    var entries = list.PendingReportsList?.ToList();
+                    if (entries != null && (shown == null || shown(entries)))
+                    {
+                        return entries;
+                    }
+
+                    if (!list.IsRefreshing)
+                    {
+                        list.CmdRefreshPendingReports.Execute(null);
+                    }
+
+                    return null;
+                });
+            }
+            finally
+            {
+                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(list);
+            }
+        }
+
+        /// <summary>
+        /// Taps the crew area's tab of <paramref name="tabViewModel"/> and does the job there; then
+        /// closes what the job left open (its popups, the pages on the tab's root, as the back
+        /// button does) and goes back to the first tab.
+        /// </summary>
+        private async Task InTabAsync<TViewModel>(Func<TabsViewModel, object> tabViewModel, Func<TViewModel, Page, Task> job)
+        {
+            var root = (TViewModel)tabViewModel(await CrewTabsAsync());
+            var tabbedPage = (TabbedPage)Application.Current.MainPage;
+            var firstTab = tabbedPage.CurrentPage;
+            var tab = tabbedPage.Children.First(child => child.Navigation.NavigationStack.FirstOrDefault()?.BindingContext is TViewModel shown && Equals(shown, root));
+            _program.OnMainThread(() => tabbedPage.CurrentPage = tab);
+            try
+            {
+                await job(root, tab);
+            }
+            finally
+            {
+                while (PopupNavigation.Instance.PopupStack.Any())
+                {
+                    await PopupNavigation.Instance.PopAsync();
+                }
+
+                for (var back = 0; back < 5 && tab.Navigation.NavigationStack.Count > 1 && tab.Navigation.NavigationStack.Last().BindingContext is IMvxViewModel top; back++)
+                {
+                    await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(top);
+                }
+
+                _program.OnMainThread(() => tabbedPage.CurrentPage = firstTab);
+            }
+        }
+
         private async Task<TabsViewModel> CrewTabsAsync()
         {
-            var home = await _program.SignedInAsync<BaseViewModel>(CrewEmail);
-            if (home is NotifyHomeViewModel crewHome)
+            if (await _program.SignedInAsync<BaseViewModel>(CrewEmail) is NotifyHomeViewModel crewHome)
             {
                 await crewHome.CmdStartNotify.ExecuteAsync();
             }
 
             return await RunningProgramFixture.ShownAsync<TabsViewModel>();
-        }
-
-        private static async Task<T> Until<T>(Func<T> value) where T : class
-        {
-            for (var waited = 0; waited < 30000; waited += 50)
-            {
-                if (value() is T set)
-                {
-                    return set;
-                }
-
-                await Task.Delay(50);
-            }
-
-            throw new Xunit.Sdk.XunitException(typeof(T).Name + " was not set within 30 s.");
         }
     }
 }
