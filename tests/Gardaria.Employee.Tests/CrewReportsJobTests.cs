@@ -15,6 +15,7 @@ using MvvmCross;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using Newtonsoft.Json;
+using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xunit;
@@ -119,6 +120,21 @@ namespace Gardaria.Employee.Tests
                 procedures.WifiIconCommand.Execute(null);
                 var list = await PendingReportsListAsync(procedures, entries => procedures.IsConnected && !entries.Any(entry => entry.IsPending));
                 Assert.Contains(list, entry => !entry.IsPending);
+            });
+        }
+
+        [Fact]
+        public async Task SimReport_OpensOnTheQuestionsOfTheBackEnd()
+        {
+            await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
+            {
+                var entry = await RunningProgramFixture.Until(() => procedures.Procedures?.SelectMany(group => group)
+                    .FirstOrDefault(procedure => procedure.Code == AppResources.MOCK_ID_SIM && !procedure.HasErrors && !procedure.IsBusy));
+                await procedures.CmdNavigeToProcedure.ExecuteAsync(entry);
+
+                // The form looks its questions up by id among those the back end serves.
+                var report = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is SimReportViewModel { IsBusy: false } shown ? shown : null);
+                Assert.Equal("Both seats completed", report.BothSeatsCompletedQuestion.Value?.QuestionTitle);
             });
         }
 

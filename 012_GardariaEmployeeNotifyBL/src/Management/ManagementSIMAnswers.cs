@@ -27,8 +27,21 @@ namespace Gardaria.Employee.Notify.BL.Management
             _answerSimConverter = Mvx.IoCProvider.Resolve<IAnswerSimRequestConverter>();
         }
 
+        /// <summary>
+        /// Nothing refreshes the store ahead of the report, so an empty store is filled from the
+        /// API the first time the questions are asked for.
+        /// </summary>
         public async Task<List<SimQuestion>> GetSIMAnswersAsync()
-            => await _simAnswersRepostiory.GetAnswers();
+        {
+            var answers = await _simAnswersRepostiory.GetAnswers();
+            if (answers.Count == 0)
+            {
+                await RefreshAsync();
+                answers = await _simAnswersRepostiory.GetAnswers();
+            }
+
+            return answers;
+        }
 
         public async Task ResetAsync(List<SimQuestion> answers)
         {
