@@ -1,20 +1,25 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
 using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Forms.Controls.Modals.Dialogs.Alerts.Base;
+using Gardaria.Employee.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Gardaria.Employee.Notify.Forms.Controls.Dialogs;
 using Gardaria.Employee.Forms.Controls.Reporting;
 using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.Notify.Entities.DataModel;
 using Gardaria.Employee.Notify.Forms.Pages.Flights;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
+using Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
 using MvvmCross;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -124,13 +129,49 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
+        public async Task FlightReport_TheDepartureFacilitiesAnswered_ReachTheBackEnd()
+        {
+            await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
+            {
+                await OpenProcedureAsync(procedures, "Flight");
+                var reports = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightReportListViewModel);
+                var flight = await RunningProgramFixture.Until(() => reports.Reports?.FirstOrDefault(report => report.FlightNumber == 1236));
+                reports.ReportDetailCommand.Execute(flight);
+                var detail = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightReportDetailViewModel { IsBusy: false, DepartureFacility: not null } shown ? shown : null);
+
+                // The stand and the answers of its questions, as the user picks them.
+                var facility = detail.DepartureFacility.Section;
+                _program.OnMainThread(() =>
+                {
+                    facility.SectorAnswer.Value = facility.SectorQuestion.PossibleAnswers.First();
+                    facility.SectorSelectedCommand.Execute(null);
+                    foreach (var question in facility.CurrentSections.SelectMany(section => section.Questions))
+                    {
+                        var no = question.PossibleAnswers.FirstOrDefault(answer => answer.Code == "N") ?? question.PossibleAnswers.First();
+                        question.PossibleAnswers.ForEach(answer => answer.IsSelected = answer == no);
+                        question.SelectedAnswerCommand.Execute(no);
+                    }
+
+                    detail.OnChangeCommand.Execute(null);
+                    detail.SendReportCommand.Execute(null);
+                });
+
+                // The user confirms the sections listed as changed.
+                var confirmation = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault(dialog => dialog.Descendants().OfType<Label>().Any(label => label.Text == AppResources.FlightReportDetail_Check_Before_Send)));
+                _program.OnMainThread(() => confirmation.ButtonRightCommand.Execute(null));
+
+                var saved = await RunningProgramFixture.Until(() => BackendAsync("/v1/crew-reporting/flight-report/crews/10234/reports").Result
+                    .FirstOrDefault(report => (int)report["Flight"]["FlightId"]["FlightNumber"] == 1236));
+                Assert.Equal(facility.CurrentSections.SelectMany(section => section.Questions).Count() + 1, ((JArray)saved["Report"]["DepartureFacility"]["Answers"]).Count);
+            });
+        }
+
+        [Fact]
         public async Task SimReport_OpensOnTheQuestionsOfTheBackEnd()
         {
             await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
             {
-                var entry = await RunningProgramFixture.Until(() => procedures.Procedures?.SelectMany(group => group)
-                    .FirstOrDefault(procedure => procedure.Code == AppResources.MOCK_ID_SIM && !procedure.HasErrors && !procedure.IsBusy));
-                await procedures.CmdNavigeToProcedure.ExecuteAsync(entry);
+                await OpenProcedureAsync(procedures, AppResources.MOCK_ID_SIM);
 
                 // The form looks its questions up by id among those the back end serves.
                 var report = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is SimReportViewModel { IsBusy: false } shown ? shown : null);
@@ -157,9 +198,7 @@ namespace Gardaria.Employee.Tests
         /// </summary>
         private async Task<ExcessActivityReportViewModel> OpenFilledExcessActivityAsync(ProceduresViewModel procedures, Page tab)
         {
-            var entry = await RunningProgramFixture.Until(() => procedures.Procedures?.SelectMany(group => group)
-                .FirstOrDefault(procedure => procedure.Code == "ExcessActivity" && !procedure.HasErrors && !procedure.IsBusy));
-            await procedures.CmdNavigeToProcedure.ExecuteAsync(entry);
+            await OpenProcedureAsync(procedures, "ExcessActivity");
             var report = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as ExcessActivityReportViewModel);
             var page = tab.Navigation.NavigationStack.Last();
 
@@ -177,6 +216,23 @@ namespace Gardaria.Employee.Tests
             _program.OnMainThread(() => page.Descendants().OfType<SignatureView>().Single().Strokes = new[] { new[] { new Point(1, 1), new Point(40, 30), new Point(80, 10) } });
             await RunningProgramFixture.Until(() => form.Signature.Value);
             return report;
+        }
+
+        /// <summary>
+        /// Taps the Procedures tab's entry of <paramref name="code"/>; an entry shown with an error
+        /// (its reference data not stored yet) is first pulled to refresh, as the user does.
+        /// </summary>
+        private static async Task OpenProcedureAsync(ProceduresViewModel procedures, string code)
+        {
+            var entry = await RunningProgramFixture.Until(() => procedures.Procedures?.SelectMany(group => group).FirstOrDefault(procedure => procedure.Code == code));
+            for (var pulls = 0; (entry.HasErrors || entry.IsBusy) && pulls < 20; pulls++)
+            {
+                await procedures.CmdRefresh.ExecuteAsync();
+                await Task.Delay(500);
+                entry = procedures.Procedures.SelectMany(group => group).First(procedure => procedure.Code == code);
+            }
+
+            await procedures.CmdNavigeToProcedure.ExecuteAsync(entry);
         }
 
         /// <summary>
@@ -242,6 +298,17 @@ namespace Gardaria.Employee.Tests
 
                 _program.OnMainThread(() => tabbedPage.CurrentPage = firstTab);
             }
+        }
+
+        /// <summary>
+        /// What the back-end stand-in answers the signed-in captain on <paramref name="path"/>.
+        /// </summary>
+        private static async Task<JArray> BackendAsync(string path)
+        {
+            var user = Convert.ToBase64String(Encoding.UTF8.GetBytes(CrewEmail)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            using var client = new HttpClient();
+            client.DefaultRequestHeaders.Add("Authorization", $"Bearer standin.{user}.{DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds()}");
+            return (JArray)JObject.Parse(await client.GetStringAsync("http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api" + path))["Result"];
         }
 
         private async Task<TabsViewModel> CrewTabsAsync()
