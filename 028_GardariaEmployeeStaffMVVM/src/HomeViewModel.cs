@@ -191,12 +191,15 @@ namespace Gardaria.Employee.Staff.MVVM
         }
 
         /// <summary>
-        /// The base initialization must run first, because this override adds nothing of its own.
+        /// The base initialization must run first; the user, its tiles and the walkthrough then
+        /// load in LoadUserInfoTask.
         /// </summary>
         public override async Task InitializeAsync()
         {
             // IMPORTANT: Call the base method first.
             await base.InitializeAsync();
+
+            LoadUserInfoTask = MvxNotifyTask.Create(LoadUser);
         }
 
         /// <summary>

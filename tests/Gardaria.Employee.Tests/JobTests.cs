@@ -26,6 +26,7 @@ using Xunit;
 using Application = Xamarin.Forms.Application;
 using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
 using StaffHomeViewModel = Gardaria.Employee.Staff.MVVM.HomeViewModel;
+using StaffResources = Gardaria.Employee.Staff.Resources.AppResources;
 
 namespace Gardaria.Employee.Tests
 {
@@ -185,7 +186,7 @@ namespace Gardaria.Employee.Tests
         {
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
 
-            await home.CmdGoExpenses.ExecuteAsync(true);
+            await TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
             await expenses.LoadMyExpensesTask.Task;
 
@@ -234,13 +235,7 @@ namespace Gardaria.Employee.Tests
         {
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
 
-            // The tile waits while the home is still loading, as it is just after signing in.
-            for (var waited = 0; home.IsBusy && waited < 30000; waited += 50)
-            {
-                await Task.Delay(50);
-            }
-
-            await home.CmdGoTravels.ExecuteAsync(true);
+            await TapTileAsync(home, StaffResources.Employee_Portal_Flights);
             var travels = await RunningProgramFixture.ShownAsync<MainTravelsViewModel>();
             await travels.LoadMainData.Task;
 
@@ -254,6 +249,27 @@ namespace Gardaria.Employee.Tests
 
             // The back end starts with no booking of hers: the list loads, empty.
             Assert.True(bookings.IsBookingListEmpty);
+        }
+
+        /// <summary>
+        /// Taps the home's tile named <paramref name="name"/> as its page does (the tile's command
+        /// with its IsEnabled), once the home has loaded its user and can run it.
+        /// </summary>
+        internal static async Task TapTileAsync(StaffHomeViewModel home, string name)
+        {
+            for (var waited = 0; waited < 30000; waited += 50)
+            {
+                var tile = home.Modules.FirstOrDefault(module => module.Name == name);
+                if (tile != null && tile.Command.CanExecute(tile.IsEnabled))
+                {
+                    await tile.Command.ExecuteAsync(tile.IsEnabled);
+                    return;
+                }
+
+                await Task.Delay(50);
+            }
+
+            throw new Xunit.Sdk.XunitException($"The home shows no tile {name} that can be tapped.");
         }
     }
 
