@@ -16,8 +16,9 @@ namespace MvvmCross.Core
     /// <summary>
     /// Brings the framework up: a fresh container, the first-chance services (the log and
     /// whatever a platform adds), the navigation service, the application (created and
-    /// initialized), the views container and the presenter. <see cref="StartAsync"/> then runs the
-    /// registered app start. A platform setup derives from this and supplies the presenter.
+    /// initialized), the URL routes of the view model assemblies, the views container and the
+    /// presenter. <see cref="StartAsync"/> then runs the registered app start. A platform setup
+    /// derives from this and supplies the presenter.
     /// </summary>
     public abstract class MvxSetup
     {
@@ -27,11 +28,13 @@ namespace MvvmCross.Core
         {
             var ioc = MvxIoCProvider.Initialize();
             InitializeFirstChance();
-            ioc.RegisterSingleton<IMvxNavigationService>(new MvxNavigationService());
+            var navigation = new MvxNavigationService();
+            ioc.RegisterSingleton<IMvxNavigationService>(navigation);
 
             var application = CreateApp();
             ioc.RegisterSingleton(application);
             application.Initialize();
+            navigation.LoadRoutes(GetViewModelAssemblies().Distinct());
 
             ioc.RegisterSingleton(InitializeViewsContainer());
             ioc.RegisterSingleton(CreateViewPresenter());

@@ -6,8 +6,8 @@ using MvvmCross.ViewModels;
 namespace MvvmCross.Navigation
 {
     /// <summary>
-    /// Maps a URL (and its query values) to the view model to open. The navigation service uses
-    /// the facade registered in the container.
+    /// Maps a URL (and the groups of its route's match, by name) to the view model to open. The
+    /// navigation service builds the facade that a route (MvxNavigationAttribute) names.
     /// </summary>
     public interface IMvxNavigationFacade
     {

@@ -35,7 +35,7 @@ namespace MvvmCross.Navigation
         /// <summary>Shows an existing view model instance, running its Prepare and Initialize again.</summary>
         Task<bool> Navigate(IMvxViewModel viewModel, IMvxBundle presentationBundle = null);
 
-        /// <summary>Opens what the registered <see cref="IMvxNavigationFacade"/> maps the URL to; false when nothing is opened.</summary>
+        /// <summary>Opens what the route the URL matches (an [assembly: MvxNavigation]) maps it to; false when nothing is opened.</summary>
         Task<bool> Navigate(string path, IMvxBundle presentationBundle = null);
 
         /// <summary>Closes the view of <paramref name="viewModel"/>; false when the presenter could not.</summary>

@@ -1,6 +1,10 @@
 // Stand-in for MvvmCross: the navigation service.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using MvvmCross.Base;
@@ -14,11 +18,14 @@ namespace MvvmCross.Navigation
     /// Builds or takes the view model, runs its lifecycle (Prepare(), Prepare(parameter), then
     /// Initialize started), asks the registered <see cref="IMvxViewPresenter"/> to show its view on
     /// the main thread, and completes once Initialize has finished. A navigation for a result
-    /// completes when the view model is closed with one.
+    /// completes when the view model is closed with one. A URL opens what the loaded routes
+    /// (<see cref="MvxNavigationAttribute"/>) map it to.
     /// </summary>
     public class MvxNavigationService : MvxMainThreadDispatchingObject, IMvxNavigationService
     {
         public event EventHandler<IMvxNavigateEventArgs> AfterClose;
+
+        private readonly Dictionary<Regex, Type> _routes = new Dictionary<Regex, Type>();
 
         private static IMvxViewPresenter Presenter => Mvx.IoCProvider.Resolve<IMvxViewPresenter>();
 
@@ -56,25 +63,57 @@ namespace MvvmCross.Navigation
             return Show(viewModel, null, presentationBundle);
         }
 
+        /// <summary>
+        /// As MvvmCross: the one route matching <paramref name="path"/> (of several, the one written
+        /// as the path itself) gives the view model, or the facade that picks it; the groups of the
+        /// match, by name, go to its Init methods. False when no route or facade opens anything.
+        /// </summary>
         public async Task<bool> Navigate(string path, IMvxBundle presentationBundle = null)
         {
-            if (!Mvx.IoCProvider.TryResolve(out IMvxNavigationFacade facade))
+            var matches = _routes.Where(route => route.Key.IsMatch(path)).ToList();
+            var found = matches.Count == 1 ? matches[0] : matches.FirstOrDefault(route => route.Key.ToString() == path);
+            if (found.Key == null)
             {
                 return false;
             }
 
-            var request = await facade.BuildViewModelRequest(path, QueryValues(path));
-            if (request?.ViewModelType == null)
+            var match = found.Key.Match(path);
+            IDictionary<string, string> values = found.Key.GetGroupNumbers().Where(number => number > 0)
+                                                           .ToDictionary(number => found.Key.GroupNameFromNumber(number), number => match.Groups[number].Value);
+            var viewModelType = found.Value;
+            if (typeof(IMvxNavigationFacade).IsAssignableFrom(viewModelType))
             {
-                return false;
+                var facade = (IMvxNavigationFacade)Mvx.IoCProvider.IoCConstruct(viewModelType);
+                var request = await facade.BuildViewModelRequest(path, values);
+                if (request?.ViewModelType == null)
+                {
+                    return false;
+                }
+
+                viewModelType = request.ViewModelType;
+                values = request.ParameterValues ?? new Dictionary<string, string>();
+                if (presentationBundle == null && request.PresentationValues != null)
+                {
+                    presentationBundle = new MvxBundle(request.PresentationValues);
+                }
             }
 
-            if (presentationBundle == null && request.PresentationValues != null)
+            var viewModel = (IMvxViewModel)Load(viewModelType);
+            CallInit(viewModel, values);
+            return await Show(viewModel, null, presentationBundle);
+        }
+
+        /// <summary>
+        /// Reads the routes of the <see cref="MvxNavigationAttribute"/>s that
+        /// <paramref name="assemblies"/> carry, in place of those read before.
+        /// </summary>
+        public void LoadRoutes(IEnumerable<Assembly> assemblies)
+        {
+            _routes.Clear();
+            foreach (var route in assemblies.SelectMany(assembly => assembly.GetCustomAttributes<MvxNavigationAttribute>()))
             {
-                presentationBundle = new MvxBundle(request.PresentationValues);
+                _routes[new Regex(route.UriRegex, RegexOptions.CultureInvariant | RegexOptions.IgnoreCase | RegexOptions.Singleline)] = route.ViewModelOrFacade;
             }
-            await Show((IMvxViewModel)Load(request.ViewModelType), null, presentationBundle);
-            return true;
         }
 
         #endregion
@@ -165,21 +204,23 @@ namespace MvvmCross.Navigation
             }
         }
 
-        private static IDictionary<string, string> QueryValues(string path)
+        /// <summary>
+        /// Calls each public Init method of the view model, as MvvmCross does for a URL's values:
+        /// every parameter gets the value of its name, converted to its type, or its default when
+        /// there is none.
+        /// </summary>
+        private static void CallInit(IMvxViewModel viewModel, IDictionary<string, string> values)
         {
-            var values = new Dictionary<string, string>();
-            var queryStart = path.IndexOf('?');
-            if (queryStart < 0)
+            foreach (var init in viewModel.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(method => method.Name == "Init"))
             {
-                return values;
+                var arguments = init.GetParameters()
+                                    .Select(parameter => values.TryGetValue(parameter.Name, out var value)
+                                        ? Convert.ChangeType(value, parameter.ParameterType, CultureInfo.InvariantCulture)
+                                        : parameter.HasDefaultValue ? parameter.DefaultValue
+                                        : parameter.ParameterType.IsValueType ? Activator.CreateInstance(parameter.ParameterType) : null)
+                                    .ToArray();
+                init.Invoke(viewModel, arguments);
             }
-
-            foreach (var pair in path.Substring(queryStart + 1).Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                var parts = pair.Split(new[] { '=' }, 2);
-                values[Uri.UnescapeDataString(parts[0])] = parts.Length > 1 ? Uri.UnescapeDataString(parts[1]) : string.Empty;
-            }
-            return values;
         }
 
         #endregion
