@@ -305,6 +305,7 @@ namespace Gardaria.Employee.Droid
                 Body = body?.ToString(),
                 Owner = owner?.ToString(),
                 NotificationType = (NotificationType)notificationType,
+                Status = NotificationStatusEnum.Read,
                 DeepLink = deeplink?.ToString(),
                 DeepLinkQueryStringData = deeplinkData?.ToString()
             };
