@@ -141,9 +141,9 @@ namespace Gardaria.Employee.Tests
         }
 
         [Theory]
-        [InlineData("ana.garcia@", "600123123", true, false)]
-        [InlineData("ana.garcia@airline.com", "600 12a 123", false, true)]
-        [InlineData("ana garcia@airline", "600-123-123", true, true)]
+        [InlineData("ana.garcia@", "+34 600 123 123", true, false)]
+        [InlineData("ana.garcia@airline.com", "+34 600 12a 123", false, true)]
+        [InlineData("ana garcia@airline", "600123123", true, true)]
         public async Task InvalidContactDetails_AreRefused_AndTheRequestGoesNoFurther(string email, string phone, bool emailRefused, bool phoneRefused)
         {
             var (viewModel, request) = PassengersStep();
@@ -282,7 +282,7 @@ namespace Gardaria.Employee.Tests
                 UserData = new ResponseUserDto
                 {
                     Email = "ana.garcia@airline.com",
-                    MobilePhone = "600123123",
+                    MobilePhone = "+34600123123",
                     AvailableStandByGuest = guestStandbys,
                     AirportsOrigin = new ResponseAirportsDto[0],
                     Personas = new Persona[0],

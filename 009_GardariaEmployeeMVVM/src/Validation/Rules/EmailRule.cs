@@ -5,8 +5,8 @@ using System.Text.RegularExpressions;
 namespace Gardaria.Employee.MVVM.Validation.Rules
 {
 	/// <summary>
-	/// Accepts a local part and a domain made of word characters, dots and hyphens, ending in 2-3
-	/// character suffixes.
+	/// Accepts a local part and a domain made of word characters, dots and hyphens, ending in
+	/// suffixes of two or more characters.
 	/// </summary>
 	public class EmailRule<T> : IValidationRule<T>
 	{
@@ -21,7 +21,7 @@ namespace Gardaria.Employee.MVVM.Validation.Rules
 
 			// A non-string T gives null here.
 			string email = (object) value as string;
-            Regex regex = new Regex(@"^([\w\.\-]+)@([\w\.\-]+)((\.(\w){2,3})+)$");
+            Regex regex = new Regex(@"^([\w\.\-]+)@([\w\.\-]+)((\.(\w){2,})+)$");
 
             return (regex.Match(email).Success);
 		}

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
@@ -8,6 +9,7 @@ using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Gardaria.Employee.MVVM.Validation.Rules;
 using Gardaria.Employee.Services.IServices;
+using Gardaria.Employee.Services.Validation;
 using Gardaria.Employee.Staff.BL.IManagement;
 using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.MVVM.IViewModels.Travels.RequestStandby;
@@ -36,7 +38,17 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
 
         private readonly IsNotNullOrEmptyRule<string> _requiredRule = new IsNotNullOrEmptyRule<string> { ValidationMessage = CommonResources.Form_Required_Field_Message };
         private readonly EmailRule<string> _emailRule = new EmailRule<string> { ValidationMessage = CommonResources.Form_General_Invalid_Error };
-        private readonly IsNumbersOnlyRule<string> _phoneRule = new IsNumbersOnlyRule<string> { ValidationMessage = CommonResources.Form_General_Invalid_Error };
+
+        /// <summary>
+        /// The international codes the uniform order form offers, each with the rule the number
+        /// after it must pass there.
+        /// </summary>
+        private readonly Dictionary<string, IValidationRule<string>> _phoneRules = new Dictionary<string, IValidationRule<string>>
+        {
+            ["+34"] = new ES_PhoneNumberRule<string> { ValidationMessage = CommonResources.Form_General_Invalid_Error },
+            ["+33"] = new FR_PhoneNumberRule<string> { ValidationMessage = CommonResources.Form_General_Invalid_Error },
+            ["+39"] = new IT_PhoneNumberRule<string> { ValidationMessage = CommonResources.Form_General_Invalid_Error }
+        };
 
         private StandbyRequestBuilderModel _inputParameter;
 
@@ -308,7 +320,12 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
         private bool ValidateContactData()
         {
             EmailError = CheckField(ContactData?.Email, _emailRule);
-            PhoneError = CheckField(ContactData?.Phone?.Replace(" ", string.Empty), _phoneRule);
+            // As the uniform order form checks a phone: its international code picks the country's
+            // rule, which checks the number after it; a phone with no known code is refused.
+            var phone = ContactData?.Phone?.Replace(" ", string.Empty);
+            var code = _phoneRules.Keys.FirstOrDefault(key => phone?.StartsWith(key, StringComparison.Ordinal) == true);
+            PhoneError = code != null ? CheckField(phone.Substring(code.Length), _phoneRules[code])
+                : _requiredRule.Check(phone) ? CommonResources.Form_General_Invalid_Error : _requiredRule.ValidationMessage;
             return !IsErrorDialogVisible;
         }
 
