@@ -408,7 +408,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
             {
                 // Pricing uses the entry for the chosen subtype, or the general entry when no
                 // subtype is set. This matches SetFieldsValidations.
-                CollectiveExpenseTypeModel cls = _actualLine.ExpenseSubType != null
+                CollectiveExpenseTypeModel cls = _actualLine.ExpenseSubType?.Id != null
                     ? InputParameter.CollectiveExpenseTypes.Where(c => c.ExpenseSubType.Id == _actualLine.ExpenseSubType.Id).FirstOrDefault()
                     : InputParameter.GeneralCollectiveExpenseType;
                 // For a per-kilometre type, the saved cost is unit price times kilometres. For
@@ -513,7 +513,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
         /// </summary>
         void SetFieldsValidations()
         {
-            var collectiveExpenseTypeModel = _actualLine.ExpenseSubType != null
+            var collectiveExpenseTypeModel = _actualLine.ExpenseSubType?.Id != null
                 ? InputParameter.CollectiveExpenseTypes.Where(c => c.ExpenseSubType.Id == _actualLine.ExpenseSubType.Id).FirstOrDefault()
                 : InputParameter.GeneralCollectiveExpenseType;
 
