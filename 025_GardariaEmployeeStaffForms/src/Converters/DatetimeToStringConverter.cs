@@ -23,9 +23,16 @@ namespace Gardaria.Employee.Staff.Forms.Converters
             return date.ToString(string.IsNullOrEmpty(format) ? DefaultFormat : format, culture ?? CultureInfo.CurrentCulture);
         }
 
+        /// <summary>
+        /// Reads a shown date back in the same format and culture; text that is no date leaves the
+        /// source as it is.
+        /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            throw new InvalidOperationException();
+            var format = parameter as string;
+            return DateTime.TryParseExact(value as string, string.IsNullOrEmpty(format) ? DefaultFormat : format, culture ?? CultureInfo.CurrentCulture, DateTimeStyles.None, out var date)
+                ? date
+                : Binding.DoNothing;
         }
     }
 }
