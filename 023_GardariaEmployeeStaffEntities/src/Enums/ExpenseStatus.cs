@@ -38,29 +38,7 @@ namespace Gardaria.Employee.Staff.Entities.Enums
 		[ApiValue("14")]
 		Cancelled = 14,
 		/// <summary>
-		/// Other names used by the screens: an approved note is Confirmed, a rejected one Denied;
-		/// a pending note cancelled by its owner (REJECTED, PendingElimination) is Cancelled.
-		/// </summary>
-		DRAFT = Draft,
-		PENDING = Pending,
-		Sent = Pending,
-		PendingApprove = Pending,
-		ApprovalPending = Pending,
-		APROBACION = Pending,
-		Approved = Confirmed,
-		Accepted = Confirmed,
-		Ok = Confirmed,
-		Rejected = Denied,
-		Reject = Denied,
-		RECHAZADO = Denied,
-		Ko = Denied,
-		OkToBePayed = PendingPayment,
-		ErrorInPayment = PaymentError,
-		Cancelada = Cancelled,
-		REJECTED = Cancelled,
-		PendingElimination = Cancelled,
-		/// <summary>
-		/// Statuses told apart from the ones above where the screens show them side by side.
+		/// Statuses beyond the ones above that the screens name.
 		/// </summary>
 		[ApiValue("15")]
 		PendingApproval_FinaceManager = 15,

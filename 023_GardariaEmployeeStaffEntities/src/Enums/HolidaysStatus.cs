@@ -35,21 +35,6 @@ namespace Gardaria.Employee.Staff.Entities.Enums
         [ApiValue("7")]
         AutoApproved = 7,
         [ApiValue("8")]
-        Closed = 8,
-        /// <summary>
-        /// Other names used by the screens: Sent is a pending request, Rejected a denied one, and
-        /// the cancellation names follow the cancellation statuses above.
-        /// </summary>
-        Sent = Pending,
-        AprovedByApprover = Approved,
-        Rejected = Denied,
-        CancellationPending = PendingCancellation,
-        WaitingCancel = PendingCancellation,
-        OnHoldForCancellation = PendingCancellation,
-        CancellationApproved = Cancelled,
-        ApprovedCancel = Cancelled,
-        Canceled = Cancelled,
-        CancellationDenied = CancellationRejected,
-        DeniedCancel = CancellationRejected
+        Closed = 8
     }
 }

@@ -33,7 +33,7 @@ namespace Gardaria.Employee.Staff.Forms.Converters
                     color = Color.FromHex("#23aba1");
                     text = AppResources.Expenses_State_Draft;
                     break;
-                case ExpenseStatus.Ok:
+                case ExpenseStatus.Confirmed:
                     color = Color.FromHex("#999900");
                     text = AppResources.Expenses_State_Ok;
                     break;
@@ -43,7 +43,7 @@ namespace Gardaria.Employee.Staff.Forms.Converters
                     color = Color.FromHex("#999900");
                     text = AppResources.Expenses_FilterPopup_PaidState;
                     break;
-                case ExpenseStatus.Ko:
+                case ExpenseStatus.Denied:
                     color = Color.FromHex("#d2460c");
                     text = AppResources.Expenses_State_Ko;
                     break;
@@ -51,11 +51,11 @@ namespace Gardaria.Employee.Staff.Forms.Converters
                     color = Color.FromHex("#d2460c");
                     text = AppResources.Expenses_FilterPopup_ShippingErrorState;
                     break;
-                case ExpenseStatus.ErrorInPayment:
+                case ExpenseStatus.PaymentError:
                     color = Color.FromHex("#d2460c");
                     text = AppResources.Expenses_FilterPopup_PaymentErrorState;
                     break;
-                case ExpenseStatus.OkToBePayed:
+                case ExpenseStatus.PendingPayment:
                     color = Color.FromHex("#999999");
                     text = AppResources.Expenses_FilterPopup_PendingPaymentState;
                     break;

@@ -36,7 +36,7 @@ namespace Gardaria.Employee.Staff.Forms.Converters
                     color = Color.FromHex("#999999");
                     text = AppResources.Holidays_Sent;
                     break;
-                case HolidaysStatus.OnHoldForCancellation:
+                case HolidaysStatus.PendingCancellation:
                     color = Color.FromHex("#999999");
                     text = AppResources.Holidays_Pending_Cancellation;
                     break;

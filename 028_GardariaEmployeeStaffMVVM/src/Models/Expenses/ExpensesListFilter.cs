@@ -90,8 +90,8 @@ namespace Gardaria.Employee.Staff.MVVM.Models.Expenses
         private bool CheckExpenseByStatus(ExpensesListItem item)
         {
             if (Status.Contains(ExpenseStatus.Pending) && item.State.GetValueOrDefault() == ExpenseStatus.Pending) return true;
-            if (Status.Contains(ExpenseStatus.Accepted) && item.State.GetValueOrDefault() == ExpenseStatus.Accepted) return true;
-            if (Status.Contains(ExpenseStatus.Reject) && item.State.GetValueOrDefault() == ExpenseStatus.Reject) return true;
+            if (Status.Contains(ExpenseStatus.Confirmed) && item.State.GetValueOrDefault() == ExpenseStatus.Confirmed) return true;
+            if (Status.Contains(ExpenseStatus.Denied) && item.State.GetValueOrDefault() == ExpenseStatus.Denied) return true;
             if (Status.Contains(ExpenseStatus.Draft) && item.State.GetValueOrDefault() == ExpenseStatus.Draft) return true;
 
             return false;

@@ -147,7 +147,7 @@ namespace Gardaria.Employee.Staff.MVVM.Models.Expenses
                 {
                     return "cancel-white.svg";
                 }
-                else if (State != null && State == ExpenseStatus.Draft || State == ExpenseStatus.Cancelada)
+                else if (State != null && State == ExpenseStatus.Draft || State == ExpenseStatus.Cancelled)
                 {
                     return "trash-booking-white.svg";
                 }
@@ -166,7 +166,7 @@ namespace Gardaria.Employee.Staff.MVVM.Models.Expenses
                 {
                     return "#D2460C";
                 }
-                else if (State != null && State == ExpenseStatus.Draft || State == ExpenseStatus.Cancelada)
+                else if (State != null && State == ExpenseStatus.Draft || State == ExpenseStatus.Cancelled)
                 {
                     return "#FF0000";
                 }
@@ -185,7 +185,7 @@ namespace Gardaria.Employee.Staff.MVVM.Models.Expenses
                 {
                     return AppResources.Expenses_Swipe_Cancel_Label;
                 }
-                else if (State != null && State == ExpenseStatus.Draft || State == ExpenseStatus.Cancelada)
+                else if (State != null && State == ExpenseStatus.Draft || State == ExpenseStatus.Cancelled)
                 {
                     return AppResources.Expenses_Swipe_Delete_Label;
                 }
@@ -278,14 +278,14 @@ namespace Gardaria.Employee.Staff.MVVM.Models.Expenses
                     case ExpenseStatus.EnSeguimientoDelApprovador:
                         result = "pending-gasto.svg";
                         break;
-                    case ExpenseStatus.Approved:
+                    case ExpenseStatus.Confirmed:
                     case ExpenseStatus.Aprobada:
                         result = "ok-gasto.svg";
                         break;
-                    case ExpenseStatus.Rejected:
+                    case ExpenseStatus.Denied:
                     case ExpenseStatus.Rechazada:
                     case ExpenseStatus.CanceladaAutomaticamente:
-                    case ExpenseStatus.Cancelada:
+                    case ExpenseStatus.Cancelled:
                         result = "ko-gasto.svg";
                         break;
                 }

@@ -50,7 +50,7 @@ namespace Gardaria.Employee.Staff.MVVM.Models.Holidays
         /// </summary>
         public string QuantityDays => $"{Holiday.BussinesDays} {(Holiday.BussinesDays > 1 ? AppResources.Days : AppResources.Day)}";
         public HolidaysStatus Status => Holiday.Status;
-        public bool IsCancellationRejected => Holiday.Status == HolidaysStatus.CancellationDenied;
+        public bool IsCancellationRejected => Holiday.Status == HolidaysStatus.CancellationRejected;
         public bool HaveComments => !string.IsNullOrEmpty(Holiday.Comments);
         public bool HaveManagerComments => !string.IsNullOrEmpty(Holiday.ManagerComments);
         public KeyValuePair<string, HolidaysStatus> QuantityPair => new KeyValuePair<string, HolidaysStatus>(QuantityDays, Holiday.Status);
@@ -70,15 +70,15 @@ namespace Gardaria.Employee.Staff.MVVM.Models.Holidays
                     res = "draft-gasto.svg";
                     break;
                 case HolidaysStatus.Pending:
-                case HolidaysStatus.CancellationPending:
+                case HolidaysStatus.PendingCancellation:
                     res = "pending-gasto.svg";
                     break;
                 case HolidaysStatus.Approved:
-                case HolidaysStatus.CancellationDenied:
+                case HolidaysStatus.CancellationRejected:
                     res = "ok-gasto.svg";
                     break;
                 case HolidaysStatus.Denied:
-                case HolidaysStatus.CancellationApproved:
+                case HolidaysStatus.Cancelled:
                     res = "ko-gasto.svg";
                     break;
             }

@@ -170,7 +170,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 this.IsPending = _expenseWithDetail.Estado == ExpenseStatus.Pending;
                 // Delete is offered only for drafts and reports already pending elimination,
                 // matching the state check in DoDeleteRequest.
-                this.IsDeletedVisible = _expenseWithDetail.Estado == ExpenseStatus.Draft || _expenseWithDetail.Estado == ExpenseStatus.PendingElimination;
+                this.IsDeletedVisible = _expenseWithDetail.Estado == ExpenseStatus.Draft || _expenseWithDetail.Estado == ExpenseStatus.Cancelled;
 
                 RaisePropertiesChanged(nameof(ExpenseLinesCount), nameof(ExpenseTypeName), nameof(Base), nameof(CardSelectedLine), nameof(ReportComment));
             });
@@ -201,7 +201,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 // only by IsBusy.
                 if (_expenseWithDetail is not null
                     && (_expenseWithDetail.Estado == ExpenseStatus.Draft
-                        || _expenseWithDetail.Estado == ExpenseStatus.PendingElimination))
+                        || _expenseWithDetail.Estado == ExpenseStatus.Cancelled))
                 {
                     await _managementExpenses.DeleteDraft(_expenseWithDetail);
                     // Tells the request list screen to reload before this page closes.
@@ -222,7 +222,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 // not deleted here.
                 if (_expenseWithDetail is not null && _expenseWithDetail.Estado == ExpenseStatus.Pending)
                 {
-                    await _managementExpenses.ChangeStatusExpenseNote(_expenseWithDetail.ExpenseId.ToString(), (int)ExpenseStatus.PendingElimination, string.Empty);
+                    await _managementExpenses.ChangeStatusExpenseNote(_expenseWithDetail.ExpenseId.ToString(), (int)ExpenseStatus.Cancelled, string.Empty);
                         this._messaging.Send<string>("RefreshExpensesRequests", "RefreshExpensesRequests");
                         _snackBarService.ShowSnack(_translationService.Translate("Expenses_Cancelled_Pending_Request_Toast"), null, null, null, null, 12);
                         await DoCloseAsync();
@@ -249,14 +249,14 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                     case ExpenseStatus.PendingUpdating:
                         icon = "pending-gasto.svg";
                         break;
-                    case ExpenseStatus.Accepted:
+                    case ExpenseStatus.Confirmed:
                     case ExpenseStatus.PendingPayment:
                         icon = "ok-gasto.svg";
                         break;
-                    case ExpenseStatus.Rejected:
+                    case ExpenseStatus.Denied:
                     case ExpenseStatus.Paid:
                     case ExpenseStatus.ProcessedIncorrectly:
-                    case ExpenseStatus.PendingElimination:
+                    case ExpenseStatus.Cancelled:
                         icon = "ko-gasto.svg";
                         break;
                 }

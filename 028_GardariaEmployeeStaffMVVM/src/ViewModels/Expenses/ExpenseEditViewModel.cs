@@ -576,7 +576,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
 
         private async Task DoSendExpenseNote()
         {
-            await SaveExpenseNote(ExpenseStatus.Sent);
+            await SaveExpenseNote(ExpenseStatus.Pending);
         }
 
         private async Task DoSaveDraftExpenseNote()

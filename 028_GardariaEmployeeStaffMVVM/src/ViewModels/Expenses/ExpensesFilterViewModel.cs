@@ -28,7 +28,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 IsApproverUser = true,
                 Status = new List<int>
                 {
-                    (int)ExpenseStatus.PendingApprove,
+                    (int)ExpenseStatus.Pending,
                     (int)ExpenseStatus.PendingReview
                 }
             };
@@ -64,17 +64,17 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
         /// </summary>
         public bool IsStatusConfirmedChecked
         {
-            get => InputParameter.Status.Contains((int) ExpenseStatus.Approved);
+            get => InputParameter.Status.Contains((int) ExpenseStatus.Confirmed);
 
             protected set
             {
                 if (value)
                 {
-                    InputParameter.Status.Add((int) ExpenseStatus.Approved);
+                    InputParameter.Status.Add((int) ExpenseStatus.Confirmed);
                 }
                 else
                 {
-                    InputParameter.Status.Remove((int) ExpenseStatus.Approved);
+                    InputParameter.Status.Remove((int) ExpenseStatus.Confirmed);
                 }
 
                 RaisePropertiesChanged(nameof(IsStatusConfirmedChecked), nameof(ResetFiltersVisible));
@@ -102,17 +102,17 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
 
         public bool IsStatusPendingChecked
         {
-            get => InputParameter.Status.Contains((int) ExpenseStatus.PendingApprove);
+            get => InputParameter.Status.Contains((int) ExpenseStatus.Pending);
 
             protected set
             {
                 if (value)
                 {
-                    InputParameter.Status.Add((int) ExpenseStatus.PendingApprove);
+                    InputParameter.Status.Add((int) ExpenseStatus.Pending);
                 }
                 else
                 {
-                    InputParameter.Status.Remove((int) ExpenseStatus.PendingApprove);
+                    InputParameter.Status.Remove((int) ExpenseStatus.Pending);
                 }
 
                 RaisePropertiesChanged(nameof(IsStatusPendingChecked), nameof(ResetFiltersVisible));
@@ -524,7 +524,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
         {
             switch ((ExpenseStatus)Enum.Parse(typeof(ExpenseStatus), status))
             {
-                case ExpenseStatus.Approved:
+                case ExpenseStatus.Confirmed:
                     IsStatusConfirmedChecked = !IsStatusConfirmedChecked;
                     break;
                 case ExpenseStatus.Paid:
@@ -533,7 +533,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 case ExpenseStatus.Draft:
                     IsStatusDraftChecked = !IsStatusDraftChecked;
                     break;
-                case ExpenseStatus.PendingApprove:
+                case ExpenseStatus.Pending:
                     IsStatusPendingChecked = !IsStatusPendingChecked;
                     break;
                 case ExpenseStatus.PendingPayment:

@@ -308,16 +308,16 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
 
                 // Drafts and rejected notes are deleted; the toast text calls the rejected case
                 // cancelled.
-                if (chosenExpense.Estado == ExpenseStatus.DRAFT || chosenExpense.Estado == ExpenseStatus.REJECTED)
+                if (chosenExpense.Estado == ExpenseStatus.Draft || chosenExpense.Estado == ExpenseStatus.Cancelled)
                 {
                     await _managementExpense.DeleteDraft(chosenExpense);
-                    _snackBarService.ShowSnack(_translationService.Translate(chosenExpense.Estado == ExpenseStatus.DRAFT ? "Expenses_Delete_Draft_Request_Toast" : "Expenses_Delete_Cancelled_Request_Toast"));
+                    _snackBarService.ShowSnack(_translationService.Translate(chosenExpense.Estado == ExpenseStatus.Draft ? "Expenses_Delete_Draft_Request_Toast" : "Expenses_Delete_Cancelled_Request_Toast"));
                 }
-                else if (chosenExpense.Estado == ExpenseStatus.PENDING)
+                else if (chosenExpense.Estado == ExpenseStatus.Pending)
                 {
                     // A pending note is cancelled by setting its status to REJECTED with an empty
                     // comment; after that the same swipe deletes it.
-                    await _managementExpense.ChangeStatusExpenseNote(expensesItem.Value.ExpenseId.ToString(), (int)ExpenseStatus.REJECTED, string.Empty);
+                    await _managementExpense.ChangeStatusExpenseNote(expensesItem.Value.ExpenseId.ToString(), (int)ExpenseStatus.Cancelled, string.Empty);
                     _snackBarService.ShowSnack(_translationService.Translate("Expenses_Cancelled_Pending_Request_Toast"));
                 }
 
@@ -338,7 +338,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
             // list reloads only when the editor returns a non-null note.
             if (chosenExpense != null && chosenExpense.Importe.HasValue)
             {
-                if (chosenExpense.Estado == ExpenseStatus.DRAFT)
+                if (chosenExpense.Estado == ExpenseStatus.Draft)
                 {
                     var updatedExpense = await _navigationService.Navigate<ExpenseEditViewModel, Expense, Expense>(chosenExpense);
                     if (updatedExpense != null)

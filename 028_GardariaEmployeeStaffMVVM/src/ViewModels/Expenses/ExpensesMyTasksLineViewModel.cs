@@ -61,7 +61,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
         /// <summary>
         /// Approve and reject are offered only while the report is pending or delegated.
         /// </summary>
-        public bool ShowApproverButtons => InputParameter?.State == ExpenseStatus.ApprovalPending ||
+        public bool ShowApproverButtons => InputParameter?.State == ExpenseStatus.Pending ||
                                            InputParameter?.State == ExpenseStatus.ApprovalDelegated;
 
         /// <summary>
@@ -228,12 +228,12 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
 
         private async Task DoRejectExpense()
         {
-            await DoChangeStatusExpense(ExpenseStatus.Rejected);
+            await DoChangeStatusExpense(ExpenseStatus.Denied);
         }
 
         private async Task DoApproveExpense()
         {
-            await DoChangeStatusExpense(ExpenseStatus.Approved);
+            await DoChangeStatusExpense(ExpenseStatus.Confirmed);
         }
 
         private async Task DoChangeStatusExpense(ExpenseStatus expenseStatus)
@@ -246,7 +246,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 IsRejected = false;
                 // The comment is sent only for a rejection; an approval always sends an empty
                 // string, so a leftover dialog text is never posted with it.
-                await _managementExpense.ChangeStatusExpenseNote(_id, (int) expenseStatus, expenseStatus == ExpenseStatus.Rejected ? PopUpDialogComment : string.Empty);
+                await _managementExpense.ChangeStatusExpenseNote(_id, (int) expenseStatus, expenseStatus == ExpenseStatus.Denied ? PopUpDialogComment : string.Empty);
                 await _navigationService.Navigate<ExpensesConfirmationViewModel>();
                 // The confirmation screen stays up for 2.5 seconds before this screen closes;
                 // shortening the delay shortens how long the user sees it.
@@ -331,13 +331,13 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 case ExpenseStatus.Draft:
                     icon = "draft-gasto.svg";
                     break;
-                case ExpenseStatus.ApprovalPending:
+                case ExpenseStatus.Pending:
                     icon = "pending-gasto.svg";
                     break;
-                case ExpenseStatus.Approved:
+                case ExpenseStatus.Confirmed:
                     icon = "ok-gasto.svg";
                     break;
-                case ExpenseStatus.Rejected:
+                case ExpenseStatus.Denied:
                 // Deleted reports share the rejected icon; any other state, or a null state, gets
                 // an empty icon name.
                 case ExpenseStatus.Delete:

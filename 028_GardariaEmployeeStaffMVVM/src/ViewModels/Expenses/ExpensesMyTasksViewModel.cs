@@ -137,7 +137,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
             _expensesFilter = new ExpensesFilterPageModel()
             {
                 IsApproverUser = true,
-                Status = new List<int> { (int)ExpenseStatus.APROBACION, (int)ExpenseStatus.RECHAZADO }
+                Status = new List<int> { (int)ExpenseStatus.Pending, (int)ExpenseStatus.Denied }
             };
             // Loading starts here and runs as a notify task, so InitializeAsync returns at once.
             LoadMyExpensesTasks = MvxNotifyTask.Create(async () => await TryLoadMyTasks(true));
@@ -189,8 +189,8 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 }
 
                 // Counted over every loaded task, not only the new page.
-                TasksPending = ExpensesTasks.Where(task => (task.State == ExpenseStatus.APROBACION ||
-                task.State == ExpenseStatus.RECHAZADO)).Count();
+                TasksPending = ExpensesTasks.Where(task => (task.State == ExpenseStatus.Pending ||
+                task.State == ExpenseStatus.Denied)).Count();
 
                 // A short page means the server has no more results, e.g. page size 20 with 7
                 // returned.

@@ -167,7 +167,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                 {
                     Status = new List<int>
                     {
-                        (int)HolidaysStatus.AprovedByApprover
+                        (int)HolidaysStatus.Approved
                     }
                 };
 

@@ -127,12 +127,12 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
         {
             switch (status)
             {
-                case HolidaysStatus.WaitingCancel:
+                case HolidaysStatus.PendingCancellation:
                     IsFromManager = false;
                     this.TitleConfirmation = AppResources.Holidays_Cancellation_Sended;
                     this.SubTitleConfirmation = AppResources.Holidays_Confirmation_Subtitle;
                     break;
-                case HolidaysStatus.ApprovedCancel:
+                case HolidaysStatus.Cancelled:
                     IsFromManager = true;
                     // Title is two resource strings joined by a space, the second lower-cased,
                     // e.g. a prefix and "cancelled" give "<prefix> cancelled".
@@ -144,7 +144,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                     this.TitleConfirmation = string.Format("{0} {1}", AppResources.Holidays_SortPopup_SortByRequest, AppResources.Holidays_Approved.ToLower());
                     this.SubTitleConfirmation = AppResources.Holidays_Confirmation_Manager_Subtitle;
                     break;
-                case HolidaysStatus.Rejected:
+                case HolidaysStatus.Denied:
                     IsFromManager = true;
                     this.TitleConfirmation = string.Format("{0} {1}", AppResources.Holidays_SortPopup_SortByRequest, AppResources.Holidays_Denied.ToLower());
                     this.SubTitleConfirmation = AppResources.Holidays_Confirmation_Manager_Subtitle;

@@ -56,7 +56,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
         /// </summary>
         public bool IsNeedManagerAction
         {
-            get { return HolidaysListItem?.Holiday?.Status == HolidaysStatus.Sent || HolidaysListItem?.Holiday?.Status == HolidaysStatus.WaitingCancel; }
+            get { return HolidaysListItem?.Holiday?.Status == HolidaysStatus.Pending || HolidaysListItem?.Holiday?.Status == HolidaysStatus.PendingCancellation; }
         }
 
         public IMvxAsyncCommand CmdApproveHolidayCommand
@@ -133,7 +133,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
             // A Sent request becomes Approved; any other status, in practice WaitingCancel,
             // becomes ApprovedCancel.
             await OpenManagerTasksDialog(
-                (HolidaysListItem.Holiday.Status == HolidaysStatus.Sent) ? HolidaysStatus.Approved : HolidaysStatus.ApprovedCancel,
+                (HolidaysListItem.Holiday.Status == HolidaysStatus.Pending) ? HolidaysStatus.Approved : HolidaysStatus.Cancelled,
                 AppResources.Holiday_Request_Dialog_Approve_Title);
         }
 
@@ -141,7 +141,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
         {
             // Same mapping for denial: Sent gives Rejected, otherwise DeniedCancel.
             await OpenManagerTasksDialog(
-                (HolidaysListItem.Holiday.Status == HolidaysStatus.Sent) ? HolidaysStatus.Rejected : HolidaysStatus.DeniedCancel,
+                (HolidaysListItem.Holiday.Status == HolidaysStatus.Pending) ? HolidaysStatus.Denied : HolidaysStatus.CancellationRejected,
                 AppResources.Holiday_Request_Dialog_Deny_Title);
         }
 

@@ -126,16 +126,16 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
         }
         public bool HolidaysCanceledStatus
         {
-            get => InputParameter.Status.Contains((int)HolidaysStatus.Canceled);
+            get => InputParameter.Status.Contains((int)HolidaysStatus.Cancelled);
             set
             {
                 if (value)
                 {
-                    InputParameter.Status.Add((int)HolidaysStatus.Canceled);
+                    InputParameter.Status.Add((int)HolidaysStatus.Cancelled);
                 }
                 else
                 {
-                    InputParameter.Status.Remove((int)HolidaysStatus.Canceled);
+                    InputParameter.Status.Remove((int)HolidaysStatus.Cancelled);
                 }
                 RaisePropertiesChanged(nameof(HolidaysCanceledStatus), nameof(ResetFiltersVisible));
             }
@@ -425,7 +425,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                 case HolidaysStatus.Denied:
                     HolidaysDeniedStatus = !HolidaysDeniedStatus;
                     break;
-                case HolidaysStatus.Canceled:
+                case HolidaysStatus.Cancelled:
                     HolidaysCanceledStatus = !HolidaysCanceledStatus;
                     break;
                 case HolidaysStatus.CancellationRejected:
