@@ -26,7 +26,8 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
                                                                                        typeof(DatePickerWithYellowLine),
                                                                                        null,
                                                                                        BindingMode.TwoWay,
-                                                                                       propertyChanged: (bindable, oldValue, newValue) => ((DatePickerWithYellowLine)bindable).OnDateChanged(newValue));
+                                                                                       propertyChanged: (bindable, oldValue, newValue) => ((DatePickerWithYellowLine)bindable).OnDateChanged(newValue),
+                                                                                       coerceValue: (bindable, value) => value is string text && text.Length == 0 ? null : value);
 
         public static readonly BindableProperty PlaceholderPickerProperty = BindableProperty.Create(nameof(PlaceholderPicker),
                                                                                                     typeof(string),
@@ -128,7 +129,8 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
         public event EventHandler<FocusEventArgs> OnFocusLostEvent;
 
         /// <summary>
-        /// The picked date (a DateTime), or null while none is.
+        /// The picked date (a DateTime), or null while none is; an empty text (what a bound
+        /// validatable object without a date shows) is none.
         /// </summary>
         public object Date
         {
