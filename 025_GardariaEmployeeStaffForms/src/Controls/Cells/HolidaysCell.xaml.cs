@@ -117,7 +117,7 @@ namespace Gardaria.Employee.Staff.Forms.Controls.Cells
             {
                 // The layout gives the cancellation-rejected label no initial visibility, so it
                 // shows until a status is set. It is hidden whenever the status is anything other
-                // than CancellationDenied.
+                // than CancellationRejected.
                 cell.LabelStatusIsCancellationDenined.IsVisible = (HolidaysStatus) newValue == HolidaysStatus.CancellationRejected;
             }
         }

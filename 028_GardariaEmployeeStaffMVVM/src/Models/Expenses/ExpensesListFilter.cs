@@ -84,7 +84,7 @@ namespace Gardaria.Employee.Staff.MVVM.Models.Expenses
         }
 
         /// <summary>
-        /// Only Pending, Accepted, Reject and Draft can match; a selected status outside these four
+        /// Only Pending, Confirmed, Denied and Draft can match; a selected status outside these four
         /// matches nothing. A null State is compared as the enum's default value.
         /// </summary>
         private bool CheckExpenseByStatus(ExpensesListItem item)

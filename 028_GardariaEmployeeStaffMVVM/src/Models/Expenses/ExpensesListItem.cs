@@ -141,7 +141,7 @@ namespace Gardaria.Employee.Staff.MVVM.Models.Expenses
         {
             get
             {
-                // Pending offers a cancel action; Draft and Cancelada offer delete; every other
+                // Pending offers a cancel action; Draft and Cancelled offer delete; every other
                 // status gets no icon, colour or label.
                 if (State != null && State == ExpenseStatus.Pending)
                 {

@@ -218,7 +218,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
         {
             await TryRun(async () =>
             {
-                // Cancelling a pending report only moves it to PendingElimination; the report is
+                // Cancelling a pending report only moves it to Cancelled; the report is
                 // not deleted here.
                 if (_expenseWithDetail is not null && _expenseWithDetail.Estado == ExpenseStatus.Pending)
                 {

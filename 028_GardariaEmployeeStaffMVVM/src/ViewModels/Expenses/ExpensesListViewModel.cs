@@ -315,7 +315,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 }
                 else if (chosenExpense.Estado == ExpenseStatus.Pending)
                 {
-                    // A pending note is cancelled by setting its status to REJECTED with an empty
+                    // A pending note is cancelled by setting its status to Cancelled with an empty
                     // comment; after that the same swipe deletes it.
                     await _managementExpense.ChangeStatusExpenseNote(expensesItem.Value.ExpenseId.ToString(), (int)ExpenseStatus.Cancelled, string.Empty);
                     _snackBarService.ShowSnack(_translationService.Translate("Expenses_Cancelled_Pending_Request_Toast"));

@@ -120,7 +120,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
 
         /// <summary>
         /// Sets IsFromManager as well as the text, so it must run before the back command is used.
-        /// Any status not listed, including DeniedCancel, falls to the default and is treated as an
+        /// Any status not listed, including CancellationRejected, falls to the default and is treated as an
         /// employee submission.
         /// </summary>
         private void SetTitleAndSubtitleConfirmation(HolidaysStatus status)

@@ -52,7 +52,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
         }
 
         /// <summary>
-        /// Only Sent requests and pending cancellations (WaitingCancel) can be approved or denied.
+        /// Only Pending requests and pending cancellations (PendingCancellation) can be approved or denied.
         /// </summary>
         public bool IsNeedManagerAction
         {
@@ -130,8 +130,8 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
 
         private async Task DoApproveHolidayAction()
         {
-            // A Sent request becomes Approved; any other status, in practice WaitingCancel,
-            // becomes ApprovedCancel.
+            // A Pending request becomes Approved; any other status, in practice PendingCancellation,
+            // becomes Cancelled.
             await OpenManagerTasksDialog(
                 (HolidaysListItem.Holiday.Status == HolidaysStatus.Pending) ? HolidaysStatus.Approved : HolidaysStatus.Cancelled,
                 AppResources.Holiday_Request_Dialog_Approve_Title);
@@ -139,7 +139,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
 
         private async Task DoDeniedHolidayAction()
         {
-            // Same mapping for denial: Sent gives Rejected, otherwise DeniedCancel.
+            // Same mapping for denial: Pending gives Denied, otherwise CancellationRejected.
             await OpenManagerTasksDialog(
                 (HolidaysListItem.Holiday.Status == HolidaysStatus.Pending) ? HolidaysStatus.Denied : HolidaysStatus.CancellationRejected,
                 AppResources.Holiday_Request_Dialog_Deny_Title);
