@@ -190,7 +190,8 @@ namespace Gardaria.Employee.Tests
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
             await expenses.LoadMyExpensesTask.Task;
 
-            Assert.Equal(new[] { "NG-00007" }, expenses.Expenses.Select(note => note.RequestNumber));
+            // The seed's note, beside any a job of this run sent.
+            Assert.Contains("NG-00007", expenses.Expenses.Select(note => note.RequestNumber));
         }
 
         [Fact]
@@ -247,8 +248,9 @@ namespace Gardaria.Employee.Tests
             var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
             await bookings.LoadBookingDataTask.Task;
 
-            // The back end starts with no booking of hers: the list loads, empty.
-            Assert.True(bookings.IsBookingListEmpty);
+            // The back end starts with no booking of hers: the list loads with none but those a
+            // job of this run made, from her base.
+            Assert.All(bookings.BookingList, booking => Assert.Equal("BCN", booking.OriginAirportIata));
         }
 
         /// <summary>

@@ -1,0 +1,366 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using NotificationManager = Android.App.NotificationManager;
+using Firebase.Messaging;
+using Gardaria.Employee.Droid.Services;
+using Gardaria.Employee.Forms.Controls.Reporting.Common;
+using Gardaria.Employee.Forms.Dialogs;
+using Gardaria.Employee.Forms.Pages;
+using Gardaria.Employee.MVVM.Validation.Rules;
+using Gardaria.Employee.MVVM.ViewModels;
+using Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport;
+using Gardaria.Employee.Staff.Forms.Controls.Modals.Dialogs.QuestionDialogs;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Holidays;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Travels;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby;
+using MvvmCross.ViewModels;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Essentials;
+using Xamarin.Forms;
+using Xunit;
+using StaffHomeViewModel = Gardaria.Employee.Staff.MVVM.HomeViewModel;
+using StaffResources = Gardaria.Employee.Staff.Resources.AppResources;
+
+namespace Gardaria.Employee.Tests
+{
+    /// <summary>
+    /// The staff member's jobs, each from her home in the running program: the tiles, or a link
+    /// one of her notifications carries.
+    /// </summary>
+    [Collection(RunningProgramCollection.Name)]
+    public class StaffJobsFromTheHomeTests
+    {
+        private const string StaffEmail = "ana.garcia@airline.example";
+        private readonly RunningProgramFixture _program;
+
+        public StaffJobsFromTheHomeTests(RunningProgramFixture program)
+        {
+            _program = program;
+        }
+
+        [Fact]
+        public async Task Home_ShowsHerTiles_TheWalkthroughOfHerModules_AndSubscribesHerToNotifications()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+
+            await Until(() => home.Modules.Any() && Preferences.Get("IsSubscribed", false));
+            Assert.Equal(new[] { StaffResources.Employee_Portal_Flights, StaffResources.Employee_Portal_Expenses, StaffResources.My_Gardaria, StaffResources.DoGood, StaffResources.HoopCarpool, StaffResources.HelpDesk },
+                         home.Modules.Where(tile => tile.IsVisible && tile.IsEnabled).Select(tile => tile.Name));
+            var walkthrough = PopupNavigation.Instance.PopupStack.OfType<WalkthroughPage>().First();
+            Assert.Equal(new[] { Resources.AppResources.Walkthrough_Staff_Title_3, Resources.AppResources.Walkthrough_Staff_Title_1, Resources.AppResources.Walkthrough_Staff_Title_2 },
+                         walkthrough.WalkthroughList.Select(slide => slide.Title));
+        }
+
+        [Fact]
+        public async Task Travels_AStandbyBookingWithHerOwnContactDetails_IsPaidConfirmedAndListed()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+            await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Flights);
+            var travels = await RunningProgramFixture.ShownAsync<MainTravelsViewModel>();
+            await travels.LoadMainData.Task;
+
+            await travels.CmdGoRequestStandby.ExecuteAsync();
+            var search = await RunningProgramFixture.ShownAsync<TravelsSearchFlightViewModel>();
+            await (await Until(() => search.LoadDataTask)).Task;
+            var picking = search.CmdSelectOrigin.ExecuteAsync();
+            await PickAirportAsync(await RunningProgramFixture.ShownAsync<TravelsSelectOriginAirportViewModel>(), "BCN");
+            await PickAirportAsync(await RunningProgramFixture.ShownAsync<TravelsSelectDestinationAirportViewModel>(), "MAD");
+            await picking;
+            await search.CmdSearchFlights.ExecuteAsync();
+            var outbound = await RunningProgramFixture.ShownAsync<TravelsSelectOutboundFlightViewModel>();
+            await (await Until(() => outbound.LoadFlightTask)).Task;
+            await outbound.CmdDaySelected.ExecuteAsync(outbound.Days.First(day => day.Value.Date == DateTime.Today.AddDays(1)));
+            var flight = await Until(() => outbound.FlightList?.FirstOrDefault());
+            _ = outbound.CmdFlightSelected.ExecuteAsync(flight);
+
+            // Her own details, as her profile gives them, pass the passengers step's checks.
+            var passengers = await RunningProgramFixture.ShownAsync<TravelsPaxViewModel>();
+            Assert.Equal((StaffEmail, "+34600000010"), (passengers.ContactData.Email, passengers.ContactData.Phone));
+            passengers.CmdSelectBeneficiaries.Execute(passengers.Beneficiaries[0]);
+            await passengers.CmdContinue.ExecuteAsync();
+
+            var payment = await RunningProgramFixture.ShownAsync<TravelsPaymentViewModel>();
+            var choosingCard = payment.CmdGoTravelsCardSelection.ExecuteAsync();
+            var cards = await RunningProgramFixture.ShownAsync<SelectionViewModel>();
+            cards.ItemTappedCommand.Execute(cards.ItemList.First());
+            await cards.OkCommand.ExecuteAsync();
+            await choosingCard;
+            (payment.CardNumber, payment.CardOwner, payment.CardExpiration, payment.CardControlCode) = ("4111111111111111", "Ana Garcia", "12/30", "123");
+            await payment.CmdGoConfirmation.ExecuteAsync();
+
+            var confirmation = await RunningProgramFixture.ShownAsync<TravelsConfirmationViewModel>();
+            Assert.Contains(StaffEmail, confirmation.MailSentDisclaimer);
+            await confirmation.CmdGoMyBookings.ExecuteAsync();
+            var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
+            await bookings.LoadBookingDataTask.Task;
+            Assert.Contains(bookings.BookingList, booking => booking.FlightDate != null && booking.OriginAirportIata == "BCN" && booking.DestinationAirportIata == "MAD");
+        }
+
+        [Fact]
+        public async Task Expenses_LinesDatedFourMonthsAgoOrCostingNothingAreRefused_AndAGoodTwoLineNoteWithAnAttachmentIsSent()
+        {
+            Environment.SetEnvironmentVariable("GARDARIA_PICK_FILE", Path.Combine(RepositoryRoot(), "036_GardariaEmployeeDroid", "Resources", "drawable", "airplane.png"));
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+            await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
+            var list = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
+            await list.LoadMyExpensesTask.Task;
+            var sending = list.CreateNewExpenseCommand.ExecuteAsync();
+            var note = await RunningProgramFixture.ShownAsync<ExpenseEditViewModel>();
+            await (await Until(() => note.LoadMyExpensesLinesTask)).Task;
+            var typing = note.CmdDoSelectExpenseType.ExecuteAsync();
+            var types = await RunningProgramFixture.ShownAsync<SelectionViewModel>();
+            types.ItemTappedCommand.Execute(types.ItemList.First(type => type.Caption == "Comidas"));
+            await types.OkCommand.ExecuteAsync();
+            await typing;
+
+            foreach (var reason in new[] { "Comida con cliente", "Cena con cliente" })
+            {
+                var adding = note.CmdCreateNewExpenseLine.ExecuteAsync();
+                var line = await RunningProgramFixture.ShownAsync<ExpensesLineViewModel>();
+                var page = ShownPage();
+                var date = page.FindByName<DatePickerWithYellowLine>("Date");
+                var cost = page.FindByName<BaseEntryWithErrorControl>("Cost");
+                page.Descendants().OfType<BaseEntryWithErrorControl>().Single(entry => entry.PlaceholderText == StaffResources.Expenses_Concepts).Entry.Text = reason;
+
+                date.Date = DateTime.Today.AddMonths(-4);
+                cost.Entry.Text = "12,50";
+                await line.CmdSaveLine.ExecuteAsync();
+                Assert.Equal(StaffResources.Expenses_Line_Error_Date_Incorrect, date.ErrorText);
+
+                date.Date = DateTime.Today.AddDays(-1);
+                cost.Entry.Text = "0";
+                await line.CmdSaveLine.ExecuteAsync();
+                Assert.Equal(StaffResources.Expenses_Line_Error_Format, cost.ErrorText);
+                Assert.Same(line, RunningProgramFixture.Shown());
+
+                cost.Entry.Text = "12,50";
+                await line.CmdSaveLine.ExecuteAsync();
+                await adding;
+            }
+
+            await note.AddAttachment.ExecuteAsync();
+            var attach = PopupNavigation.Instance.PopupStack.OfType<AttachDialog>().Last();
+            ((IButtonController)attach.Descendants().OfType<Button>().First(button => button.Text == AttachDialog.GalleryText)).SendClicked();
+            await Until(() => note.AttachmentsCollection.Count == 2);
+            await note.CmdSendExpense.ExecuteAsync();
+            await sending;
+
+            list = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
+            var sent = await Until(() => list.Expenses.FirstOrDefault(item => item.RequestNumber != "NG-00007"));
+            Assert.Equal(Staff.Entities.Enums.ExpenseStatus.Pending, sent.State);
+            Assert.Contains("25", sent.Amount);
+        }
+
+        [Fact]
+        public async Task Filters_EveryStatusButtonOfTheExpenseAndHolidayFilters_Toggles_AndResetGoesBack()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+            await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
+            var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
+            _ = expenses.CmdOpenFiltersPage.ExecuteAsync();
+            var expensesFilter = await RunningProgramFixture.ShownAsync<ExpensesFilterViewModel>();
+            await TapEveryStatusAsync(() => expensesFilter.InputParameter.Status, expensesFilter.CmdResetFilters.ExecuteAsync);
+            await expensesFilter.CmdApplyFilter.ExecuteAsync();
+
+            var holidays = await HolidaysFromHerNotificationAsync();
+            _ = holidays.CmdOpenFiltersPage.ExecuteAsync();
+            var holidaysFilter = await RunningProgramFixture.ShownAsync<HolidaysFilterViewModel>();
+            await TapEveryStatusAsync(() => holidaysFilter.InputParameter.Status, holidaysFilter.CmdResetFilters.ExecuteAsync);
+            await holidaysFilter.CmdApplyFilter.ExecuteAsync();
+        }
+
+        [Fact]
+        public async Task Holidays_FromHerNotificationsLink_ARequestIsMadeAndSeenInDetail_AndSheApprovesHerTeamsRequest()
+        {
+            var holidays = await HolidaysFromHerNotificationAsync();
+            await holidays.CmdCreateNewHolidaysCommand.ExecuteAsync();
+            var calendar = await RunningProgramFixture.ShownAsync<HolidaysCalendarViewModel>();
+            await (await Until(() => calendar.LoadCalendarDaysTask)).Task;
+            var monday = DateTime.Today.AddDays(14 + (8 - (int)DateTime.Today.DayOfWeek) % 7);
+            (calendar.InitialDate, calendar.EndDate, calendar.BussinesDays) = (monday, monday.AddDays(2), 3);
+            await calendar.CmdRequestHolidaysDays.ExecuteAsync();
+            PopupNavigation.Instance.PopupStack.OfType<HolidaysRequestDialog>().Last().ButtonRightCommand.Execute(null);
+            await (await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>()).CmdGoToMainHolidays.ExecuteAsync();
+
+            holidays = await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
+            var request = await Until(() => holidays.Holidays.FirstOrDefault(item => item.Holiday.InitialDate.Date == monday));
+            await holidays.CmdItemSelected.ExecuteAsync(request);
+            var detail = await RunningProgramFixture.ShownAsync<HolidaysDetailViewModel>();
+            await (await Until(() => detail.LoadHolidayByIdTask as MvxNotifyTask)).Task;
+            Assert.Equal((request.Holiday.Number, monday.AddDays(2)), (detail.HolidaysListItem.Holiday.Number, detail.HolidaysListItem.Holiday.EndDate.Date));
+            Assert.IsType<Staff.Forms.Pages.Holidays.HolidaysDetailPage>(ShownPage());
+            await MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Navigation.IMvxNavigationService>().Close(detail);
+
+            await holidays.CmdOpenMyHolidaysTasksCommand.ExecuteAsync();
+            var tasks = await RunningProgramFixture.ShownAsync<HolidaysMyTasksListViewModel>();
+            await (await Until(() => tasks.LoadMyHolidaysTasks)).Task;
+            await tasks.CmdItemSelected.ExecuteAsync(tasks.HolidaysTasks.First(task => task.Holiday.Number == "VAC-0031"));
+            var task = await RunningProgramFixture.ShownAsync<HolidaysDetailTaskViewModel>();
+            await (await Until(() => task.LoadHolidayByIdTask)).Task;
+            Assert.True(task.IsNeedManagerAction);
+            await task.CmdApproveHolidayCommand.ExecuteAsync();
+            PopupNavigation.Instance.PopupStack.OfType<HolidaysRequestDialog>().Last().ButtonRightCommand.Execute(null);
+            await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>();
+        }
+
+        [Fact]
+        public async Task AStaffPushSheOpens_IsReadOnTheBackEnd_AndOpensItsLink()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+            var firebase = new FirebaseNotificationService();
+            firebase.OnCreate();
+
+            // Firebase hands the app the push of her pending-request message; she taps it.
+            firebase.OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
+            {
+                ["Title"] = "Solicitud de vacaciones pendiente",
+                ["Body"] = "Marta Soler ha solicitado vacaciones.",
+                ["Owner"] = "Staff",
+                ["Notification_Id"] = "201",
+                ["Notification_type"] = ((int)Entities.Enums.NotificationType.StaffVacationGranted).ToString(),
+                ["Deep_Link"] = "gardariapeople://staff/holidays"
+            }, null));
+            var push = await Until(() => NotificationManager.FromContext(Android.App.Application.Context).GetActiveNotifications()
+                                                             .FirstOrDefault(posted => posted.Notification.ContentIntent.Intent.Extras.GetString("Notification_Id") == "201"));
+            push.Notification.ContentIntent.Send();
+
+            await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
+            await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+            await home.CmdGoNotifications.ExecuteAsync();
+            var notifications = await RunningProgramFixture.ShownAsync<NotificationsViewModel>();
+            var message = await Until(() => notifications.NotificationList.FirstOrDefault(item => item.Id == "201"));
+            Assert.Equal(Entities.Enums.NotificationStatusEnum.Read, message.Status);
+        }
+
+        /// <summary>
+        /// The holidays list, opened from the link of her notification about a pending request
+        /// (the home has no holidays tile).
+        /// </summary>
+        private async Task<HolidaysListViewModel> HolidaysFromHerNotificationAsync()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+            await home.CmdGoNotifications.ExecuteAsync();
+            var notifications = await RunningProgramFixture.ShownAsync<NotificationsViewModel>();
+            var linked = await Until(() => notifications.NotificationList.FirstOrDefault(item => item.DeepLink != null));
+            _ = notifications.GoToDetailPageCommand.ExecuteAsync(linked);
+            var holidays = await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
+            await (await Until(() => holidays.LoadMyHolidaysTask)).Task;
+            await (await Until(() => holidays.LoadMyHolidayUserInfoTask)).Task;
+            return holidays;
+        }
+
+        /// <summary>
+        /// Taps each status button of the filter page shown (each adds its status to the filter)
+        /// then resets it, which empties the statuses again.
+        /// </summary>
+        private static async Task TapEveryStatusAsync(Func<List<int>> statuses, Func<object, Task> reset)
+        {
+            var buttons = ShownPage().Descendants().OfType<View>().SelectMany(view => view.GestureRecognizers.OfType<TapGestureRecognizer>())
+                                     .Where(tap => tap.Command is MvvmCross.Commands.IMvxCommand<string>).ToList();
+            Assert.NotEmpty(buttons);
+            foreach (var button in buttons)
+            {
+                Assert.True(button.Command.CanExecute(button.CommandParameter), (string)button.CommandParameter);
+                var before = statuses().Count;
+                button.Command.Execute(button.CommandParameter);
+                Assert.NotEqual(before, statuses().Count);
+            }
+
+            await reset(null);
+            Assert.True(statuses().Count < buttons.Count);
+        }
+
+        private static async Task PickAirportAsync(Staff.MVVM.ViewModels.Base.BaseTravelsAirportsListViewModel picker, string iata)
+        {
+            picker.SelectedAirport = await Until(() => picker.AirportsList?.FirstOrDefault(airport => airport.Id == iata));
+            _ = picker.CmdSelectAirport.ExecuteAsync();
+        }
+
+        /// <summary>
+        /// The page on top, through the modal stack and the navigation page.
+        /// </summary>
+        private static Page ShownPage()
+        {
+            var page = Application.Current.MainPage;
+            page = page.Navigation.ModalStack.LastOrDefault() ?? page;
+            while (page is NavigationPage navigationPage && navigationPage.CurrentPage != null)
+            {
+                page = navigationPage.CurrentPage;
+            }
+
+            return page;
+        }
+
+        private static string RepositoryRoot()
+        {
+            var folder = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(folder, "GardariaEmployee.sln")))
+            {
+                folder = Path.GetDirectoryName(folder);
+            }
+
+            return folder;
+        }
+
+        private static async Task<T> Until<T>(Func<T> value)
+        {
+            for (var waited = 0; waited < 30000; waited += 50)
+            {
+                var current = value();
+                if (!EqualityComparer<T>.Default.Equals(current, default(T)))
+                {
+                    return current;
+                }
+
+                await Task.Delay(50);
+            }
+
+            throw new Xunit.Sdk.XunitException(typeof(T).Name + " was not there within 30 s.");
+        }
+    }
+
+    /// <summary>
+    /// Rules the staff jobs rest on: the deep-link routes the view models carry, and the e-mail
+    /// check of the passengers step.
+    /// </summary>
+    public class StaffLinksAndRulesTests
+    {
+        [Theory]
+        [InlineData("gardariapeople://Staff/Holidays", typeof(HolidaysListViewModel), null)]
+        [InlineData("gardariapeople://crew/travels", typeof(MainTravelsViewModel), null)]
+        [InlineData("gardariapeople://Staff/Expenses", typeof(ExpensesListViewModel), null)]
+        [InlineData("gardariapeople://staff/home", typeof(StaffHomeViewModel), null)]
+        [InlineData("gardariapeople://notify/flightreport/details/?id=FR-42", typeof(FlightReportDetailViewModel), "FR-42")]
+        public void DeepLinks_TheLinksTheCodeBuilds_MatchOneRouteOfTheViewModelAssemblies(string link, Type target, string id)
+        {
+            var routes = new[] { typeof(SelectionViewModel), typeof(FlightReportDetailViewModel), typeof(StaffHomeViewModel) }
+                .SelectMany(type => type.Assembly.GetCustomAttributes<MvxNavigationAttribute>())
+                .Where(route => Regex.IsMatch(link, route.UriRegex, RegexOptions.IgnoreCase))
+                .ToList();
+
+            var route = Assert.Single(routes);
+            Assert.Equal(target, route.ViewModelOrFacade);
+            Assert.Equal(id ?? string.Empty, Regex.Match(link, route.UriRegex, RegexOptions.IgnoreCase).Groups["id"].Value);
+        }
+
+        [Theory]
+        [InlineData("ana.garcia@airline.example", true)]
+        [InlineData("pablo.ruiz@col.airline.example", true)]
+        [InlineData("ana.garcia@gmail.com", true)]
+        [InlineData("ana.garcia@airline.e", false)]
+        [InlineData("ana garcia@airline", false)]
+        [InlineData("ana.garcia@", false)]
+        public void EmailRule_TakesTheCompanyAddresses_ThatTheLoginRuleRequires(string email, bool accepted)
+        {
+            Assert.Equal(accepted, new EmailRule<string>().Check(email));
+            Assert.True(accepted || !new GardariaEmailRule().Check(email));
+        }
+    }
+}
