@@ -195,16 +195,21 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public async Task Holidays_TheHomeTileOpensMyHolidayRequests_AsTheApproverOfTheTeam()
+        public async Task Holidays_ANotificationsLinkOpensMyHolidayRequests_AsTheApproverOfTheTeam()
         {
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
 
-            await home.CmdGoHolidays.ExecuteAsync(true);
+            // The home has no holidays tile: the link of her notification about a pending request
+            // opens them.
+            await home.CmdGoNotifications.ExecuteAsync();
+            var notifications = await RunningProgramFixture.ShownAsync<NotificationsViewModel>();
+            await notifications.GoToDetailPageCommand.ExecuteAsync(notifications.NotificationList.First(notification => notification.DeepLink != null));
             var holidays = await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
             await holidays.LoadMyHolidaysTask.Task;
             await holidays.LoadMyHolidayUserInfoTask.Task;
 
-            Assert.Equal(new[] { "VAC-0012" }, holidays.Holidays.Select(request => request.Holiday.Number));
+            // The seed's request, beside any a job of this run made.
+            Assert.Contains("VAC-0012", holidays.Holidays.Select(request => request.Holiday.Number));
             Assert.True(holidays.IsManager);
         }
 

@@ -166,13 +166,13 @@ namespace Gardaria.Employee.Tests
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
             _ = expenses.CmdOpenFiltersPage.ExecuteAsync();
             var expensesFilter = await RunningProgramFixture.ShownAsync<ExpensesFilterViewModel>();
-            await TapEveryStatusAsync(() => expensesFilter.InputParameter.Status, expensesFilter.CmdResetFilters.ExecuteAsync);
+            await TapEveryStatusAsync(10, () => expensesFilter.InputParameter.Status, expensesFilter.CmdResetFilters.ExecuteAsync);
             await expensesFilter.CmdApplyFilter.ExecuteAsync();
 
             var holidays = await HolidaysFromHerNotificationAsync();
             _ = holidays.CmdOpenFiltersPage.ExecuteAsync();
             var holidaysFilter = await RunningProgramFixture.ShownAsync<HolidaysFilterViewModel>();
-            await TapEveryStatusAsync(() => holidaysFilter.InputParameter.Status, holidaysFilter.CmdResetFilters.ExecuteAsync);
+            await TapEveryStatusAsync(6, () => holidaysFilter.InputParameter.Status, holidaysFilter.CmdResetFilters.ExecuteAsync);
             await holidaysFilter.CmdApplyFilter.ExecuteAsync();
         }
 
@@ -257,14 +257,14 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// Taps each status button of the filter page shown (each adds its status to the filter)
-        /// then resets it, which empties the statuses again.
+        /// Taps each of the <paramref name="count"/> status buttons of the filter page shown (each
+        /// adds its status to the filter), then resets it to its few default statuses.
         /// </summary>
-        private static async Task TapEveryStatusAsync(Func<List<int>> statuses, Func<object, Task> reset)
+        private static async Task TapEveryStatusAsync(int count, Func<List<int>> statuses, Func<object, Task> reset)
         {
             var buttons = ShownPage().Descendants().OfType<View>().SelectMany(view => view.GestureRecognizers.OfType<TapGestureRecognizer>())
-                                     .Where(tap => tap.Command is MvvmCross.Commands.IMvxCommand<string>).ToList();
-            Assert.NotEmpty(buttons);
+                                     .Where(tap => tap.CommandParameter is string name && !Enum.IsDefined(typeof(Staff.Entities.Enums.DatesFilter), name)).ToList();
+            Assert.Equal(count, buttons.Count);
             foreach (var button in buttons)
             {
                 Assert.True(button.Command.CanExecute(button.CommandParameter), (string)button.CommandParameter);
