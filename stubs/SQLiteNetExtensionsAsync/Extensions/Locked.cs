@@ -12,6 +12,10 @@ namespace SQLiteNetExtensionsAsync.Extensions
             return Task.Run(() =>
             {
                 var connection = conn.GetConnection();
+
+                // A connection opened full-mutex (as the app opens its one) skips sqlite-net's own
+                // lock; the writes' transactions must still not interleave on it.
+                lock (connection)
                 using (connection.Lock())
                 {
                     return operation(connection);
