@@ -3,8 +3,8 @@
 // Android host stand-in and lets their lifecycle run the program (Setup, App.Initialize, FormsApp,
 // AppStart); then it prints the page and view model shown, and the renderers made for the page. With
 // "--email X" it then signs in as X as a user does: it types X into the login screen's e-mail view
-// and clicks its login button, and prints what is shown after. The back end (stubs/Backend) should be
-// listening on 127.0.0.1:5080.
+// and clicks its login button, and prints what is shown after, once it has loaded. The back end
+// (stubs/Backend) should be listening on 127.0.0.1:5080.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -16,6 +16,7 @@ using Android.Runtime;
 using Gardaria.Employee.Droid;
 using Gardaria.Employee.Droid.Controls.MaterialEditTexts.Base;
 using Gardaria.Employee.MVVM.ViewModels;
+using MvvmCross.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Application = Xamarin.Forms.Application;
@@ -99,7 +100,16 @@ namespace Gardaria.Employee.Example
                 await Task.Delay(50);
             }
 
-            Print("Shown after sign-in:", await ShownAsync());
+            // A user keeps the app open while the screen shown loads (the tasks its view model shows
+            // its loading with); the program ends only then.
+            var signedIn = await ShownAsync();
+            foreach (var loading in signedIn?.BindingContext?.GetType().GetProperties().Where(property => property.PropertyType == typeof(MvxNotifyTask))
+                                                 .Select(property => (MvxNotifyTask)property.GetValue(signedIn.BindingContext)).Where(task => task != null) ?? Enumerable.Empty<MvxNotifyTask>())
+            {
+                await Task.WhenAny(loading.Task);
+            }
+
+            Print("Shown after sign-in:", signedIn);
             foreach (var error in login.Email.Errors ?? Enumerable.Empty<string>())
             {
                 Console.WriteLine("  e-mail error: " + error);
