@@ -87,6 +87,11 @@ namespace Gardaria.Employee.Tests
                 // Signed in once the home is shown and has loaded (the login screen is busy until then).
                 await Until(() => Shown() is LoginViewModel ? null : Shown());
                 await Until(() => login.IsBusy ? null : login);
+                if (Shown() is StaffHomeViewModel staffHome)
+                {
+                    await (await Until(() => staffHome.LoadUserInfoTask)).Task;
+                }
+
                 _signedIn = email;
             }
 
@@ -338,7 +343,7 @@ namespace Gardaria.Employee.Tests
                 await Task.Delay(50);
             }
 
-            throw new Xunit.Sdk.XunitException($"The home shows no tile {name} that can be tapped.");
+            throw new Xunit.Sdk.XunitException($"The home shows no tile {name} that can be tapped (tiles: {string.Join(", ", home.Modules.Select(module => module.Name))}; {home.LoadUserInfoTask?.Task.Exception?.InnerException?.Message}).");
         }
     }
 
@@ -492,12 +497,7 @@ namespace Gardaria.Employee.Tests
 
                 var home = await RunningProgramFixture.ShownAsync<StaffHomeViewModel>();
 
-                for (var waited = 0; home.IsBusy && waited < 30000; waited += 50)
-                {
-                    await Task.Delay(50);
-                }
-
-                await home.CmdGoUniformity.ExecuteAsync(true);
+                await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Uniformity);
                 var orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
                 for (var waited = 0; orders.UniformitySummary == null && waited < 30000; waited += 50)
                 {

@@ -124,30 +124,28 @@ namespace Gardaria.Employee.Tests
             {
                 var adding = note.CmdCreateNewExpenseLine.ExecuteAsync();
                 var line = await RunningProgramFixture.ShownAsync<ExpensesLineViewModel>();
-                var page = ShownPage();
+                var page = RunningProgramFixture.ShownPage();
                 var date = page.FindByName<DatePickerWithYellowLine>("Date");
                 var cost = page.FindByName<BaseEntryWithErrorControl>("Cost");
-                page.Descendants().OfType<BaseEntryWithErrorControl>().Single(entry => entry.PlaceholderText == StaffResources.Expenses_Concepts).Entry.Text = reason;
+                var reasonEntry = page.Descendants().OfType<BaseEntryWithErrorControl>().Single(entry => entry.PlaceholderText == StaffResources.Expenses_Concepts);
 
-                date.Date = DateTime.Today.AddMonths(-4);
-                cost.Entry.Text = "12,50";
+                _program.OnMainThread(() => (reasonEntry.Entry.Text, date.Date, cost.Entry.Text) = (reason, DateTime.Today.AddMonths(-4), "12,50"));
                 await line.CmdSaveLine.ExecuteAsync();
-                Assert.Equal(StaffResources.Expenses_Line_Error_Date_Incorrect, date.ErrorText);
+                await Until(() => date.ErrorText == StaffResources.Expenses_Line_Error_Date_Incorrect);
 
-                date.Date = DateTime.Today.AddDays(-1);
-                cost.Entry.Text = "0";
+                _program.OnMainThread(() => (date.Date, cost.Entry.Text) = (DateTime.Today.AddDays(-1), "0"));
                 await line.CmdSaveLine.ExecuteAsync();
-                Assert.Equal(StaffResources.Expenses_Line_Error_Format, cost.ErrorText);
+                await Until(() => cost.ErrorText == StaffResources.Expenses_Line_Error_Format);
                 Assert.Same(line, RunningProgramFixture.Shown());
 
-                cost.Entry.Text = "12,50";
+                _program.OnMainThread(() => cost.Entry.Text = "12,50");
                 await line.CmdSaveLine.ExecuteAsync();
                 await adding;
             }
 
             await note.AddAttachment.ExecuteAsync();
             var attach = PopupNavigation.Instance.PopupStack.OfType<AttachDialog>().Last();
-            ((IButtonController)attach.Descendants().OfType<Button>().First(button => button.Text == AttachDialog.GalleryText)).SendClicked();
+            _program.OnMainThread(((IButtonController)attach.Descendants().OfType<Button>().First(button => button.Text == AttachDialog.GalleryText)).SendClicked);
             await Until(() => note.AttachmentsCollection.Count == 2);
             await note.CmdSendExpense.ExecuteAsync();
             await sending;
@@ -186,7 +184,7 @@ namespace Gardaria.Employee.Tests
             var monday = DateTime.Today.AddDays(14 + (8 - (int)DateTime.Today.DayOfWeek) % 7);
             (calendar.InitialDate, calendar.EndDate, calendar.BussinesDays) = (monday, monday.AddDays(2), 3);
             await calendar.CmdRequestHolidaysDays.ExecuteAsync();
-            PopupNavigation.Instance.PopupStack.OfType<HolidaysRequestDialog>().Last().ButtonRightCommand.Execute(null);
+            TapSend(PopupNavigation.Instance.PopupStack.OfType<HolidaysRequestDialog>().Last());
             await (await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>()).CmdGoToMainHolidays.ExecuteAsync();
 
             holidays = await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
@@ -195,7 +193,7 @@ namespace Gardaria.Employee.Tests
             var detail = await RunningProgramFixture.ShownAsync<HolidaysDetailViewModel>();
             await (await Until(() => detail.LoadHolidayByIdTask as MvxNotifyTask)).Task;
             Assert.Equal((request.Holiday.Number, monday.AddDays(2)), (detail.HolidaysListItem.Holiday.Number, detail.HolidaysListItem.Holiday.EndDate.Date));
-            Assert.IsType<Staff.Forms.Pages.Holidays.HolidaysDetailPage>(ShownPage());
+            Assert.IsType<Staff.Forms.Pages.Holidays.HolidaysDetailPage>(RunningProgramFixture.ShownPage());
             await MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Navigation.IMvxNavigationService>().Close(detail);
 
             await holidays.CmdOpenMyHolidaysTasksCommand.ExecuteAsync();
@@ -206,7 +204,7 @@ namespace Gardaria.Employee.Tests
             await (await Until(() => task.LoadHolidayByIdTask)).Task;
             Assert.True(task.IsNeedManagerAction);
             await task.CmdApproveHolidayCommand.ExecuteAsync();
-            PopupNavigation.Instance.PopupStack.OfType<HolidaysRequestDialog>().Last().ButtonRightCommand.Execute(null);
+            TapSend(PopupNavigation.Instance.PopupStack.OfType<HolidaysRequestDialog>().Last());
             await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>();
         }
 
@@ -229,7 +227,7 @@ namespace Gardaria.Employee.Tests
             }, null));
             var push = await Until(() => NotificationManager.FromContext(Android.App.Application.Context).GetActiveNotifications()
                                                              .FirstOrDefault(posted => posted.Notification.ContentIntent.Intent.Extras.GetString("Notification_Id") == "201"));
-            push.Notification.ContentIntent.Send();
+            _program.OnMainThread(push.Notification.ContentIntent.Send);
 
             await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
             await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
@@ -260,16 +258,16 @@ namespace Gardaria.Employee.Tests
         /// Taps each of the <paramref name="count"/> status buttons of the filter page shown (each
         /// adds its status to the filter), then resets it to its few default statuses.
         /// </summary>
-        private static async Task TapEveryStatusAsync(int count, Func<List<int>> statuses, Func<object, Task> reset)
+        private async Task TapEveryStatusAsync(int count, Func<List<int>> statuses, Func<object, Task> reset)
         {
-            var buttons = ShownPage().Descendants().OfType<View>().SelectMany(view => view.GestureRecognizers.OfType<TapGestureRecognizer>())
+            var buttons = RunningProgramFixture.ShownPage().Descendants().OfType<View>().SelectMany(view => view.GestureRecognizers.OfType<TapGestureRecognizer>())
                                      .Where(tap => tap.CommandParameter is string name && !Enum.IsDefined(typeof(Staff.Entities.Enums.DatesFilter), name)).ToList();
             Assert.Equal(count, buttons.Count);
             foreach (var button in buttons)
             {
                 Assert.True(button.Command.CanExecute(button.CommandParameter), (string)button.CommandParameter);
                 var before = statuses().Count;
-                button.Command.Execute(button.CommandParameter);
+                _program.OnMainThread(() => button.Command.Execute(button.CommandParameter));
                 Assert.NotEqual(before, statuses().Count);
             }
 
@@ -277,25 +275,15 @@ namespace Gardaria.Employee.Tests
             Assert.True(statuses().Count < buttons.Count);
         }
 
+        /// <summary>
+        /// Taps the dialog's right-hand (send, approve) button.
+        /// </summary>
+        private void TapSend(HolidaysRequestDialog dialog) => _program.OnMainThread(() => dialog.ButtonRightCommand.Execute(null));
+
         private static async Task PickAirportAsync(Staff.MVVM.ViewModels.Base.BaseTravelsAirportsListViewModel picker, string iata)
         {
             picker.SelectedAirport = await Until(() => picker.AirportsList?.FirstOrDefault(airport => airport.Id == iata));
             _ = picker.CmdSelectAirport.ExecuteAsync();
-        }
-
-        /// <summary>
-        /// The page on top, through the modal stack and the navigation page.
-        /// </summary>
-        private static Page ShownPage()
-        {
-            var page = Application.Current.MainPage;
-            page = page.Navigation.ModalStack.LastOrDefault() ?? page;
-            while (page is NavigationPage navigationPage && navigationPage.CurrentPage != null)
-            {
-                page = navigationPage.CurrentPage;
-            }
-
-            return page;
         }
 
         private static string RepositoryRoot()
