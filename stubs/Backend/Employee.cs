@@ -95,7 +95,7 @@ namespace Backend
             #region Bank guarantees
 
             // The seed ceiling less what the user has already asked for.
-            employee.MapGet("/bank-guarantees/max-amount/{email}", (HttpContext c, string email) =>
+            employee.MapGet("/bankGuaranteeMaxAmount/{email}", (HttpContext c, string email) =>
             {
                 var person = store.FindUser(email) ?? Me(c);
                 var seed = person.Seed["BankGuarantee"];
@@ -115,13 +115,13 @@ namespace Backend
                 }
             });
 
-            employee.MapGet("/bank-guarantees/{email}", (HttpContext c, string email) =>
+            employee.MapGet("/bankGuarantees/{email}", (HttpContext c, string email) =>
             {
                 lock (store.Sync)
                     return Json(Array(Guarantees(store, store.FindUser(email) ?? Me(c))));
             });
 
-            employee.Post("/bank-guarantees/form", async (HttpContext c) =>
+            employee.Post("/bankGuaranteeForm", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
                 var me = Me(c);
@@ -153,8 +153,9 @@ namespace Backend
 
             var news = api.MapGroup("/v1/news");
 
-            // Newest first, after the last item shown (id long.MaxValue on the first page).
-            news.MapGet("/page", (long? lastIDShowed, string lastCreatedDatedShowed, int? pageSize) =>
+            // Newest first, after the last item shown (id long.MaxValue on the first page), each with
+            // the bytes of the image it names.
+            news.MapGet("/page", (IWebHostEnvironment env, long? lastIDShowed, string lastCreatedDatedShowed, int? pageSize) =>
             {
                 var lastId = lastIDShowed ?? long.MaxValue;
                 var lastDate = Date(lastCreatedDatedShowed);
@@ -162,27 +163,18 @@ namespace Backend
                     .Where(n => (Date(n, "ExpirationDate") ?? DateTime.MaxValue) >= DateTime.Now && (long)n["News"]["Id"] < lastId && (lastDate == null || lastId == long.MaxValue || Date(n["News"], "CreatedDate") <= lastDate))
                     .OrderByDescending(n => Date(n["News"], "CreatedDate")).ThenByDescending(n => (long)n["News"]["Id"])
                     .Take(pageSize is > 0 ? pageSize.Value : 10);
-                return Json(Array(page));
+                return Json(Array(page.Select(n => WithImage(env, n))));
             });
 
-            news.MapGet("/detail", (long id) =>
+            news.MapGet("/detail", (IWebHostEnvironment env, long id) =>
             {
                 var item = store.SeedList("news").FirstOrDefault(n => (long)n["News"]["Id"] == id);
-                return item == null ? Results.NotFound() : Json(item);
+                return item == null ? Results.NotFound() : Json(WithImage(env, item));
             });
 
             // The image a news body links to, read from the static content and sent as Base64.
             news.MapGet("/image-base64", (IWebHostEnvironment env, string imageUrl) =>
-            {
-                var path = Uri.TryCreate(imageUrl ?? "", UriKind.Absolute, out var uri) ? uri.AbsolutePath : imageUrl ?? "";
-                var file = env.WebRootFileProvider.GetFileInfo(Uri.UnescapeDataString(path));
-                if (!file.Exists || file.IsDirectory)
-                    return Results.NotFound();
-                using var stream = file.CreateReadStream();
-                using var memory = new MemoryStream();
-                stream.CopyTo(memory);
-                return Json(Convert.ToBase64String(memory.ToArray()));
-            });
+                StaticBase64(env, imageUrl) is { } image ? Json(image) : Results.NotFound());
 
             #endregion
         }
@@ -265,6 +257,32 @@ namespace Backend
         }
 
         private static JObject Out(JObject message) => (JObject)message.DeepClone();
+
+        /// <summary>
+        /// A copy of a news item whose Image (the bytes the app reads) is the static image its
+        /// News.Image names.
+        /// </summary>
+        private static JObject WithImage(IWebHostEnvironment env, JObject item)
+        {
+            var copy = (JObject)item.DeepClone();
+            copy["Image"] = StaticBase64(env, S(item["News"], "Image"));
+            return copy;
+        }
+
+        /// <summary>
+        /// The static file at a path or URL of this server, as Base64; null when there is none.
+        /// </summary>
+        public static string StaticBase64(IWebHostEnvironment env, string pathOrUrl)
+        {
+            var path = Uri.TryCreate(pathOrUrl ?? "", UriKind.Absolute, out var uri) ? uri.AbsolutePath : pathOrUrl ?? "";
+            var file = env.WebRootFileProvider.GetFileInfo(Uri.UnescapeDataString(path));
+            if (!file.Exists || file.IsDirectory)
+                return null;
+            using var stream = file.CreateReadStream();
+            using var memory = new MemoryStream();
+            stream.CopyTo(memory);
+            return Convert.ToBase64String(memory.ToArray());
+        }
 
         private static IResult Subscription(Store store, Person person, JToken request, bool subscribe)
         {

@@ -21,7 +21,8 @@ namespace Backend
         {
             var holidays = api.MapGroup("/v1/holidays");
 
-            // New request (Status 0 draft, 1 sent) or a draft/pending one changed.
+            // A request from the request dialog, new or a draft/pending one changed: it goes to the
+            // manager, pending approval (the dialog sends it with the Status its draft started with).
             holidays.Post("/save", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
@@ -35,13 +36,12 @@ namespace Backend
                     var existing = Requests(store).FirstOrDefault(r => S(r, "Id") == id && id != Guid.Empty.ToString());
                     if (existing != null && (Norm(S(existing, "User")) != owner.UserName || I(existing, "Status") is not (Draft or Pending)))
                         return Json(Failure(409, "Only a draft or a pending request of your own can be changed."), 409);
-                    var status = I(request, "Status") == Draft ? Draft : Pending;
                     if (Requests(store).Any(r => r != existing && Norm(S(r, "User")) == owner.UserName && Live.Contains(I(r, "Status"))
                             && Date(r, "InitialDate") <= end && Date(r, "EndDate") >= begin))
                         return Json(Failure(409, "The dates overlap another request."), 409);
                     var days = BusinessDays(store, owner, begin, end);
                     var balance = Balance(store, owner, existing);
-                    if (status == Pending && days > balance.current + balance.last)
+                    if (days > balance.current + balance.last)
                         return Json(Failure(400, $"The request takes {days} business days and {balance.current + balance.last} are left."), 400);
                     var fromLastYear = Math.Min(days, balance.last);
                     var staff = owner.Profile["StaffData"];
@@ -66,7 +66,7 @@ namespace Backend
                     holiday["InitialDate"] = Iso(begin);
                     holiday["EndDate"] = Iso(end);
                     holiday["BussinesDays"] = days;
-                    holiday["Status"] = status;
+                    holiday["Status"] = Pending;
                     holiday["Comments"] = request["Comments"];
                     holiday["OperationsDeputy"] = request["OperationsDeputy"];
                     holiday["CurrentYearBusinessDays"] = days - fromLastYear;
@@ -77,8 +77,8 @@ namespace Backend
                 return Results.Ok();
             });
 
-            // The manager decides on a request or a cancellation; the employee withdraws or asks
-            // to cancel their own.
+            // The manager decides on a request or a cancellation; the employee withdraws their own
+            // request, or cancels an approved one, which asks the manager to cancel it.
             holidays.Post("/statusChangeRequest", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
@@ -95,10 +95,10 @@ namespace Backend
                     var allowed = (manager && ((current == Pending && status is Approved or Denied)
                                                || (current == PendingCancellation && status is Cancelled or CancellationRejected)))
                                   || (owner && ((current is Draft or Pending && status is Pending or Cancelled)
-                                                || (current is Approved or AutoApproved or CancellationRejected && status == PendingCancellation)));
+                                                || (current is Approved or AutoApproved or CancellationRejected && status == Cancelled)));
                     if (!allowed)
                         return Json(Failure(manager || owner ? 409 : 403, "That change is not allowed for this request."), manager || owner ? 409 : 403);
-                    holiday["Status"] = status;
+                    holiday["Status"] = !manager && current is Approved or AutoApproved or CancellationRejected ? PendingCancellation : status;
                     if (manager)
                     {
                         holiday["ManagerComments"] = request["comments"];

@@ -9,7 +9,7 @@ namespace Backend
     public static class Staff
     {
         // ExpenseStatus values the service moves notes through.
-        private const int Draft = 0, Pending = 1, Approved = 2, Rejected = 3;
+        private const int Draft = 0, Pending = 1, Approved = 2, Rejected = 3, Cancelled = 14;
         // OrderStatus values.
         private const int Created = 1, InProgress = 2, Delivered = 3, OrderCancelled = 4, PendingShipping = 6;
 
@@ -162,14 +162,15 @@ namespace Backend
                     var note = Notes(store).FirstOrDefault(e => S(e, "Id") == id && Norm(S(e, "User")) == Me(c).UserName);
                     if (note == null)
                         return Results.NotFound();
-                    if (I(note, "Status") != Draft)
-                        return Json(Failure(409, "Only drafts can be deleted."), 409);
+                    if (I(note, "Status") is not (Draft or Cancelled))
+                        return Json(Failure(409, "Only drafts and cancelled notes can be deleted."), 409);
                     Notes(store).Remove(note);
                     return Results.Text(id);
                 }
             });
 
-            // The approver decides; the employee hears about it in the app.
+            // The approver decides (the employee hears about it in the app); the owner may cancel her
+            // pending note.
             expenses.Post("/statusChangeRequest", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
@@ -179,18 +180,19 @@ namespace Backend
                     var note = Notes(store).FirstOrDefault(e => S(e, "Id") == S(request, "ExpenseId"));
                     if (note == null)
                         return Results.NotFound();
-                    if (Norm(S(note, "Approver")) != me.UserName)
-                        return Json(Failure(403, "You are not the approver of this note."), 403);
+                    var approver = Norm(S(note, "Approver")) == me.UserName;
+                    if (!approver && Norm(S(note, "User")) != me.UserName)
+                        return Json(Failure(403, "You are neither the approver nor the owner of this note."), 403);
                     var status = I(request, "NewStatus");
-                    if (I(note, "Status") != Pending || status is not (Approved or Rejected))
-                        return Json(Failure(409, "Only a pending note can be approved or rejected."), 409);
+                    if (I(note, "Status") != Pending || (approver ? status is not (Approved or Rejected) : status != Cancelled))
+                        return Json(Failure(409, "Only a pending note can be approved or rejected by its approver, or cancelled by its owner."), 409);
                     note["Status"] = status;
                     ((JArray)note["Comments"]).Add(new JObject
                     {
                         ["Id"] = Guid.NewGuid(), ["ExpenseId"] = note["Id"], ["CommentType"] = status,
                         ["CommentDate"] = Iso(DateTime.Now), ["Comment"] = S(request, "RejectedComments") ?? "", ["CommentBy"] = me.FullName
                     });
-                    if (store.FindUser(S(note, "User")) is { } owner)
+                    if (approver && store.FindUser(S(note, "User")) is { } owner)
                         Employee.Notify(store, owner, "Staff", 1, $"Expense note {note["Number"]}",
                             $"Your expense note {note["Number"]} has been {(status == Approved ? "approved" : "rejected")}.");
                 }
@@ -377,6 +379,7 @@ namespace Backend
         private static void MapUniformity(RouteGroupBuilder uniformity, Store store)
         {
             var seed = store.Seed["uniformity"];
+            var web = ((IEndpointRouteBuilder)uniformity).ServiceProvider.GetRequiredService<IWebHostEnvironment>();
 
             uniformity.MapGet("/products/categories", (Guid? id) =>
             {
@@ -386,10 +389,16 @@ namespace Backend
                 return category == null ? Results.NotFound() : Json(category);
             });
 
+            // The product with the static images it names sent as Base64.
             uniformity.MapGet("/products", (Guid id) =>
             {
                 var product = Product(seed, id.ToString());
-                return product == null ? Results.NotFound() : Json(Without(product, "Image"));
+                if (product == null)
+                    return Results.NotFound();
+                var result = (JObject)product.DeepClone();
+                foreach (JObject image in result["Images"])
+                    image["Source"] = Employee.StaticBase64(web, S(image, "Source"));
+                return Json(result);
             });
 
             // The catalogue for a rank and gender, optionally by category.
@@ -403,7 +412,7 @@ namespace Backend
                     .Select(p => new JObject
                     {
                         ["Id"] = p["Id"], ["Name"] = p["Name"], ["ReferenceNumber"] = p["ReferenceNumber"], ["Points"] = p["Points"],
-                        ["Image"] = p["Image"], ["Gender"] = p["Gender"], ["Category"] = p["CategoryDescription"], ["MaxUnitsLimit"] = p["MaxUnitsInInterval"]
+                        ["Image"] = Picture(web, p), ["Gender"] = p["Gender"], ["Category"] = p["CategoryDescription"], ["MaxUnitsLimit"] = p["MaxUnitsInInterval"]
                     });
                 return Json(Paged(Sort(products, S(filter, "SortBy"), I(filter, "SortDirection")), I(filter, "PageIndex"), I(filter, "PageSize")));
             });
@@ -452,12 +461,12 @@ namespace Backend
             {
                 lock (store.Sync)
                 {
-                    var order = store.List("orders").FirstOrDefault(o => S(o, "Id") == id.ToString());
+                    var order = AllOrders(store).FirstOrDefault(o => S(o, "Id") == id.ToString());
                     if (order == null)
                         return Results.NotFound();
                     var result = Without(order, "_owner");
                     foreach (JObject product in result["Products"])
-                        product["Image"] = includeProductImage == true ? Product(seed, S(product, "Id"))?["Image"] : null;
+                        product["Image"] = includeProductImage == true ? Picture(web, Product(seed, S(product, "Id"))) : null;
                     return Json(result);
                 }
             });
@@ -499,7 +508,7 @@ namespace Backend
             {
                 lock (store.Sync)
                 {
-                    var order = store.List("orders").FirstOrDefault(o => S(o, "Id") == id.ToString());
+                    var order = AllOrders(store).FirstOrDefault(o => S(o, "Id") == id.ToString());
                     if (order == null)
                         return Results.NotFound();
                     if (I(order, "Status") is not (Created or InProgress))
@@ -514,7 +523,7 @@ namespace Backend
                 var request = await Body(c.Request);
                 lock (store.Sync)
                 {
-                    var order = store.List("orders").FirstOrDefault(o => S(o, "Id") == S(request, "OrderId"));
+                    var order = AllOrders(store).FirstOrDefault(o => S(o, "Id") == S(request, "OrderId"));
                     if (order == null)
                         return Results.NotFound();
                     if (I(order, "Status") is OrderCancelled or Delivered)
@@ -549,9 +558,28 @@ namespace Backend
         private static bool Fits(string value, string wanted) =>
             string.IsNullOrEmpty(value) || string.IsNullOrEmpty(wanted) || value == "U" || string.Equals(value, wanted, StringComparison.OrdinalIgnoreCase);
 
+        /// <summary>
+        /// The bytes of the product's first image (as Base64), read from the static file it names.
+        /// </summary>
+        private static string Picture(IWebHostEnvironment web, JToken product) =>
+            Employee.StaticBase64(web, S(product?["Images"]?.FirstOrDefault(), "Source"));
+
         private static JObject Product(JToken seed, string id) => seed["Products"].Cast<JObject>().FirstOrDefault(p => S(p, "Id") == id);
 
-        private static IEnumerable<JObject> Orders(Store store, string owner) => store.List("orders").Where(o => S(o, "_owner") == owner);
+        private static IEnumerable<JObject> Orders(Store store, string owner) => AllOrders(store).Where(o => S(o, "_owner") == owner);
+
+        /// <summary>
+        /// The orders received, each taken in progress by the uniform department (which makes it
+        /// ready for delivery confirmation) once it has waited the seed's ProcessingSeconds.
+        /// </summary>
+        private static List<JObject> AllOrders(Store store)
+        {
+            var orders = store.List("orders");
+            var processed = DateTime.Now.AddSeconds(-I(store.Seed["uniformity"], "ProcessingSeconds"));
+            foreach (var order in orders.Where(o => I(o, "Status") == Created && Date(o, "Date") <= processed))
+                order["Status"] = InProgress;
+            return orders;
+        }
 
         private static Person Owner(Store store, HttpContext context, string onBehalfOf) =>
             (string.IsNullOrEmpty(onBehalfOf) ? null : store.FindUser(onBehalfOf)) ?? Me(context);

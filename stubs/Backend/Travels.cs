@@ -8,8 +8,11 @@ namespace Backend
 {
     public static class Travels
     {
-        // TravelStatus, FlightType and TravelType values.
-        private const int Draft = 1, Saved = 2, Cancelled = 3, RoundTrip = 2, Priority = 1, Standby = 2;
+        // TravelStatus, FlightType and TravelType values. A booking with one leg cancelled is
+        // RefundedOutbound or RefundedInbound (what the app sends and its detail reads); the list
+        // shows it as PartiallyCancelledDeparture or PartiallyCancelledArrival.
+        private const int Draft = 1, Saved = 2, Cancelled = 3, PartiallyCancelledDeparture = 4, PartiallyCancelledArrival = 5,
+            RefundedOutbound = 17, RefundedInbound = 18, RoundTrip = 2, Priority = 1, Standby = 2;
 
         private static readonly Dictionary<string, string> SortKeys = new()
         {
@@ -90,14 +93,16 @@ namespace Backend
                             && (from == null || Date(b, "DepartureDate") >= from) && (to == null || Date(b, "DepartureDate") < to.Value.AddDays(1))
                             && Has(b["PNR"], S(filter, "PNR")) && Has(b["Number"], S(filter, "Number"))
                             && (string.IsNullOrEmpty(S(filter, "Origin")) || S(b["Origin"], "Id") == S(filter, "Origin"))
-                            && (string.IsNullOrEmpty(S(filter, "Destination")) || S(b["Destination"], "Id") == S(filter, "Destination"))
-                            && (filter?["Status"] is not JValue { Type: JTokenType.Integer } status || (int)status == I(b, "Status")))
-                        .Select(Listed);
+                            && (string.IsNullOrEmpty(S(filter, "Destination")) || S(b["Destination"], "Id") == S(filter, "Destination")))
+                        .Select(Listed)
+                        .Where(b => filter?["Status"] is not JValue { Type: JTokenType.Integer } status || (int)status == I(b, "Status"));
                     var sorted = Sort(list, S(filter, "SortBy") ?? "CreationDate", S(filter, "SortBy") == null ? 1 : I(filter, "SortDirection"), SortKeys);
                     return Json(Paged(sorted, I(filter, "PageIndex"), I(filter, "PageSize")));
                 }
             });
 
+            // Status RefundedOutbound or RefundedInbound cancels that leg of a round trip; any other
+            // status, or the second leg, cancels the whole booking.
             travels.Post("/CancelBooking", async (HttpContext c) =>
             {
                 var request = await Body(c.Request);
@@ -106,8 +111,17 @@ namespace Backend
                     var booking = Bookings(store).FirstOrDefault(b => S(b, "Id") == S(request, "Id") && Norm(S(b, "User")) == Me(c).UserName);
                     if (booking == null)
                         return Results.NotFound();
-                    if (I(booking, "Status") is not (Draft or Saved))
+                    var current = I(booking, "Status");
+                    var status = I(request, "Status");
+                    var leg = status switch { RefundedOutbound => "Departure", RefundedInbound => "Arrival", _ => null };
+                    if (current is not (Draft or Saved or RefundedOutbound or RefundedInbound) || (leg != null && status == current))
                         return Json(Failure(409, "The booking can no longer be cancelled."), 409);
+                    if (leg != null && current is Draft or Saved && booking["InboundFlight"]?.Type == JTokenType.Object)
+                    {
+                        booking["Status"] = status;
+                        booking["Cancel" + leg + "Date"] = booking[leg + "Date"];
+                        return Results.Ok();
+                    }
                     booking["Status"] = Cancelled;
                     booking["CancelDepartureDate"] = booking["DepartureDate"];
                     booking["CancelArrivalDate"] = booking["ArrivalDate"];
@@ -239,7 +253,23 @@ namespace Backend
             });
         }
 
-        private static List<JObject> Bookings(Store store) => store.List("bookings");
+        /// <summary>
+        /// The bookings received, starting with the seed's, which are kept as if they had been sent.
+        /// </summary>
+        private static List<JObject> Bookings(Store store)
+        {
+            var list = store.List("bookings");
+            if (list.Count == 0 && store.Next("bookings-seeded") == 1)
+            {
+                foreach (JObject request in store.Seed["travels"]["Bookings"] ?? new JArray())
+                {
+                    var booking = new JObject { ["Id"] = request["Id"], ["Number"] = request["Number"], ["CreationDate"] = request["CreationDate"], ["PNR"] = null };
+                    Fill(store, store.FindUser(S(request, "User")), booking, request);
+                    list.Add(booking);
+                }
+            }
+            return list;
+        }
 
         /// <summary>
         /// BoundFlight offers of a day: the seed's daily routes between the airports, with the
@@ -254,9 +284,9 @@ namespace Backend
                 var departure = Date(Day(day) + "T" + S(route, "Departure")).Value;
                 var arrival = departure.AddMinutes(I(route, "DurationMinutes"));
                 var number = S(route, "FlightNumber");
-                var taken = Bookings(store).Where(b => I(b, "Status") is Draft or Saved)
-                    .Where(b => (S(b["OutboundFlight"], "FlightNumber") == number && Date(b["OutboundFlight"], "Departure") == departure)
-                        || (S(b["InboundFlight"], "FlightNumber") == number && Date(b["InboundFlight"], "Departure") == departure))
+                var taken = Bookings(store)
+                    .Where(b => (I(b, "Status") is Draft or Saved or RefundedInbound && S(b["OutboundFlight"], "FlightNumber") == number && Date(b["OutboundFlight"], "Departure") == departure)
+                        || (I(b, "Status") is Draft or Saved or RefundedOutbound && S(b["InboundFlight"], "FlightNumber") == number && Date(b["InboundFlight"], "Departure") == departure))
                     .Sum(b => (b["Passengers"] as JArray)?.Count ?? 1);
                 var duration = arrival - departure;
                 yield return new JObject
@@ -277,13 +307,15 @@ namespace Backend
         }
 
         /// <summary>
-        /// The yearly allowances of the seed less the sent bookings of this year: priority
-        /// tickets for priority bookings, standby for the employee, guest for others travelling.
+        /// The yearly allowances of the seed less the sent bookings of this year (also those with
+        /// one leg cancelled): priority tickets for priority bookings, standby for the employee,
+        /// guest for others travelling.
         /// </summary>
         private static JObject Allowance(Store store, Person person)
         {
             var staff = person.Profile["StaffData"];
-            var sent = Bookings(store).Where(b => Norm(S(b, "User")) == person.UserName && I(b, "Status") == Saved && Date(b, "DepartureDate")?.Year == DateTime.Today.Year).ToList();
+            var sent = Bookings(store).Where(b => Norm(S(b, "User")) == person.UserName && I(b, "Status") is Saved or RefundedOutbound or RefundedInbound
+                && Date(b, "DepartureDate")?.Year == DateTime.Today.Year).ToList();
             int Guests(JObject b) => Math.Max(0, ((b["Passengers"] as JArray)?.Count ?? 1) - 1);
             return new JObject
             {
@@ -400,10 +432,11 @@ namespace Backend
                 ["Origin"] = b["Origin"]?["Id"], ["Destination"] = b["Destination"]?["Id"],
                 ["OriginDisplayText"] = b["OriginDisplayText"], ["DestinationDisplayText"] = b["DestinationDisplayText"]
             };
-            foreach (var name in new[] { "Id", "Number", "User", "UserName", "EmployeeNumber", "Status", "CreationDate", "Phone", "OnBehalfOf", "Department", "Area",
+            foreach (var name in new[] { "Id", "Number", "User", "UserName", "EmployeeNumber", "CreationDate", "Phone", "OnBehalfOf", "Department", "Area",
                          "FlightType", "Type", "DepartureDate", "ArrivalDate", "CancelDepartureDate", "CancelArrivalDate", "OutboundFlight", "InboundFlight",
                          "Contribution", "Passengers", "Card", "Comments", "PNR", "FlightDepartureTimetable", "FlightArrivalTimetable", "TotalRetribution" })
                 result[name] = b[name];
+            result["Status"] = I(b, "Status") switch { RefundedOutbound => PartiallyCancelledDeparture, RefundedInbound => PartiallyCancelledArrival, var status => status };
             result["TransportType"] = 1;
             result["AprobalUser"] = b["Manager"];
             result["AprobalName"] = b["ManagerName"];

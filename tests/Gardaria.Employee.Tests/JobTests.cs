@@ -189,7 +189,7 @@ namespace Gardaria.Employee.Tests
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
             await expenses.LoadMyExpensesTask.Task;
 
-            Assert.Equal(new[] { "NG-00007" }, expenses.Expenses.Select(note => note.RequestNumber));
+            Assert.Equal(new[] { "NG-00007", "NG-00013" }, expenses.Expenses.Select(note => note.RequestNumber).OrderBy(number => number));
         }
 
         [Fact]
@@ -252,8 +252,8 @@ namespace Gardaria.Employee.Tests
             var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
             await bookings.LoadBookingDataTask.Task;
 
-            // The back end starts with no booking of hers: the list loads, empty.
-            Assert.True(bookings.IsBookingListEmpty);
+            // The back end starts with one booking of hers: the list loads it.
+            Assert.False(bookings.IsBookingListEmpty);
         }
     }
 

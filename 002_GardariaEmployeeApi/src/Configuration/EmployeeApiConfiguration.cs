@@ -50,9 +50,13 @@ namespace Gardaria.Employee.Api.Configuration
         /// The email is appended after the slash, as for the two bank guarantee reads below.
         /// </summary>
         public string GetPendingNotificationsCountEndPoint => "notifications/pending-count/";
-        public string MaxAmountForBankGuaranteeEndPoint => "bank-guarantees/max-amount/";
-        public string BankGuaranteesEndPoint => "bank-guarantees/";
-        public string BankGuaranteeFormEndPoint => "bank-guarantees/form";
+        /// <summary>
+        /// The bank guarantee paths hold the names the form's error messages are chosen by
+        /// (BankGuaranteeFormViewModel looks for them in the failed call's URL).
+        /// </summary>
+        public string MaxAmountForBankGuaranteeEndPoint => "bankGuaranteeMaxAmount/";
+        public string BankGuaranteesEndPoint => "bankGuarantees/";
+        public string BankGuaranteeFormEndPoint => "bankGuaranteeForm";
 
         #endregion
 

@@ -1,0 +1,115 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Gardaria.Employee.MVVM.ViewModels.News;
+using Gardaria.Employee.Staff.Entities.Enums;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Travels;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking;
+using Xunit;
+using StaffHomeViewModel = Gardaria.Employee.Staff.MVVM.HomeViewModel;
+
+namespace Gardaria.Employee.Tests
+{
+    /// <summary>
+    /// Staff jobs carried to the back end's answer, signed in as the seeded staff member: what she
+    /// does reaches the back end and comes back in the shape the program shows.
+    /// </summary>
+    [Collection(RunningProgramCollection.Name)]
+    public class StaffBackendJobTests
+    {
+        private const string StaffEmail = "ana.garcia@airline.example";
+        private readonly RunningProgramFixture _program;
+
+        public StaffBackendJobTests(RunningProgramFixture program)
+        {
+            _program = program;
+        }
+
+        [Fact]
+        public async Task News_EveryItemOfTheList_CarriesTheImageItNames()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+
+            await home.CmdGoNews.ExecuteAsync();
+            var news = await RunningProgramFixture.ShownAsync<NewsListViewModel>();
+            var items = await Until(() => news.NewsList?.Count > 0 ? news.NewsList.ToList() : null);
+
+            // The PNG files of the back end's static content, as bytes.
+            Assert.All(items, item => Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, item.Value.Image?.Take(4)));
+        }
+
+        [Fact]
+        public async Task Expenses_SheCancelsHerPendingNote_FromItsDetail()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+
+            await home.CmdGoExpenses.ExecuteAsync(true);
+            var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
+            await expenses.LoadMyExpensesTask.Task;
+            var pending = expenses.Expenses.Single(note => note.RequestNumber == "NG-00013");
+            await pending.ItemSelectedCommand.ExecuteAsync(pending);
+            var detail = await RunningProgramFixture.ShownAsync<ExpenseDetailViewModel>();
+            await Until(() => detail.IsPending && !detail.IsBusy ? detail : null);
+
+            await detail.CmdCancelRequest.ExecuteAsync();
+
+            // The detail closes and the list, reloaded, shows the note cancelled.
+            await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
+            await Until(() => expenses.Expenses.FirstOrDefault(note => note.RequestNumber == "NG-00013" && note.Value.Estado == ExpenseStatus.Cancelled));
+        }
+
+        [Fact]
+        public async Task Travels_SheCancelsTheOutboundLegOfHerRoundTrip_AndTheInboundStaysBooked()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+            for (var waited = 0; home.IsBusy && waited < 30000; waited += 50)
+            {
+                await Task.Delay(50);
+            }
+
+            await home.CmdGoTravels.ExecuteAsync(true);
+            var travels = await RunningProgramFixture.ShownAsync<MainTravelsViewModel>();
+            await travels.LoadMainData.Task;
+            await travels.CmdGoBooking.ExecuteAsync();
+            var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
+            await bookings.LoadBookingDataTask.Task;
+            var roundTrip = bookings.BookingList.Single(booking => booking.Id == SeedBookingId);
+            await bookings.CmdItemSelected.ExecuteAsync(roundTrip);
+            var detail = await RunningProgramFixture.ShownAsync<BookingDetailViewModel>();
+            await Until(() => detail.IsCancelOutboundVisible && !detail.IsBusy ? detail : null);
+
+            await detail.CmdCancelOutboundFlight.ExecuteAsync();
+
+            // Back on her bookings, reloaded: the booking is partly cancelled; opened again, only
+            // its inbound leg can still be cancelled.
+            bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
+            roundTrip = await Until(() => bookings.BookingList.FirstOrDefault(booking => booking.Id == SeedBookingId && booking.BookingStatus == TravelStatus.PartiallyCancelledDeparture));
+            await bookings.CmdItemSelected.ExecuteAsync(roundTrip);
+            detail = await RunningProgramFixture.ShownAsync<BookingDetailViewModel>();
+            await Until(() => detail.IsCancelOutboundVisible && !detail.IsBusy ? detail : null);
+            Assert.False(detail.CmdCancelOutboundFlight.CanExecute());
+            Assert.True(detail.CmdCancelInboundFlight.CanExecute());
+        }
+
+        private static readonly Guid SeedBookingId = new Guid("7c0e5b44-2f6a-4d1e-9b3c-000000000301");
+
+        /// <summary>
+        /// The value once the program has set it (pages load in the background when they open).
+        /// </summary>
+        private static async Task<T> Until<T>(Func<T> value) where T : class
+        {
+            for (var waited = 0; waited < 30000; waited += 50)
+            {
+                if (value() is T set)
+                {
+                    return set;
+                }
+
+                await Task.Delay(50);
+            }
+
+            throw new Xunit.Sdk.XunitException(typeof(T).Name + " was not set within 30 s.");
+        }
+    }
+}
