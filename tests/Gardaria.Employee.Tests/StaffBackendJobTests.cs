@@ -29,7 +29,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task News_EveryItemOfTheList_CarriesTheImageItNames()
         {
-            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+            var home = await HomeAsync();
 
             await home.CmdGoNews.ExecuteAsync();
             var news = await RunningProgramFixture.ShownAsync<NewsListViewModel>();
@@ -42,7 +42,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task Expenses_SheCancelsHerPendingNote_FromItsDetail()
         {
-            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+            var home = await HomeAsync();
 
             await home.CmdGoExpenses.ExecuteAsync(true);
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
@@ -62,12 +62,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task Travels_SheCancelsTheOutboundLegOfHerRoundTrip_AndTheInboundStaysBooked()
         {
-            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
-            for (var waited = 0; home.IsBusy && waited < 30000; waited += 50)
-            {
-                await Task.Delay(50);
-            }
-
+            var home = await HomeAsync();
             await home.CmdGoTravels.ExecuteAsync(true);
             var travels = await RunningProgramFixture.ShownAsync<MainTravelsViewModel>();
             await travels.LoadMainData.Task;
@@ -93,6 +88,15 @@ namespace Gardaria.Employee.Tests
         }
 
         private static readonly Guid SeedBookingId = new Guid("7c0e5b44-2f6a-4d1e-9b3c-000000000301");
+
+        /// <summary>
+        /// Her home once it has loaded (its tiles wait while it is busy).
+        /// </summary>
+        private async Task<StaffHomeViewModel> HomeAsync()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+            return await Until(() => home.IsBusy ? null : home);
+        }
 
         /// <summary>
         /// The value once the program has set it (pages load in the background when they open).
