@@ -28,7 +28,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.Booking
         {
             base.OnAppearing();
 
-            if (BindingContext is BookingDetailViewModel vm && vm is BookingDetailViewModel bookingDetailViewModel)
+            if (DataContext is BookingDetailViewModel vm && vm is BookingDetailViewModel bookingDetailViewModel)
             {
                 this.vm = vm;
                 this.vm.PropertyChanged += ViewModel_PropertyChanged;
