@@ -373,6 +373,8 @@ public class ProceduresViewModel : BaseDropDownViewModel, IProceduresViewModel,
             targetProcedure.HasErrors = true;
             return;
         }
+
+        targetProcedure.HasErrors = false;
     }
 
     /// <summary>
@@ -409,7 +411,10 @@ public class ProceduresViewModel : BaseDropDownViewModel, IProceduresViewModel,
         if (!questionsResult.IsSuccess || questionsResult.Data.IsEmpty)
         {
             targetProcedure.HasErrors = true;
+            return;
         }
+
+        targetProcedure.HasErrors = false;
     }
 
     private async Task CheckProceduresWithAirportBasesAsync(WelsaLin.CrossCutting.ComponentModel.OperationResult<WelsaLin.Domain.Common.ValueObject.AirportBases> basesResult)
