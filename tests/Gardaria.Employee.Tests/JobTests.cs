@@ -257,8 +257,8 @@ namespace Gardaria.Employee.Tests
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
             await expenses.LoadMyExpensesTask.Task;
 
-            // The seed's note, beside any a job of this run sent.
-            Assert.Contains("NG-00007", expenses.Expenses.Select(note => note.RequestNumber));
+            // The seed's notes, beside any a job of this run sent.
+            Assert.Superset(new System.Collections.Generic.HashSet<string> { "NG-00007", "NG-00013" }, new System.Collections.Generic.HashSet<string>(expenses.Expenses.Select(note => note.RequestNumber)));
         }
 
         [Fact]
@@ -320,9 +320,8 @@ namespace Gardaria.Employee.Tests
             var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
             await bookings.LoadBookingDataTask.Task;
 
-            // The back end starts with no booking of hers: the list loads with none but those a
-            // job of this run made, from her base.
-            Assert.All(bookings.BookingList, booking => Assert.Equal("BCN", booking.OriginAirportIata));
+            // The back end starts with one booking of hers: the list loads it.
+            Assert.False(bookings.IsBookingListEmpty);
         }
 
         /// <summary>
