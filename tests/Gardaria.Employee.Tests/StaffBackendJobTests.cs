@@ -8,6 +8,7 @@ using Gardaria.Employee.Staff.MVVM.ViewModels.Travels;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking;
 using Xunit;
 using StaffHomeViewModel = Gardaria.Employee.Staff.MVVM.HomeViewModel;
+using StaffResources = Gardaria.Employee.Staff.Resources.AppResources;
 
 namespace Gardaria.Employee.Tests
 {
@@ -44,7 +45,7 @@ namespace Gardaria.Employee.Tests
         {
             var home = await HomeAsync();
 
-            await home.CmdGoExpenses.ExecuteAsync(true);
+            await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
             await expenses.LoadMyExpensesTask.Task;
             var pending = expenses.Expenses.Single(note => note.RequestNumber == "NG-00013");
@@ -63,7 +64,7 @@ namespace Gardaria.Employee.Tests
         public async Task Travels_SheCancelsTheOutboundLegOfHerRoundTrip_AndTheInboundStaysBooked()
         {
             var home = await HomeAsync();
-            await home.CmdGoTravels.ExecuteAsync(true);
+            await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Flights);
             var travels = await RunningProgramFixture.ShownAsync<MainTravelsViewModel>();
             await travels.LoadMainData.Task;
             await travels.CmdGoBooking.ExecuteAsync();

@@ -53,7 +53,7 @@ namespace Gardaria.Employee.Tests
             await Until(() => home.Modules.Any() && Preferences.Get("IsSubscribed", false));
             Assert.Equal(new[] { StaffResources.Employee_Portal_Flights, StaffResources.Employee_Portal_Expenses, StaffResources.My_Gardaria, StaffResources.DoGood, StaffResources.HoopCarpool, StaffResources.HelpDesk },
                          home.Modules.Where(tile => tile.IsVisible && tile.IsEnabled).Select(tile => tile.Name));
-            var walkthrough = PopupNavigation.Instance.PopupStack.OfType<WalkthroughPage>().First();
+            var walkthrough = await Until(() => PopupNavigation.Instance.PopupStack.OfType<WalkthroughPage>().FirstOrDefault());
             Assert.Equal(new[] { Resources.AppResources.Walkthrough_Staff_Title_3, Resources.AppResources.Walkthrough_Staff_Title_1, Resources.AppResources.Walkthrough_Staff_Title_2 },
                          walkthrough.WalkthroughList.Select(slide => slide.Title));
         }
@@ -111,6 +111,7 @@ namespace Gardaria.Employee.Tests
             await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
             var list = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
             await list.LoadMyExpensesTask.Task;
+            var before = list.Expenses.Select(item => item.RequestNumber).ToList();
             var sending = list.CreateNewExpenseCommand.ExecuteAsync();
             var note = await RunningProgramFixture.ShownAsync<ExpenseEditViewModel>();
             await (await Until(() => note.LoadMyExpensesLinesTask)).Task;
@@ -144,14 +145,14 @@ namespace Gardaria.Employee.Tests
             }
 
             await note.AddAttachment.ExecuteAsync();
-            var attach = PopupNavigation.Instance.PopupStack.OfType<AttachDialog>().Last();
+            var attach = await ShownPopupAsync<AttachDialog>();
             _program.OnMainThread(((IButtonController)attach.Descendants().OfType<Button>().First(button => button.Text == AttachDialog.GalleryText)).SendClicked);
             await Until(() => note.AttachmentsCollection.Count == 2);
             await note.CmdSendExpense.ExecuteAsync();
             await sending;
 
             list = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
-            var sent = await Until(() => list.Expenses.FirstOrDefault(item => item.RequestNumber != "NG-00007"));
+            var sent = await Until(() => list.Expenses.FirstOrDefault(item => !before.Contains(item.RequestNumber)));
             Assert.Equal(Staff.Entities.Enums.ExpenseStatus.Pending, sent.State);
             Assert.Contains("25", sent.Amount);
         }
@@ -184,7 +185,7 @@ namespace Gardaria.Employee.Tests
             var monday = DateTime.Today.AddDays(14 + (8 - (int)DateTime.Today.DayOfWeek) % 7);
             (calendar.InitialDate, calendar.EndDate, calendar.BussinesDays) = (monday, monday.AddDays(2), 3);
             await calendar.CmdRequestHolidaysDays.ExecuteAsync();
-            TapSend(PopupNavigation.Instance.PopupStack.OfType<HolidaysRequestDialog>().Last());
+            TapSend(await ShownPopupAsync<HolidaysRequestDialog>());
             await (await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>()).CmdGoToMainHolidays.ExecuteAsync();
 
             holidays = await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
@@ -204,7 +205,7 @@ namespace Gardaria.Employee.Tests
             await (await Until(() => task.LoadHolidayByIdTask)).Task;
             Assert.True(task.IsNeedManagerAction);
             await task.CmdApproveHolidayCommand.ExecuteAsync();
-            TapSend(PopupNavigation.Instance.PopupStack.OfType<HolidaysRequestDialog>().Last());
+            TapSend(await ShownPopupAsync<HolidaysRequestDialog>());
             await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>();
         }
 
@@ -274,6 +275,13 @@ namespace Gardaria.Employee.Tests
             await reset(null);
             Assert.True(statuses().Count < buttons.Count);
         }
+
+        /// <summary>
+        /// The popup on top once it is a <typeparamref name="TPopup"/> (a popup is pushed on the main
+        /// thread after the command that opens it returns).
+        /// </summary>
+        private static Task<TPopup> ShownPopupAsync<TPopup>() where TPopup : class =>
+            Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() as TPopup);
 
         /// <summary>
         /// Taps the dialog's right-hand (send, approve) button.
