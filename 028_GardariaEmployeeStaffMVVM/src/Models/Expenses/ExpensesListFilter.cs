@@ -84,14 +84,14 @@ namespace Gardaria.Employee.Staff.MVVM.Models.Expenses
         }
 
         /// <summary>
-        /// Only Pending, Accepted, Reject and Draft can match; a selected status outside these four
+        /// Only Pending, Confirmed, Denied and Draft can match; a selected status outside these four
         /// matches nothing. A null State is compared as the enum's default value.
         /// </summary>
         private bool CheckExpenseByStatus(ExpensesListItem item)
         {
             if (Status.Contains(ExpenseStatus.Pending) && item.State.GetValueOrDefault() == ExpenseStatus.Pending) return true;
-            if (Status.Contains(ExpenseStatus.Accepted) && item.State.GetValueOrDefault() == ExpenseStatus.Accepted) return true;
-            if (Status.Contains(ExpenseStatus.Reject) && item.State.GetValueOrDefault() == ExpenseStatus.Reject) return true;
+            if (Status.Contains(ExpenseStatus.Confirmed) && item.State.GetValueOrDefault() == ExpenseStatus.Confirmed) return true;
+            if (Status.Contains(ExpenseStatus.Denied) && item.State.GetValueOrDefault() == ExpenseStatus.Denied) return true;
             if (Status.Contains(ExpenseStatus.Draft) && item.State.GetValueOrDefault() == ExpenseStatus.Draft) return true;
 
             return false;
