@@ -29,6 +29,7 @@ using Xunit;
 using Application = Xamarin.Forms.Application;
 using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
 using StaffHomeViewModel = Gardaria.Employee.Staff.MVVM.HomeViewModel;
+using StaffResources = Gardaria.Employee.Staff.Resources.AppResources;
 
 namespace Gardaria.Employee.Tests
 {
@@ -86,6 +87,11 @@ namespace Gardaria.Employee.Tests
                 // Signed in once the home is shown and has loaded (the login screen is busy until then).
                 await Until(() => Shown() is LoginViewModel ? null : Shown());
                 await Until(() => login.IsBusy ? null : login);
+                if (Shown() is StaffHomeViewModel staffHome)
+                {
+                    await (await Until(() => staffHome.LoadUserInfoTask)).Task;
+                }
+
                 _signedIn = email;
             }
 
@@ -247,24 +253,30 @@ namespace Gardaria.Employee.Tests
         {
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
 
-            await home.CmdGoExpenses.ExecuteAsync(true);
+            await TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
             await expenses.LoadMyExpensesTask.Task;
 
-            Assert.Equal(new[] { "NG-00007" }, expenses.Expenses.Select(note => note.RequestNumber));
+            // The seed's notes, beside any a job of this run sent.
+            Assert.Superset(new System.Collections.Generic.HashSet<string> { "NG-00007", "NG-00013" }, new System.Collections.Generic.HashSet<string>(expenses.Expenses.Select(note => note.RequestNumber)));
         }
 
         [Fact]
-        public async Task Holidays_TheHomeTileOpensMyHolidayRequests_AsTheApproverOfTheTeam()
+        public async Task Holidays_ANotificationsLinkOpensMyHolidayRequests_AsTheApproverOfTheTeam()
         {
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
 
-            await home.CmdGoHolidays.ExecuteAsync(true);
+            // The home has no holidays tile: the link of her notification about a pending request
+            // opens them.
+            await home.CmdGoNotifications.ExecuteAsync();
+            var notifications = await RunningProgramFixture.ShownAsync<NotificationsViewModel>();
+            await notifications.GoToDetailPageCommand.ExecuteAsync(notifications.NotificationList.First(notification => notification.DeepLink != null));
             var holidays = await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
             await holidays.LoadMyHolidaysTask.Task;
             await holidays.LoadMyHolidayUserInfoTask.Task;
 
-            Assert.Equal(new[] { "VAC-0012" }, holidays.Holidays.Select(request => request.Holiday.Number));
+            // The seed's request, beside any a job of this run made.
+            Assert.Contains("VAC-0012", holidays.Holidays.Select(request => request.Holiday.Number));
             Assert.True(holidays.IsManager);
         }
 
@@ -296,13 +308,7 @@ namespace Gardaria.Employee.Tests
         {
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
 
-            // The tile waits while the home is still loading, as it is just after signing in.
-            for (var waited = 0; home.IsBusy && waited < 30000; waited += 50)
-            {
-                await Task.Delay(50);
-            }
-
-            await home.CmdGoTravels.ExecuteAsync(true);
+            await TapTileAsync(home, StaffResources.Employee_Portal_Flights);
             var travels = await RunningProgramFixture.ShownAsync<MainTravelsViewModel>();
             await travels.LoadMainData.Task;
 
@@ -314,8 +320,29 @@ namespace Gardaria.Employee.Tests
             var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
             await bookings.LoadBookingDataTask.Task;
 
-            // The back end starts with no booking of hers: the list loads, empty.
-            Assert.True(bookings.IsBookingListEmpty);
+            // The back end starts with one booking of hers: the list loads it.
+            Assert.False(bookings.IsBookingListEmpty);
+        }
+
+        /// <summary>
+        /// Taps the home's tile named <paramref name="name"/> as its page does (the tile's command
+        /// with its IsEnabled), once the home has loaded its user and can run it.
+        /// </summary>
+        internal static async Task TapTileAsync(StaffHomeViewModel home, string name)
+        {
+            for (var waited = 0; waited < 30000; waited += 50)
+            {
+                var tile = home.Modules.FirstOrDefault(module => module.Name == name);
+                if (tile != null && tile.Command.CanExecute(tile.IsEnabled))
+                {
+                    await tile.Command.ExecuteAsync(tile.IsEnabled);
+                    return;
+                }
+
+                await Task.Delay(50);
+            }
+
+            throw new Xunit.Sdk.XunitException($"The home shows no tile {name} that can be tapped (tiles: {string.Join(", ", home.Modules.Select(module => module.Name))}; {home.LoadUserInfoTask?.Task.Exception?.InnerException?.Message}).");
         }
     }
 
@@ -469,12 +496,7 @@ namespace Gardaria.Employee.Tests
 
                 var home = await RunningProgramFixture.ShownAsync<StaffHomeViewModel>();
 
-                for (var waited = 0; home.IsBusy && waited < 30000; waited += 50)
-                {
-                    await Task.Delay(50);
-                }
-
-                await home.CmdGoUniformity.ExecuteAsync(true);
+                await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Uniformity);
                 var orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
                 for (var waited = 0; orders.UniformitySummary == null && waited < 30000; waited += 50)
                 {

@@ -120,19 +120,19 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
 
         /// <summary>
         /// Sets IsFromManager as well as the text, so it must run before the back command is used.
-        /// Any status not listed, including DeniedCancel, falls to the default and is treated as an
+        /// Any status not listed, including CancellationRejected, falls to the default and is treated as an
         /// employee submission.
         /// </summary>
         private void SetTitleAndSubtitleConfirmation(HolidaysStatus status)
         {
             switch (status)
             {
-                case HolidaysStatus.WaitingCancel:
+                case HolidaysStatus.PendingCancellation:
                     IsFromManager = false;
                     this.TitleConfirmation = AppResources.Holidays_Cancellation_Sended;
                     this.SubTitleConfirmation = AppResources.Holidays_Confirmation_Subtitle;
                     break;
-                case HolidaysStatus.ApprovedCancel:
+                case HolidaysStatus.Cancelled:
                     IsFromManager = true;
                     // Title is two resource strings joined by a space, the second lower-cased,
                     // e.g. a prefix and "cancelled" give "<prefix> cancelled".
@@ -144,7 +144,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                     this.TitleConfirmation = string.Format("{0} {1}", AppResources.Holidays_SortPopup_SortByRequest, AppResources.Holidays_Approved.ToLower());
                     this.SubTitleConfirmation = AppResources.Holidays_Confirmation_Manager_Subtitle;
                     break;
-                case HolidaysStatus.Rejected:
+                case HolidaysStatus.Denied:
                     IsFromManager = true;
                     this.TitleConfirmation = string.Format("{0} {1}", AppResources.Holidays_SortPopup_SortByRequest, AppResources.Holidays_Denied.ToLower());
                     this.SubTitleConfirmation = AppResources.Holidays_Confirmation_Manager_Subtitle;
