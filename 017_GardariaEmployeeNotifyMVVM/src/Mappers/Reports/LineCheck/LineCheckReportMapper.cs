@@ -79,6 +79,8 @@ namespace Gardaria.Employee.Notify.MVVM.Mappers.Reports.LineCheck {
                 Agree = { Value = report.Agree },
                 RemarksAndRecommendations = { Value = report.RemarksAndRecommendations }
             };
+            // The sector the draft was saved with is the one a change of sector is checked against.
+            lineCheckReport.PreviousFirstSector = lineCheckReport.FirstSector.Value;
             return lineCheckReport;
         }
 
@@ -141,6 +143,7 @@ namespace Gardaria.Employee.Notify.MVVM.Mappers.Reports.LineCheck {
                 IsDoubleReport = report.IsDoubleReport,
                 IsReportFinished = report.IsReportFinished
             };
+            lineCheckReport.PreviousFirstSector = lineCheckReport.FirstSector.Value;
             return lineCheckReport;
         }
 
