@@ -6,9 +6,9 @@ using Android.OS;
 namespace Gardaria.Employee.Droid
 {
     /// <summary>
-    /// The app's launcher: opens <see cref="MvxFormsApplicationActivity"/>, handing on the intent
-    /// it was started with (its action, data and extras), and closes, so going back from the app
-    /// does not come back here.
+    /// The app's launcher: opens <see cref="MvxFormsApplicationActivity"/>, handing on the data and
+    /// extras of the intent it was started with (not the launcher's action: an action tells that
+    /// activity a push was tapped), and closes, so going back from the app does not come back here.
     /// </summary>
     [Activity(Theme = "@style/MainTheme",
         Label = "Gardaria People", MainLauncher = true,
@@ -22,7 +22,6 @@ namespace Gardaria.Employee.Droid
             var intent = new Intent(this, typeof(MvxFormsApplicationActivity));
             if (Intent != null)
             {
-                intent.SetAction(Intent.Action);
                 intent.SetData(Intent.Data);
                 if (Intent.Extras != null)
                 {

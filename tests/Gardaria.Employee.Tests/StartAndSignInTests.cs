@@ -20,7 +20,7 @@ namespace Gardaria.Employee.Tests
     /// loopback that the fixture starts. A signed-in user stays stored in the data folder, so the
     /// next start in that folder finds it, as on the device.
     /// </summary>
-    public class StartAndSignInTests : IClassFixture<StartAndSignInTests.BackendFixture>, IDisposable
+    public partial class StartAndSignInTests : IClassFixture<StartAndSignInTests.BackendFixture>, IDisposable
     {
         private const string CrewEmail = "luis.martin@airline.example";
         private const string StaffEmail = "ana.garcia@airline.example";
@@ -142,7 +142,8 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// Runs the built example program in this test's data folder and returns what it printed.
+        /// Runs the built example program in this test's data folder and returns what it printed:
+        /// its output, then its log.
         /// </summary>
         private async Task<string> RunProgramAsync(params string[] args)
         {
@@ -165,7 +166,7 @@ namespace Gardaria.Employee.Tests
 
             await process.WaitForExitAsync();
             Assert.True(process.ExitCode == 0, $"The program ended with {process.ExitCode}:\n{await output}\n{await error}");
-            return await output;
+            return await output + await error;
         }
 
         /// <summary>
