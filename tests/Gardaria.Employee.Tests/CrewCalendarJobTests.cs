@@ -1,0 +1,263 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.Views;
+using Android.Widget;
+using Firebase.Messaging;
+using Gardaria.Employee.Droid;
+using Gardaria.Employee.Droid.Controls.Containers;
+using Gardaria.Employee.Droid.Services;
+using Gardaria.Employee.Forms.Controls;
+using Gardaria.Employee.Forms.Controls.Material;
+using Gardaria.Employee.Forms.Controls.Reporting.Common;
+using Gardaria.Employee.MVVM.ViewModels.Base;
+using Gardaria.Employee.Notify.Forms.Controls.Dialogs;
+using Gardaria.Employee.Notify.MVVM.Models.Calendar;
+using Gardaria.Employee.Notify.MVVM.ViewModels;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities.Flight;
+using Gardaria.Employee.Notify.MVVM.ViewModels.MedicalManagement;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Forms.BankGuarantee;
+using MvvmCross;
+using MvvmCross.Navigation;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
+using Application = Xamarin.Forms.Application;
+using Button = Xamarin.Forms.Button;
+using EmployeeResources = Gardaria.Employee.Resources.AppResources;
+using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
+using StaffHomeViewModel = Gardaria.Employee.Staff.MVVM.HomeViewModel;
+
+namespace Gardaria.Employee.Tests
+{
+    /// <summary>
+    /// The crew member's calendar jobs (a flight duty with its deferred items and its crew, the
+    /// roster PDF), his medical leave hub, and the staff member's bank guarantee form, each
+    /// reached from the start as the user reaches it, against the back-end stand-in; what the
+    /// user answers or is told comes from the texts and settings the program ships.
+    /// </summary>
+    [Collection(RunningProgramCollection.Name)]
+    public class CrewCalendarJobTests
+    {
+        private const string CrewEmail = "luis.martin@airline.example";
+        private readonly RunningProgramFixture _program;
+
+        public CrewCalendarJobTests(RunningProgramFixture program)
+        {
+            _program = program;
+        }
+
+        [Fact]
+        public async Task FlightDuty_OfAnAircraftWithDeferredItems_OpensWithThemGroupedByFlightDate()
+        {
+            var flightActivity = await OpenTodaysDutyOfFlight1234Async();
+            try
+            {
+                // The seed defers an item of EC-MXA, the aircraft of today's GD1234.
+                var group = Assert.Single(flightActivity.Deferreds);
+                Assert.Equal(string.Format(AppResources.Calendar_Deferred_General_Header_Flights_Literal, DateTime.Today.ToString("d/MM")), group.Key);
+                Assert.Equal("EC-MXA", Assert.Single(group).AircraftRegistration);
+
+                // Its page's deferreds list shows the date's header, then the aircraft's row.
+                var page = ((TabbedPage)Application.Current.MainPage).CurrentPage.Navigation.NavigationStack.Last();
+                var view = (await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
+                var list = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.deferrFlightsRecyclerView));
+                Assert.Equal(2, list.ChildCount);
+                Assert.Equal(group.Key, list.GetChildAt(0).FindViewById<TextView>(Resource.Id.activity_flight_header_flight).Text);
+                Assert.Equal("EC-MXA", list.GetChildAt(1).FindViewById<TextView>(Resource.Id.registration_Value).Text);
+            }
+            finally
+            {
+                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(flightActivity);
+            }
+        }
+
+        [Fact]
+        public async Task AbsentCrew_TheModeCountsTheMembersPicked_AndReportsTheirAbsence()
+        {
+            var flightActivity = await OpenTodaysDutyOfFlight1234Async();
+            FlightActivityCrewsViewModel crews = null;
+            try
+            {
+                _program.OnMainThread(() => flightActivity.NavigateToCrewsCommand.Execute(flightActivity.Flights.First()));
+                crews = await RunningProgramFixture.ShownAsync<FlightActivityCrewsViewModel>();
+                await RunningProgramFixture.Until(() => crews.IsBusy ? null : crews);
+
+                _program.OnMainThread(() => crews.EnableInformModeCommand.Execute(null));
+                Assert.True(crews.IsInformModeEnabled);
+                Assert.Equal(string.Format(AppResources.Calendar_Activity_Flight_Crew_InformAbsent, string.Empty), crews.SendButtonText);
+
+                _program.OnMainThread(() => crews.CrewSelectedCommand.Execute(crews.Crews.Last()));
+                Assert.Equal(string.Format(AppResources.Calendar_Activity_Flight_Crew_InformAbsent, " (1)"), crews.SendButtonText);
+
+                // Crew control takes the report; the mode closes.
+                _program.OnMainThread(() => crews.SendInformAbsenceCommand.Execute(null));
+                await SnackAsync(AppResources.Calendar_Activity_Flight_Crews_Inform_Absence_Success);
+                await RunningProgramFixture.Until(() => crews.IsInformModeEnabled ? null : crews);
+            }
+            finally
+            {
+                if (crews != null)
+                {
+                    await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(crews);
+                }
+
+                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(flightActivity);
+            }
+        }
+
+        [Fact]
+        public async Task RosterPdf_ARangeLongerThanAllowed_IsAnsweredWithItsMessage_AndThePickerStays()
+        {
+            var calendar = (CalendarViewModel)(await CrewTabsAsync()).CalendarViewModel;
+            await RunningProgramFixture.Until(() => calendar.Days);
+            try
+            {
+                _program.OnMainThread(() => calendar.ExportCalendarToPdfCommand.Execute(null));
+                var picker = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<DateRangeSelectorDialog>().LastOrDefault());
+
+                // Two months from the first day of this one, then confirmed.
+                _program.OnMainThread(() =>
+                {
+                    var dates = picker.Descendants().OfType<MaterialDatePicker>().ToList();
+                    dates.Last().Date = dates.First().Date.Value.AddMonths(2);
+                    picker.ButtonRightCommand.Execute(null);
+                });
+
+                await SnackAsync(string.Format(AppResources.Error_DatesBetweenRange, 1, 31));
+                Assert.Contains(picker, PopupNavigation.Instance.PopupStack);
+            }
+            finally
+            {
+                while (PopupNavigation.Instance.PopupStack.Any())
+                {
+                    await PopupNavigation.Instance.PopAsync();
+                }
+            }
+        }
+
+        [Fact]
+        public async Task MedicalLeaveHub_OpensOnTheSectionsOfMyCountry_WithNoLeaveOpen()
+        {
+            var procedures = (ProceduresViewModel)(await CrewTabsAsync()).ProceduresViewModel;
+            var tabbedPage = (TabbedPage)Application.Current.MainPage;
+            var firstTab = tabbedPage.CurrentPage;
+            var proceduresTab = tabbedPage.Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == procedures);
+            _program.OnMainThread(() => tabbedPage.CurrentPage = proceduresTab);
+            MedicalManagementViewModel hub = null;
+            try
+            {
+                var entry = await RunningProgramFixture.Until(() => procedures.Procedures?.SelectMany(group => group).FirstOrDefault(procedure => procedure.Code == "Medic" && !procedure.HasErrors && !procedure.IsBusy));
+                await procedures.CmdNavigeToProcedure.ExecuteAsync(entry);
+                hub = await RunningProgramFixture.Until(() => proceduresTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as MedicalManagementViewModel);
+                await RunningProgramFixture.Until(() => hub.Configuration);
+
+                // The hub is the fragment's view: the seed's Spanish rules report work accidents.
+                var page = proceduresTab.Navigation.NavigationStack.Last();
+                var view = (await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
+                var report = view.FindViewById<TitleRightImageExpandStateSectionContainer>(Resource.Id.medical_leave_section_container);
+                await RunningProgramFixture.Until(() => report.Visibility == ViewStates.Visible ? report : null);
+                Assert.Equal(AppResources.MedicalManagement_MedicalLeave_Title, report.Title);
+                Assert.Equal(ViewStates.Gone, view.FindViewById(Resource.Id.active_section_container).Visibility);
+                Assert.Equal(ViewStates.Visible, view.FindViewById(Resource.Id.work_accident_section_container).Visibility);
+                Assert.Equal(AppResources.MedicalManagement_NotifyMedicalLeave, view.FindViewById<Android.Widget.Button>(Resource.Id.medical_leave_button).Text);
+            }
+            finally
+            {
+                if (hub != null)
+                {
+                    await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(hub);
+                }
+
+                _program.OnMainThread(() => tabbedPage.CurrentPage = firstTab);
+            }
+        }
+
+        [Fact]
+        public async Task BankGuarantee_APushLinkOpensTheForm_AndAnAmountAboveMyMaximumGetsItsMessage()
+        {
+            await _program.SignedInAsync<StaffHomeViewModel>("ana.garcia@airline.example");
+
+            // Firebase hands the app a push linking the form (the home shows no tile for it); she taps it.
+            var firebase = new FirebaseNotificationService();
+            firebase.OnCreate();
+            firebase.OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
+            {
+                ["Title"] = "Aval bancario",
+                ["Body"] = "Ya puedes solicitar tu aval.",
+                ["Owner"] = "Staff",
+                ["Notification_Id"] = "301",
+                ["Notification_type"] = ((int)Entities.Enums.NotificationType.StaffOnboardingFlight).ToString(),
+                ["Deep_Link"] = "gardariapeople://staff/forms"
+            }, null));
+            var push = await RunningProgramFixture.Until(() => Android.App.NotificationManager.FromContext(Android.App.Application.Context).GetActiveNotifications()
+                .FirstOrDefault(posted => posted.Notification.ContentIntent?.Intent?.Extras?.GetString("Notification_Id") == "301"));
+            _program.OnMainThread(push.Notification.ContentIntent.Send);
+
+            var form = await RunningProgramFixture.ShownAsync<BankGuaranteeFormViewModel>();
+            try
+            {
+                await (await RunningProgramFixture.Until(() => form.LoadBankGuaranteeFormTask)).Task;
+                Assert.Equal(new[] { "amount", "time_limit" }, form.FormModel.Value.Fields.Select(field => field.Value.NameCode));
+
+                // The form as built on the page: she types more than her maximum and requests it.
+                var page = RunningProgramFixture.ShownPage();
+                var amount = await RunningProgramFixture.Until(() => page.Descendants().OfType<BaseEntryWithErrorControl>().FirstOrDefault());
+                _program.OnMainThread(() =>
+                {
+                    amount.Text = (form.BankGuaranteMaxAmount.GuaranteeMaxAmount + 1000).ToString();
+                    ((IButtonController)page.Descendants().OfType<Button>().Single(button => button.IsVisible)).SendClicked();
+                });
+
+                Assert.Equal(new[] { string.Format(EmployeeResources.Form_Max_Value_Field_Rule, form.BankGuaranteMaxAmount.GuaranteeMaxAmount) }, amount.Errors);
+                await SnackAsync(EmployeeResources.Form_General_Invalid_Error);
+            }
+            finally
+            {
+                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(form);
+            }
+        }
+
+        /// <summary>
+        /// The duty of today's GD1234 tapped in the calendar tab, and the screen it opens there.
+        /// </summary>
+        private async Task<FlightActivityViewModel> OpenTodaysDutyOfFlight1234Async()
+        {
+            var calendar = (CalendarViewModel)(await CrewTabsAsync()).CalendarViewModel;
+            var duty = await RunningProgramFixture.Until(() => calendar.Days?.SelectMany(day => day.Activities ?? Enumerable.Empty<CalendarActivity>())
+                .FirstOrDefault(activity => activity.Flights?.Any(flight => flight.FlightNumber == 1234) == true));
+            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
+
+            _program.OnMainThread(() => calendar.SelectedActivityCommand.Execute(duty));
+            return await RunningProgramFixture.Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightActivityViewModel);
+        }
+
+        /// <summary>
+        /// Waits until the app's snack bar shows <paramref name="text"/> on the current screen.
+        /// </summary>
+        private static Task<TextView> SnackAsync(string text)
+        {
+            static IEnumerable<TextView> Texts(Android.Views.View view) =>
+                (view is TextView textView && view.Id == Resource.Id.tv_custom_bar ? new[] { textView } : Enumerable.Empty<TextView>())
+                .Concat(view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Texts(group.GetChildAt(i))) : Enumerable.Empty<TextView>());
+
+            return RunningProgramFixture.Until(() => Texts(Xamarin.Essentials.Platform.CurrentActivity.Window.DecorView).FirstOrDefault(shown => shown.Text == text));
+        }
+
+        private async Task<TabsViewModel> CrewTabsAsync()
+        {
+            if (await _program.SignedInAsync<BaseViewModel>(CrewEmail) is NotifyHomeViewModel crewHome)
+            {
+                await crewHome.CmdStartNotify.ExecuteAsync();
+            }
+
+            return await RunningProgramFixture.ShownAsync<TabsViewModel>();
+        }
+    }
+}
