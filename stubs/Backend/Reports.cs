@@ -377,7 +377,8 @@ namespace Backend
                     .Select(s => Without(s, "SessionTypes")))));
             });
 
-            // The trainer's trainees of the day; a session already reported is no longer pending.
+            // The trainer's trainees of the day; one with an earlier session still unreported has a
+            // pending session (the app reports that one first).
             reporting.MapGet("/trainees/{crewId:int}/Date/{date}/trainees", (int crewId, string date) =>
             {
                 var day = Date(date);
@@ -388,8 +389,9 @@ namespace Backend
                         .Select(t =>
                         {
                             var trainee = Without(t, "TrainerId");
-                            trainee["HasPendingSessions"] = !store.List("simulator-reports").Any(r => I(r, "TraineeCrewId") == I(t, "Id")
-                                && Date(r, "SessionDate")?.Date == day);
+                            trainee["HasPendingSessions"] = store.SeedList("simulatorTrainees").Any(s => I(s, "Id") == I(t, "Id")
+                                && Date(s["Session"], "SessionDate")?.Date is { } earlier && earlier < day
+                                && !store.List("simulator-reports").Any(r => I(r, "TraineeCrewId") == I(s, "Id") && Date(r, "SessionDate")?.Date == earlier));
                             return trainee;
                         }))));
                 }
