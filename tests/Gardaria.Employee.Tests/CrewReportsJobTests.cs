@@ -167,19 +167,6 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public async Task SimReport_OpensOnTheQuestionsOfTheBackEnd()
-        {
-            await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
-            {
-                await OpenProcedureAsync(procedures, AppResources.MOCK_ID_SIM);
-
-                // The form looks its questions up by id among those the back end serves.
-                var report = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is SimReportViewModel { IsBusy: false } shown ? shown : null);
-                Assert.Equal("Both seats completed", report.BothSeatsCompletedQuestion.Value?.QuestionTitle);
-            });
-        }
-
-        [Fact]
         public async Task SignatureView_HandsOnTheDrawnSignature_AsTheFileImageTheReportSendersUpload()
         {
             Xamarin.Forms.Forms.Init(Android.App.Application.Context, null);
@@ -222,7 +209,7 @@ namespace Gardaria.Employee.Tests
         /// Taps the Procedures tab's entry of <paramref name="code"/>; an entry shown with an error
         /// (its reference data not stored yet) is first pulled to refresh, as the user does.
         /// </summary>
-        private static async Task OpenProcedureAsync(ProceduresViewModel procedures, string code)
+        internal static async Task OpenProcedureAsync(ProceduresViewModel procedures, string code)
         {
             var entry = await RunningProgramFixture.Until(() => procedures.Procedures?.SelectMany(group => group).FirstOrDefault(procedure => procedure.Code == code));
             for (var pulls = 0; (entry.HasErrors || entry.IsBusy) && pulls < 20; pulls++)
@@ -240,7 +227,7 @@ namespace Gardaria.Employee.Tests
         /// <paramref name="shown"/> waits for (pulled to refresh until then); the list is closed
         /// again, as the back button does.
         /// </summary>
-        private static async Task<List<ReportHistory>> PendingReportsListAsync(ProceduresViewModel procedures, Func<List<ReportHistory>, bool> shown = null)
+        internal static async Task<List<ReportHistory>> PendingReportsListAsync(ProceduresViewModel procedures, Func<List<ReportHistory>, bool> shown = null)
         {
             await procedures.CmdPendingReports.ExecuteAsync();
             var list = await RunningProgramFixture.Until(() => RunningProgramFixture.Shown() as PendingReportsViewModel);
@@ -273,7 +260,7 @@ namespace Gardaria.Employee.Tests
         /// closes what the job left open (its popups, the pages on the tab's root, as the back
         /// button does) and goes back to the first tab.
         /// </summary>
-        private async Task InTabAsync<TViewModel>(Func<TabsViewModel, object> tabViewModel, Func<TViewModel, Page, Task> job)
+        internal async Task InTabAsync<TViewModel>(Func<TabsViewModel, object> tabViewModel, Func<TViewModel, Page, Task> job)
         {
             var root = (TViewModel)tabViewModel(await CrewTabsAsync());
             var tabbedPage = (TabbedPage)Application.Current.MainPage;
