@@ -23,7 +23,11 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Common
             var bindingContext = new MvxAndroidBindingContext(parent.Context, BindingContext?.LayoutInflaterHolder, null);
             // Every view type uses the same behaviour_item_cell layout.
             var itemView = InflateViewForHolder(parent, Resource.Layout.behaviour_item_cell, bindingContext);
-            return (object)(T)Activator.CreateInstance(typeof(T), new object[] { itemView, bindingContext }) as RecyclerView.ViewHolder;
+            var holder = (T)Activator.CreateInstance(typeof(T), new object[] { itemView, bindingContext });
+            // An answer picked in a cell runs the command once the cell's binding has stored it in
+            // its sub-question (the collection runs its command after its change event).
+            holder.Answers.OnSelectedChangedCommand = new MvxCommand(() => OnSelectedValueCommand?.Execute());
+            return (object)holder as RecyclerView.ViewHolder;
         }
     }
 }
