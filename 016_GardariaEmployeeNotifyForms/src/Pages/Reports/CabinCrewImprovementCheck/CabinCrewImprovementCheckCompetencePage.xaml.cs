@@ -1,3 +1,4 @@
+using MvvmCross.Forms.Presenters.Attributes;
 using Xamarin.Forms;
 
 using Gardaria.Employee.Notify.Forms.Pages.Base;
@@ -6,6 +7,7 @@ using Gardaria.Employee.Forms.Controls;
 
 namespace Gardaria.Employee.Notify.Forms.Pages.Reports.CabinCrewImprovementCheck
 {
+	[MvxModalPresentation(WrapInNavigationPage = false)]
 	public partial class CabinCrewImprovementCheckCompetencePage : BaseNotifyPage
 	{
 		public CabinCrewImprovementCheckCompetencePage()
