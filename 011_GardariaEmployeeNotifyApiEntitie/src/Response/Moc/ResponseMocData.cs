@@ -1,15 +1,16 @@
 using System.Collections.Generic;
-using Gardaria.Employee.Notify.Api.Entities.Response.Flight.Base;
+using Gardaria.Employee.Notify.Api.Entities.Response.Flight;
 
 namespace Gardaria.Employee.Notify.Api.Entities.Response.Moc
 {
     /// <summary>
     /// Data to prefill a maintenance report: the aircraft the crew member flies today and their most
-    /// recent flight, which may be missing.
+    /// recent flight (a technical crew's flight, as the converter builds only a cabin or technical
+    /// one), which may be missing.
     /// </summary>
     public class ResponseMocData
     {
         public List<string> DayAircrafts { get; set; }
-        public ResponseFlightExtended RecentFlight { get; set; }
+        public ResponseFlightExtendedTechnical RecentFlight { get; set; }
     }
 }
