@@ -1,10 +1,8 @@
 using System;
 using System.Linq;
 using System.Net.Http;
-using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
-using Gardaria.Employee.Droid.Services;
 using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.Notify.MVVM.Models.Enums;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
@@ -110,12 +108,9 @@ namespace Gardaria.Employee.Tests
             {
                 var route = await Until(() => hop.IsBusy ? null : hop.HopRoutesList.FirstOrDefault());
 
-                // The user taps the route, then the bottom sheet's confirm button (the headless
-                // host draws no sheet: its button's click is raised through the service showing it).
-                hop.RequestRouteCommand.Execute(route);
-                var sheet = (BottomSheetDialogService)typeof(Gardaria.Employee.MVVM.ViewModels.Base.New.BaseViewModel)
-                    .GetField("BottomSheetDialogService", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(hop);
-                sheet.HandleClickEvent(null, EventArgs.Empty);
+                // The user taps the route, then the confirm button of the bottom sheet it shows.
+                _program.OnMainThread(() => hop.RequestRouteCommand.Execute(route));
+                await CrewEvaluationsJobTests.TapSheetButtonAsync(_program, Gardaria.Employee.Notify.Resources.AppResources.HopOn_Confirm_Request);
 
                 var request = await Until(() => hop.HopRequestsList.SelectMany(group => group).FirstOrDefault());
                 Assert.Equal((route.RouteName, HopOnStatus.Pending), (request.RouteName, request.Status));

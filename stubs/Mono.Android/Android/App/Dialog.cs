@@ -1,7 +1,9 @@
 // Stand-in for the Android host (Mono.Android): dialogs — a dialog has its own window and content
-// view; Show and Dismiss attach and detach it. The date and time picker dialogs hand the picked
-// value to their listener when their positive button is clicked.
+// view; Show and Dismiss attach and detach it, and the dialogs on screen are listed for a host
+// program to read, as the window manager holds their windows. The date and time picker dialogs
+// hand the picked value to their listener when their positive button is clicked.
 using System;
+using System.Collections.Generic;
 using Android.Content;
 using Android.Runtime;
 using Android.Views;
@@ -18,6 +20,7 @@ namespace Android.App
 
     public class Dialog : Java.Lang.Object, IDialogInterface
     {
+        private static readonly List<Dialog> ShownDialogs = new List<Dialog>();
         private readonly IDialogInterfaceOnCancelListener _cancelListener;
 
         public Dialog(Context context) : this(context, 0)
@@ -50,6 +53,20 @@ namespace Android.App
 
         public bool IsShowing { get; private set; }
 
+        /// <summary>
+        /// The dialogs on screen, the one shown last on top.
+        /// </summary>
+        public static IReadOnlyList<Dialog> Showing
+        {
+            get
+            {
+                lock (ShownDialogs)
+                {
+                    return ShownDialogs.ToArray();
+                }
+            }
+        }
+
         public bool Cancelable { get; private set; } = true;
 
         public string Title { get; private set; }
@@ -74,6 +91,11 @@ namespace Android.App
             }
 
             IsShowing = true;
+            lock (ShownDialogs)
+            {
+                ShownDialogs.Add(this);
+            }
+
             OnAttachedToWindow();
         }
 
@@ -85,6 +107,11 @@ namespace Android.App
             }
 
             IsShowing = false;
+            lock (ShownDialogs)
+            {
+                ShownDialogs.Remove(this);
+            }
+
             OnDetachedFromWindow();
             DismissEvent?.Invoke(this, EventArgs.Empty);
         }
