@@ -203,6 +203,9 @@ namespace Backend
 
             #region Additional crew (jump seat) requests
 
+            // The seed's requests (a colleague's on a flight of the captain's) come first.
+            store.List("additional-crew").AddRange(store.SeedList("additionalCrewRequests").Select(r => (JObject)r.DeepClone()));
+
             v1.MapGet("/additionalcrew-reports/{crewId:int}", (int crewId) =>
             {
                 lock (store.Sync)
