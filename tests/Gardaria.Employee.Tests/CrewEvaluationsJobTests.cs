@@ -1,0 +1,324 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.Views;
+using View = Android.Views.View;
+using Gardaria.Employee.MVVM.Models.Canvas;
+using Gardaria.Employee.MVVM.ViewModels.Base;
+using Gardaria.Employee.Notify.Entities.DataModel.AdditionalCrew.Enum;
+using Gardaria.Employee.Notify.MVVM.ViewModels;
+using Gardaria.Employee.Notify.MVVM.ViewModels.CabinAnnualRouteCheck;
+using Gardaria.Employee.Notify.MVVM.ViewModels.CabinCrewImprovementCheck;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
+using MvvmCross;
+using MvvmCross.Navigation;
+using MvvmCross.ViewModels;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xunit;
+using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
+using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
+
+namespace Gardaria.Employee.Tests
+{
+    /// <summary>
+    /// The crew member's evaluations and requests of the Procedures tab (cabin route checks,
+    /// maintenance cases, additional crew), filled in and sent as the crew member does, against
+    /// the back-end stand-in.
+    /// </summary>
+    [Collection(RunningProgramCollection.Name)]
+    public class CrewEvaluationsJobTests
+    {
+        private const string CrewEmail = "luis.martin@airline.example";
+        private readonly RunningProgramFixture _program;
+
+        public CrewEvaluationsJobTests(RunningProgramFixture program)
+        {
+            _program = program;
+        }
+
+        [Fact]
+        public async Task Carck_AnEvaluationOfMyFlightsCabinCrew_IsSent()
+        {
+            await InProceduresAsync(async (procedures, tab) =>
+            {
+                await OpenProcedureAsync(procedures, "CARCK");
+                var flights = await Shown<CabinAnnualRouteCheckViewModel>(tab, shown => !shown.IsBusy && shown.HasData);
+                _program.OnMainThread(() => flights.NavigateToFlightDetailCommand.Execute(flights.Flights.First()));
+
+                // The user ticks the first crew member listed and starts the evaluation.
+                var flight = await Shown<CabinAnnualRouteCheckFlightDetailViewModel>(tab, shown => !shown.IsBusy);
+                _program.OnMainThread(() =>
+                {
+                    flight.SelectCrewMemberCommand.Execute(flight.Crews.First());
+                    flight.StartEvaluationCommand.Execute();
+                });
+
+                var evaluation = await Shown<CabinAnnualRouteCheckEvaluationViewModel>(tab, shown => shown.CabinAnnualRouteCheckModels.All(model => model.FinalResult != null));
+                foreach (var model in evaluation.CabinAnnualRouteCheckModels)
+                {
+                    // The user answers each behaviour of a competence Yes: it is graded from them.
+                    foreach (var question in model.CompetencesQuestions.SelectMany(group => group).ToList())
+                    {
+                        _program.OnMainThread(() => evaluation.NavigateToQuestionCommand.Execute(question));
+                        var competence = await Shown<CabinAnnualRouteCheckCompetenceViewModel>(tab);
+                        _program.OnMainThread(() => competence.Question.SubQuestions.ToList().ForEach(behaviour => behaviour.SelectedAnswer.Value = behaviour.PossibleAnswers.First(answer => answer.Entity.Code == "YES")));
+                        await RunningProgramFixture.Until(() => competence.Question.SelectedAnswer.Value);
+                        _program.OnMainThread(() => competence.FinishQuestionCommand.Execute());
+                        await Shown<CabinAnnualRouteCheckEvaluationViewModel>(tab);
+                    }
+
+                    // The final result is graded from the competences once all are answered.
+                    await RunningProgramFixture.Until(() => model.FinalResult.SelectedAnswer.Value);
+                    _program.OnMainThread(() =>
+                    {
+                        model.CommentsQuestion.Answer.Value = "Calm and clear briefing.";
+                        model.SupervisorSignature.Value = Signature();
+                        model.SupervisedSignature.Value = Signature();
+                    });
+                }
+
+                // Sent, the evaluation closes back to the Procedures tab (refused, it stays open).
+                _program.OnMainThread(() => evaluation.SendEvaluationCommand.Execute());
+                await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
+            });
+        }
+
+        [Fact]
+        public async Task Ccic_AnEvaluationOfMyFlightsCabinCrew_IsSent()
+        {
+            await InProceduresAsync(async (procedures, tab) =>
+            {
+                await OpenProcedureAsync(procedures, "CCIC");
+                var flights = await Shown<CabinCrewImprovementCheckViewModel>(tab, shown => !shown.IsBusy && shown.HasData);
+                _program.OnMainThread(() => flights.NavigateToFlightDetailCommand.Execute(flights.Flights.First()));
+
+                var flight = await Shown<CabinCrewImprovementCheckFlightDetailViewModel>(tab, shown => !shown.IsBusy);
+                _program.OnMainThread(() =>
+                {
+                    flight.SelectCrewMemberCommand.Execute(flight.Crews.First());
+                    flight.StartEvaluationCommand.Execute();
+                });
+
+                var evaluation = await Shown<CabinCrewImprovementCheckEvaluationViewModel>(tab, shown => shown.CabinCrewImprovementCheckModels.All(model => model.FinalResult != null));
+                foreach (var model in evaluation.CabinCrewImprovementCheckModels)
+                {
+                    // Each competence is graded from its behaviours, one of them answered No.
+                    foreach (var question in model.CompetencesQuestions.SelectMany(group => group).ToList())
+                    {
+                        _program.OnMainThread(() => evaluation.NavigateToQuestionCommand.Execute(question));
+                        var competence = await Shown<CabinCrewImprovementCheckCompetenceViewModel>(tab);
+                        _program.OnMainThread(() => competence.Question.SubQuestions.Select((behaviour, index) => (behaviour, code: index == 0 ? "YES" : "NO")).ToList()
+                            .ForEach(answer => answer.behaviour.SelectedAnswer.Value = answer.behaviour.PossibleAnswers.First(possible => possible.Entity.Code == answer.code)));
+                        await RunningProgramFixture.Until(() => competence.Question.SelectedAnswer.Value);
+                        _program.OnMainThread(() => competence.FinishQuestionCommand.Execute());
+                        await Shown<CabinCrewImprovementCheckEvaluationViewModel>(tab);
+                    }
+
+                    // The values are rated; the final result, graded from the competences, is below
+                    // Good, so a comment is asked for.
+                    var final = await RunningProgramFixture.Until(() => model.FinalResult.SelectedAnswer.Value);
+                    Assert.Equal("STANDARD", final.Entity.Code);
+                    _program.OnMainThread(() =>
+                    {
+                        model.ValuesQuestions.SelectMany(group => group).ToList().ForEach(value => value.SelectedAnswer.Value = value.PossibleAnswers.First());
+
+                        model.CommentsQuestion.Answer.Value = "Knows the equipment, to practise its use.";
+                        model.SupervisorSignature.Value = Signature();
+                        model.SupervisedSignature.Value = Signature();
+                    });
+                }
+
+                // Sent, the evaluation closes back to the Procedures tab (refused, it stays open).
+                _program.OnMainThread(() => evaluation.SendEvaluationCommand.Execute());
+                await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
+            });
+        }
+
+        [Fact]
+        public async Task Moc_ANewCaseOnTheAircraftOfMyLastFlight_IsListedAsTodaysCase()
+        {
+            await InProceduresAsync(async (procedures, tab) =>
+            {
+                await OpenProcedureAsync(procedures, "Moc");
+                var cases = await Shown<MocReportListViewModel>(tab, shown => !shown.IsBusy);
+                _program.OnMainThread(() => cases.NewReportCommand.Execute());
+
+                // The station and aircraft come from his last flight of the day; he describes the
+                // fault and sends the case, and the list opened again shows it.
+                var report = await Shown<MocReportViewModel>(tab, shown => !shown.IsBusy && shown.Report?.Value.AircraftCode != null);
+                var aircraft = report.Report.Value.AircraftCode;
+                _program.OnMainThread(() =>
+                {
+                    report.Report.Value.Description = "Cabin light flickers at row 12.";
+                    report.SendReportCommand.Execute();
+                });
+                await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
+
+                await OpenProcedureAsync(procedures, "Moc");
+                cases = await Shown<MocReportListViewModel>(tab, shown => !shown.IsBusy);
+                Assert.Contains(cases.Reports, listed => listed.AircraftCode == aircraft && listed.Subject == "Cabin light flickers at row 12.");
+            });
+        }
+
+        [Fact]
+        public async Task AdditionalCrew_ARequestForAFlightOfToday_IsListedAsActive()
+        {
+            await InProceduresAsync(async (procedures, tab) =>
+            {
+                await OpenProcedureAsync(procedures, "AdditionalCrew");
+                var requests = await Shown<AdditionalCrewListViewModel>(tab, shown => !shown.IsBusy);
+                _program.OnMainThread(() => requests.NewAdditionalCrewCommand.Execute());
+
+                // The user asks for a seat on today's 1300 from Barcelona, a flight he does not operate.
+                var request = await Shown<AdditionalCrewViewModel>(tab, shown => !shown.IsBusy && shown.AdditionalCrew != null);
+                _program.OnMainThread(() =>
+                {
+                    request.AdditionalCrew.FlightDateTime.Value = DateTime.Today;
+                    request.AdditionalCrew.FlightNumber.Value = "1300";
+                    request.AdditionalCrew.DepartureAirport.Value = "BCN";
+                    request.SendRequestCommand.Execute();
+                });
+
+                // Sent, the form closes (and the list beneath it, as the presenter closes a page
+                // over a crew page); the list opened again shows the request as active.
+                await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Any(page => page.BindingContext == request) ? null : tab);
+                await BackToProceduresAsync(tab);
+                await OpenProcedureAsync(procedures, "AdditionalCrew");
+                requests = await Shown<AdditionalCrewListViewModel>(tab, shown => !shown.IsBusy);
+                var active = requests.AdditionalCrewRequestList.SelectMany(group => group).Single(listed => listed.RequestActive);
+                Assert.Equal((1300, "BCN", DateTime.Today), (active.FlightNumber, active.DepartureAirport, active.FlightDateTime.Date));
+            });
+        }
+
+        [Fact]
+        public async Task AdditionalCrewManagement_AColleaguesRequestOnMyFlight_IsApproved()
+        {
+            await InProceduresAsync(async (procedures, tab) =>
+            {
+                await OpenProcedureAsync(procedures, "AdditionalCrewManagement");
+                var management = await Shown<AdditionalCrewManagementViewModel>(tab, shown => !shown.IsBusy && shown.ActiveRequest.Any());
+
+                // The seed's pending request of the first officer SMD for the captain's flight 1236:
+                // the captain taps it, then the approval in the sheet it shows.
+                var pending = management.ActiveRequest.SelectMany(group => group).Single(listed => listed.Crew.CrewId == 10733);
+                _program.OnMainThread(() => management.ChangeStatusAdditionalCrewCommand.Execute(pending));
+                await TapSheetButtonAsync(_program, AppResources.AdditionalCrewManagement_ConfirmApproval);
+
+                var approved = await RunningProgramFixture.Until(() => management.ActiveRequest.SelectMany(group => group)
+                    .FirstOrDefault(listed => listed.Id == pending.Id && listed.Status.Code == AdditionalCrewStatusEnum.Approved));
+                Assert.Equal(1236, approved.FlightNumber);
+            });
+        }
+
+        private static CanvasModel Signature() => new CanvasModel
+        {
+            ContentBase64 = Convert.ToBase64String(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 1, 2, 3 }),
+            CanvasPoints = new List<List<CanvasPoint>> { new List<CanvasPoint> { new CanvasPoint { X = 1, Y = 1 }, new CanvasPoint { X = 40, Y = 30 } } }
+        };
+
+        /// <summary>
+        /// Taps the button of the bottom sheet on screen that reads <paramref name="text"/>, on the
+        /// main thread, as the user does.
+        /// </summary>
+        internal static async Task TapSheetButtonAsync(RunningProgramFixture program, string text)
+        {
+            var button = await RunningProgramFixture.Until(() => Android.App.Dialog.Showing.OfType<Google.Android.Material.BottomSheet.BottomSheetDialog>().LastOrDefault() is { } sheet
+                ? Descendants(sheet.Window.DecorView).OfType<Android.Widget.Button>().FirstOrDefault(shown => shown.Text == text) : null);
+            program.OnMainThread(() => button.PerformClick());
+        }
+
+        private static IEnumerable<View> Descendants(View view)
+        {
+            yield return view;
+            if (view is ViewGroup group)
+            {
+                for (var i = 0; i < group.ChildCount; i++)
+                {
+                    foreach (var child in Descendants(group.GetChildAt(i)))
+                    {
+                        yield return child;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The view model on top (of the modal pages, else of the tab) once it is a
+        /// <typeparamref name="TViewModel"/> that shows what <paramref name="ready"/> waits for.
+        /// </summary>
+        private static Task<TViewModel> Shown<TViewModel>(Page tab, Func<TViewModel, bool> ready = null) where TViewModel : class =>
+            RunningProgramFixture.Until(() =>
+            {
+                var page = Xamarin.Forms.Application.Current.MainPage.Navigation.ModalStack.LastOrDefault() ?? tab.Navigation.NavigationStack.LastOrDefault();
+                page = (page as NavigationPage)?.CurrentPage ?? page;
+                return page?.BindingContext is TViewModel shown && (ready == null || ready(shown)) ? shown : null;
+            });
+
+        /// <summary>
+        /// Taps the Procedures tab's entry of <paramref name="code"/>; an entry shown with an error
+        /// (its reference data not stored yet) is first pulled to refresh, as the user does.
+        /// </summary>
+        private static async Task OpenProcedureAsync(ProceduresViewModel procedures, string code)
+        {
+            var entry = await RunningProgramFixture.Until(() => procedures.Procedures?.SelectMany(group => group).FirstOrDefault(procedure => procedure.Code == code));
+            for (var pulls = 0; (entry.HasErrors || entry.IsBusy) && pulls < 20; pulls++)
+            {
+                await procedures.CmdRefresh.ExecuteAsync();
+                await Task.Delay(500);
+                entry = procedures.Procedures.SelectMany(group => group).First(procedure => procedure.Code == code);
+            }
+
+            await procedures.CmdNavigeToProcedure.ExecuteAsync(entry);
+        }
+
+        /// <summary>
+        /// Closes the pages over the Procedures tab's root, as the back button does.
+        /// </summary>
+        private static async Task BackToProceduresAsync(Page tab)
+        {
+            for (var back = 0; back < 6 && tab.Navigation.NavigationStack.Count > 1 && tab.Navigation.NavigationStack.Last().BindingContext is IMvxViewModel top; back++)
+            {
+                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(top);
+            }
+        }
+
+        /// <summary>
+        /// Taps the crew area's Procedures tab and does the job there; then closes what the job
+        /// left open, as the back button does, and goes back to the first tab.
+        /// </summary>
+        private async Task InProceduresAsync(Func<ProceduresViewModel, Page, Task> job)
+        {
+            if (await _program.SignedInAsync<BaseViewModel>(CrewEmail) is NotifyHomeViewModel crewHome)
+            {
+                await crewHome.CmdStartNotify.ExecuteAsync();
+            }
+
+            var procedures = (ProceduresViewModel)(await RunningProgramFixture.ShownAsync<TabsViewModel>()).ProceduresViewModel;
+            var tabbedPage = (TabbedPage)Xamarin.Forms.Application.Current.MainPage;
+            var firstTab = tabbedPage.CurrentPage;
+            var tab = tabbedPage.Children.First(child => child.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == procedures);
+            _program.OnMainThread(() => tabbedPage.CurrentPage = tab);
+            try
+            {
+                await job(procedures, tab);
+            }
+            finally
+            {
+                while (PopupNavigation.Instance.PopupStack.Any())
+                {
+                    await PopupNavigation.Instance.PopAsync();
+                }
+
+                while (tabbedPage.Navigation.ModalStack.Any())
+                {
+                    await tabbedPage.Navigation.PopModalAsync();
+                }
+
+                await BackToProceduresAsync(tab);
+                _program.OnMainThread(() => tabbedPage.CurrentPage = firstTab);
+            }
+        }
+    }
+}
