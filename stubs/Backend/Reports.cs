@@ -290,7 +290,7 @@ namespace Backend
             reporting.MapGet("/flight-report/crews/{crewId:int}/reports", (int crewId) =>
             {
                 lock (store.Sync)
-                    return Json(Success(Array(store.List("flight-reports").Where(r => I(r, "_crew") == crewId).Select(r => Without(r, "_crew")))));
+                    return Json(Success(Array(store.List("flight-reports").Where(r => I(r, "_crew") == crewId).Select(r => FlightReport(store, r)))));
             });
 
             // Saves (or replaces) the report of a flight; the report gets its id on first save.
@@ -311,7 +311,7 @@ namespace Backend
                         reports.Remove(existing);
                     aggregate["_crew"] = crewId;
                     reports.Add(aggregate);
-                    return Json(Success(Without(aggregate, "_crew")));
+                    return Json(Success(FlightReport(store, aggregate)));
                 }
             });
 
@@ -323,11 +323,10 @@ namespace Backend
                 {
                     var existing = store.List("flight-reports").FirstOrDefault(r => SameFlightId(r["Flight"]["FlightId"], flightId));
                     if (existing != null)
-                        return Json(Success(Without(existing, "_crew")));
-                    var flight = Notify.Find(store, Date(flightId, "OperationDate"), S(flightId, "FlightNumber"), S(flightId, "Departure"), S(flightId, "Carrier"));
+                        return Json(Success(FlightReport(store, existing)));
+                    var flight = FlightOfReport(store, flightId);
                     if (flight == null)
                         return Json(Failure(404, "Unknown flight."));
-                    var captain = Notify.FlightCrew(store, flight).FirstOrDefault(m => S(m, "Rank") == "CP");
                     return Json(Success(new JObject
                     {
                         ["Report"] = new JObject
@@ -335,22 +334,7 @@ namespace Backend
                             ["Id"] = 0, ["CreatedOn"] = Iso(DateTime.UtcNow), ["UpdateOn"] = Iso(DateTime.UtcNow),
                             ["DepartureFacility"] = null, ["ArrivalFacility"] = null, ["DepartureDelay"] = null
                         },
-                        ["Flight"] = new JObject
-                        {
-                            ["FlightId"] = flightId,
-                            ["ActualTimeOfDeparture"] = Iso(Notify.Atd(flight) ?? Notify.Etd(flight)),
-                            ["ScheduleDateTimeOfDeparture"] = Iso(Notify.Std(flight)),
-                            ["Aircraft"] = new JObject { ["AircraftRegistrationId"] = flight["Registration"] },
-                            ["Arrival"] = new JObject { ["IataCode"] = flight["Arrival"] },
-                            ["PilotInCommand"] = captain == null ? null : new JObject
-                            {
-                                ["Id"] = captain["CrewId"], ["Name"] = captain["FullName"],
-                                ["Rank"] = store.SeedList("rankTypes").Where(t => S(t, "RankCode") == "CP").Select(t => new JObject
-                                {
-                                    ["Id"] = (byte)I(t, "CrewRankTypeId"), ["Code"] = t["RankCode"], ["Description"] = t["Description"]
-                                }).FirstOrDefault()
-                            }
-                        }
+                        ["Flight"] = flight
                     }));
                 }
             });
@@ -666,6 +650,50 @@ namespace Backend
         private static bool SameFlightId(JToken a, JToken b) =>
             I(a, "FlightNumber") == I(b, "FlightNumber") && Date(a, "OperationDate")?.Date == Date(b, "OperationDate")?.Date
             && S(a, "Departure") == S(b, "Departure") && (S(a, "LegCode") ?? "") == (S(b, "LegCode") ?? "");
+
+        /// <summary>
+        /// A flight report's flight as the seed holds it (times, aircraft, arrival and the pilot in
+        /// command, which the app never sends back), or null for a flight the seed does not hold.
+        /// </summary>
+        private static JObject FlightOfReport(Store store, JToken flightId)
+        {
+            var flight = Notify.Find(store, Date(flightId, "OperationDate"), S(flightId, "FlightNumber"), S(flightId, "Departure"), S(flightId, "Carrier"));
+            if (flight == null)
+                return null;
+            var captain = Notify.FlightCrew(store, flight).FirstOrDefault(m => S(m, "Rank") == "CP");
+            return new JObject
+            {
+                ["FlightId"] = flightId.DeepClone(),
+                ["ActualTimeOfDeparture"] = Iso(Notify.Atd(flight) ?? Notify.Etd(flight)),
+                ["ScheduleDateTimeOfDeparture"] = Iso(Notify.Std(flight)),
+                ["Aircraft"] = new JObject { ["AircraftRegistrationId"] = flight["Registration"] },
+                ["Arrival"] = new JObject { ["IataCode"] = flight["Arrival"] },
+                ["PilotInCommand"] = captain == null ? null : new JObject
+                {
+                    ["Id"] = captain["CrewId"], ["Name"] = captain["FullName"],
+                    ["Rank"] = store.SeedList("rankTypes").Where(t => S(t, "RankCode") == "CP").Select(t => new JObject
+                    {
+                        ["Id"] = (byte)I(t, "CrewRankTypeId"), ["Code"] = t["RankCode"], ["Description"] = t["Description"]
+                    }).FirstOrDefault()
+                }
+            };
+        }
+
+        /// <summary>
+        /// A stored flight report as the back end answers it: its flight read from the seed, and the
+        /// crew member who sent each section named.
+        /// </summary>
+        private static JObject FlightReport(Store store, JObject stored)
+        {
+            var answer = Without(stored, "_crew");
+            answer["Flight"] = FlightOfReport(store, stored["Flight"]["FlightId"]) ?? answer["Flight"];
+            foreach (var section in new[] { "DepartureFacility", "ArrivalFacility", "DepartureDelay" })
+            {
+                if (answer["Report"]?[section] is JObject sent && sent["Crew"] is JObject crew)
+                    crew["Name"] = Notify.Crew(store, I(crew, "Id"))?["FullName"];
+            }
+            return answer;
+        }
 
         private static IEnumerable<JObject> Requests(Store store, int crewId) =>
             store.List("additional-crew").Where(r => I(r["Crew"], "CrewId") == crewId).OrderByDescending(r => Date(r, "CreatedOn"));
