@@ -15,8 +15,11 @@ namespace Gardaria.Employee.Entities.Enums
         public const int Date = (int)ReportFieldType.DateTimePicker;
         public const int Integer = (int)ReportFieldType.NumericInteger;
         public const int Alphanumeric = (int)ReportFieldType.Text;
-        /// <summary>One choice among the options in OptionValues.</summary>
-        public const int Radio = (int)ReportFieldType.SimpleListSelector;
+        /// <summary>
+        /// One choice among the options in OptionValues, shown side by side; a "bool" field
+        /// answers True for the first option and False for the other.
+        /// </summary>
+        public const int Radio = Gardaria.Employee.Entities.DataModel.ReportFieldDataType.Unfolded;
         /// <summary>Any number of the options in OptionValues.</summary>
         public const int MultipleCheckBox = (int)ReportFieldType.MultipleListSelector;
         /// <summary>A drop-down list of the options in OptionValues.</summary>
