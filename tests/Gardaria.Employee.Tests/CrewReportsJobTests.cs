@@ -24,6 +24,9 @@ using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xunit;
+using FlightReportFacility = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportFacility;
+using FlightReportFacilityAnswer = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportFacilityAnswer;
+using FlightReportFacilitySection = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportFacilitySection;
 using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
 
 namespace Gardaria.Employee.Tests
@@ -129,40 +132,47 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public async Task FlightReport_TheDepartureFacilitiesAnswered_ReachTheBackEnd()
+        public async Task FlightReport_BothFacilitiesAnswered_ReachTheBackEnd_AndAChangeIsSentAgainFromTheDetail()
         {
             await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
             {
                 await OpenProcedureAsync(procedures, "Flight");
                 var reports = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightReportListViewModel);
-                var flight = await RunningProgramFixture.Until(() => reports.Reports?.FirstOrDefault(report => report.FlightNumber == 1236));
+
+                // Today's flights join the list from the stored roster; until it is stored the user
+                // pulls the list to refresh.
+                var flight = await RunningProgramFixture.Until(() =>
+                {
+                    if (reports.Reports?.FirstOrDefault(report => report.FlightNumber == 1236) is { } shown)
+                    {
+                        return shown;
+                    }
+
+                    if (!reports.IsBusy && !reports.IsRefreshing)
+                    {
+                        reports.RefreshReportsCommand.Execute(null);
+                    }
+
+                    return null;
+                });
                 reports.ReportDetailCommand.Execute(flight);
                 var detail = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightReportDetailViewModel { IsBusy: false, DepartureFacility: not null } shown ? shown : null);
 
-                // The stand and the answers of its questions, as the user picks them.
-                var facility = detail.DepartureFacility.Section;
+                // The stand of each facility and the answers of its questions, as the user picks them.
                 _program.OnMainThread(() =>
                 {
-                    facility.SectorAnswer.Value = facility.SectorQuestion.PossibleAnswers.First();
-                    facility.SectorSelectedCommand.Execute(null);
-                    foreach (var question in facility.CurrentSections.SelectMany(section => section.Questions))
-                    {
-                        var no = question.PossibleAnswers.FirstOrDefault(answer => answer.Code == "N") ?? question.PossibleAnswers.First();
-                        question.PossibleAnswers.ForEach(answer => answer.IsSelected = answer == no);
-                        question.SelectedAnswerCommand.Execute(no);
-                    }
-
-                    detail.OnChangeCommand.Execute(null);
-                    detail.SendReportCommand.Execute(null);
+                    Answer(detail.DepartureFacility.Section, answers => answers.First());
+                    Answer(detail.ArrivalFacility.Section, answers => answers.First());
                 });
+                var saved = await SendFromDetailAsync(detail);
+                Assert.Equal(Answered(detail.DepartureFacility), Answered(saved["DepartureFacility"]));
+                Assert.Equal(Answered(detail.ArrivalFacility), Answered(saved["ArrivalFacility"]));
 
-                // The user confirms the sections listed as changed.
-                var confirmation = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault(dialog => dialog.Descendants().OfType<Label>().Any(label => label.Text == AppResources.FlightReportDetail_Check_Before_Send)));
-                _program.OnMainThread(() => confirmation.ButtonRightCommand.Execute(null));
-
-                var saved = await RunningProgramFixture.Until(() => BackendAsync("/v1/crew-reporting/flight-report/crews/10234/reports").Result
-                    .FirstOrDefault(report => (int)report["Flight"]["FlightId"]["FlightNumber"] == 1236));
-                Assert.Equal(facility.CurrentSections.SelectMany(section => section.Questions).Count() + 1, ((JArray)saved["Report"]["DepartureFacility"]["Answers"]).Count);
+                // The detail now shows the report as the back end keeps it; another arrival answer
+                // is sent again.
+                _program.OnMainThread(() => Answer(detail.ArrivalFacility.Section, answers => answers.Last()));
+                saved = await SendFromDetailAsync(detail);
+                Assert.Equal(Answered(detail.ArrivalFacility), Answered(saved["ArrivalFacility"]));
             });
         }
 
@@ -190,6 +200,49 @@ namespace Gardaria.Employee.Tests
             var signature = await RunningProgramFixture.Until(() => string.IsNullOrEmpty(pad.Base64Image) ? null : JsonConvert.DeserializeObject<FileImage>(pad.Base64Image));
             Assert.Equal(".png", signature.Extension);
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, Convert.FromBase64String(signature.File).Take(4));
+        }
+
+        /// <summary>
+        /// Picks the stand of a flight report facility and, for each of its questions, the answer
+        /// <paramref name="pick"/> chooses, as the user taps them.
+        /// </summary>
+        private static void Answer(FlightReportFacilitySection facility, Func<List<FlightReportFacilityAnswer>, FlightReportFacilityAnswer> pick)
+        {
+            facility.SectorAnswer.Value = facility.SectorQuestion.PossibleAnswers.First();
+            facility.SectorSelectedCommand.Execute(null);
+            foreach (var question in facility.CurrentSections.SelectMany(section => section.Questions))
+            {
+                var answer = pick(question.PossibleAnswers);
+                question.PossibleAnswers.ForEach(possible => possible.IsSelected = possible == answer);
+                question.SelectedAnswerCommand.Execute(answer);
+            }
+        }
+
+        private static int[] Answered(FlightReportFacility facility) =>
+            facility.Section.CurrentSections.SelectMany(section => section.Questions).Prepend(facility.Section.SectorQuestion)
+                .Select(question => question.PossibleAnswers.Single(answer => answer.IsSelected).AnswerId).OrderBy(id => id).ToArray();
+
+        private static int[] Answered(JToken facility) =>
+            facility["Answers"].Select(answer => (int)answer["PossibleAnswerId"]).OrderBy(id => id).ToArray();
+
+        /// <summary>
+        /// Sends the flight report detail's changes and confirms the sections it lists; returns the
+        /// report the back end then keeps, once the detail shows it as sent with nothing pending.
+        /// </summary>
+        private async Task<JToken> SendFromDetailAsync(FlightReportDetailViewModel detail)
+        {
+            var updatedBefore = detail.FlightReport.UpdateOn;
+            _program.OnMainThread(() =>
+            {
+                detail.OnChangeCommand.Execute(null);
+                detail.SendReportCommand.Execute(null);
+            });
+            var confirmation = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault(dialog => dialog.Descendants().OfType<Label>().Any(label => label.Text == AppResources.FlightReportDetail_Check_Before_Send)));
+            _program.OnMainThread(() => confirmation.ButtonRightCommand.Execute(null));
+
+            await RunningProgramFixture.Until(() => !detail.IsBusy && detail.FlightReport.ReportId != 0 && detail.FlightReport.UpdateOn != updatedBefore && !detail.FlightReport.IsPendingToSend ? detail : null);
+            var saved = await BackendAsync("/v1/crew-reporting/flight-report/crews/10234/reports");
+            return saved.Single(report => (int)report["Flight"]["FlightId"]["FlightNumber"] == 1236)["Report"];
         }
 
         /// <summary>

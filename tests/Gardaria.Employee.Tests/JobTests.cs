@@ -412,8 +412,22 @@ namespace Gardaria.Employee.Tests
                 reports = await Until(() => proceduresTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightReportListViewModel);
 
                 // Today's roster flights (with the duty the seed places around the time the back
-                // end started, when that is today), none reported yet on the back end.
-                var flightNumbers = await Until(() => reports.Reports?.Select(report => report.FlightNumber).OrderBy(number => number).ToArray() is { Length: > 0 } numbers ? numbers : null);
+                // end started, when that is today), none reported yet on the back end; they join
+                // the list from the stored roster, so until it is stored the user pulls to refresh.
+                var flightNumbers = await Until(() =>
+                {
+                    if (reports.Reports?.Select(report => report.FlightNumber).OrderBy(number => number).ToArray() is { Length: > 0 } numbers)
+                    {
+                        return numbers;
+                    }
+
+                    if (!reports.IsBusy && !reports.IsRefreshing)
+                    {
+                        reports.RefreshReportsCommand.Execute(null);
+                    }
+
+                    return null;
+                });
                 Assert.Superset(new System.Collections.Generic.HashSet<int> { 1234, 1235, 1240, 1241 }, new System.Collections.Generic.HashSet<int>(flightNumbers));
             }
             finally
