@@ -7,8 +7,11 @@ using SQLite;
 namespace SQLiteNetExtensions.Extensions
 {
     /// <summary>
-    /// Writes and deletes entities together with their text blobs and one-to-many children, each
-    /// call in one transaction.
+    /// Writes and deletes entities together with their text blobs and one-to-many children. A
+    /// write runs its statements in no transaction of its own, as the library does: the app's
+    /// connection is opened full-mutex, so its lock is skipped and writes from several threads run
+    /// at once, and a transaction of one would take in (and roll back) the others' statements. A
+    /// delete runs in one transaction.
     /// </summary>
     public static class WriteOperations
     {
@@ -18,7 +21,7 @@ namespace SQLiteNetExtensions.Extensions
         /// </summary>
         public static void InsertWithChildren(this SQLiteConnection conn, object element, bool recursive = false)
         {
-            conn.RunInTransaction(() => Relations.Write(conn, element, recursive, true, new HashSet<string>()));
+            Relations.Write(conn, element, recursive, true, new HashSet<string>());
         }
 
         /// <summary>
@@ -27,7 +30,7 @@ namespace SQLiteNetExtensions.Extensions
         /// </summary>
         public static void UpdateWithChildren(this SQLiteConnection conn, object element)
         {
-            conn.RunInTransaction(() => Relations.Write(conn, element, false, false, new HashSet<string>()));
+            Relations.Write(conn, element, false, false, new HashSet<string>());
         }
 
         /// <summary>
