@@ -105,7 +105,9 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity
                 // shown; on the first load it is the id of the empty placeholder.
                 var orders = await _managementUniformity.GetShoppingCartContainerByUserId(User.StaffData.UserId, ShoppingCartContainer?.Id);
 
-                ShoppingCartContainer = orders;
+                // With none stored yet (the first appearance, before the orders screen's own load
+                // has saved the cart), the cart shown is kept rather than dropped.
+                ShoppingCartContainer = orders ?? ShoppingCartContainer;
 
                 // These properties derive from ShoppingCartContainer and do not raise their own
                 // notifications, so they are raised explicitly after replacing it.
