@@ -36,7 +36,10 @@ namespace Gardaria.Employee.Staff.MVVM.Models.Uniformity
         /// </summary>
         public ValidatableObject<int> Rating { get; }
 
-        public ValidatableObject<string> Comments { get; }
+        /// <summary>
+        /// Set by the dialog's editor, whose two-way binding builds a new wrapper from the text typed.
+        /// </summary>
+        public ValidatableObject<string> Comments { get; set; }
 
         public string StarError => Rating.Errors.FirstOrDefault() ?? string.Empty;
 
