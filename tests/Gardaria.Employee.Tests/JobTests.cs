@@ -15,6 +15,7 @@ using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
 using Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
+using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Holidays;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels;
@@ -481,8 +482,9 @@ namespace Gardaria.Employee.Tests
                     await Task.Delay(50);
                 }
 
-                // The seed's year points of the PILOTOS range, with no order of his yet.
-                Assert.Equal(400, orders.UniformitySummary?.AvailablePoints);
+                // The seed's year points of the PILOTOS range, less the points of his orders (the
+                // uniforms job may have sent one).
+                Assert.Equal(400 - orders.Orders.Where(order => order.Order.Status != OrderStatus.Cancelled).Sum(order => order.Order.Points), orders.UniformitySummary?.AvailablePoints);
             }
             finally
             {

@@ -1,0 +1,148 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Gardaria.Employee.Forms.Controls.Material;
+using Gardaria.Employee.MVVM.ViewModels.Base;
+using Gardaria.Employee.Notify.MVVM.ViewModels;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
+using Gardaria.Employee.Staff.Entities.DataModel.Uniformity;
+using Gardaria.Employee.Staff.Entities.Enums;
+using Gardaria.Employee.Staff.Forms.Controls.Modals.Dialogs.QuestionDialogs;
+using Gardaria.Employee.Staff.MVVM.Models.Uniformity;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Products;
+using MvvmCross;
+using MvvmCross.Navigation;
+using MvvmCross.ViewModels;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xunit;
+using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
+using StaffHomeViewModel = Gardaria.Employee.Staff.MVVM.HomeViewModel;
+
+namespace Gardaria.Employee.Tests
+{
+    /// <summary>
+    /// The uniforms job of the crew member, for whom the seed turns uniforms on: from the staff
+    /// home's tile, an order from the products to the cart to sent, and later its delivery
+    /// confirmed. What he taps runs on the main thread.
+    /// </summary>
+    [Collection(RunningProgramCollection.Name)]
+    public class UniformsJobTests
+    {
+        private const string CrewEmail = "luis.martin@airline.example";
+        private readonly RunningProgramFixture _program;
+
+        public UniformsJobTests(RunningProgramFixture program)
+        {
+            _program = program;
+        }
+
+        [Fact]
+        public async Task Uniforms_AnOrderGoesFromTheProductsToTheCartToSent_AndLaterHisDeliveryIsConfirmed()
+        {
+            var crewArea = await _program.SignedInAsync<BaseViewModel>(CrewEmail);
+            try
+            {
+                var goStaff = crewArea is NotifyHomeViewModel crewHome ? crewHome.CmdStartStaff
+                    : ((CalendarViewModel)((TabsViewModel)crewArea).CalendarViewModel).CmdGoStaff;
+                await Tap(() => goStaff.ExecuteAsync());
+                var home = await RunningProgramFixture.ShownAsync<StaffHomeViewModel>();
+                await Until(() => home.IsBusy ? null : home);
+                await Tap(() => home.CmdGoUniformity.ExecuteAsync(true));
+                var orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
+                await Until(() => orders.CmdCreateNewOrderCommand.CanExecute() ? orders : null);
+                await Tap(() => orders.CmdCreateNewOrderCommand.ExecuteAsync());
+
+                // A tie in his size into the cart, and the order sent with a pick-up base, his
+                // phone and his signature.
+                var products = await RunningProgramFixture.ShownAsync<UniformityProductsViewModel>();
+                var tie = await Until(() => products.IsBusy ? null : products.Products?.FirstOrDefault(product => product.Product.Name == "Corbata"));
+                _ = Tap(() => products.CmdGoToProductDetail.ExecuteAsync(tie));
+                var detail = await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>();
+                var size = await Until(() => detail.IsBusy ? null : detail.Sizes?.FirstOrDefault());
+                Tap(() => detail.CmdSizeItemSelected.Execute(size));
+                await Tap(() => detail.CmdAddProductToShoopingCart.ExecuteAsync());
+                await Tap(() => detail.CmdGoToShoppingCart.ExecuteAsync());
+                var cart = await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>();
+                await Until(() => cart.LoadProductsTask?.Task.IsCompleted == true && !cart.IsBusy ? cart : null);
+                await Tap(() => cart.CmdGoToRequestOrder.ExecuteAsync());
+                var form = await RunningProgramFixture.ShownAsync<UniformityRequestOrderFormViewModel>();
+                await Until(() => form.LoadBasesTask?.Task.IsCompleted == true && form.LoadProductsConfigTask?.Task.IsCompleted == true && !form.IsBusy ? form : null);
+                await Tap(() =>
+                {
+                    form.SelectedBaseCI.Value = form.BasePickOptionsCI.Single(option => option.Name == "BCN");
+                    form.Phone.Value = "600000001";
+                    form.SignaturePointsBase64.Value = "iVBORw0KGgo=";
+                    return form.CmdSendOrderRequest.ExecuteAsync();
+                });
+                var confirmation = await RunningProgramFixture.ShownAsync<UniformityOrderComfirmationViewModel>();
+                await Until(() => confirmation.IsSavingPdfBusy || confirmation.IsBusy ? null : confirmation);
+                await Tap(() => confirmation.CmdGoToUniformityHome.ExecuteAsync());
+
+                // Sent; once the uniform department has taken it in progress (the seed's
+                // ProcessingSeconds later), its detail shows his signed order form and he confirms
+                // the delivery with a rating.
+                orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
+                var sent = await Until(() => orders.Orders?.SingleOrDefault(item => item.Order.Status == OrderStatus.Created));
+                OrderListItem taken = null;
+                for (var waited = 0; taken == null && waited < 30; waited++)
+                {
+                    await Task.Delay(1000);
+                    await Tap(() => orders.CmdPullToRefresh.ExecuteAsync());
+                    taken = orders.Orders.SingleOrDefault(item => item.Order.Id == sent.Order.Id && item.Order.Status == OrderStatus.InProgress);
+                }
+
+                Assert.NotNull(taken);
+                Tap(() => orders.CmdItemSelected.Execute(taken));
+                var order = await RunningProgramFixture.ShownAsync<UniformityOrdersDetailViewModel>();
+                await Until(() => order.IsDeliveryConfirmationButtonVisible ? order : null);
+                Assert.NotNull(order.Order.PickupDocument);
+                Tap(() => order.CmdDeliveryConfirmation.Execute(null));
+                var dialog = await Until(() => order.IsBusy ? null : PopupNavigation.Instance.PopupStack.LastOrDefault() as FeedBackDialog);
+                Tap(() =>
+                {
+                    var feedback = (FeedbackDialogParams)dialog.BindingContext;
+                    feedback.CmdStarItemSelected.Execute(feedback.Stars.Last());
+                    dialog.FindByName<Editor>("chatTextInput").Text = "Todo correcto.";
+                    dialog.Descendants().OfType<MaterialButton>().Single(button => button.Command == dialog.ButtonRightCommand).SendClicked();
+                });
+
+                // The dialog and the detail close, and his orders show it delivered.
+                await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
+                await Until(() => orders.Orders?.SingleOrDefault(item => item.Order.Id == sent.Order.Id && item.Order.Status == OrderStatus.Delivered));
+                Assert.DoesNotContain(dialog, PopupNavigation.Instance.PopupStack);
+            }
+            finally
+            {
+                // Back to the crew area through the staff home's app selector.
+                var navigation = Mvx.IoCProvider.Resolve<IMvxNavigationService>();
+                for (var back = 0; back < 8 && RunningProgramFixture.Shown() is IMvxViewModel top && !(top is StaffHomeViewModel || top is NotifyHomeViewModel || top is TabsViewModel); back++)
+                {
+                    await navigation.Close(top);
+                }
+
+                if (RunningProgramFixture.Shown() is StaffHomeViewModel staffHome)
+                {
+                    Tap(() => staffHome.CmdGoNotify.Execute(null));
+                    await Until(() => RunningProgramFixture.Shown() is TabsViewModel || RunningProgramFixture.Shown() is NotifyHomeViewModel ? staffHome : null);
+                }
+            }
+        }
+
+        private void Tap(Action action) => _program.OnMainThread(action);
+
+        /// <summary>
+        /// Taps on the main thread and returns what the tap started.
+        /// </summary>
+        private Task Tap(Func<Task> action)
+        {
+            Task tapped = null;
+            _program.OnMainThread(() => tapped = action());
+            return tapped;
+        }
+
+        private static Task<T> Until<T>(Func<T> value) where T : class => RunningProgramFixture.Until(value);
+    }
+}
