@@ -1,12 +1,14 @@
 // Stand-in for the Android host (AndroidX.RecyclerView): a recycler view shows its adapter's items.
-// The host has no screen to fill, so every item is made and bound at once (as for an unbounded
-// list): each position gets a view holder whose item view is a child of the recycler view, and a
-// change the adapter announces rebinds or rebuilds them.
+// As on Android, a new adapter or a change the adapter announces is laid out on the next layout
+// pass, posted to the main looper, not while the caller runs. The host has no screen to fill, so
+// that pass makes and binds every item (as for an unbounded list): each position gets a view
+// holder whose item view is a child of the recycler view, or the changed positions are rebound.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Android.Content;
 using Android.Graphics;
+using Android.OS;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
@@ -17,6 +19,9 @@ namespace AndroidX.RecyclerView.Widget
     {
         private readonly List<ItemDecoration> _decorations = new List<ItemDecoration>();
         private readonly List<ViewHolder> _holders = new List<ViewHolder>();
+        private readonly List<(int Start, int Count)> _changedRanges = new List<(int Start, int Count)>();
+        private bool _dataSetChanged;
+        private bool _layoutPosted;
         private Adapter _adapter;
         private LayoutManager _layoutManager;
 
@@ -41,7 +46,8 @@ namespace AndroidX.RecyclerView.Widget
         public virtual Adapter GetAdapter() => _adapter;
 
         /// <summary>
-        /// Shows the adapter's items: every position is made and bound now.
+        /// Shows the adapter's items: the old rows go now, the new ones are made and bound on the
+        /// next layout pass.
         /// </summary>
         public virtual void SetAdapter(Adapter adapter)
         {
@@ -122,8 +128,68 @@ namespace AndroidX.RecyclerView.Widget
 
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent);
 
-        internal void Rebuild()
+        /// <summary>
+        /// Every position is made and bound again on the next layout pass.
+        /// </summary>
+        internal void Rebuild() => RequestItemsLayout(true, 0, 0);
+
+        /// <summary>
+        /// The positions are bound again on the next layout pass.
+        /// </summary>
+        internal void Rebind(int positionStart, int itemCount) => RequestItemsLayout(false, positionStart, itemCount);
+
+        /// <summary>
+        /// Notes the change and posts one layout pass to the main looper for the changes noted
+        /// until it runs, as Android's next traversal.
+        /// </summary>
+        private void RequestItemsLayout(bool dataSetChanged, int positionStart, int itemCount)
         {
+            lock (_changedRanges)
+            {
+                _dataSetChanged |= dataSetChanged;
+                _changedRanges.Add((positionStart, itemCount));
+                if (_layoutPosted)
+                {
+                    return;
+                }
+
+                _layoutPosted = true;
+            }
+
+            RequestLayout();
+            new Handler(Looper.MainLooper).Post(LayoutItems);
+        }
+
+        /// <summary>
+        /// The layout pass: makes and binds every position after a data set change, else binds
+        /// the changed positions again.
+        /// </summary>
+        private void LayoutItems()
+        {
+            bool dataSetChanged;
+            (int Start, int Count)[] changedRanges;
+            lock (_changedRanges)
+            {
+                dataSetChanged = _dataSetChanged;
+                changedRanges = _changedRanges.ToArray();
+                _dataSetChanged = false;
+                _changedRanges.Clear();
+                _layoutPosted = false;
+            }
+
+            if (!dataSetChanged)
+            {
+                foreach (var (start, count) in changedRanges)
+                {
+                    foreach (var holder in _holders.Where(h => h.AdapterPosition >= start && h.AdapterPosition < start + count).ToArray())
+                    {
+                        Bind(holder, holder.AdapterPosition);
+                    }
+                }
+
+                return;
+            }
+
             Clear();
             if (_adapter == null)
             {
@@ -143,14 +209,6 @@ namespace AndroidX.RecyclerView.Widget
                 {
                     parameters.DecorInsets = GetItemDecorInsets(holder.ItemView);
                 }
-            }
-        }
-
-        internal void Rebind(int positionStart, int itemCount)
-        {
-            foreach (var holder in _holders.Where(h => h.AdapterPosition >= positionStart && h.AdapterPosition < positionStart + itemCount).ToArray())
-            {
-                Bind(holder, holder.AdapterPosition);
             }
         }
 
