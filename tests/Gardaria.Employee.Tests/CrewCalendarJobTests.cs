@@ -67,10 +67,16 @@ namespace Gardaria.Employee.Tests
                 // Its page's deferreds list shows the date's header, then the aircraft's row.
                 var page = ((TabbedPage)Application.Current.MainPage).CurrentPage.Navigation.NavigationStack.Last();
                 var view = (await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
-                var list = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.deferrFlightsRecyclerView));
+                var list = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.deferrFlightsRecyclerView) is ViewGroup rows && rows.ChildCount > 0 ? rows : null);
                 Assert.Equal(2, list.ChildCount);
                 Assert.Equal(group.Key, list.GetChildAt(0).FindViewById<TextView>(Resource.Id.activity_flight_header_flight).Text);
                 Assert.Equal("EC-MXA", list.GetChildAt(1).FindViewById<TextView>(Resource.Id.registration_Value).Text);
+
+                // Its general tab's planning table shows the duty's steps, each marked in the duty's colour.
+                var planning = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.recyclerview_fragment_activity_detail_planning) is ViewGroup rows && rows.ChildCount > 0 ? rows : null);
+                var steps = Enumerable.Range(0, planning.ChildCount).Select(i => planning.GetChildAt(i).FindViewById(Resource.Id.frame_time_element)).Where(step => step != null).ToList();
+                Assert.Equal(flightActivity.Planifications.Sum(day => day.Count), steps.Count);
+                Assert.All(steps, step => Assert.Equal(Android.Graphics.Color.ParseColor(flightActivity.Activity.Color), ((Android.Graphics.Drawables.GradientDrawable)step.Background).Color));
             }
             finally
             {
@@ -225,7 +231,8 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// The duty of today's GD1234 tapped in the calendar tab, and the screen it opens there.
+        /// The duty of today's GD1234 tapped in the calendar tab, and the screen it opens there
+        /// once that has loaded the user.
         /// </summary>
         private async Task<FlightActivityViewModel> OpenTodaysDutyOfFlight1234Async()
         {
@@ -235,7 +242,7 @@ namespace Gardaria.Employee.Tests
             var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
 
             _program.OnMainThread(() => calendar.SelectedActivityCommand.Execute(duty));
-            return await RunningProgramFixture.Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightActivityViewModel);
+            return await RunningProgramFixture.Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightActivityViewModel { User: not null } shown ? shown : null);
         }
 
         /// <summary>

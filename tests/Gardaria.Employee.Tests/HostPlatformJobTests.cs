@@ -114,7 +114,7 @@ namespace Gardaria.Employee.Tests
 
                 // The list shows the seed's directory apps of his rank, in their order.
                 var view = await NativeViewAsync(TabTop());
-                var list = view.FindViewById<MvxRecyclerView>(Resource.Id.applicationsList);
+                var list = await RunningProgramFixture.Until(() => view.FindViewById<MvxRecyclerView>(Resource.Id.applicationsList) is MvxRecyclerView rows && rows.ChildCount > 0 ? rows : null);
                 string[] Titles() => Enumerable.Range(0, list.ChildCount).Select(i => list.GetChildAt(i).FindViewById<Android.Widget.TextView>(Resource.Id.application_title).Text).ToArray();
                 Assert.Equal(SeedDirectoryApps("CP"), Titles());
 

@@ -41,7 +41,7 @@ namespace Gardaria.Employee.Tests
         {
             await SentFromProceduresAsync("ARCK", 1, async (LineCheckReportViewModel check, Page page) =>
             {
-                var report = check.Report;
+                var report = await RunningProgramFixture.Until(() => check.IsBusy ? null : check.Report);
                 report.PilotName.Value = "Elena Vidal Costa";
                 report.PilotLicense.Value = "ES.FCL.10587";
                 report.PilotCrewId.Value = "10587";
@@ -81,7 +81,7 @@ namespace Gardaria.Employee.Tests
         {
             await SentFromProceduresAsync("EBT", 0, async (NewLineCheckReportViewModel check, Page page) =>
             {
-                var report = check.Report;
+                var report = await RunningProgramFixture.Until(() => check.IsBusy ? null : check.Report);
                 report.PilotName.Value = "Marc Ferrer Vila";
                 report.PilotLicense.Value = "ES.FCL.10612";
                 report.PilotCrewId.Value = 10612;
