@@ -310,23 +310,27 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport
             {
 
 
-                DepartureFacility = new FlightReportFacility(FlightReport.FacilityDeparture,
+                var departureFacility = new FlightReportFacility(FlightReport.FacilityDeparture,
                     FlightReport.PilotInComandCrewId, User.CrewData.CrewId,
                     flightReportFacilitySections.DepartureSection.GetSectionFromEntity());
-                ArrivalFacility = new FlightReportFacility(FlightReport.FacilityArrival,
+                var arrivalFacility = new FlightReportFacility(FlightReport.FacilityArrival,
                     FlightReport.PilotInComandCrewId,
                     User.CrewData.CrewId, flightReportFacilitySections.ArrivalSection.GetSectionFromEntity());
-                DepartureDelay = new FlightReportDelay(FlightReport.DepartureDelay, User.CrewData.CrewId,
+                var departureDelay = new FlightReportDelay(FlightReport.DepartureDelay, User.CrewData.CrewId,
                     flightReportFacilitySections.Categories, FlightReport, this);
 
-                FillQuestions(DepartureFacility, FlightReport.FacilityDeparture);
-                FillQuestions(ArrivalFacility, FlightReport.FacilityArrival);
+                FillQuestions(departureFacility, FlightReport.FacilityDeparture);
+                FillQuestions(arrivalFacility, FlightReport.FacilityArrival);
 
                 // Baselines taken after FillQuestions so answers restored from storage do not
-                // count as user changes.
-                DepartureFacility.SaveCurrentState();
-                ArrivalFacility.SaveCurrentState();
-                DepartureDelay.SaveCurrentState();
+                // count as user changes, and before the page is handed the sections, whose
+                // controls report each change against them.
+                departureFacility.SaveCurrentState();
+                arrivalFacility.SaveCurrentState();
+                departureDelay.SaveCurrentState();
+                DepartureFacility = departureFacility;
+                ArrivalFacility = arrivalFacility;
+                DepartureDelay = departureDelay;
 
                 // A report saved as incomplete still counts as changed, so leaving or sending
                 // treats it as pending.
