@@ -3,9 +3,13 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using Gardaria.Employee.Forms.Controls.Common.PressableControls;
+using Gardaria.Employee.Forms.Controls.Pickers;
 using Gardaria.Employee.Forms.Controls.Reporting;
+using Gardaria.Employee.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
+using Gardaria.Employee.Services.IModels.Pressables;
 using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Xunit;
@@ -31,38 +35,43 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public async Task SimReport_FilledForThePilotOfTheDay_IsSentAndLeavesNoPendingReport()
+        public async Task SimReport_FilledOnItsPageForThePilotOfTheDay_IsSentAndLeavesNoPendingReport()
         {
             await _reports.InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
             {
                 var sentBefore = (await CrewReportsJobTests.PendingReportsListAsync(procedures)).Count(entry => !entry.IsPending);
                 await CrewReportsJobTests.OpenProcedureAsync(procedures, AppResources.MOCK_ID_SIM);
                 var report = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is SimReportViewModel { IsBusy: false, Pilots.Count: > 0 } shown ? shown : null);
-                var pad = await SignedPadAsync();
+                var page = tab.Navigation.NavigationStack.Last();
 
-                // The pilot of today's session, the simulator, the session type the pilot's
-                // session proposes, a grade for each competence (the result follows) and the
-                // remarks, as the user picks them.
+                // The pilot of today's session, picked in the list the pilot field opens; the
+                // session type planned for the pilot is then picked, and its sections shown.
+                _program.OnMainThread(() => Tap(page.Descendants().OfType<SingleChoice>().Single()));
+                var pilots = await RunningProgramFixture.ShownAsync<SelectionViewModel>();
+                _program.OnMainThread(() => pilots.ItemTappedCommand.Execute(pilots.ItemList.Single()));
+                await RunningProgramFixture.Until(() => report.IsOPCFormSectionVisible && report.NoticesQuestionVisible ? report : null);
+
+                // The simulator, both seats flown, a grade for each competence (the result
+                // follows), no deficiency, the terms and both signatures, tapped and drawn on the
+                // page; then sent.
                 _program.OnMainThread(() =>
                 {
-                    report.SelectedPilot.Value = report.Pilots.Single();
-                    report.SimulatorAnswer.Value = report.SimulatorQuestion.Answers.First();
-                    report.SessionTypeAnswer.IsSelected = true;
-                    report.SessionTypeSelectedCommand.Execute(null);
-                    report.BothSeatsCompletedQuestion.Value.Answers.First().IsSelected = true;
+                    Tap(Showing(page, report.SimulatorQuestion.Answers.First()));
+                    Tap(Showing(page, report.BothSeatsCompletedQuestion.Value.Answers.First()));
                     foreach (var competence in report.CompetencesResultQuestions.Where(question => question.Value.Answers.Any(answer => answer.Title == "S")))
                     {
-                        competence.Value.Answers.First(answer => answer.Title == "S").IsSelected = true;
-                        report.ShowSimQuestionsDialogCommand.Execute(competence.Value);
+                        Tap(Showing(page, competence.Value.Answers.First(answer => answer.Title == "S")));
                     }
 
-                    report.DeficiencyAnswer = report.DeficiencyQuestion.Value.Answers.First(answer => answer.Title == "NO");
-                    report.DeficiencyAnswer.IsSelected = true;
-                    report.TermsAndConditionsPolicyQuestion.Value.IsChecked = true;
-                    report.TraineeSignature.Value = pad.Base64Image;
-                    report.InstructorSignature.Value = pad.Base64Image;
-                    report.SendReportCommand.Execute(null);
+                    Tap(Showing(page, report.DeficiencyQuestion.Value.Answers.First(answer => answer.Title == "NO")));
+                    Tap(page.Descendants().OfType<PressableCheckBox>().Single(box => box.CheckBoxText == AppResources.TermsAndConditions_TextPart));
+                    foreach (var pad in page.Descendants().OfType<SignatureView>())
+                    {
+                        pad.Strokes = Stroke;
+                    }
                 });
+                await RunningProgramFixture.Until(() => !string.IsNullOrEmpty(report.InstructorSignature.Value) && !string.IsNullOrEmpty(report.TraineeSignature.Value) ? report : null);
+                _program.OnMainThread(() => page.Descendants().OfType<Button>().Single(button => button.Text == AppResources.Report_Send).SendClicked());
 
                 var list = await CrewReportsJobTests.PendingReportsListAsync(procedures, entries => entries.Count(entry => !entry.IsPending) > sentBefore);
                 Assert.DoesNotContain(list, entry => entry.IsPending);
@@ -122,14 +131,19 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// A signature drawn on a signature pad, as the pad hands it on.
+        /// Taps <paramref name="view"/> where it takes taps (itself or the frame it shows).
         /// </summary>
-        private async Task<SignatureView> SignedPadAsync()
+        private static void Tap(View view)
         {
-            SignatureView pad = null;
-            _program.OnMainThread(() => pad = new SignatureView { Strokes = Stroke });
-            return await RunningProgramFixture.Until(() => string.IsNullOrEmpty(pad.Base64Image) ? null : pad);
+            var target = new[] { view }.Concat(view.Descendants()).OfType<View>().First(element => element.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
+            target.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(target);
         }
+
+        /// <summary>
+        /// The pressable view of <paramref name="page"/> that shows <paramref name="item"/>.
+        /// </summary>
+        private static View Showing(Page page, object item) =>
+            page.Descendants().OfType<View>().First(view => view is IPressable && view.BindingContext == item);
 
         /// <summary>
         /// The captain's trainees of <paramref name="day"/> as the back-end stand-in lists them.
