@@ -72,6 +72,7 @@ namespace Gardaria.Employee.Tests
                 });
                 await RunningProgramFixture.Until(() => !string.IsNullOrEmpty(report.InstructorSignature.Value) && !string.IsNullOrEmpty(report.TraineeSignature.Value) ? report : null);
                 _program.OnMainThread(() => page.Descendants().OfType<Button>().Single(button => button.Text == AppResources.Report_Send).SendClicked());
+                await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
 
                 var list = await CrewReportsJobTests.PendingReportsListAsync(procedures, entries => entries.Count(entry => !entry.IsPending) > sentBefore);
                 Assert.DoesNotContain(list, entry => entry.IsPending);
