@@ -209,6 +209,7 @@ namespace Gardaria.Employee.MVVM.ViewModels
             {
                 if (notificationItem.Status == NotificationStatusEnum.New)
                 {
+                    notificationItem.Status = NotificationStatusEnum.Read;
                     await TryRun(async () => 
                     {
                         // Only the tapped item is sent. Yield wraps it in a one-element sequence.
