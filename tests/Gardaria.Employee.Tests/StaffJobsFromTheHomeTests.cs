@@ -163,14 +163,16 @@ namespace Gardaria.Employee.Tests
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
             await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
-            _ = expenses.CmdOpenFiltersPage.ExecuteAsync();
+            _program.OnMainThread(() => _ = expenses.CmdOpenFiltersPage.ExecuteAsync());
             var expensesFilter = await RunningProgramFixture.ShownAsync<ExpensesFilterViewModel>();
+            await Until(() => expensesFilter.SortingDirectionFilterList);
             await TapEveryStatusAsync(10, () => expensesFilter.InputParameter.Status, expensesFilter.CmdResetFilters.ExecuteAsync);
             await expensesFilter.CmdApplyFilter.ExecuteAsync();
 
             var holidays = await HolidaysFromHerNotificationAsync();
-            _ = holidays.CmdOpenFiltersPage.ExecuteAsync();
+            _program.OnMainThread(() => _ = holidays.CmdOpenFiltersPage.ExecuteAsync());
             var holidaysFilter = await RunningProgramFixture.ShownAsync<HolidaysFilterViewModel>();
+            await Until(() => holidaysFilter.SortingDirectionFilterList);
             await TapEveryStatusAsync(6, () => holidaysFilter.InputParameter.Status, holidaysFilter.CmdResetFilters.ExecuteAsync);
             await holidaysFilter.CmdApplyFilter.ExecuteAsync();
         }
