@@ -56,7 +56,7 @@ namespace Gardaria.Employee.Tests
                 await flights.SearchFlightsCommand.ExecuteAsync();
 
                 // A tapped flight offers its crew and its trip; the user picks the trip.
-                await flights.ItemTappedCommand.ExecuteAsync(flights.FlightList.First(flight => flight.FlightNumber == 1450));
+                await _program.Tap(() => flights.ItemTappedCommand.ExecuteAsync(flights.FlightList.First(flight => flight.FlightNumber == 1450)));
                 var choice = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<ButtonsModal>().LastOrDefault());
                 _program.OnMainThread(() => ((Button)choice.ItemsSource.ElementAt(1)).Command.Execute(null));
 
@@ -79,7 +79,7 @@ namespace Gardaria.Employee.Tests
                 await RunningProgramFixture.Until(() => shared.Schedule?.Any() == true && !shared.IsBusy ? shared.Schedule : null);
 
                 // The filter sheet lists the ranks; the user ticks FO and applies it.
-                await shared.CmdFilter.ExecuteAsync();
+                await _program.Tap(() => shared.CmdFilter.ExecuteAsync());
                 var sheet = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<DynamicDialog>().LastOrDefault());
                 _program.OnMainThread(() =>
                 {

@@ -24,6 +24,7 @@ using Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders;
 using MvvmCross;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -95,8 +96,11 @@ namespace Gardaria.Employee.Tests
 
                 _signedIn = email;
             }
+            else
+            {
+                await BackToHomeAsync();
+            }
 
-            await BackToHomeAsync();
             return await ShownAsync<TViewModel>();
         }
 
@@ -140,16 +144,47 @@ namespace Gardaria.Employee.Tests
         public void OnMainThread(Action action) => _instrumentation.RunOnMainSync(action);
 
         /// <summary>
-        /// Closes what a job opened on top of the home of the user signed in (the staff home, the
-        /// crew home or, once opened, the crew area's tabs, which take its place) and returns that
-        /// home.
+        /// Taps as the user does, on the main thread (what the tap opens is built there), and
+        /// returns what the tap started.
         /// </summary>
-        private static async Task<BaseViewModel> BackToHomeAsync()
+        public Task Tap(Func<Task> action)
         {
+            Task tapped = null;
+            OnMainThread(() => tapped = action());
+            return tapped;
+        }
+
+        /// <summary>
+        /// Closes what a job opened on top of the home of the user signed in (the staff home, the
+        /// crew home or, once opened, the crew area's tabs, which take its place), as the back
+        /// button does: the popups on top first, then the pages, in the tabs those of each tab;
+        /// the tabs then show their first tab, as they open. Returns that home.
+        /// </summary>
+        private async Task<BaseViewModel> BackToHomeAsync()
+        {
+            while (PopupNavigation.Instance.PopupStack.Any())
+            {
+                await PopupNavigation.Instance.PopAsync();
+            }
+
             static bool IsHome(object shown) => shown is StaffHomeViewModel || shown is NotifyHomeViewModel || shown is TabsViewModel;
+            var navigation = Mvx.IoCProvider.Resolve<IMvxNavigationService>();
             for (var back = 0; back < 5 && Shown() is IMvxViewModel top && !IsHome(top); back++)
             {
-                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(top);
+                await navigation.Close(top);
+            }
+
+            if (Application.Current.MainPage is TabbedPage tabs)
+            {
+                foreach (var tab in tabs.Children)
+                {
+                    for (var back = 0; back < 5 && tab.Navigation.NavigationStack.Count > 1 && tab.Navigation.NavigationStack.Last().BindingContext is IMvxViewModel top; back++)
+                    {
+                        await navigation.Close(top);
+                    }
+                }
+
+                OnMainThread(() => tabs.CurrentPage = tabs.Children[0]);
             }
 
             return await ShownAsync<BaseViewModel>();
@@ -413,11 +448,13 @@ namespace Gardaria.Employee.Tests
                 reports = await Until(() => proceduresTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightReportListViewModel);
 
                 // Today's roster flights (with the duty the seed places around the time the back
-                // end started, when that is today), none reported yet on the back end; they join
-                // the list from the stored roster, so until it is stored the user pulls to refresh.
-                var flightNumbers = await Until(() =>
+                // end started, when that is today), beside any a job of this run reported; they
+                // join the list from the stored roster, so until it is stored the user pulls to
+                // refresh.
+                var today = new System.Collections.Generic.HashSet<int> { 1234, 1235, 1240, 1241 };
+                await Until(() =>
                 {
-                    if (reports.Reports?.Select(report => report.FlightNumber).OrderBy(number => number).ToArray() is { Length: > 0 } numbers)
+                    if (reports.Reports?.Select(report => report.FlightNumber).ToList() is { } numbers && today.IsSubsetOf(numbers))
                     {
                         return numbers;
                     }
@@ -429,7 +466,6 @@ namespace Gardaria.Employee.Tests
 
                     return null;
                 });
-                Assert.Superset(new System.Collections.Generic.HashSet<int> { 1234, 1235, 1240, 1241 }, new System.Collections.Generic.HashSet<int>(flightNumbers));
             }
             finally
             {

@@ -41,7 +41,7 @@ namespace Gardaria.Employee.Tests
         {
             await SentFromProceduresAsync("ARCK", 1, async (LineCheckReportViewModel check, Page page) =>
             {
-                var report = check.Report;
+                var report = await RunningProgramFixture.Until(() => check.Report);
                 report.PilotName.Value = "Elena Vidal Costa";
                 report.PilotLicense.Value = "ES.FCL.10587";
                 report.PilotCrewId.Value = "10587";
@@ -81,7 +81,7 @@ namespace Gardaria.Employee.Tests
         {
             await SentFromProceduresAsync("EBT", 0, async (NewLineCheckReportViewModel check, Page page) =>
             {
-                var report = check.Report;
+                var report = await RunningProgramFixture.Until(() => check.Report);
                 report.PilotName.Value = "Marc Ferrer Vila";
                 report.PilotLicense.Value = "ES.FCL.10612";
                 report.PilotCrewId.Value = 10612;
@@ -141,7 +141,7 @@ namespace Gardaria.Employee.Tests
                     entry = procedures.Procedures.SelectMany(group => group).First(p => p.Code == code);
                 }
 
-                await procedures.CmdNavigeToProcedure.ExecuteAsync(entry);
+                await _program.Tap(() => procedures.CmdNavigeToProcedure.ExecuteAsync(entry));
                 // The user picks the role of the pilot checked (the buttons of CP, FO and both, in
                 // that order) and confirms.
                 var roles = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault());

@@ -48,6 +48,8 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task Home_ShowsHerTiles_TheWalkthroughOfHerModules_AndSubscribesHerToNotifications()
         {
+            // The walkthrough shows on the first home after she signs in.
+            await _program.SignedOutAsync();
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
 
             await Until(() => home.Modules.Any() && Preferences.Get("IsSubscribed", false));
@@ -144,7 +146,7 @@ namespace Gardaria.Employee.Tests
                 await adding;
             }
 
-            await note.AddAttachment.ExecuteAsync();
+            await _program.Tap(() => note.AddAttachment.ExecuteAsync());
             var attach = await ShownPopupAsync<AttachDialog>();
             _program.OnMainThread(((IButtonController)attach.Descendants().OfType<Button>().First(button => button.Text == AttachDialog.GalleryText)).SendClicked);
             await Until(() => note.AttachmentsCollection.Count == 2);
@@ -186,7 +188,7 @@ namespace Gardaria.Employee.Tests
             await (await Until(() => calendar.LoadCalendarDaysTask)).Task;
             var monday = DateTime.Today.AddDays(14 + (8 - (int)DateTime.Today.DayOfWeek) % 7);
             (calendar.InitialDate, calendar.EndDate, calendar.BussinesDays) = (monday, monday.AddDays(2), 3);
-            await calendar.CmdRequestHolidaysDays.ExecuteAsync();
+            await _program.Tap(() => calendar.CmdRequestHolidaysDays.ExecuteAsync());
             TapSend(await ShownPopupAsync<HolidaysRequestDialog>());
             await (await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>()).CmdGoToMainHolidays.ExecuteAsync();
 
@@ -206,7 +208,7 @@ namespace Gardaria.Employee.Tests
             var task = await RunningProgramFixture.ShownAsync<HolidaysDetailTaskViewModel>();
             await (await Until(() => task.LoadHolidayByIdTask)).Task;
             Assert.True(task.IsNeedManagerAction);
-            await task.CmdApproveHolidayCommand.ExecuteAsync();
+            await _program.Tap(() => task.CmdApproveHolidayCommand.ExecuteAsync());
             TapSend(await ShownPopupAsync<HolidaysRequestDialog>());
             await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>();
         }
@@ -229,7 +231,7 @@ namespace Gardaria.Employee.Tests
                 ["Deep_Link"] = "gardariapeople://staff/holidays"
             }, null));
             var push = await Until(() => NotificationManager.FromContext(Android.App.Application.Context).GetActiveNotifications()
-                                                             .FirstOrDefault(posted => posted.Notification.ContentIntent.Intent.Extras.GetString("Notification_Id") == "201"));
+                                                             .FirstOrDefault(posted => posted.Notification.ContentIntent?.Intent?.Extras?.GetString("Notification_Id") == "201"));
             _program.OnMainThread(push.Notification.ContentIntent.Send);
 
             await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();

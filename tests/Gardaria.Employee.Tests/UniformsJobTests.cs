@@ -133,15 +133,7 @@ namespace Gardaria.Employee.Tests
 
         private void Tap(Action action) => _program.OnMainThread(action);
 
-        /// <summary>
-        /// Taps on the main thread and returns what the tap started.
-        /// </summary>
-        private Task Tap(Func<Task> action)
-        {
-            Task tapped = null;
-            _program.OnMainThread(() => tapped = action());
-            return tapped;
-        }
+        private Task Tap(Func<Task> action) => _program.Tap(action);
 
         private static Task<T> Until<T>(Func<T> value) where T : class => RunningProgramFixture.Until(value);
     }
