@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
+using System.Threading;
 using System.Threading.Tasks;
 using MvvmCross;
 using WelsaLin.CrossCutting;
@@ -24,6 +25,12 @@ namespace Gardaria.Employee.DL.Repository
         where T : BaseEntity, new()
     {
         protected readonly ISqliteConnectionFactory _factory;
+
+        /// <summary>
+        /// Upserts of this type's rows run one at a time: a lookup and the write it decides on
+        /// belong together, or two saves of one new item both insert it and the later one fails.
+        /// </summary>
+        private static readonly SemaphoreSlim _upsertLock = new SemaphoreSlim(1, 1);
 
         /// <summary>
         /// Each repository resolves the connection factory through the MvvmCross container, so the
@@ -69,13 +76,21 @@ namespace Gardaria.Employee.DL.Repository
 
         public async Task InsertOrUpdateWithChildrenAsync(T item)
         {
-            // Looks up by primary key; an item with a null or empty Id always goes down the insert
-            // path, which assigns a new Guid.
-            var lookup = await GetAsync(item.Id);
-            if (lookup == null)
-                await InsertWithChildrenAsync(item);
-            else
-                await UpdateWithChildrenAsync(item);
+            await _upsertLock.WaitAsync();
+            try
+            {
+                // Looks up by primary key; an item with a null or empty Id always goes down the
+                // insert path, which assigns a new Guid.
+                var lookup = await GetAsync(item.Id);
+                if (lookup == null)
+                    await InsertWithChildrenAsync(item);
+                else
+                    await UpdateWithChildrenAsync(item);
+            }
+            finally
+            {
+                _upsertLock.Release();
+            }
         }
 
         public async Task InsertOrUpdateAsync(T item)
