@@ -31,7 +31,6 @@ using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
 using Application = Xamarin.Forms.Application;
 using Button = Xamarin.Forms.Button;
 using EmployeeResources = Gardaria.Employee.Resources.AppResources;
-using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
 using StaffHomeViewModel = Gardaria.Employee.Staff.MVVM.HomeViewModel;
 
 namespace Gardaria.Employee.Tests
@@ -45,7 +44,6 @@ namespace Gardaria.Employee.Tests
     [Collection(RunningProgramCollection.Name)]
     public class CrewCalendarJobTests
     {
-        private const string CrewEmail = "luis.martin@airline.example";
         private readonly RunningProgramFixture _program;
 
         public CrewCalendarJobTests(RunningProgramFixture program)
@@ -121,7 +119,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task RosterPdf_ARangeLongerThanAllowed_IsAnsweredWithItsMessage_AndThePickerStays()
         {
-            var calendar = (CalendarViewModel)(await CrewTabsAsync()).CalendarViewModel;
+            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
             await RunningProgramFixture.Until(() => calendar.Days);
             try
             {
@@ -151,7 +149,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task MedicalLeaveHub_OpensOnTheSectionsOfMyCountry_WithNoLeaveOpen()
         {
-            var procedures = (ProceduresViewModel)(await CrewTabsAsync()).ProceduresViewModel;
+            var procedures = (ProceduresViewModel)(await _program.CrewTabsAsync()).ProceduresViewModel;
             var tabbedPage = (TabbedPage)Application.Current.MainPage;
             var firstTab = tabbedPage.CurrentPage;
             var proceduresTab = tabbedPage.Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == procedures);
@@ -159,8 +157,7 @@ namespace Gardaria.Employee.Tests
             MedicalManagementViewModel hub = null;
             try
             {
-                var entry = await RunningProgramFixture.Until(() => procedures.Procedures?.SelectMany(group => group).FirstOrDefault(procedure => procedure.Code == "Medic" && !procedure.HasErrors && !procedure.IsBusy));
-                await procedures.CmdNavigeToProcedure.ExecuteAsync(entry);
+                await _program.OpenProcedureAsync(procedures, "Medic");
                 hub = await RunningProgramFixture.Until(() => proceduresTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as MedicalManagementViewModel);
                 await RunningProgramFixture.Until(() => hub.Configuration);
 
@@ -236,7 +233,7 @@ namespace Gardaria.Employee.Tests
         /// </summary>
         private async Task<FlightActivityViewModel> OpenTodaysDutyOfFlight1234Async()
         {
-            var calendar = (CalendarViewModel)(await CrewTabsAsync()).CalendarViewModel;
+            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
             var duty = await RunningProgramFixture.Until(() => calendar.Days?.SelectMany(day => day.Activities ?? Enumerable.Empty<CalendarActivity>())
                 .FirstOrDefault(activity => activity.Flights?.Any(flight => flight.FlightNumber == 1234) == true));
             var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
@@ -255,16 +252,6 @@ namespace Gardaria.Employee.Tests
                 .Concat(view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Texts(group.GetChildAt(i))) : Enumerable.Empty<TextView>());
 
             return RunningProgramFixture.Until(() => Texts(Xamarin.Essentials.Platform.CurrentActivity.Window.DecorView).FirstOrDefault(shown => shown.Text == text));
-        }
-
-        private async Task<TabsViewModel> CrewTabsAsync()
-        {
-            if (await _program.SignedInAsync<BaseViewModel>(CrewEmail) is NotifyHomeViewModel crewHome)
-            {
-                await crewHome.CmdStartNotify.ExecuteAsync();
-            }
-
-            return await RunningProgramFixture.ShownAsync<TabsViewModel>();
         }
     }
 }

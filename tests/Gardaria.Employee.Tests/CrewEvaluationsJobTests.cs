@@ -18,7 +18,6 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xunit;
 using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
-using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
 
 namespace Gardaria.Employee.Tests
 {
@@ -30,7 +29,6 @@ namespace Gardaria.Employee.Tests
     [Collection(RunningProgramCollection.Name)]
     public class CrewEvaluationsJobTests
     {
-        private const string CrewEmail = "luis.martin@airline.example";
         private readonly RunningProgramFixture _program;
 
         public CrewEvaluationsJobTests(RunningProgramFixture program)
@@ -43,7 +41,7 @@ namespace Gardaria.Employee.Tests
         {
             await InProceduresAsync(async (procedures, tab) =>
             {
-                await OpenProcedureAsync(procedures, "CARCK");
+                await _program.OpenProcedureAsync(procedures, "CARCK");
                 var flights = await Shown<CabinAnnualRouteCheckViewModel>(tab, shown => !shown.IsBusy && shown.HasData);
                 _program.OnMainThread(() => flights.NavigateToFlightDetailCommand.Execute(flights.Flights.First()));
 
@@ -90,7 +88,7 @@ namespace Gardaria.Employee.Tests
         {
             await InProceduresAsync(async (procedures, tab) =>
             {
-                await OpenProcedureAsync(procedures, "CCIC");
+                await _program.OpenProcedureAsync(procedures, "CCIC");
                 var flights = await Shown<CabinCrewImprovementCheckViewModel>(tab, shown => !shown.IsBusy && shown.HasData);
                 _program.OnMainThread(() => flights.NavigateToFlightDetailCommand.Execute(flights.Flights.First()));
 
@@ -141,7 +139,7 @@ namespace Gardaria.Employee.Tests
         {
             await InProceduresAsync(async (procedures, tab) =>
             {
-                await OpenProcedureAsync(procedures, "Moc");
+                await _program.OpenProcedureAsync(procedures, "Moc");
                 var cases = await Shown<MocReportListViewModel>(tab, shown => !shown.IsBusy);
                 _program.OnMainThread(() => cases.NewReportCommand.Execute());
 
@@ -156,7 +154,7 @@ namespace Gardaria.Employee.Tests
                 });
                 await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
 
-                await OpenProcedureAsync(procedures, "Moc");
+                await _program.OpenProcedureAsync(procedures, "Moc");
                 cases = await Shown<MocReportListViewModel>(tab, shown => !shown.IsBusy);
                 Assert.Contains(cases.Reports, listed => listed.AircraftCode == aircraft && listed.Subject == "Cabin light flickers at row 12.");
             });
@@ -167,7 +165,7 @@ namespace Gardaria.Employee.Tests
         {
             await InProceduresAsync(async (procedures, tab) =>
             {
-                await OpenProcedureAsync(procedures, "AdditionalCrew");
+                await _program.OpenProcedureAsync(procedures, "AdditionalCrew");
                 var requests = await Shown<AdditionalCrewListViewModel>(tab, shown => !shown.IsBusy);
                 _program.OnMainThread(() => requests.NewAdditionalCrewCommand.Execute());
 
@@ -185,7 +183,7 @@ namespace Gardaria.Employee.Tests
                 // over a crew page); the list opened again shows the request as active.
                 await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Any(page => page.BindingContext == request) ? null : tab);
                 await BackToProceduresAsync(tab);
-                await OpenProcedureAsync(procedures, "AdditionalCrew");
+                await _program.OpenProcedureAsync(procedures, "AdditionalCrew");
                 requests = await Shown<AdditionalCrewListViewModel>(tab, shown => !shown.IsBusy);
                 var active = requests.AdditionalCrewRequestList.SelectMany(group => group).Single(listed => listed.RequestActive);
                 Assert.Equal((1300, "BCN", DateTime.Today), (active.FlightNumber, active.DepartureAirport, active.FlightDateTime.Date));
@@ -197,7 +195,7 @@ namespace Gardaria.Employee.Tests
         {
             await InProceduresAsync(async (procedures, tab) =>
             {
-                await OpenProcedureAsync(procedures, "AdditionalCrewManagement");
+                await _program.OpenProcedureAsync(procedures, "AdditionalCrewManagement");
                 var management = await Shown<AdditionalCrewManagementViewModel>(tab, shown => !shown.IsBusy && shown.ActiveRequest.Any());
 
                 // The seed's pending request of the first officer SMD for the captain's flight 1236:
@@ -257,23 +255,6 @@ namespace Gardaria.Employee.Tests
             });
 
         /// <summary>
-        /// Taps the Procedures tab's entry of <paramref name="code"/>; an entry shown with an error
-        /// (its reference data not stored yet) is first pulled to refresh, as the user does.
-        /// </summary>
-        private static async Task OpenProcedureAsync(ProceduresViewModel procedures, string code)
-        {
-            var entry = await RunningProgramFixture.Until(() => procedures.Procedures?.SelectMany(group => group).FirstOrDefault(procedure => procedure.Code == code));
-            for (var pulls = 0; (entry.HasErrors || entry.IsBusy) && pulls < 20; pulls++)
-            {
-                await procedures.CmdRefresh.ExecuteAsync();
-                await Task.Delay(500);
-                entry = procedures.Procedures.SelectMany(group => group).First(procedure => procedure.Code == code);
-            }
-
-            await procedures.CmdNavigeToProcedure.ExecuteAsync(entry);
-        }
-
-        /// <summary>
         /// Closes the pages over the Procedures tab's root, as the back button does.
         /// </summary>
         private static async Task BackToProceduresAsync(Page tab)
@@ -290,12 +271,7 @@ namespace Gardaria.Employee.Tests
         /// </summary>
         private async Task InProceduresAsync(Func<ProceduresViewModel, Page, Task> job)
         {
-            if (await _program.SignedInAsync<BaseViewModel>(CrewEmail) is NotifyHomeViewModel crewHome)
-            {
-                await crewHome.CmdStartNotify.ExecuteAsync();
-            }
-
-            var procedures = (ProceduresViewModel)(await RunningProgramFixture.ShownAsync<TabsViewModel>()).ProceduresViewModel;
+            var procedures = (ProceduresViewModel)(await _program.CrewTabsAsync()).ProceduresViewModel;
             var tabbedPage = (TabbedPage)Xamarin.Forms.Application.Current.MainPage;
             var firstTab = tabbedPage.CurrentPage;
             var tab = tabbedPage.Children.First(child => child.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == procedures);

@@ -18,7 +18,6 @@ using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Xunit;
 using Application = Xamarin.Forms.Application;
-using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
 
 namespace Gardaria.Employee.Tests
 {
@@ -40,7 +39,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task Procedures_TheTabListsTheProceduresOfMyPermissions_AndTheRouteCheckOpensOnMyFlight()
         {
-            var tabs = await CrewTabsAsync();
+            var tabs = await _program.CrewTabsAsync();
             var procedures = (ProceduresViewModel)tabs.ProceduresViewModel;
 
             // Listed by type once the permissions are in.
@@ -51,14 +50,6 @@ namespace Gardaria.Employee.Tests
                 "OM-A", "Flight", "Vibration", "ExcessActivity", "Incidencia", "Moc", "ARCK", "EBT", "Simulator", "CARCK", "CCIC",
                 "AdditionalCrew", "HopOn", "Medic", "AdditionalCrewManagement"
             }, codes);
-
-            // An entry whose reference data is not stored yet shows an error until the user pulls
-            // the list to refresh it from the back end.
-            for (var pulls = 0; procedures.Procedures.SelectMany(group => group).First(p => p.Code == "CARCK").HasErrors && pulls < 10; pulls++)
-            {
-                await procedures.CmdRefresh.ExecuteAsync();
-                await Task.Delay(500);
-            }
 
             // The cabin route check opens on today's flight on which the captain is the checker.
             await OpenProcedureAsync<CabinAnnualRouteCheckViewModel>(procedures, "CARCK", async shown =>
@@ -71,7 +62,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task CallMePlease_FromTheDutyUnderWay_ReachesCrewControlAsAHandover()
         {
-            var tabs = await CrewTabsAsync();
+            var tabs = await _program.CrewTabsAsync();
             var calendar = (CalendarViewModel)tabs.CalendarViewModel;
 
             // The duty the seed places around the time the back end started.
@@ -100,10 +91,8 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task HopOn_ARouteIRequest_ShowsAsPending()
         {
-            var tabs = await CrewTabsAsync();
+            var tabs = await _program.CrewTabsAsync();
             var procedures = (ProceduresViewModel)tabs.ProceduresViewModel;
-            await Until(() => procedures.Procedures?.SelectMany(group => group).FirstOrDefault(p => p.Code == "HopOn" && !p.IsBusy));
-
             await OpenProcedureAsync<HopViewModel>(procedures, "HopOn", async hop =>
             {
                 var route = await Until(() => hop.IsBusy ? null : hop.HopRoutesList.FirstOrDefault());
@@ -131,7 +120,7 @@ namespace Gardaria.Employee.Tests
             TViewModel shown = null;
             try
             {
-                await procedures.CmdNavigeToProcedure.ExecuteAsync(procedures.Procedures.SelectMany(group => group).First(p => p.Code == code));
+                await _program.OpenProcedureAsync(procedures, code);
                 shown = await Until(() => proceduresTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as TViewModel);
                 await check(shown);
             }
@@ -156,16 +145,6 @@ namespace Gardaria.Employee.Tests
             client.DefaultRequestHeaders.Add("Authorization", $"Bearer standin.{user}.{DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds()}");
             var response = await client.PostAsync("http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api" + path, new StringContent(body, Encoding.UTF8, "application/json"));
             return JArray.Parse(await response.Content.ReadAsStringAsync());
-        }
-
-        private async Task<TabsViewModel> CrewTabsAsync()
-        {
-            if (await _program.SignedInAsync<BaseViewModel>(CrewEmail) is NotifyHomeViewModel crewHome)
-            {
-                await crewHome.CmdStartNotify.ExecuteAsync();
-            }
-
-            return await RunningProgramFixture.ShownAsync<TabsViewModel>();
         }
 
         private static async Task<T> Until<T>(Func<T> value) where T : class

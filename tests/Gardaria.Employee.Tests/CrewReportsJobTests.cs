@@ -27,7 +27,6 @@ using Xunit;
 using FlightReportFacility = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportFacility;
 using FlightReportFacilityAnswer = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportFacilityAnswer;
 using FlightReportFacilitySection = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportFacilitySection;
-using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
 
 namespace Gardaria.Employee.Tests
 {
@@ -136,7 +135,7 @@ namespace Gardaria.Employee.Tests
         {
             await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
             {
-                await OpenProcedureAsync(procedures, "Flight");
+                await _program.OpenProcedureAsync(procedures, "Flight");
                 var reports = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightReportListViewModel);
 
                 // Today's flights join the list from the stored roster; until it is stored the user
@@ -238,7 +237,7 @@ namespace Gardaria.Employee.Tests
         /// </summary>
         private async Task<ExcessActivityReportViewModel> OpenFilledExcessActivityAsync(ProceduresViewModel procedures, Page tab)
         {
-            await OpenProcedureAsync(procedures, "ExcessActivity");
+            await _program.OpenProcedureAsync(procedures, "ExcessActivity");
             var report = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as ExcessActivityReportViewModel);
             var page = tab.Navigation.NavigationStack.Last();
 
@@ -256,23 +255,6 @@ namespace Gardaria.Employee.Tests
             _program.OnMainThread(() => page.Descendants().OfType<SignatureView>().Single().Strokes = new[] { new[] { new Point(1, 1), new Point(40, 30), new Point(80, 10) } });
             await RunningProgramFixture.Until(() => form.Signature.Value);
             return report;
-        }
-
-        /// <summary>
-        /// Taps the Procedures tab's entry of <paramref name="code"/>; an entry shown with an error
-        /// (its reference data not stored yet) is first pulled to refresh, as the user does.
-        /// </summary>
-        internal static async Task OpenProcedureAsync(ProceduresViewModel procedures, string code)
-        {
-            var entry = await RunningProgramFixture.Until(() => procedures.Procedures?.SelectMany(group => group).FirstOrDefault(procedure => procedure.Code == code));
-            for (var pulls = 0; (entry.HasErrors || entry.IsBusy) && pulls < 20; pulls++)
-            {
-                await procedures.CmdRefresh.ExecuteAsync();
-                await Task.Delay(500);
-                entry = procedures.Procedures.SelectMany(group => group).First(procedure => procedure.Code == code);
-            }
-
-            await procedures.CmdNavigeToProcedure.ExecuteAsync(entry);
         }
 
         /// <summary>
@@ -315,7 +297,7 @@ namespace Gardaria.Employee.Tests
         /// </summary>
         internal async Task InTabAsync<TViewModel>(Func<TabsViewModel, object> tabViewModel, Func<TViewModel, Page, Task> job)
         {
-            var root = (TViewModel)tabViewModel(await CrewTabsAsync());
+            var root = (TViewModel)tabViewModel(await _program.CrewTabsAsync());
             var tabbedPage = (TabbedPage)Application.Current.MainPage;
             var firstTab = tabbedPage.CurrentPage;
             var tab = tabbedPage.Children.First(child => child.Navigation.NavigationStack.FirstOrDefault()?.BindingContext is TViewModel shown && Equals(shown, root));
@@ -349,16 +331,6 @@ namespace Gardaria.Employee.Tests
             using var client = new HttpClient();
             client.DefaultRequestHeaders.Add("Authorization", $"Bearer standin.{user}.{DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds()}");
             return (JArray)JObject.Parse(await client.GetStringAsync("http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api" + path))["Result"];
-        }
-
-        private async Task<TabsViewModel> CrewTabsAsync()
-        {
-            if (await _program.SignedInAsync<BaseViewModel>(CrewEmail) is NotifyHomeViewModel crewHome)
-            {
-                await crewHome.CmdStartNotify.ExecuteAsync();
-            }
-
-            return await RunningProgramFixture.ShownAsync<TabsViewModel>();
         }
     }
 }

@@ -13,7 +13,6 @@ using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using Xamarin.Forms;
 using Xunit;
-using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
 
 namespace Gardaria.Employee.Tests
 {
@@ -34,12 +33,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task Vibration_TheRequiredAnswersGivenOnTheirControls_IsSentAndLeavesNothingPending()
         {
-            if (await _program.SignedInAsync<BaseViewModel>("luis.martin@airline.example") is NotifyHomeViewModel crewHome)
-            {
-                await crewHome.CmdStartNotify.ExecuteAsync();
-            }
-
-            var procedures = (ProceduresViewModel)(await RunningProgramFixture.ShownAsync<TabsViewModel>()).ProceduresViewModel;
+            var procedures = (ProceduresViewModel)(await _program.CrewTabsAsync()).ProceduresViewModel;
             var tabbedPage = (TabbedPage)Application.Current.MainPage;
             var firstTab = tabbedPage.CurrentPage;
             var tab = tabbedPage.Children.First(child => child.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == procedures);
@@ -47,8 +41,7 @@ namespace Gardaria.Employee.Tests
             try
             {
                 var sentBefore = (await HistoryAsync(procedures)).Count(entry => !entry.IsPending);
-                var entry = await RunningProgramFixture.Until(() => procedures.Procedures?.SelectMany(group => group).FirstOrDefault(procedure => procedure.Code == "Vibration" && !procedure.IsBusy));
-                await procedures.CmdNavigeToProcedure.ExecuteAsync(entry);
+                await _program.OpenProcedureAsync(procedures, "Vibration");
                 var report = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as GenericReportViewModel);
                 var page = tab.Navigation.NavigationStack.Last();
 

@@ -60,7 +60,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task CalendarSettings_ChangedAndConfirmed_RedrawTheCalendarInTheChosenTime()
         {
-            var tabs = await CrewTabsAsync();
+            var tabs = await _program.CrewTabsAsync();
             var calendar = (CalendarViewModel)tabs.CalendarViewModel;
             var days = await RunningProgramFixture.Until(() => calendar.Days);
 
@@ -98,7 +98,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task ApplicationDirectory_ListsMyDirectoryApps_AndASuggestionIsSent()
         {
-            var tabs = await CrewTabsAsync();
+            var tabs = await _program.CrewTabsAsync();
             var moreOptions = (MoreOptionsTabViewModel)tabs.MoreOptionsTabViewModel;
 
             // The user taps the More options tab, then its last entry, the applications directory.
@@ -184,19 +184,6 @@ namespace Gardaria.Employee.Tests
         {
             var renderer = await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault());
             return renderer.View;
-        }
-
-        /// <summary>
-        /// The crew area's tabs, opened from the crew member's home (the tabs then take its place).
-        /// </summary>
-        private async Task<TabsViewModel> CrewTabsAsync()
-        {
-            if (await _program.SignedInAsync<BaseViewModel>(CrewEmail) is NotifyHomeViewModel crewHome)
-            {
-                await crewHome.CmdStartNotify.ExecuteAsync();
-            }
-
-            return await RunningProgramFixture.ShownAsync<TabsViewModel>();
         }
 
         /// <summary>

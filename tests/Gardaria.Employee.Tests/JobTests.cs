@@ -15,6 +15,7 @@ using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
 using Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures.Models;
 using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Holidays;
@@ -86,12 +87,17 @@ namespace Gardaria.Employee.Tests
                 var login = await SignedOutAsync();
                 await SignInAsync(email);
 
-                // Signed in once the home is shown and has loaded (the login screen is busy until then).
+                // Signed in once the home is shown and has loaded (the login screen is busy until
+                // then): her tiles, or his buttons, enabled once his permissions are in.
                 await Until(() => Shown() is LoginViewModel ? null : Shown());
                 await Until(() => login.IsBusy ? null : login);
                 if (Shown() is StaffHomeViewModel staffHome)
                 {
                     await (await Until(() => staffHome.LoadUserInfoTask)).Task;
+                }
+                else if (Shown() is NotifyHomeViewModel crewHome)
+                {
+                    await Until(() => crewHome.IsPermissionsLoaded && !crewHome.IsBusy ? crewHome : null);
                 }
 
                 _signedIn = email;
@@ -136,6 +142,39 @@ namespace Gardaria.Employee.Tests
                 view.FindViewById(Resource.Id.loginButton).PerformClick();
             });
             return emailView;
+        }
+
+        /// <summary>
+        /// The crew member's crew area, its tabs, opened with his home's button as he taps it; the
+        /// tabs then take the home's place.
+        /// </summary>
+        public async Task<TabsViewModel> CrewTabsAsync()
+        {
+            if (await SignedInAsync<BaseViewModel>("luis.martin@airline.example") is NotifyHomeViewModel crewHome)
+            {
+                await Tap(() => crewHome.CmdStartNotify.ExecuteAsync());
+            }
+
+            return await ShownAsync<TabsViewModel>();
+        }
+
+        /// <summary>
+        /// Taps the Procedures tab's entry of <paramref name="code"/> once the tab has loaded its
+        /// list (it takes no tap while busy); an entry shown with an error (its reference data not
+        /// stored yet) is first pulled to refresh, as the user does.
+        /// </summary>
+        public async Task OpenProcedureAsync(ProceduresViewModel procedures, string code)
+        {
+            ProcedureItemViewModel Entry() => procedures.IsBusy ? null : procedures.Procedures?.SelectMany(group => group).FirstOrDefault(procedure => procedure.Code == code);
+            var entry = await Until(Entry);
+            for (var pulls = 0; (entry.HasErrors || entry.IsBusy) && pulls < 20; pulls++)
+            {
+                await procedures.CmdRefresh.ExecuteAsync();
+                await Task.Delay(500);
+                entry = await Until(Entry);
+            }
+
+            await Tap(() => procedures.CmdNavigeToProcedure.ExecuteAsync(entry));
         }
 
         /// <summary>
@@ -389,7 +428,6 @@ namespace Gardaria.Employee.Tests
     [Collection(RunningProgramCollection.Name)]
     public class CrewJobTests
     {
-        private const string CrewEmail = "luis.martin@airline.example";
         private readonly RunningProgramFixture _program;
 
         public CrewJobTests(RunningProgramFixture program)
@@ -400,7 +438,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task Calendar_TheCrewTabsOpenOnMySchedule_WithTheActivitiesOfMyRoster()
         {
-            var tabs = await CrewTabsAsync();
+            var tabs = await _program.CrewTabsAsync();
             var calendar = (CalendarViewModel)tabs.CalendarViewModel;
 
             var days = await Until(() => calendar.Days);
@@ -416,7 +454,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task Flights_TheFlightsTabSearchesTheFlightsOfADay_FromTheBackEnd()
         {
-            var tabs = await CrewTabsAsync();
+            var tabs = await _program.CrewTabsAsync();
             var flights = (FlightsViewModel)tabs.FlightsViewModel;
 
             flights.FlightDate = DateTime.Today.AddDays(-1);
@@ -428,12 +466,8 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task FlightReports_TheProceduresFlightEntryOpens_TheFlightsOfMyRosterToReport()
         {
-            var tabs = await CrewTabsAsync();
+            var tabs = await _program.CrewTabsAsync();
             var procedures = (ProceduresViewModel)tabs.ProceduresViewModel;
-
-            // Listed once the permissions are in, openable once its reference data is stored.
-            var flightEntry = await Until(() => procedures.Procedures?.SelectMany(group => group)
-                .FirstOrDefault(procedure => procedure.Code == "Flight" && !procedure.HasErrors && !procedure.IsBusy));
 
             // The user taps the Procedures tab, then its Flight entry; the list opens in that tab
             // and loads as it appears.
@@ -444,7 +478,7 @@ namespace Gardaria.Employee.Tests
             FlightReportListViewModel reports = null;
             try
             {
-                await procedures.CmdNavigeToProcedure.ExecuteAsync(flightEntry);
+                await _program.OpenProcedureAsync(procedures, "Flight");
                 reports = await Until(() => proceduresTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightReportListViewModel);
 
                 // Today's roster flights (with the duty the seed places around the time the back
@@ -477,21 +511,6 @@ namespace Gardaria.Employee.Tests
 
                 _program.OnMainThread(() => tabbedPage.CurrentPage = firstTab);
             }
-        }
-
-        /// <summary>
-        /// The crew area's tabs, opened from the crew member's home (the tabs then take its place).
-        /// </summary>
-        private async Task<TabsViewModel> CrewTabsAsync()
-        {
-            var home = await _program.SignedInAsync<BaseViewModel>(CrewEmail);
-
-            if (home is NotifyHomeViewModel crewHome)
-            {
-                await crewHome.CmdStartNotify.ExecuteAsync();
-            }
-
-            return await RunningProgramFixture.ShownAsync<TabsViewModel>();
         }
 
         /// <summary>
@@ -536,14 +555,9 @@ namespace Gardaria.Employee.Tests
             var crewArea = await _program.SignedInAsync<BaseViewModel>(CrewEmail);
             try
             {
-                if (crewArea is NotifyHomeViewModel crewHome)
-                {
-                    await crewHome.CmdStartStaff.ExecuteAsync();
-                }
-                else
-                {
-                    await ((CalendarViewModel)((TabsViewModel)crewArea).CalendarViewModel).CmdGoStaff.ExecuteAsync();
-                }
+                var goStaff = crewArea is NotifyHomeViewModel crewHome ? crewHome.CmdStartStaff
+                    : ((CalendarViewModel)((TabsViewModel)crewArea).CalendarViewModel).CmdGoStaff;
+                await _program.Tap(() => goStaff.ExecuteAsync());
 
                 var home = await RunningProgramFixture.ShownAsync<StaffHomeViewModel>();
 

@@ -18,7 +18,6 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xunit;
 using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
-using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
 
 namespace Gardaria.Employee.Tests
 {
@@ -118,12 +117,7 @@ namespace Gardaria.Employee.Tests
         private async Task SentFromProceduresAsync<TViewModel>(string code, int role, Func<TViewModel, Page, Task<IMvxAsyncCommand>> fill)
             where TViewModel : Gardaria.Employee.MVVM.ViewModels.Base.New.BaseViewModel
         {
-            if (await _program.SignedInAsync<BaseViewModel>("luis.martin@airline.example") is NotifyHomeViewModel crewHome)
-            {
-                await crewHome.CmdStartNotify.ExecuteAsync();
-            }
-
-            var procedures = (ProceduresViewModel)(await RunningProgramFixture.ShownAsync<TabsViewModel>()).ProceduresViewModel;
+            var procedures = (ProceduresViewModel)(await _program.CrewTabsAsync()).ProceduresViewModel;
             var tabbedPage = (TabbedPage)Application.Current.MainPage;
             var firstTab = tabbedPage.CurrentPage;
             var tab = tabbedPage.Children.First(child => child.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == procedures);
@@ -131,17 +125,7 @@ namespace Gardaria.Employee.Tests
             try
             {
                 var sentBefore = (await PendingReportsAsync(procedures, _ => true)).Count(entry => entry.Name == AppResources.Report_LC_Title);
-
-                // An entry whose reference data is not stored yet is pulled to refresh first.
-                var entry = await RunningProgramFixture.Until(() => procedures.Procedures?.SelectMany(group => group).FirstOrDefault(p => p.Code == code));
-                for (var pulls = 0; (entry.HasErrors || entry.IsBusy) && pulls < 20; pulls++)
-                {
-                    await procedures.CmdRefresh.ExecuteAsync();
-                    await Task.Delay(500);
-                    entry = procedures.Procedures.SelectMany(group => group).First(p => p.Code == code);
-                }
-
-                await procedures.CmdNavigeToProcedure.ExecuteAsync(entry);
+                await _program.OpenProcedureAsync(procedures, code);
                 // The user picks the role of the pilot checked (the buttons of CP, FO and both, in
                 // that order) and confirms.
                 var roles = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault());

@@ -40,7 +40,7 @@ namespace Gardaria.Employee.Tests
             await _reports.InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
             {
                 var sentBefore = (await CrewReportsJobTests.PendingReportsListAsync(procedures)).Count(entry => !entry.IsPending);
-                await CrewReportsJobTests.OpenProcedureAsync(procedures, AppResources.MOCK_ID_SIM);
+                await _program.OpenProcedureAsync(procedures, AppResources.MOCK_ID_SIM);
                 var report = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is SimReportViewModel { IsBusy: false, Pilots.Count: > 0 } shown ? shown : null);
                 var page = tab.Navigation.NavigationStack.Last();
 
@@ -84,7 +84,7 @@ namespace Gardaria.Employee.Tests
         {
             await _reports.InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
             {
-                await CrewReportsJobTests.OpenProcedureAsync(procedures, "Simulator");
+                await _program.OpenProcedureAsync(procedures, "Simulator");
                 var report = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as SimulatorReportViewModel);
                 var page = tab.Navigation.NavigationStack.Last();
 

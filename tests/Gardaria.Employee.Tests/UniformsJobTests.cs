@@ -49,7 +49,9 @@ namespace Gardaria.Employee.Tests
                     : ((CalendarViewModel)((TabsViewModel)crewArea).CalendarViewModel).CmdGoStaff;
                 await Tap(() => goStaff.ExecuteAsync());
                 var home = await RunningProgramFixture.ShownAsync<StaffHomeViewModel>();
-                await Until(() => home.IsBusy ? null : home);
+                // Its tiles show once his staff data is loaded (the home stores his user anew, and a
+                // screen opened meanwhile would read none).
+                await (await Until(() => home.LoadUserInfoTask)).Task;
                 await Tap(() => home.CmdGoUniformity.ExecuteAsync(true));
                 var orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
                 await Until(() => orders.CmdCreateNewOrderCommand.CanExecute() ? orders : null);
