@@ -119,7 +119,7 @@ namespace Gardaria.Employee.Tests
             if (_signedIn != null)
             {
                 var home = await BackToHomeAsync();
-                await home.CmdCloseSession.ExecuteAsync();
+                await Tap(() => home.CmdCloseSession.ExecuteAsync());
                 _signedIn = null;
             }
 

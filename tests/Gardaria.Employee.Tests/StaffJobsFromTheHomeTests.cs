@@ -239,6 +239,13 @@ namespace Gardaria.Employee.Tests
             await home.CmdGoNotifications.ExecuteAsync();
             var notifications = await RunningProgramFixture.ShownAsync<NotificationsViewModel>();
             var message = await Until(() => notifications.NotificationList.FirstOrDefault(item => item.Id == "201"));
+            // The app sends the read status in the background; she pulls the list to refresh until it shows.
+            for (var pulls = 0; message.Status != Entities.Enums.NotificationStatusEnum.Read && pulls < 40; pulls++)
+            {
+                await Task.Delay(250);
+                await notifications.RefreshNotificationsCommand.ExecuteAsync();
+                message = await Until(() => notifications.NotificationList.FirstOrDefault(item => item.Id == "201"));
+            }
             Assert.Equal(Entities.Enums.NotificationStatusEnum.Read, message.Status);
         }
 

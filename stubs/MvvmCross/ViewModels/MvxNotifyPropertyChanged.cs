@@ -6,12 +6,15 @@ using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using MvvmCross.Base;
+using MvvmCross.Logging;
 
 namespace MvvmCross.ViewModels
 {
     /// <summary>
-    /// Raises PropertyChanged on the calling thread; the returned tasks are complete once every
-    /// handler has run.
+    /// Raises PropertyChanged as MvvmCross does (its AlwaysRaiseInpcOnUserInterfaceThread, on by
+    /// default): on the main thread, at once when called there; from another thread it is posted
+    /// there, and an exception a handler throws is logged (masked) rather than thrown on the main
+    /// thread. The returned tasks are complete once every handler has run.
     /// </summary>
     public abstract class MvxNotifyPropertyChanged : MvxMainThreadDispatchingObject, INotifyPropertyChanged
     {
@@ -35,8 +38,25 @@ namespace MvvmCross.ViewModels
 
         public Task RaisePropertyChanged([CallerMemberName] string whichProperty = "")
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(whichProperty));
-            return Task.CompletedTask;
+            if (PropertyChanged == null)
+            {
+                return Task.CompletedTask;
+            }
+
+            var changed = new PropertyChangedEventArgs(whichProperty);
+            var raiser = Environment.CurrentManagedThreadId;
+            return AsyncDispatcher.ExecuteOnMainThreadAsync(() =>
+            {
+                try
+                {
+                    PropertyChanged?.Invoke(this, changed);
+                }
+                catch (Exception exception) when (Environment.CurrentManagedThreadId != raiser)
+                {
+                    MvxLogExtensions.LogMasked(exception);
+                }
+                return Task.CompletedTask;
+            });
         }
 
         /// <summary>
