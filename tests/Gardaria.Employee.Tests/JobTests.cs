@@ -15,6 +15,7 @@ using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
 using Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures.Models;
 using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Holidays;
@@ -24,6 +25,7 @@ using Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders;
 using MvvmCross;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -85,18 +87,26 @@ namespace Gardaria.Employee.Tests
                 var login = await SignedOutAsync();
                 await SignInAsync(email);
 
-                // Signed in once the home is shown and has loaded (the login screen is busy until then).
+                // Signed in once the home is shown and has loaded (the login screen is busy until
+                // then): her tiles, or his buttons, enabled once his permissions are in.
                 await Until(() => Shown() is LoginViewModel ? null : Shown());
                 await Until(() => login.IsBusy ? null : login);
                 if (Shown() is StaffHomeViewModel staffHome)
                 {
                     await (await Until(() => staffHome.LoadUserInfoTask)).Task;
                 }
+                else if (Shown() is NotifyHomeViewModel crewHome)
+                {
+                    await Until(() => crewHome.IsPermissionsLoaded && !crewHome.IsBusy ? crewHome : null);
+                }
 
                 _signedIn = email;
             }
+            else
+            {
+                await BackToHomeAsync();
+            }
 
-            await BackToHomeAsync();
             return await ShownAsync<TViewModel>();
         }
 
@@ -109,7 +119,7 @@ namespace Gardaria.Employee.Tests
             if (_signedIn != null)
             {
                 var home = await BackToHomeAsync();
-                await home.CmdCloseSession.ExecuteAsync();
+                await Tap(() => home.CmdCloseSession.ExecuteAsync());
                 _signedIn = null;
             }
 
@@ -135,21 +145,85 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
+        /// The crew member's crew area, its tabs, opened with his home's button as he taps it; the
+        /// tabs then take the home's place.
+        /// </summary>
+        public async Task<TabsViewModel> CrewTabsAsync()
+        {
+            if (await SignedInAsync<BaseViewModel>("luis.martin@airline.example") is NotifyHomeViewModel crewHome)
+            {
+                await Tap(() => crewHome.CmdStartNotify.ExecuteAsync());
+            }
+
+            return await ShownAsync<TabsViewModel>();
+        }
+
+        /// <summary>
+        /// Taps the Procedures tab's entry of <paramref name="code"/> once the tab has loaded its
+        /// list (it takes no tap while busy); an entry shown with an error (its reference data not
+        /// stored yet) is first pulled to refresh, as the user does.
+        /// </summary>
+        public async Task OpenProcedureAsync(ProceduresViewModel procedures, string code)
+        {
+            ProcedureItemViewModel Entry() => procedures.IsBusy ? null : procedures.Procedures?.SelectMany(group => group).FirstOrDefault(procedure => procedure.Code == code);
+            var entry = await Until(Entry);
+            for (var pulls = 0; (entry.HasErrors || entry.IsBusy) && pulls < 20; pulls++)
+            {
+                await procedures.CmdRefresh.ExecuteAsync();
+                await Task.Delay(500);
+                entry = await Until(Entry);
+            }
+
+            await Tap(() => procedures.CmdNavigeToProcedure.ExecuteAsync(entry));
+        }
+
+        /// <summary>
         /// Runs the action on the main thread, as a user's taps run, and waits for it.
         /// </summary>
         public void OnMainThread(Action action) => _instrumentation.RunOnMainSync(action);
 
         /// <summary>
-        /// Closes what a job opened on top of the home of the user signed in (the staff home, the
-        /// crew home or, once opened, the crew area's tabs, which take its place) and returns that
-        /// home.
+        /// Taps as the user does, on the main thread (what the tap opens is built there), and
+        /// returns what the tap started.
         /// </summary>
-        private static async Task<BaseViewModel> BackToHomeAsync()
+        public Task Tap(Func<Task> action)
         {
+            Task tapped = null;
+            OnMainThread(() => tapped = action());
+            return tapped;
+        }
+
+        /// <summary>
+        /// Closes what a job opened on top of the home of the user signed in (the staff home, the
+        /// crew home or, once opened, the crew area's tabs, which take its place), as the back
+        /// button does: the popups on top first, then the pages, in the tabs those of each tab;
+        /// the tabs then show their first tab, as they open. Returns that home.
+        /// </summary>
+        private async Task<BaseViewModel> BackToHomeAsync()
+        {
+            while (PopupNavigation.Instance.PopupStack.Any())
+            {
+                await PopupNavigation.Instance.PopAsync();
+            }
+
             static bool IsHome(object shown) => shown is StaffHomeViewModel || shown is NotifyHomeViewModel || shown is TabsViewModel;
+            var navigation = Mvx.IoCProvider.Resolve<IMvxNavigationService>();
             for (var back = 0; back < 5 && Shown() is IMvxViewModel top && !IsHome(top); back++)
             {
-                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(top);
+                await navigation.Close(top);
+            }
+
+            if (Application.Current.MainPage is TabbedPage tabs)
+            {
+                foreach (var tab in tabs.Children)
+                {
+                    for (var back = 0; back < 5 && tab.Navigation.NavigationStack.Count > 1 && tab.Navigation.NavigationStack.Last().BindingContext is IMvxViewModel top; back++)
+                    {
+                        await navigation.Close(top);
+                    }
+                }
+
+                OnMainThread(() => tabs.CurrentPage = tabs.Children[0]);
             }
 
             return await ShownAsync<BaseViewModel>();
@@ -354,7 +428,6 @@ namespace Gardaria.Employee.Tests
     [Collection(RunningProgramCollection.Name)]
     public class CrewJobTests
     {
-        private const string CrewEmail = "luis.martin@airline.example";
         private readonly RunningProgramFixture _program;
 
         public CrewJobTests(RunningProgramFixture program)
@@ -365,7 +438,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task Calendar_TheCrewTabsOpenOnMySchedule_WithTheActivitiesOfMyRoster()
         {
-            var tabs = await CrewTabsAsync();
+            var tabs = await _program.CrewTabsAsync();
             var calendar = (CalendarViewModel)tabs.CalendarViewModel;
 
             var days = await Until(() => calendar.Days);
@@ -381,7 +454,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task Flights_TheFlightsTabSearchesTheFlightsOfADay_FromTheBackEnd()
         {
-            var tabs = await CrewTabsAsync();
+            var tabs = await _program.CrewTabsAsync();
             var flights = (FlightsViewModel)tabs.FlightsViewModel;
 
             flights.FlightDate = DateTime.Today.AddDays(-1);
@@ -393,12 +466,8 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task FlightReports_TheProceduresFlightEntryOpens_TheFlightsOfMyRosterToReport()
         {
-            var tabs = await CrewTabsAsync();
+            var tabs = await _program.CrewTabsAsync();
             var procedures = (ProceduresViewModel)tabs.ProceduresViewModel;
-
-            // Listed once the permissions are in, openable once its reference data is stored.
-            var flightEntry = await Until(() => procedures.Procedures?.SelectMany(group => group)
-                .FirstOrDefault(procedure => procedure.Code == "Flight" && !procedure.HasErrors && !procedure.IsBusy));
 
             // The user taps the Procedures tab, then its Flight entry; the list opens in that tab
             // and loads as it appears.
@@ -409,15 +478,17 @@ namespace Gardaria.Employee.Tests
             FlightReportListViewModel reports = null;
             try
             {
-                await procedures.CmdNavigeToProcedure.ExecuteAsync(flightEntry);
+                await _program.OpenProcedureAsync(procedures, "Flight");
                 reports = await Until(() => proceduresTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightReportListViewModel);
 
                 // Today's roster flights (with the duty the seed places around the time the back
-                // end started, when that is today), none reported yet on the back end; they join
-                // the list from the stored roster, so until it is stored the user pulls to refresh.
-                var flightNumbers = await Until(() =>
+                // end started, when that is today), beside any a job of this run reported; they
+                // join the list from the stored roster, so until it is stored the user pulls to
+                // refresh.
+                var today = new System.Collections.Generic.HashSet<int> { 1234, 1235, 1240, 1241 };
+                await Until(() =>
                 {
-                    if (reports.Reports?.Select(report => report.FlightNumber).OrderBy(number => number).ToArray() is { Length: > 0 } numbers)
+                    if (reports.Reports?.Select(report => report.FlightNumber).ToList() is { } numbers && today.IsSubsetOf(numbers))
                     {
                         return numbers;
                     }
@@ -429,7 +500,6 @@ namespace Gardaria.Employee.Tests
 
                     return null;
                 });
-                Assert.Superset(new System.Collections.Generic.HashSet<int> { 1234, 1235, 1240, 1241 }, new System.Collections.Generic.HashSet<int>(flightNumbers));
             }
             finally
             {
@@ -441,21 +511,6 @@ namespace Gardaria.Employee.Tests
 
                 _program.OnMainThread(() => tabbedPage.CurrentPage = firstTab);
             }
-        }
-
-        /// <summary>
-        /// The crew area's tabs, opened from the crew member's home (the tabs then take its place).
-        /// </summary>
-        private async Task<TabsViewModel> CrewTabsAsync()
-        {
-            var home = await _program.SignedInAsync<BaseViewModel>(CrewEmail);
-
-            if (home is NotifyHomeViewModel crewHome)
-            {
-                await crewHome.CmdStartNotify.ExecuteAsync();
-            }
-
-            return await RunningProgramFixture.ShownAsync<TabsViewModel>();
         }
 
         /// <summary>
@@ -500,14 +555,9 @@ namespace Gardaria.Employee.Tests
             var crewArea = await _program.SignedInAsync<BaseViewModel>(CrewEmail);
             try
             {
-                if (crewArea is NotifyHomeViewModel crewHome)
-                {
-                    await crewHome.CmdStartStaff.ExecuteAsync();
-                }
-                else
-                {
-                    await ((CalendarViewModel)((TabsViewModel)crewArea).CalendarViewModel).CmdGoStaff.ExecuteAsync();
-                }
+                var goStaff = crewArea is NotifyHomeViewModel crewHome ? crewHome.CmdStartStaff
+                    : ((CalendarViewModel)((TabsViewModel)crewArea).CalendarViewModel).CmdGoStaff;
+                await _program.Tap(() => goStaff.ExecuteAsync());
 
                 var home = await RunningProgramFixture.ShownAsync<StaffHomeViewModel>();
 

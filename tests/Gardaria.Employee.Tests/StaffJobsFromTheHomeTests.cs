@@ -48,6 +48,8 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task Home_ShowsHerTiles_TheWalkthroughOfHerModules_AndSubscribesHerToNotifications()
         {
+            // The walkthrough shows on the first home after she signs in.
+            await _program.SignedOutAsync();
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
 
             await Until(() => home.Modules.Any() && Preferences.Get("IsSubscribed", false));
@@ -144,7 +146,7 @@ namespace Gardaria.Employee.Tests
                 await adding;
             }
 
-            await note.AddAttachment.ExecuteAsync();
+            await _program.Tap(() => note.AddAttachment.ExecuteAsync());
             var attach = await ShownPopupAsync<AttachDialog>();
             _program.OnMainThread(((IButtonController)attach.Descendants().OfType<Button>().First(button => button.Text == AttachDialog.GalleryText)).SendClicked);
             await Until(() => note.AttachmentsCollection.Count == 2);
@@ -163,14 +165,16 @@ namespace Gardaria.Employee.Tests
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
             await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
-            _ = expenses.CmdOpenFiltersPage.ExecuteAsync();
+            _program.OnMainThread(() => _ = expenses.CmdOpenFiltersPage.ExecuteAsync());
             var expensesFilter = await RunningProgramFixture.ShownAsync<ExpensesFilterViewModel>();
+            await Until(() => expensesFilter.SortingDirectionFilterList);
             await TapEveryStatusAsync(10, () => expensesFilter.InputParameter.Status, expensesFilter.CmdResetFilters.ExecuteAsync);
             await expensesFilter.CmdApplyFilter.ExecuteAsync();
 
             var holidays = await HolidaysFromHerNotificationAsync();
-            _ = holidays.CmdOpenFiltersPage.ExecuteAsync();
+            _program.OnMainThread(() => _ = holidays.CmdOpenFiltersPage.ExecuteAsync());
             var holidaysFilter = await RunningProgramFixture.ShownAsync<HolidaysFilterViewModel>();
+            await Until(() => holidaysFilter.SortingDirectionFilterList);
             await TapEveryStatusAsync(6, () => holidaysFilter.InputParameter.Status, holidaysFilter.CmdResetFilters.ExecuteAsync);
             await holidaysFilter.CmdApplyFilter.ExecuteAsync();
         }
@@ -184,7 +188,7 @@ namespace Gardaria.Employee.Tests
             await (await Until(() => calendar.LoadCalendarDaysTask)).Task;
             var monday = DateTime.Today.AddDays(14 + (8 - (int)DateTime.Today.DayOfWeek) % 7);
             (calendar.InitialDate, calendar.EndDate, calendar.BussinesDays) = (monday, monday.AddDays(2), 3);
-            await calendar.CmdRequestHolidaysDays.ExecuteAsync();
+            await _program.Tap(() => calendar.CmdRequestHolidaysDays.ExecuteAsync());
             TapSend(await ShownPopupAsync<HolidaysRequestDialog>());
             await (await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>()).CmdGoToMainHolidays.ExecuteAsync();
 
@@ -204,7 +208,7 @@ namespace Gardaria.Employee.Tests
             var task = await RunningProgramFixture.ShownAsync<HolidaysDetailTaskViewModel>();
             await (await Until(() => task.LoadHolidayByIdTask)).Task;
             Assert.True(task.IsNeedManagerAction);
-            await task.CmdApproveHolidayCommand.ExecuteAsync();
+            await _program.Tap(() => task.CmdApproveHolidayCommand.ExecuteAsync());
             TapSend(await ShownPopupAsync<HolidaysRequestDialog>());
             await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>();
         }
@@ -227,7 +231,7 @@ namespace Gardaria.Employee.Tests
                 ["Deep_Link"] = "gardariapeople://staff/holidays"
             }, null));
             var push = await Until(() => NotificationManager.FromContext(Android.App.Application.Context).GetActiveNotifications()
-                                                             .FirstOrDefault(posted => posted.Notification.ContentIntent.Intent.Extras.GetString("Notification_Id") == "201"));
+                                                             .FirstOrDefault(posted => posted.Notification.ContentIntent?.Intent?.Extras?.GetString("Notification_Id") == "201"));
             _program.OnMainThread(push.Notification.ContentIntent.Send);
 
             await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
@@ -235,6 +239,13 @@ namespace Gardaria.Employee.Tests
             await home.CmdGoNotifications.ExecuteAsync();
             var notifications = await RunningProgramFixture.ShownAsync<NotificationsViewModel>();
             var message = await Until(() => notifications.NotificationList.FirstOrDefault(item => item.Id == "201"));
+            // The app sends the read status in the background; she pulls the list to refresh until it shows.
+            for (var pulls = 0; message.Status != Entities.Enums.NotificationStatusEnum.Read && pulls < 40; pulls++)
+            {
+                await Task.Delay(250);
+                await notifications.RefreshNotificationsCommand.ExecuteAsync();
+                message = await Until(() => notifications.NotificationList.FirstOrDefault(item => item.Id == "201"));
+            }
             Assert.Equal(Entities.Enums.NotificationStatusEnum.Read, message.Status);
         }
 

@@ -49,7 +49,9 @@ namespace Gardaria.Employee.Tests
                     : ((CalendarViewModel)((TabsViewModel)crewArea).CalendarViewModel).CmdGoStaff;
                 await Tap(() => goStaff.ExecuteAsync());
                 var home = await RunningProgramFixture.ShownAsync<StaffHomeViewModel>();
-                await Until(() => home.IsBusy ? null : home);
+                // Its tiles show once his staff data is loaded (the home stores his user anew, and a
+                // screen opened meanwhile would read none).
+                await (await Until(() => home.LoadUserInfoTask)).Task;
                 await Tap(() => home.CmdGoUniformity.ExecuteAsync(true));
                 var orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
                 await Until(() => orders.CmdCreateNewOrderCommand.CanExecute() ? orders : null);
@@ -133,15 +135,7 @@ namespace Gardaria.Employee.Tests
 
         private void Tap(Action action) => _program.OnMainThread(action);
 
-        /// <summary>
-        /// Taps on the main thread and returns what the tap started.
-        /// </summary>
-        private Task Tap(Func<Task> action)
-        {
-            Task tapped = null;
-            _program.OnMainThread(() => tapped = action());
-            return tapped;
-        }
+        private Task Tap(Func<Task> action) => _program.Tap(action);
 
         private static Task<T> Until<T>(Func<T> value) where T : class => RunningProgramFixture.Until(value);
     }
