@@ -47,7 +47,7 @@ namespace Gardaria.Employee.Tests
                 && listed.Contains("HopOn") ? listed : null);
             Assert.Equal(new[]
             {
-                "OM-A", "Flight", "Vibration", "ExcessActivity", "Incidencia", "Moc", "ARCK", "EBT", "Simulator", "CARCK", "CCIC",
+                "Flight", "Vibration", "ExcessActivity", "Incidencia", "Moc", "ARCK", "EBT", "Simulator", "CARCK", "CCIC",
                 "AdditionalCrew", "HopOn", "Medic", "AdditionalCrewManagement"
             }, codes);
 

@@ -40,7 +40,7 @@ namespace Gardaria.Employee.Tests
             _program.OnMainThread(() => tabbedPage.CurrentPage = tab);
             try
             {
-                var sentBefore = (await HistoryAsync(procedures)).Count(entry => !entry.IsPending);
+                var sentBefore = (await CrewReportsJobTests.PendingReportsListAsync(procedures)).Count(entry => !entry.IsPending);
                 await _program.OpenProcedureAsync(procedures, "Vibration");
                 var report = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as GenericReportViewModel);
                 var page = tab.Navigation.NavigationStack.Last();
@@ -71,7 +71,7 @@ namespace Gardaria.Employee.Tests
 
                 _program.OnMainThread(() => report.CmdSendReport.Execute(null));
 
-                var history = await HistoryAsync(procedures, entries => entries.Count(sent => !sent.IsPending) > sentBefore);
+                var history = await CrewReportsJobTests.PendingReportsListAsync(procedures, entries => entries.Count(sent => !sent.IsPending) > sentBefore);
                 Assert.DoesNotContain(history, sent => sent.IsPending);
             }
             finally
@@ -139,38 +139,6 @@ namespace Gardaria.Employee.Tests
             var tapped = within.Descendants().OfType<View>().Last(view => view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()
                 && (within is LabelSelector || view.Descendants().OfType<Label>().Any(label => label.Text == text)));
             tapped.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(tapped);
-        }
-
-        /// <summary>
-        /// The entries of the pending-reports list the Procedures tab opens, once they show what
-        /// <paramref name="shown"/> waits for (pulled to refresh until then); then the list closes.
-        /// </summary>
-        private static async Task<List<ReportHistory>> HistoryAsync(ProceduresViewModel procedures, Func<List<ReportHistory>, bool> shown = null)
-        {
-            await procedures.CmdPendingReports.ExecuteAsync();
-            var list = await RunningProgramFixture.Until(() => RunningProgramFixture.Shown() as PendingReportsViewModel);
-            try
-            {
-                return await RunningProgramFixture.Until(() =>
-                {
-                    var entries = list.PendingReportsList?.ToList();
-                    if (entries != null && (shown == null || shown(entries)))
-                    {
-                        return entries;
-                    }
-
-                    if (!list.IsRefreshing)
-                    {
-                        list.CmdRefreshPendingReports.Execute(null);
-                    }
-
-                    return null;
-                });
-            }
-            finally
-            {
-                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(list);
-            }
         }
     }
 }

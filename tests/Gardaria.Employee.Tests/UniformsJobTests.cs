@@ -54,7 +54,9 @@ namespace Gardaria.Employee.Tests
                 await (await Until(() => home.LoadUserInfoTask)).Task;
                 await Tap(() => home.CmdGoUniformity.ExecuteAsync(true));
                 var orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
-                await Until(() => orders.CmdCreateNewOrderCommand.CanExecute() ? orders : null);
+                await Until(() => orders.CmdCreateNewOrderCommand.CanExecute() && orders.UniformitySummary != null ? orders : null);
+                // The seed's year points of his PILOTOS range, less the points of his orders.
+                Assert.Equal(400 - orders.Orders.Where(order => order.Order.Status != OrderStatus.Cancelled).Sum(order => order.Order.Points), orders.UniformitySummary.AvailablePoints);
                 await Tap(() => orders.CmdCreateNewOrderCommand.ExecuteAsync());
 
                 // A tie in his size into the cart, and the order sent with a pick-up base, his
