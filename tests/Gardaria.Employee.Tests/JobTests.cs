@@ -345,7 +345,7 @@ namespace Gardaria.Employee.Tests
             // opens them.
             await home.CmdGoNotifications.ExecuteAsync();
             var notifications = await RunningProgramFixture.ShownAsync<NotificationsViewModel>();
-            await notifications.GoToDetailPageCommand.ExecuteAsync(notifications.NotificationList.First(notification => notification.DeepLink != null));
+            await notifications.GoToDetailPageCommand.ExecuteAsync(await RunningProgramFixture.Until(() => notifications.NotificationList?.FirstOrDefault(notification => notification.DeepLink != null)));
             var holidays = await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
             await holidays.LoadMyHolidaysTask.Task;
             await holidays.LoadMyHolidayUserInfoTask.Task;

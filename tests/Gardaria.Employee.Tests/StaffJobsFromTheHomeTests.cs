@@ -78,7 +78,7 @@ namespace Gardaria.Employee.Tests
             await search.CmdSearchFlights.ExecuteAsync();
             var outbound = await RunningProgramFixture.ShownAsync<TravelsSelectOutboundFlightViewModel>();
             await (await Until(() => outbound.LoadFlightTask)).Task;
-            await outbound.CmdDaySelected.ExecuteAsync(outbound.Days.First(day => day.Value.Date == DateTime.Today.AddDays(1)));
+            await outbound.CmdDaySelected.ExecuteAsync(await Until(() => outbound.Days?.FirstOrDefault(day => day.Value.Date == DateTime.Today.AddDays(1))));
             var flight = await Until(() => outbound.FlightList?.FirstOrDefault());
             _ = outbound.CmdFlightSelected.ExecuteAsync(flight);
 
