@@ -1,7 +1,9 @@
 // Stand-in for the Android host (Xamarin.Forms.Platform.Android): the activity that hosts a Xamarin.Forms application.
-// It keeps the loaded application current, shows its pages through the platform, and tells it
-// when the app starts, sleeps and resumes, as the activity's lifecycle runs.
+// It keeps the loaded application current, shows its pages through the platform, tells it
+// when the app starts, sleeps and resumes, as the activity's lifecycle runs, and hands it the
+// app links (view intents with a link) the activity is started or given.
 using System;
+using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using AndroidX.AppCompat.App;
@@ -42,6 +44,21 @@ namespace Xamarin.Forms.Platform.Android
             _application = application ?? throw new ArgumentNullException(nameof(application));
             Xamarin.Forms.Application.SetCurrentApplication(application);
             _platform = new Platform(this, application);
+            CheckForAppLink(Intent);
+        }
+
+        protected override void OnNewIntent(Intent intent)
+        {
+            base.OnNewIntent(intent);
+            CheckForAppLink(intent);
+        }
+
+        private void CheckForAppLink(Intent intent)
+        {
+            if (_application != null && intent?.Action == Intent.ActionView && !string.IsNullOrWhiteSpace(intent.DataString))
+            {
+                _application.SendOnAppLinkRequestReceived(new Uri(intent.DataString));
+            }
         }
 
         protected override void OnStart()

@@ -249,6 +249,18 @@ namespace Gardaria.Employee.Tests
             Assert.Equal(Entities.Enums.NotificationStatusEnum.Read, message.Status);
         }
 
+        [Fact]
+        public async Task AnAppLinkSheTapsInAnotherApp_OpensItsTarget()
+        {
+            await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+
+            // Android hands the link to the app's activity, whose filter takes its scheme.
+            _program.OnMainThread(() => Android.App.Application.Context.StartActivity(
+                new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse("gardariapeople://staff/holidays"))));
+
+            await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
+        }
+
         /// <summary>
         /// The holidays list, opened from the link of her notification about a pending request
         /// (the home has no holidays tile).
