@@ -6,7 +6,6 @@
 // and clicks its login button, and prints what is shown after, once it has loaded. The back end
 // (stubs/Backend) should be listening on 127.0.0.1:5080.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -161,21 +160,6 @@ namespace Gardaria.Employee.Example
             Console.WriteLine("  view model: " + page?.BindingContext?.GetType().FullName);
             Console.WriteLine("  renderers:  " + string.Join(", ", page?.Descendants().OfType<VisualElement>().Select(Platform.GetRenderer)
                                                                      .Where(renderer => renderer != null).Select(renderer => renderer.GetType().Name) ?? Enumerable.Empty<string>()));
-        }
-
-        /// <summary>
-        /// The element and every element under it, depth first.
-        /// </summary>
-        private static IEnumerable<Element> Descendants(this Element element)
-        {
-            yield return element;
-            foreach (var child in ((IElementController)element).LogicalChildren)
-            {
-                foreach (var descendant in child.Descendants())
-                {
-                    yield return descendant;
-                }
-            }
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for SignaturePad.Forms: the signature pad with its caption, prompt, line and clear link.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

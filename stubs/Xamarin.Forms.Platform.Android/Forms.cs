@@ -4,7 +4,6 @@
 // looper, as on Android), the device info of the host's display, system resources, and registers
 // the [ExportRenderer] and [Dependency] types.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;

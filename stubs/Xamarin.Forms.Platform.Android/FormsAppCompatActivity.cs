@@ -4,7 +4,6 @@
 // app links (view intents with a link) the activity is started or given.
 using System;
 using Android.Content;
-using Android.OS;
 using Android.Runtime;
 using AndroidX.AppCompat.App;
 

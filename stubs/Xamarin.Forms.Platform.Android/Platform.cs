@@ -262,7 +262,7 @@ namespace Xamarin.Forms.Platform.Android
                         page.DescendantRemoved += OnDescendantRemoved;
                     }
 
-                    foreach (var element in Descendants(page))
+                    foreach (var element in new Element[] { page }.Concat(page.Descendants()).ToList())
                     {
                         CreateRenderer(element);
                     }
@@ -277,7 +277,7 @@ namespace Xamarin.Forms.Platform.Android
         /// </summary>
         private void Leave(Page page)
         {
-            foreach (var element in Descendants(page))
+            foreach (var element in new Element[] { page }.Concat(page.Descendants()).ToList())
             {
                 if (element is Page held && _watched.Remove(held))
                 {
@@ -453,22 +453,6 @@ namespace Xamarin.Forms.Platform.Android
                 }
             });
             return completion.Task;
-        }
-
-        /// <summary>
-        /// The element and every element under it (a navigation page's stack, a tabbed page's
-        /// tabs, a layout's children), depth first.
-        /// </summary>
-        private static IEnumerable<Element> Descendants(Element element)
-        {
-            yield return element;
-            foreach (var child in ((IElementController)element).LogicalChildren.ToList())
-            {
-                foreach (var descendant in Descendants(child))
-                {
-                    yield return descendant;
-                }
-            }
         }
 
         private static InvalidOperationException NotGlobal(string method)

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Android.Views;
 using View = Android.Views.View;
 using Gardaria.Employee.MVVM.Models.Canvas;
-using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.Notify.Entities.DataModel.AdditionalCrew.Enum;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.CabinAnnualRouteCheck;

@@ -3,9 +3,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
-using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.Notify.MVVM.Models.Enums;
-using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.CabinAnnualRouteCheck;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities;
@@ -43,7 +41,7 @@ namespace Gardaria.Employee.Tests
             var procedures = (ProceduresViewModel)tabs.ProceduresViewModel;
 
             // Listed by type once the permissions are in.
-            var codes = await Until(() => procedures.Procedures?.SelectMany(group => group).Select(p => p.Code).ToArray() is { } listed
+            var codes = await RunningProgramFixture.Until(() => procedures.Procedures?.SelectMany(group => group).Select(p => p.Code).ToArray() is { } listed
                 && listed.Contains("HopOn") ? listed : null);
             Assert.Equal(new[]
             {
@@ -54,7 +52,7 @@ namespace Gardaria.Employee.Tests
             // The cabin route check opens on today's flight on which the captain is the checker.
             await OpenProcedureAsync<CabinAnnualRouteCheckViewModel>(procedures, "CARCK", async shown =>
             {
-                var flights = await Until(() => !shown.IsBusy && shown.HasData ? shown.Flights : null);
+                var flights = await RunningProgramFixture.Until(() => !shown.IsBusy && shown.HasData ? shown.Flights : null);
                 Assert.Equal(new short[] { 1234 }, flights.Select(flight => flight.FlightNumber));
             });
         }
@@ -66,16 +64,16 @@ namespace Gardaria.Employee.Tests
             var calendar = (CalendarViewModel)tabs.CalendarViewModel;
 
             // The duty the seed places around the time the back end started.
-            var duty = await Until(() => calendar.Days?.SelectMany(day => day.Activities ?? Enumerable.Empty<Gardaria.Employee.Notify.MVVM.Models.Calendar.CalendarActivity>())
+            var duty = await RunningProgramFixture.Until(() => calendar.Days?.SelectMany(day => day.Activities ?? Enumerable.Empty<Gardaria.Employee.Notify.MVVM.Models.Calendar.CalendarActivity>())
                 .FirstOrDefault(activity => activity.Flights?.Any(flight => flight.FlightNumber == 1236) == true));
             var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
 
             calendar.SelectedActivityCommand.Execute(duty);
-            var flightActivity = await Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightActivityViewModel);
+            var flightActivity = await RunningProgramFixture.Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightActivityViewModel);
             try
             {
                 // The button shows once the view permissions are read.
-                await Until(() => flightActivity.ShowCallMePlease ? flightActivity : null);
+                await RunningProgramFixture.Until(() => flightActivity.ShowCallMePlease ? flightActivity : null);
                 await flightActivity.CallMePleaseCommand.ExecuteAsync();
 
                 // Crew control's tasks of the HANDOVER category (id 1 in the seed) for the captain.
@@ -95,13 +93,13 @@ namespace Gardaria.Employee.Tests
             var procedures = (ProceduresViewModel)tabs.ProceduresViewModel;
             await OpenProcedureAsync<HopViewModel>(procedures, "HopOn", async hop =>
             {
-                var route = await Until(() => hop.IsBusy ? null : hop.HopRoutesList.FirstOrDefault());
+                var route = await RunningProgramFixture.Until(() => hop.IsBusy ? null : hop.HopRoutesList.FirstOrDefault());
 
                 // The user taps the route, then the confirm button of the bottom sheet it shows.
                 _program.OnMainThread(() => hop.RequestRouteCommand.Execute(route));
                 await CrewEvaluationsJobTests.TapSheetButtonAsync(_program, Gardaria.Employee.Notify.Resources.AppResources.HopOn_Confirm_Request);
 
-                var request = await Until(() => hop.HopRequestsList.SelectMany(group => group).FirstOrDefault());
+                var request = await RunningProgramFixture.Until(() => hop.HopRequestsList.SelectMany(group => group).FirstOrDefault());
                 Assert.Equal((route.RouteName, HopOnStatus.Pending), (request.RouteName, request.Status));
             });
         }
@@ -121,7 +119,7 @@ namespace Gardaria.Employee.Tests
             try
             {
                 await _program.OpenProcedureAsync(procedures, code);
-                shown = await Until(() => proceduresTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as TViewModel);
+                shown = await RunningProgramFixture.Until(() => proceduresTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as TViewModel);
                 await check(shown);
             }
             finally
@@ -145,21 +143,6 @@ namespace Gardaria.Employee.Tests
             client.DefaultRequestHeaders.Add("Authorization", $"Bearer standin.{user}.{DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds()}");
             var response = await client.PostAsync("http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api" + path, new StringContent(body, Encoding.UTF8, "application/json"));
             return JArray.Parse(await response.Content.ReadAsStringAsync());
-        }
-
-        private static async Task<T> Until<T>(Func<T> value) where T : class
-        {
-            for (var waited = 0; waited < 30000; waited += 50)
-            {
-                if (value() is T set)
-                {
-                    return set;
-                }
-
-                await Task.Delay(50);
-            }
-
-            throw new Xunit.Sdk.XunitException(typeof(T).Name + " was not set within 30 s.");
         }
     }
 }

@@ -9,7 +9,6 @@ using Gardaria.Employee.Forms.Controls.Modals.Dialogs.Alerts.Base;
 using Gardaria.Employee.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Gardaria.Employee.Notify.Forms.Controls.Dialogs;
 using Gardaria.Employee.Forms.Controls.Reporting;
-using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.Notify.Entities.DataModel;
 using Gardaria.Employee.Notify.Forms.Pages.Flights;
 using Gardaria.Employee.Notify.MVVM.ViewModels;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
-using System.Net.Http;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using Gardaria.Employee.Api.Entities.Enum;
@@ -15,7 +14,6 @@ using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Entities.Enums;
 using Gardaria.Employee.Entities.Exceptions;
 using MvvmCross;
-using MvvmCross.IoC;
 using SQLite;
 using Xunit;
 

@@ -1,10 +1,8 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Gardaria.Employee.BL.IManagement;
 using Gardaria.Employee.Entities.Enums;
 using Gardaria.Employee.Forms;
-using Gardaria.Employee.Forms.Controls;
 using Gardaria.Employee.Forms.Controls.Cells;
 using Gardaria.Employee.Forms.Controls.Pickers;
 using Gardaria.Employee.Forms.Converters;

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Gardaria.Employee.Forms.Controls.Reporting.Sections;
 using Gardaria.Employee.Forms.Controls.Reporting.Selectors;
-using Gardaria.Employee.MVVM.ViewModels.Base;
-using Gardaria.Employee.Notify.Entities.DataModel;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
 using MvvmCross;

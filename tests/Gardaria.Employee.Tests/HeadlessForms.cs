@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -105,24 +104,6 @@ namespace Gardaria.Employee.Tests
             if (!ioc.CanResolve(type))
             {
                 ioc.RegisterType(type, type);
-            }
-        }
-    }
-
-    internal static class ElementTreeExtensions
-    {
-        /// <summary>
-        /// The element and every element under it, depth first.
-        /// </summary>
-        public static IEnumerable<Element> Descendants(this Element element)
-        {
-            yield return element;
-            foreach (var child in ((IElementController)element).LogicalChildren)
-            {
-                foreach (var descendant in child.Descendants())
-                {
-                    yield return descendant;
-                }
             }
         }
     }

@@ -10,18 +10,9 @@ using Gardaria.Employee.Droid.Controls.MaterialEditTexts.Base;
 using Gardaria.Employee.Forms.Controls;
 using Gardaria.Employee.MVVM.ViewModels;
 using Gardaria.Employee.MVVM.ViewModels.Base;
-using Gardaria.Employee.MVVM.ViewModels.News;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
-using Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures.Models;
-using Gardaria.Employee.Staff.Entities.Enums;
-using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
-using Gardaria.Employee.Staff.MVVM.ViewModels.Holidays;
-using Gardaria.Employee.Staff.MVVM.ViewModels.Travels;
-using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking;
-using Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders;
 using MvvmCross;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
@@ -32,7 +23,6 @@ using Xunit;
 using Application = Xamarin.Forms.Application;
 using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
 using StaffHomeViewModel = Gardaria.Employee.Staff.MVVM.HomeViewModel;
-using StaffResources = Gardaria.Employee.Staff.Resources.AppResources;
 
 namespace Gardaria.Employee.Tests
 {
@@ -284,6 +274,27 @@ namespace Gardaria.Employee.Tests
             throw new Xunit.Sdk.XunitException(typeof(T).Name + " was not set within 30 s.");
         }
 
+        /// <summary>
+        /// Taps the home's tile named <paramref name="name"/> as its page does (the tile's command
+        /// with its IsEnabled), once the home has loaded its user and can run it.
+        /// </summary>
+        public static async Task TapTileAsync(StaffHomeViewModel home, string name)
+        {
+            for (var waited = 0; waited < 30000; waited += 50)
+            {
+                var tile = home.Modules.FirstOrDefault(module => module.Name == name);
+                if (tile != null && tile.Command.CanExecute(tile.IsEnabled))
+                {
+                    await tile.Command.ExecuteAsync(tile.IsEnabled);
+                    return;
+                }
+
+                await Task.Delay(50);
+            }
+
+            throw new Xunit.Sdk.XunitException($"The home shows no tile {name} that can be tapped (tiles: {string.Join(", ", home.Modules.Select(module => module.Name))}; {home.LoadUserInfoTask?.Task.Exception?.InnerException?.Message}).");
+        }
+
         public void Dispose()
         {
             _backend.Dispose();
@@ -307,228 +318,5 @@ namespace Gardaria.Employee.Tests
     public sealed class RunningProgramCollection : ICollectionFixture<RunningProgramFixture>
     {
         public const string Name = "The running program";
-    }
-
-    /// <summary>
-    /// One short test a job of the staff area, signed in as the seeded staff member.
-    /// </summary>
-    [Collection(RunningProgramCollection.Name)]
-    public class StaffJobTests
-    {
-        private const string StaffEmail = "ana.garcia@airline.example";
-        private readonly RunningProgramFixture _program;
-
-        public StaffJobTests(RunningProgramFixture program)
-        {
-            _program = program;
-        }
-
-        [Fact]
-        public async Task Expenses_TheHomeTileOpensTheList_OfMyOwnExpenseNotes()
-        {
-            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
-
-            await TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
-            var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
-            await expenses.LoadMyExpensesTask.Task;
-
-            // The seed's notes, beside any a job of this run sent.
-            Assert.Superset(new System.Collections.Generic.HashSet<string> { "NG-00007", "NG-00013" }, new System.Collections.Generic.HashSet<string>(expenses.Expenses.Select(note => note.RequestNumber)));
-        }
-
-        [Fact]
-        public async Task Holidays_ANotificationsLinkOpensMyHolidayRequests_AsTheApproverOfTheTeam()
-        {
-            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
-
-            // The home has no holidays tile: the link of her notification about a pending request
-            // opens them.
-            await home.CmdGoNotifications.ExecuteAsync();
-            var notifications = await RunningProgramFixture.ShownAsync<NotificationsViewModel>();
-            await notifications.GoToDetailPageCommand.ExecuteAsync(await RunningProgramFixture.Until(() => notifications.NotificationList?.FirstOrDefault(notification => notification.DeepLink != null)));
-            var holidays = await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
-            await holidays.LoadMyHolidaysTask.Task;
-            await holidays.LoadMyHolidayUserInfoTask.Task;
-
-            // The seed's request, beside any a job of this run made.
-            Assert.Contains("VAC-0012", holidays.Holidays.Select(request => request.Holiday.Number));
-            Assert.True(holidays.IsManager);
-        }
-
-        [Fact]
-        public async Task Notifications_TheHomeOpensMyNotifications_FromTheBackEnd()
-        {
-            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
-
-            await home.CmdGoNotifications.ExecuteAsync();
-            var notifications = await RunningProgramFixture.ShownAsync<NotificationsViewModel>();
-
-            Assert.Equal(new[] { "Bienvenida", "Nota de gastos pendiente", "Solicitud de vacaciones pendiente" },
-                         notifications.NotificationList.Select(notification => notification.Title).OrderBy(title => title));
-        }
-
-        [Fact]
-        public async Task News_TheHomeOpensTheNewsList_FromTheBackEnd()
-        {
-            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
-
-            await home.CmdGoNews.ExecuteAsync();
-            var news = await RunningProgramFixture.ShownAsync<NewsListViewModel>();
-
-            Assert.Contains("Nueva ruta a Londres", news.NewsList.Select(item => item.Value.Title));
-        }
-
-        [Fact]
-        public async Task Travels_TheHomeTileOpensTheStandbyOptionsOfMyAllowance_AndMyBookings()
-        {
-            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
-
-            await TapTileAsync(home, StaffResources.Employee_Portal_Flights);
-            var travels = await RunningProgramFixture.ShownAsync<MainTravelsViewModel>();
-            await travels.LoadMainData.Task;
-
-            // The seed gives her 2 priority and 12 standard standby tickets; she is no pilot.
-            Assert.True(travels.CanGoPriorityStandbys);
-            Assert.True(travels.CanGoStandardStandbys);
-
-            await travels.CmdGoBooking.ExecuteAsync();
-            var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
-            await bookings.LoadBookingDataTask.Task;
-
-            // The back end starts with one booking of hers: the list loads it.
-            Assert.False(bookings.IsBookingListEmpty);
-        }
-
-        /// <summary>
-        /// Taps the home's tile named <paramref name="name"/> as its page does (the tile's command
-        /// with its IsEnabled), once the home has loaded its user and can run it.
-        /// </summary>
-        internal static async Task TapTileAsync(StaffHomeViewModel home, string name)
-        {
-            for (var waited = 0; waited < 30000; waited += 50)
-            {
-                var tile = home.Modules.FirstOrDefault(module => module.Name == name);
-                if (tile != null && tile.Command.CanExecute(tile.IsEnabled))
-                {
-                    await tile.Command.ExecuteAsync(tile.IsEnabled);
-                    return;
-                }
-
-                await Task.Delay(50);
-            }
-
-            throw new Xunit.Sdk.XunitException($"The home shows no tile {name} that can be tapped (tiles: {string.Join(", ", home.Modules.Select(module => module.Name))}; {home.LoadUserInfoTask?.Task.Exception?.InnerException?.Message}).");
-        }
-    }
-
-    /// <summary>
-    /// One short test a job of the crew area, signed in as the seeded crew member (the staff
-    /// member signed in before, if any, signs out first through the program's logout).
-    /// </summary>
-    [Collection(RunningProgramCollection.Name)]
-    public class CrewJobTests
-    {
-        private readonly RunningProgramFixture _program;
-
-        public CrewJobTests(RunningProgramFixture program)
-        {
-            _program = program;
-        }
-
-        [Fact]
-        public async Task Calendar_TheCrewTabsOpenOnMySchedule_WithTheActivitiesOfMyRoster()
-        {
-            var tabs = await _program.CrewTabsAsync();
-            var calendar = (CalendarViewModel)tabs.CalendarViewModel;
-
-            var days = await Until(() => calendar.Days);
-
-            string[] TitlesOn(int fromToday) =>
-                days.Where(day => day.Day.Date == DateTime.Today.AddDays(fromToday))
-                    .SelectMany(day => day.Activities ?? Enumerable.Empty<Gardaria.Employee.Notify.MVVM.Models.Calendar.CalendarActivity>())
-                    .Select(activity => activity.Title).ToArray();
-            Assert.Contains("SBY", TitlesOn(1));
-            Assert.Contains("SIM OPC", TitlesOn(4));
-        }
-
-        [Fact]
-        public async Task Flights_TheFlightsTabSearchesTheFlightsOfADay_FromTheBackEnd()
-        {
-            var tabs = await _program.CrewTabsAsync();
-            var flights = (FlightsViewModel)tabs.FlightsViewModel;
-
-            flights.FlightDate = DateTime.Today.AddDays(-1);
-            await flights.SearchFlightsCommand.ExecuteAsync();
-
-            Assert.Equal(new short[] { 1450, 1451 }, flights.FlightList.Select(flight => flight.FlightNumber).OrderBy(number => number));
-        }
-
-        [Fact]
-        public async Task FlightReports_TheProceduresFlightEntryOpens_TheFlightsOfMyRosterToReport()
-        {
-            var tabs = await _program.CrewTabsAsync();
-            var procedures = (ProceduresViewModel)tabs.ProceduresViewModel;
-
-            // The user taps the Procedures tab, then its Flight entry; the list opens in that tab
-            // and loads as it appears.
-            var tabbedPage = (TabbedPage)Application.Current.MainPage;
-            var firstTab = tabbedPage.CurrentPage;
-            var proceduresTab = tabbedPage.Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == procedures);
-            _program.OnMainThread(() => tabbedPage.CurrentPage = proceduresTab);
-            FlightReportListViewModel reports = null;
-            try
-            {
-                await _program.OpenProcedureAsync(procedures, "Flight");
-                reports = await Until(() => proceduresTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightReportListViewModel);
-
-                // Today's roster flights (with the duty the seed places around the time the back
-                // end started, when that is today), beside any a job of this run reported; they
-                // join the list from the stored roster, so until it is stored the user pulls to
-                // refresh.
-                var today = new System.Collections.Generic.HashSet<int> { 1234, 1235, 1240, 1241 };
-                await Until(() =>
-                {
-                    if (reports.Reports?.Select(report => report.FlightNumber).ToList() is { } numbers && today.IsSubsetOf(numbers))
-                    {
-                        return numbers;
-                    }
-
-                    if (!reports.IsBusy && !reports.IsRefreshing)
-                    {
-                        reports.RefreshReportsCommand.Execute(null);
-                    }
-
-                    return null;
-                });
-            }
-            finally
-            {
-                // Back to the crew area as it opens, as the back button and the first tab do.
-                if (reports != null)
-                {
-                    await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(reports);
-                }
-
-                _program.OnMainThread(() => tabbedPage.CurrentPage = firstTab);
-            }
-        }
-
-        /// <summary>
-        /// The value once the program has set it (a tab loads in the background when it opens).
-        /// </summary>
-        private static async Task<T> Until<T>(Func<T> value) where T : class
-        {
-            for (var waited = 0; waited < 30000; waited += 50)
-            {
-                if (value() is T set)
-                {
-                    return set;
-                }
-
-                await Task.Delay(50);
-            }
-
-            throw new Xunit.Sdk.XunitException(typeof(T).Name + " was not set within 30 s.");
-        }
     }
 }

@@ -1,11 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Gardaria.Employee.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Gardaria.Employee.Forms.Controls.Reporting;
-using Gardaria.Employee.MVVM.ViewModels.Base;
-using Gardaria.Employee.Notify.Entities.DataModel;
 using Gardaria.Employee.Notify.MVVM.Mappers.Reports.LineCheck;
 using Gardaria.Employee.Notify.MVVM.Models.Enums;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
@@ -124,7 +121,7 @@ namespace Gardaria.Employee.Tests
             _program.OnMainThread(() => tabbedPage.CurrentPage = tab);
             try
             {
-                var sentBefore = (await PendingReportsAsync(procedures, _ => true)).Count(entry => entry.Name == AppResources.Report_LC_Title);
+                var sentBefore = (await CrewReportsJobTests.PendingReportsListAsync(procedures)).Count(entry => entry.Name == AppResources.Report_LC_Title);
                 await _program.OpenProcedureAsync(procedures, code);
                 // The user picks the role of the pilot checked (the buttons of CP, FO and both, in
                 // that order) and confirms.
@@ -140,7 +137,7 @@ namespace Gardaria.Employee.Tests
                 _program.OnMainThread(() => send.Execute(null));
 
                 await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
-                var list = await PendingReportsAsync(procedures, entries => entries.Count(e => e.Name == AppResources.Report_LC_Title && !e.IsPending) > sentBefore);
+                var list = await CrewReportsJobTests.PendingReportsListAsync(procedures, entries => entries.Count(e => e.Name == AppResources.Report_LC_Title && !e.IsPending) > sentBefore);
                 Assert.DoesNotContain(list, e => e.IsPending);
             }
             finally
@@ -177,39 +174,6 @@ namespace Gardaria.Employee.Tests
                 }
             });
             await RunningProgramFixture.Until(() => string.IsNullOrEmpty(supervisor()) || string.IsNullOrEmpty(supervised()) ? null : page);
-        }
-
-        /// <summary>
-        /// The entries of the pending-reports list the Procedures tab opens, once
-        /// <paramref name="shown"/> holds (pulled to refresh until then); the list is closed again.
-        /// </summary>
-        private static async Task<List<ReportHistory>> PendingReportsAsync(
-            ProceduresViewModel procedures, Func<List<ReportHistory>, bool> shown)
-        {
-            await procedures.CmdPendingReports.ExecuteAsync();
-            var list = await RunningProgramFixture.Until(() => RunningProgramFixture.Shown() as PendingReportsViewModel);
-            try
-            {
-                return await RunningProgramFixture.Until(() =>
-                {
-                    var entries = list.PendingReportsList?.ToList();
-                    if (entries != null && shown(entries))
-                    {
-                        return entries;
-                    }
-
-                    if (!list.IsRefreshing)
-                    {
-                        list.CmdRefreshPendingReports.Execute(null);
-                    }
-
-                    return null;
-                });
-            }
-            finally
-            {
-                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(list);
-            }
         }
     }
 

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Gardaria.Employee.BL.IManagement;
@@ -12,7 +11,6 @@ using Gardaria.Employee.Notify.Services.IServices;
 using Gardaria.Employee.Services.IServices;
 using MvvmCross.Forms.Presenters;
 using MvvmCross.Forms.Presenters.Attributes;
-using MvvmCross.IoC;
 using MvvmCross.ViewModels;
 using Xamarin.Forms;
 using Xunit;

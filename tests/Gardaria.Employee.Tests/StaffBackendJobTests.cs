@@ -34,7 +34,7 @@ namespace Gardaria.Employee.Tests
 
             await home.CmdGoNews.ExecuteAsync();
             var news = await RunningProgramFixture.ShownAsync<NewsListViewModel>();
-            var items = await Until(() => news.NewsList?.Count > 0 ? news.NewsList.ToList() : null);
+            var items = await RunningProgramFixture.Until(() => news.NewsList?.Count > 0 ? news.NewsList.ToList() : null);
 
             // The PNG files of the back end's static content, as bytes.
             Assert.All(items, item => Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, item.Value.Image?.Take(4)));
@@ -45,26 +45,26 @@ namespace Gardaria.Employee.Tests
         {
             var home = await HomeAsync();
 
-            await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
+            await RunningProgramFixture.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
             await expenses.LoadMyExpensesTask.Task;
             var pending = expenses.Expenses.Single(note => note.RequestNumber == "NG-00013");
             await pending.ItemSelectedCommand.ExecuteAsync(pending);
             var detail = await RunningProgramFixture.ShownAsync<ExpenseDetailViewModel>();
-            await Until(() => detail.IsPending && !detail.IsBusy ? detail : null);
+            await RunningProgramFixture.Until(() => detail.IsPending && !detail.IsBusy ? detail : null);
 
             await detail.CmdCancelRequest.ExecuteAsync();
 
             // The detail closes and the list, reloaded, shows the note cancelled.
             await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
-            await Until(() => expenses.Expenses.FirstOrDefault(note => note.RequestNumber == "NG-00013" && note.Value.Estado == ExpenseStatus.Cancelled));
+            await RunningProgramFixture.Until(() => expenses.Expenses.FirstOrDefault(note => note.RequestNumber == "NG-00013" && note.Value.Estado == ExpenseStatus.Cancelled));
         }
 
         [Fact]
         public async Task Travels_SheCancelsTheOutboundLegOfHerRoundTrip_AndTheInboundStaysBooked()
         {
             var home = await HomeAsync();
-            await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Flights);
+            await RunningProgramFixture.TapTileAsync(home, StaffResources.Employee_Portal_Flights);
             var travels = await RunningProgramFixture.ShownAsync<MainTravelsViewModel>();
             await travels.LoadMainData.Task;
             await travels.CmdGoBooking.ExecuteAsync();
@@ -73,17 +73,17 @@ namespace Gardaria.Employee.Tests
             var roundTrip = bookings.BookingList.Single(booking => booking.Id == SeedBookingId);
             await bookings.CmdItemSelected.ExecuteAsync(roundTrip);
             var detail = await RunningProgramFixture.ShownAsync<BookingDetailViewModel>();
-            await Until(() => detail.IsCancelOutboundVisible && !detail.IsBusy ? detail : null);
+            await RunningProgramFixture.Until(() => detail.IsCancelOutboundVisible && !detail.IsBusy ? detail : null);
 
             await detail.CmdCancelOutboundFlight.ExecuteAsync();
 
             // Back on her bookings, reloaded: the booking is partly cancelled; opened again, only
             // its inbound leg can still be cancelled.
             bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
-            roundTrip = await Until(() => bookings.BookingList.FirstOrDefault(booking => booking.Id == SeedBookingId && booking.BookingStatus == TravelStatus.PartiallyCancelledDeparture));
+            roundTrip = await RunningProgramFixture.Until(() => bookings.BookingList.FirstOrDefault(booking => booking.Id == SeedBookingId && booking.BookingStatus == TravelStatus.PartiallyCancelledDeparture));
             await bookings.CmdItemSelected.ExecuteAsync(roundTrip);
             detail = await RunningProgramFixture.ShownAsync<BookingDetailViewModel>();
-            await Until(() => detail.IsCancelOutboundVisible && !detail.IsBusy ? detail : null);
+            await RunningProgramFixture.Until(() => detail.IsCancelOutboundVisible && !detail.IsBusy ? detail : null);
             Assert.False(detail.CmdCancelOutboundFlight.CanExecute());
             Assert.True(detail.CmdCancelInboundFlight.CanExecute());
         }
@@ -96,25 +96,7 @@ namespace Gardaria.Employee.Tests
         private async Task<StaffHomeViewModel> HomeAsync()
         {
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
-            return await Until(() => home.IsBusy ? null : home);
-        }
-
-        /// <summary>
-        /// The value once the program has set it (pages load in the background when they open).
-        /// </summary>
-        private static async Task<T> Until<T>(Func<T> value) where T : class
-        {
-            for (var waited = 0; waited < 30000; waited += 50)
-            {
-                if (value() is T set)
-                {
-                    return set;
-                }
-
-                await Task.Delay(50);
-            }
-
-            throw new Xunit.Sdk.XunitException(typeof(T).Name + " was not set within 30 s.");
+            return await RunningProgramFixture.Until(() => home.IsBusy ? null : home);
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Gardaria.Employee.BL.IManagement;
 using Gardaria.Employee.Services.IServices;
@@ -16,7 +15,6 @@ using Gardaria.Employee.Staff.Services.IServices;
 using FFImageLoading.Svg.Forms;
 using MvvmCross.Forms.Presenters;
 using MvvmCross.Forms.Presenters.Attributes;
-using MvvmCross.IoC;
 using MvvmCross.ViewModels;
 using Xamarin.Forms;
 using Xunit;

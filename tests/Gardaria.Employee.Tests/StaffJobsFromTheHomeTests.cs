@@ -64,7 +64,7 @@ namespace Gardaria.Employee.Tests
         public async Task Travels_AStandbyBookingWithHerOwnContactDetails_IsPaidConfirmedAndListed()
         {
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
-            await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Flights);
+            await RunningProgramFixture.TapTileAsync(home, StaffResources.Employee_Portal_Flights);
             var travels = await RunningProgramFixture.ShownAsync<MainTravelsViewModel>();
             await travels.LoadMainData.Task;
 
@@ -110,7 +110,7 @@ namespace Gardaria.Employee.Tests
         {
             Environment.SetEnvironmentVariable("GARDARIA_PICK_FILE", Path.Combine(RepositoryRoot(), "036_GardariaEmployeeDroid", "Resources", "drawable", "airplane.png"));
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
-            await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
+            await RunningProgramFixture.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
             var list = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
             await list.LoadMyExpensesTask.Task;
             var before = list.Expenses.Select(item => item.RequestNumber).ToList();
@@ -163,7 +163,7 @@ namespace Gardaria.Employee.Tests
         public async Task Filters_EveryStatusButtonOfTheExpenseAndHolidayFilters_Toggles_AndResetGoesBack()
         {
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
-            await StaffJobTests.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
+            await RunningProgramFixture.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
             _program.OnMainThread(() => _ = expenses.CmdOpenFiltersPage.ExecuteAsync());
             var expensesFilter = await RunningProgramFixture.ShownAsync<ExpensesFilterViewModel>();
@@ -187,7 +187,14 @@ namespace Gardaria.Employee.Tests
             var calendar = await RunningProgramFixture.ShownAsync<HolidaysCalendarViewModel>();
             await (await Until(() => calendar.LoadCalendarDaysTask)).Task;
             var monday = DateTime.Today.AddDays(14 + (8 - (int)DateTime.Today.DayOfWeek) % 7);
-            (calendar.InitialDate, calendar.EndDate, calendar.BussinesDays) = (monday, monday.AddDays(2), 3);
+            // She taps the first and the last day in their month of the calendar, which counts the
+            // business days between.
+            var month = await Until(() => calendar.CalendarsList?.FirstOrDefault(item => item.StartDate <= monday.AddDays(2) && monday.AddDays(2) <= item.EndDate));
+            _program.OnMainThread(() =>
+            {
+                month.CmdSelectedDay.Execute(monday);
+                month.CmdSelectedDay.Execute(monday.AddDays(2));
+            });
             await _program.Tap(() => calendar.CmdRequestHolidaysDays.ExecuteAsync());
             TapSend(await ShownPopupAsync<HolidaysRequestDialog>());
             await (await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>()).CmdGoToMainHolidays.ExecuteAsync();

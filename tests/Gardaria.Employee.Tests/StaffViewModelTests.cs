@@ -15,7 +15,6 @@ using Gardaria.Employee.Staff.Converter.IDtoConverter;
 using Gardaria.Employee.Staff.Entities.DataModel.Travels;
 using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.MVVM.Models;
-using Gardaria.Employee.Staff.MVVM.Models.Enums;
 using Gardaria.Employee.Staff.MVVM.Models.Travels;
 using Gardaria.Employee.Staff.MVVM.Models.Uniformity;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby;

@@ -118,11 +118,6 @@ namespace Android.OS
 
         public static Looper MainLooper => Main.Value;
 
-        /// <summary>
-        /// The calling thread's looper: the main one on the main thread, else null.
-        /// </summary>
-        public static Looper MyLooper() => Main.IsValueCreated && Main.Value.IsCurrentThread ? Main.Value : null;
-
         public bool IsCurrentThread => System.Threading.Thread.CurrentThread == _thread;
 
         /// <summary>

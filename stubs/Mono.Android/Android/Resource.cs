@@ -1,7 +1,6 @@
 // Stand-in for the Android host (Mono.Android): Android.Resource, the framework's own resource ids
 // (android.R) that the app names, with the values this host gives them.
 using System.Collections.Generic;
-using Android.Graphics;
 
 namespace Android
 {

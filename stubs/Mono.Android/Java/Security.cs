@@ -1,5 +1,4 @@
 // Stand-in for the Android host (Mono.Android): java.security.MessageDigest over .NET's hash algorithms.
-using System;
 using System.Security.Cryptography;
 
 namespace Java.Security

@@ -6,7 +6,6 @@ using Android.Content;
 using Android.Runtime;
 using Android.Util;
 using Android.Widget;
-using SkiaSharp;
 
 namespace Com.Airbnb.Lottie
 {

@@ -8,10 +8,9 @@ namespace SQLiteNetExtensions.Extensions
 {
     /// <summary>
     /// Writes and deletes entities together with their text blobs and one-to-many children. A
-    /// write runs its statements in no transaction of its own, as the library does: the app's
-    /// connection is opened full-mutex, so its lock is skipped and writes from several threads run
-    /// at once, and a transaction of one would take in (and roll back) the others' statements. A
-    /// delete runs in one transaction.
+    /// write runs its statements in no transaction of its own, as the library does (the async
+    /// extensions run each operation under the connection's lock). A delete runs in one
+    /// transaction.
     /// </summary>
     public static class WriteOperations
     {

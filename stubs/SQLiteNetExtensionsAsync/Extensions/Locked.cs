@@ -1,4 +1,5 @@
-// Stand-in for SQLiteNetExtensionsAsync: runs a synchronous operation under the async connection's lock.
+// Stand-in for SQLiteNetExtensionsAsync: runs a synchronous operation on a worker thread, one at a
+// time on its connection (under the connection and the async connection's locks).
 using System;
 using System.Threading.Tasks;
 using SQLite;

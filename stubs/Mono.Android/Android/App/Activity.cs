@@ -3,11 +3,9 @@
 // OnResume; OnPause, OnStop, OnDestroy when another covers it or it finishes) and keeps the back
 // stack. SetContentView inflates the layout into the activity's window.
 using System;
-using System.Linq;
 using System.Reflection;
 using Android.Content;
 using Android.Content.PM;
-using Android.Content.Res;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;

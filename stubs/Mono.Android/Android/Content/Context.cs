@@ -1,11 +1,9 @@
 // Stand-in for the Android host (Mono.Android): Android.Content.Context and its wrappers — the
 // app's resources, system services, activity starts and the app's files on this machine.
 using System;
-using System.IO;
 using Android.App;
 using Android.Content.PM;
 using Android.Content.Res;
-using Android.Graphics.Drawables;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;

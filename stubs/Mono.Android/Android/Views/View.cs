@@ -3,7 +3,6 @@
 // place in the tree. Nothing is laid out or drawn by the host: sizes stay 0 until Measure/Layout
 // are called, and Draw only draws into a canvas a caller passes.
 using System;
-using System.Collections.Generic;
 using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;

@@ -1,5 +1,4 @@
 // Stand-in for MvvmCross (Android): a recycler adapter over an ItemsSource whose view holders bind to their items.
-using System;
 using System.Collections;
 using System.Collections.Specialized;
 using Android.Views;

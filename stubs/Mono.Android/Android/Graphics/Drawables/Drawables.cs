@@ -2,7 +2,6 @@
 // background, icon or image is. Each keeps its settings and draws them when given a canvas.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using Android.Content.Res;

@@ -2,7 +2,6 @@
 using System;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using MvvmCross.Binding.Bindings;
 
 namespace MvvmCross.Binding.Bindings.Target
 {

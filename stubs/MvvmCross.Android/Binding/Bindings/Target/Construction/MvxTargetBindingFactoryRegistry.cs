@@ -1,7 +1,6 @@
 // Stand-in for MvvmCross (Android): the registry that says which target binding serves a property of a view type.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using MvvmCross.Binding.Bindings;
 using MvvmCross.Binding.Bindings.Target;
 
