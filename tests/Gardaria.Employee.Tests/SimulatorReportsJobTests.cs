@@ -3,7 +3,9 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using Gardaria.Employee.Droid.CustomRenderers;
 using Gardaria.Employee.Forms.Controls.Common.PressableControls;
+using Gardaria.Employee.Forms.Controls.Material;
 using Gardaria.Employee.Forms.Controls.Pickers;
 using Gardaria.Employee.Forms.Controls.Reporting;
 using Gardaria.Employee.MVVM.ViewModels;
@@ -12,6 +14,7 @@ using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
 using Gardaria.Employee.Services.IModels.Pressables;
 using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 using Xunit;
 using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
 
@@ -88,14 +91,11 @@ namespace Gardaria.Employee.Tests
                 var report = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as SimulatorReportViewModel);
                 var page = tab.Navigation.NavigationStack.Last();
 
-                // The day of the session lists its trainees; the instructor picks one, whose
-                // questions then load.
+                // The day of the session, picked in the date field, lists its trainees; the
+                // instructor picks one, whose questions then load.
                 var session = DateTime.Today.AddDays(4);
-                _program.OnMainThread(() =>
-                {
-                    report.Report.SimulatorDate.Value = session;
-                    report.OnDateChangedCommand.Execute(null);
-                });
+                var date = await RunningProgramFixture.Until(() => Platform.GetRenderer(page.Descendants().OfType<MaterialDatePicker>().Single()) as MaterialDatePickerRenderer);
+                _program.OnMainThread(() => date.Control.DateSelected = session);
                 var picker = page.Descendants().OfType<Picker>().Single();
                 await RunningProgramFixture.Until(() => picker.IsEnabled && picker.ItemsSource?.Count > 0 ? picker : null);
                 _program.OnMainThread(() => picker.SelectedItem = report.Report.Trainees.First(trainee => trainee.Session.SessionType == "SBTO"));

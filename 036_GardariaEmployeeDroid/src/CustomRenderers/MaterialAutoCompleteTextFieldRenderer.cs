@@ -3,6 +3,8 @@ using Android.Content;
 using Gardaria.Employee.Droid.Controls.MaterialEditTexts.AutoComplete;
 using Gardaria.Employee.Forms.Controls.Material;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(MaterialAutoCompleteTextField), typeof(Gardaria.Employee.Droid.CustomRenderers.MaterialAutoCompleteTextFieldRenderer))]
+
 namespace Gardaria.Employee.Droid.CustomRenderers
 {
     public class MaterialAutoCompleteTextFieldRenderer : BaseMaterialRenderer<MaterialAutoCompleteTextField, AutoCompleteMaterialTextField>

@@ -2,6 +2,8 @@ using Android.Content;
 using Gardaria.Employee.Droid.Controls.MaterialEditTexts;
 using Gardaria.Employee.Forms.Controls.Material;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(MaterialDatePicker), typeof(Gardaria.Employee.Droid.CustomRenderers.MaterialDatePickerRenderer))]
+
 namespace Gardaria.Employee.Droid.CustomRenderers
 {
     public class MaterialDatePickerRenderer : BaseMaterialRenderer<MaterialDatePicker, DatePickerMaterialField>
@@ -23,7 +25,9 @@ namespace Gardaria.Employee.Droid.CustomRenderers
 
         protected override void OnElementPropertyChanged(object sender, string propertyName)
         {
-            if (propertyName == "Date")
+            // The date the field has just sent is not written back: setting it raises the field's
+            // change again, which would run the focus-lost command a second time.
+            if (propertyName == "Date" && Control.DateSelected != Element.Date)
             {
                 this.Control.DateSelected = this.Element.Date;
             }

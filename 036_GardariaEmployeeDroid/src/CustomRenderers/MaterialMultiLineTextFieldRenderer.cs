@@ -9,6 +9,8 @@ using Gardaria.Employee.Droid.Controls.MaterialEditTexts.Base;
 using Gardaria.Employee.Forms.Controls.Material;
 using Xamarin.Forms;
 
+[assembly: ExportRenderer(typeof(MaterialTextView), typeof(Gardaria.Employee.Droid.CustomRenderers.MaterialMultiLineTextFieldRenderer))]
+
 namespace Gardaria.Employee.Droid.CustomRenderers
 {
     /// <summary>

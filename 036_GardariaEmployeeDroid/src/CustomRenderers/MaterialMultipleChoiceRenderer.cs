@@ -4,6 +4,8 @@ using Gardaria.Employee.Droid.Controls.MaterialEditTexts;
 using Xamarin.Essentials;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Gardaria.Employee.Forms.Controls.Material.MaterialMultipleChoiceField), typeof(Gardaria.Employee.Droid.CustomRenderers.MaterialMultipleChoiceRenderer))]
+
 namespace Gardaria.Employee.Droid.CustomRenderers
 {
     /// <summary>

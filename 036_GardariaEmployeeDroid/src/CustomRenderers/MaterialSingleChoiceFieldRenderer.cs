@@ -3,6 +3,8 @@ using System.Linq;
 using Android.Content;
 using Gardaria.Employee.Forms.Controls.Material;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(MaterialSingleChoiceField), typeof(Gardaria.Employee.Droid.CustomRenderers.MaterialSingleChoiceFieldRenderer))]
+
 namespace Gardaria.Employee.Droid.CustomRenderers
 {
     public class MaterialSingleChoiceFieldRenderer : BaseMaterialRenderer<MaterialSingleChoiceField, Controls.MaterialEditTexts.MaterialSingleChoiceField>

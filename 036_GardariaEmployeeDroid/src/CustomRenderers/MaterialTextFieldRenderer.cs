@@ -6,6 +6,8 @@ using Gardaria.Employee.Droid.Controls.MaterialEditTexts.Base;
 using Gardaria.Employee.Forms.Controls;
 using Gardaria.Employee.Forms.Controls.Material;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(MaterialTextField), typeof(Gardaria.Employee.Droid.CustomRenderers.MaterialTextFieldRenderer))]
+
 namespace Gardaria.Employee.Droid.CustomRenderers
 {
     public class MaterialTextFieldRenderer : BaseMaterialRenderer<MaterialTextField, MaterialEditText>

@@ -2,6 +2,8 @@ using Android.Content;
 using Gardaria.Employee.Droid.Controls.MaterialEditTexts;
 using Gardaria.Employee.Forms.Controls.Material;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(MaterialTimePicker), typeof(Gardaria.Employee.Droid.CustomRenderers.MaterialTimePickerRenderer))]
+
 namespace Gardaria.Employee.Droid.CustomRenderers 
 {
     public class MaterialTimePickerRenderer : BaseMaterialRenderer<MaterialTimePicker, TimeMaterialTextField>

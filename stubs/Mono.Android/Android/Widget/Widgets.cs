@@ -413,7 +413,8 @@ namespace Android.Widget
         {
             Context = context;
             _resource = resource;
-            _items = new List<T>(objects);
+            // Android keeps a null list without a check; it fails only when the list is used.
+            _items = objects == null ? null : new List<T>(objects);
         }
 
         public Context Context { get; }
