@@ -68,6 +68,7 @@ namespace Gardaria.Employee.Tests
                 }
 
                 _program.OnMainThread(() => report.CmdSendReport.Execute(null));
+                await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
 
                 var history = await CrewReportsJobTests.PendingReportsListAsync(procedures, entries => entries.Count(sent => !sent.IsPending) > sentBefore);
                 Assert.DoesNotContain(history, sent => sent.IsPending);
