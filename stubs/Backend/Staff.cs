@@ -12,6 +12,8 @@ namespace Backend
         private const int Draft = 0, Pending = 1, Approved = 2, Rejected = 3, Cancelled = 14;
         // OrderStatus values.
         private const int Created = 1, InProgress = 2, Delivered = 3, OrderCancelled = 4, PendingShipping = 6;
+        // CommentType values of a note's comments: the rejection's comment is the refused one.
+        private const int PlainComment = 1, RefusedComment = 2;
 
         private static readonly Dictionary<string, string> ExpenseSort = new() { ["date"] = "Date", ["ceco"] = "Ceco" };
         private static readonly Dictionary<string, string> OrderSort = new()
@@ -189,7 +191,7 @@ namespace Backend
                     note["Status"] = status;
                     ((JArray)note["Comments"]).Add(new JObject
                     {
-                        ["Id"] = Guid.NewGuid(), ["ExpenseId"] = note["Id"], ["CommentType"] = status,
+                        ["Id"] = Guid.NewGuid(), ["ExpenseId"] = note["Id"], ["CommentType"] = status == Rejected ? RefusedComment : PlainComment,
                         ["CommentDate"] = Iso(DateTime.Now), ["Comment"] = S(request, "RejectedComments") ?? "", ["CommentBy"] = me.FullName
                     });
                     if (approver && store.FindUser(S(note, "User")) is { } owner)

@@ -106,7 +106,7 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public async Task Expenses_LinesDatedFourMonthsAgoOrCostingNothingAreRefused_AndAGoodTwoLineNoteWithAnAttachmentIsSent()
+        public async Task Expenses_LinesDatedFourMonthsAgoOrCostingNothingAreRefused_AndAGoodTwoLineNoteWithAnAttachmentIsSent_AndSheRejectsHerTeamsNoteWithAComment()
         {
             Environment.SetEnvironmentVariable("GARDARIA_PICK_FILE", Path.Combine(RepositoryRoot(), "036_GardariaEmployeeDroid", "Resources", "drawable", "airplane.png"));
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
@@ -157,6 +157,30 @@ namespace Gardaria.Employee.Tests
             var sent = await Until(() => list.Expenses.FirstOrDefault(item => !before.Contains(item.RequestNumber)));
             Assert.Equal(Staff.Entities.Enums.ExpenseStatus.Pending, sent.State);
             Assert.Contains("25", sent.Amount);
+
+            // Her team's note NG-00011, rejected on its page: the dialog refuses an empty comment
+            // and sends the one she types; her tasks, reloaded, show the note rejected with it.
+            await _program.Tap(() => list.OpenMyTasksCommand.ExecuteAsync());
+            var tasks = await RunningProgramFixture.ShownAsync<ExpensesMyTasksViewModel>();
+            await (await Until(() => tasks.LoadMyExpensesTasks)).Task;
+            _ = _program.Tap(() => tasks.CmdItemSelected.ExecuteAsync(tasks.ExpensesTasks.Single(task => task.RequestNumber == "NG-00011")));
+            var team = await RunningProgramFixture.ShownAsync<ExpensesMyTasksLineViewModel>();
+            await (await Until(() => team.LoadDataTask)).Task;
+            var taskPage = RunningProgramFixture.ShownPage();
+            var dialog = taskPage.FindByName<View>("RejectDialog");
+            var accept = dialog.Descendants().OfType<Button>().Single(button => button.Text == Resources.AppResources.Dialog_AcceptButton);
+            _program.OnMainThread(((IButtonController)taskPage.Descendants().OfType<Button>().First(button => button.Text == Resources.AppResources.Dialog_CancelButton)).SendClicked);
+            await Until(() => dialog.IsVisible);
+            _program.OnMainThread(((IButtonController)accept).SendClicked);
+            await Until(() => dialog.Descendants().OfType<Label>().Single(label => label.Text == Resources.AppResources.Form_Required_Field_Message).IsVisible);
+            Assert.True(dialog.IsVisible);
+            _program.OnMainThread(() =>
+            {
+                dialog.Descendants().OfType<Editor>().Single().Text = "Falta el ticket de la cena.";
+                ((IButtonController)accept).SendClicked();
+            });
+            var rejected = await Until(() => RunningProgramFixture.Shown() == tasks ? tasks.ExpensesTasks.FirstOrDefault(task => task.RequestNumber == "NG-00011" && task.State == Staff.Entities.Enums.ExpenseStatus.Denied) : null);
+            Assert.Equal("Falta el ticket de la cena.", rejected.RejectedComment);
         }
 
         [Fact]
