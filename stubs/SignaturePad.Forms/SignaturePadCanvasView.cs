@@ -1,4 +1,5 @@
-// Stand-in for SignaturePad.Forms: the drawing area of a signature pad.
+// Stand-in for SignaturePad.Forms: the drawing area of a signature pad, taking a finger's touches
+// as its platform view does.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,7 +12,9 @@ namespace SignaturePad.Forms
 {
     /// <summary>
     /// Keeps the strokes drawn on it, each a list of points in device-independent units, and
-    /// renders them into an image on request. It draws nothing on screen.
+    /// renders them into an image on request. A finger draws a stroke through the touch methods
+    /// (down, moves, up), which stand for the touches its platform view takes. It draws nothing on
+    /// screen.
     /// </summary>
     public class SignaturePadCanvasView : View
     {
@@ -20,6 +23,8 @@ namespace SignaturePad.Forms
         private static readonly SKColor StrokeColor = SKColors.Black;
 
         private List<Point[]> _strokes = new List<Point[]>();
+
+        private List<Point> _stroke;
 
         #endregion
 
@@ -70,6 +75,40 @@ namespace SignaturePad.Forms
         /// Raised when the strokes are cleared.
         /// </summary>
         internal event EventHandler Cleared;
+
+        /// <summary>
+        /// The finger touches the pad at <paramref name="point"/> (from its top left): a stroke
+        /// starts there. A disabled pad takes no touch, as its platform view.
+        /// </summary>
+        public void OnTouchesBegan(Point point)
+        {
+            _stroke = IsEnabled ? new List<Point> { point } : null;
+        }
+
+        /// <summary>
+        /// The finger, still down, has moved to <paramref name="point"/>: the stroke goes on to it.
+        /// </summary>
+        public void OnTouchesMoved(Point point)
+        {
+            _stroke?.Add(point);
+        }
+
+        /// <summary>
+        /// The finger is lifted at <paramref name="point"/>: the stroke ends there, is kept, and
+        /// <see cref="StrokeCompleted"/> is raised.
+        /// </summary>
+        public void OnTouchesEnded(Point point)
+        {
+            if (_stroke == null)
+            {
+                return;
+            }
+
+            _stroke.Add(point);
+            _strokes.Add(_stroke.ToArray());
+            _stroke = null;
+            StrokeCompleted?.Invoke(this, EventArgs.Empty);
+        }
 
         public void Clear()
         {

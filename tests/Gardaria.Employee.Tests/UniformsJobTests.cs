@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Gardaria.Employee.Forms.Controls.Material;
+using Gardaria.Employee.Forms.Controls.Reporting;
 using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
@@ -60,7 +61,7 @@ namespace Gardaria.Employee.Tests
                 await Tap(() => orders.CmdCreateNewOrderCommand.ExecuteAsync());
 
                 // A tie in his size into the cart, and the order sent with a pick-up base, his
-                // phone and his signature.
+                // phone and his signature, drawn with his finger on the form's pad.
                 var products = await RunningProgramFixture.ShownAsync<UniformityProductsViewModel>();
                 var tie = await Until(() => products.IsBusy ? null : products.Products?.FirstOrDefault(product => product.Product.Name == "Corbata"));
                 _ = Tap(() => products.CmdGoToProductDetail.ExecuteAsync(tie));
@@ -74,11 +75,19 @@ namespace Gardaria.Employee.Tests
                 await Tap(() => cart.CmdGoToRequestOrder.ExecuteAsync());
                 var form = await RunningProgramFixture.ShownAsync<UniformityRequestOrderFormViewModel>();
                 await Until(() => form.LoadBasesTask?.Task.IsCompleted == true && form.LoadProductsConfigTask?.Task.IsCompleted == true && !form.IsBusy ? form : null);
+                var pad = RunningProgramFixture.ShownPage().Descendants().OfType<SignatureView>().Single();
+                Assert.True(pad.IsVisible);
+                Tap(() =>
+                {
+                    pad.OnTouchesBegan(new Point(10, 40));
+                    pad.OnTouchesMoved(new Point(60, 10));
+                    pad.OnTouchesEnded(new Point(120, 35));
+                });
+                await Until(() => string.IsNullOrEmpty(form.SignaturePointsBase64.Value) ? null : form);
                 await Tap(() =>
                 {
                     form.SelectedBaseCI.Value = form.BasePickOptionsCI.Single(option => option.Name == "BCN");
                     form.Phone.Value = "600000001";
-                    form.SignaturePointsBase64.Value = "iVBORw0KGgo=";
                     return form.CmdSendOrderRequest.ExecuteAsync();
                 });
                 var confirmation = await RunningProgramFixture.ShownAsync<UniformityOrderComfirmationViewModel>();
