@@ -19,6 +19,14 @@ namespace Backend
             ["origin"] = "OriginDisplayText", ["destinationdes"] = "DestinationDisplayText", ["creationdate"] = "CreationDate", ["departuredate"] = "DepartureDate"
         };
 
+        // The app's CardType values by the names it sends (its enum's name of the type picked,
+        // such as "MasterCard", "MASTERCARD_DEBIT" or "ba"), compared without case or underscores.
+        private static readonly Dictionary<string, int> CardTypes = new()
+        {
+            ["americanexpress"] = 1, ["ba"] = 1, ["mastercard"] = 2, ["mc"] = 2, ["mastercarddebit"] = 3, ["ms"] = 3,
+            ["visa"] = 4, ["vi"] = 4, ["visaelectron"] = 5, ["visaelectrondebit"] = 5, ["ve"] = 5
+        };
+
         public static void Map(RouteGroupBuilder api, Store store)
         {
             var travels = api.MapGroup("/v1/travels");
@@ -399,7 +407,8 @@ namespace Backend
             }));
             booking["Card"] = request["Card"] is JObject card && card.HasValues ? new JObject
             {
-                ["Type"] = int.TryParse(S(card, "Type"), out var type) ? type : 4, ["Number"] = card["Number"], ["ControlNumber"] = card["ControlNumber"],
+                ["Type"] = int.TryParse(S(card, "Type"), out var type) ? type : CardTypes.GetValueOrDefault(S(card, "Type")?.Replace("_", "").ToLowerInvariant() ?? "", 4),
+                ["Number"] = card["Number"], ["ControlNumber"] = card["ControlNumber"],
                 ["Month"] = I(card, "Month"), ["Year"] = I(card, "Year")
             } : null;
             booking["Comments"] = request["Comments"];

@@ -14,12 +14,15 @@ using Gardaria.Employee.Forms.Pages;
 using Gardaria.Employee.MVVM.Validation.Rules;
 using Gardaria.Employee.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport;
+using Gardaria.Employee.Staff.BL.IManagement;
+using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Holidays;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby;
+using MvvmCross;
 using MvvmCross.ViewModels;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Essentials;
@@ -91,10 +94,10 @@ namespace Gardaria.Employee.Tests
             var payment = await RunningProgramFixture.ShownAsync<TravelsPaymentViewModel>();
             var choosingCard = payment.CmdGoTravelsCardSelection.ExecuteAsync();
             var cards = await RunningProgramFixture.ShownAsync<SelectionViewModel>();
-            cards.ItemTappedCommand.Execute(cards.ItemList.First());
+            cards.ItemTappedCommand.Execute(cards.ItemList.First(card => card.Caption == StaffResources.Travels_CardType_MasterCard));
             await cards.OkCommand.ExecuteAsync();
             await choosingCard;
-            (payment.CardNumber, payment.CardOwner, payment.CardExpiration, payment.CardControlCode) = ("4111111111111111", "Ana Garcia", "12/30", "123");
+            (payment.CardNumber, payment.CardOwner, payment.CardExpiration, payment.CardControlCode) = ("5555555555554444", "Ana Garcia", "12/30", "123");
             await payment.CmdGoConfirmation.ExecuteAsync();
 
             var confirmation = await RunningProgramFixture.ShownAsync<TravelsConfirmationViewModel>();
@@ -102,7 +105,11 @@ namespace Gardaria.Employee.Tests
             await confirmation.CmdGoMyBookings.ExecuteAsync();
             var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
             await bookings.LoadBookingDataTask.Task;
-            Assert.Contains(bookings.BookingList, booking => booking.FlightDate != null && booking.OriginAirportIata == "BCN" && booking.DestinationAirportIata == "MAD");
+            var listed = bookings.BookingList.Where(booking => booking.FlightDate != null && booking.OriginAirportIata == "BCN" && booking.DestinationAirportIata == "MAD").ToList();
+
+            // Read back, the booking holds the card she paid with.
+            var readBack = await Task.WhenAll(listed.Select(booking => Mvx.IoCProvider.Resolve<IManagementTravels>().GetTravelDetail(booking.Id.ToString())));
+            Assert.Contains(readBack, travel => travel.Card?.Type == CardType.MasterCard);
         }
 
         [Fact]
