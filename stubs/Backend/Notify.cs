@@ -525,7 +525,7 @@ namespace Backend
         /// <summary>
         /// ResponseCalendar for a CalendarRequest: one ResponseDay per day of the range with the
         /// flight duties, the other roster activities and the medical leaves, and the scheduled
-        /// block hours per month.
+        /// block hours of each month of the range (00:00 where it has no flights).
         /// </summary>
         private static JObject Calendar(Store store, JToken request)
         {
@@ -548,11 +548,11 @@ namespace Backend
                 {
                     ["Days"] = Array(days),
                     ["Deferreds"] = Array(store.SeedList("deferreds").Where(d => registrations.Contains(S(d, "AircraftRegistration")))),
-                    ["ScheduledHours"] = Array(flights.GroupBy(f => (Std(f).Year, Std(f).Month)).Select(g => new JObject
+                    ["ScheduledHours"] = Array(Days(from, to).Select(day => (day.Year, day.Month)).Distinct().Select(month => new JObject
                     {
-                        ["Month"] = g.Key.Month,
-                        ["Year"] = g.Key.Year,
-                        ["TotalScheduledHours"] = Span(TimeSpan.FromMinutes(g.Sum(f => (Sta(f) - Std(f)).TotalMinutes)))
+                        ["Month"] = month.Month,
+                        ["Year"] = month.Year,
+                        ["TotalScheduledHours"] = Span(TimeSpan.FromMinutes(flights.Where(f => (Std(f).Year, Std(f).Month) == month).Sum(f => (Sta(f) - Std(f)).TotalMinutes)))
                     })),
                     ["CabinServices"] = technical ? new JArray() : store.Seed["cabinServices"] ?? new JArray(),
                     ["RegistrationsData"] = Array(store.SeedList("registrationsData").Where(r => registrations.Contains(S(r, "Registration"))))

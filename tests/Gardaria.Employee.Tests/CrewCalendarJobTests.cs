@@ -145,6 +145,32 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
+        public async Task MonthHours_SwipedToNextMonth_AreThatMonthsScheduledHours()
+        {
+            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
+            var days = await RunningProgramFixture.Until(() => calendar.Days);
+            var page = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar).Navigation.NavigationStack[0];
+            var view = (await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
+            var months = view.FindViewById<ViewGroup>(Resource.Id.CalendarControl);
+            var pager = Enumerable.Range(0, months.ChildCount).Select(months.GetChildAt).OfType<AndroidX.ViewPager.Widget.ViewPager>().Single();
+
+            // Next month's block hours are those of its flight duties (none, unless this month ends
+            // within the seed's two days of flights ahead).
+            var next = DateTime.UtcNow.AddMonths(1);
+            var block = TimeSpan.FromMinutes(days.Where(day => day.Day.Year == next.Year && day.Day.Month == next.Month).SelectMany(day => day.Activities ?? new List<CalendarActivity>())
+                .Select(activity => activity.Activity).OfType<WelsaLin.Domain.Calendar.ValueObject.Activities.FlightActivity>().Sum(duty => duty.BlockTime?.TotalMinutes ?? 0));
+            _program.OnMainThread(() => pager.SetCurrentItem(1, true));
+            try
+            {
+                Assert.Equal($"{(int)block.TotalHours:00}:{block.Minutes:00}", view.FindViewById<TextView>(Resource.Id.ScheduledHoursValue).Text);
+            }
+            finally
+            {
+                _program.OnMainThread(() => pager.SetCurrentItem(0, true));
+            }
+        }
+
+        [Fact]
         public async Task MedicalLeaveHub_OpensOnTheSectionsOfMyCountry_WithNoLeaveOpen()
         {
             var procedures = (ProceduresViewModel)(await _program.CrewTabsAsync()).ProceduresViewModel;
