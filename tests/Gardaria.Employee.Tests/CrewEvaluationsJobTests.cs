@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Android.Views;
 using View = Android.Views.View;
+using Gardaria.Employee.Forms.Controls;
 using Gardaria.Employee.MVVM.Models.Canvas;
 using Gardaria.Employee.Notify.Entities.DataModel.AdditionalCrew.Enum;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
@@ -15,6 +16,7 @@ using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 using Xunit;
 using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
 
@@ -117,10 +119,10 @@ namespace Gardaria.Employee.Tests
                     // Good, so a comment is asked for.
                     var final = await RunningProgramFixture.Until(() => model.FinalResult.SelectedAnswer.Value);
                     Assert.Equal("STANDARD", final.Entity.Code);
+                    await RateValuesAsync(tab, 4);
+                    Assert.All(model.ValuesQuestions.SelectMany(group => group), value => Assert.Equal("4", value.SelectedAnswer.Value.Entity.Code));
                     _program.OnMainThread(() =>
                     {
-                        model.ValuesQuestions.SelectMany(group => group).ToList().ForEach(value => value.SelectedAnswer.Value = value.PossibleAnswers.First());
-
                         model.CommentsQuestion.Answer.Value = "Knows the equipment, to practise its use.";
                         model.SupervisorSignature.Value = Signature();
                         model.SupervisedSignature.Value = Signature();
@@ -224,6 +226,19 @@ namespace Gardaria.Employee.Tests
             var button = await RunningProgramFixture.Until(() => Android.App.Dialog.Showing.OfType<Google.Android.Material.BottomSheet.BottomSheetDialog>().LastOrDefault() is { } sheet
                 ? Descendants(sheet.Window.DecorView).OfType<Android.Widget.Button>().FirstOrDefault(shown => shown.Text == text) : null);
             program.OnMainThread(() => button.PerformClick());
+        }
+
+        /// <summary>
+        /// Taps star <paramref name="stars"/> of each value's rating bar on the evaluation page on
+        /// top, as the user does.
+        /// </summary>
+        private async Task RateValuesAsync(Page tab, int stars)
+        {
+            var page = Xamarin.Forms.Application.Current.MainPage.Navigation.ModalStack.LastOrDefault() ?? tab.Navigation.NavigationStack.Last();
+            var view = (await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
+            var bars = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Gardaria.Employee.Droid.Resource.Id.crew_information_values_list) is { ChildCount: > 0 } list
+                ? Descendants(list).OfType<Android.Widget.RatingBar>().ToList() : null);
+            _program.OnMainThread(() => bars.ForEach(bar => bar.Rate(stars)));
         }
 
         private static IEnumerable<View> Descendants(View view)
