@@ -27,7 +27,7 @@ namespace Backend
     public class Store
     {
         private static readonly Regex Relative = new(@"^@(today|year)([+-]\d+)?(.*)$");
-        private static readonly Regex Hourly = new(@"^@now([+-]\d+)h:(date|time)$");
+        private static readonly Regex Hourly = new(@"^@now([+-]\d+)h:time$");
         private readonly Dictionary<string, List<JObject>> _lists = new();
         private readonly Dictionary<string, int> _counters = new();
 
@@ -38,8 +38,9 @@ namespace Backend
 
         /// <summary>
         /// Reads the seed. Strings such as "@today", "@today+2T06:30:00" or "@year-1-12-25" become
-        /// dates relative to the day the server starts; "@now+2h:date" and "@now+2h:time" the day
-        /// and the time of that hour from the (UTC) hour it starts.
+        /// dates relative to the day the server starts; "@now-1h:time" or "@now+2h:time" the time of
+        /// day that many hours from the (UTC) hour it starts, or midnight where that falls on the
+        /// day before (so a flight of "@today" at "@now-1h:time" is today's and has left, at any hour).
         /// </summary>
         public static Store Load(string path)
         {
@@ -67,7 +68,7 @@ namespace Backend
                     if (hourly.Success)
                     {
                         var at = hour.AddHours(int.Parse(hourly.Groups[1].Value));
-                        value.Value = hourly.Groups[2].Value == "date" ? Api.Day(at) : at.ToString("HH:mm:ss");
+                        value.Value = (at < hour.Date ? hour.Date : at).ToString("HH:mm:ss");
                         break;
                     }
                     var match = Relative.Match((string)value);

@@ -156,6 +156,9 @@ namespace Gardaria.Employee.Tests
                 reports.ReportDetailCommand.Execute(flight);
                 var detail = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightReportDetailViewModel { IsBusy: false, DepartureFacility: not null } shown ? shown : null);
 
+                // The flight left on time: its delay section shows no minutes of delay.
+                Assert.Equal(string.Format(AppResources.FlightReportDetail_Delay_TotalDelayTime, 0), detail.DepartureDelay.TimeText);
+
                 // The stand of each facility and the answers of its questions, as the user picks them.
                 _program.OnMainThread(() =>
                 {
