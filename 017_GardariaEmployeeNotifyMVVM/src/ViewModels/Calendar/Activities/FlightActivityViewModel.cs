@@ -136,7 +136,9 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities
                 {
                     Activity = ReaSilentPush.Activity,
                     Deferreds = ReaSilentPush.Calendar.Deferreds.Where(d => aircrafts.Contains(d.AircraftRegistration)).ToList(),
-                    Functionalities = ReaSilentPush.Permissions.ToList()
+                    Functionalities = ReaSilentPush.Permissions.ToList(),
+                    CabinServices = ReaSilentPush.Calendar.CabinServices,
+                    RegistrationsData = ReaSilentPush.Calendar.RegistrationsData
                 });
 
             OnSilentPushRecived(silentPush);
