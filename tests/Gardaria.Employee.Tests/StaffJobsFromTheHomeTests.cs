@@ -13,6 +13,7 @@ using Gardaria.Employee.Forms.Dialogs;
 using Gardaria.Employee.Forms.Pages;
 using Gardaria.Employee.MVVM.Validation.Rules;
 using Gardaria.Employee.MVVM.ViewModels;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities;
 using Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport;
 using Gardaria.Employee.Staff.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
@@ -221,37 +222,41 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public async Task AStaffPushSheOpens_IsReadOnTheBackEnd_AndOpensItsLink()
+        public async Task AStaffPushSheOpens_IsReadOnTheBackEnd_AndOpensTheHolidayRequestItsLinkNames()
         {
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
             var firebase = new FirebaseNotificationService();
             firebase.OnCreate();
 
-            // Firebase hands the app the push of her pending-request message; she taps it.
+            // Firebase hands the app the push of her message about her approved request, whose link
+            // names it by id and number; she taps it.
             firebase.OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
             {
-                ["Title"] = "Solicitud de vacaciones pendiente",
-                ["Body"] = "Marta Soler ha solicitado vacaciones.",
+                ["Title"] = "Vacaciones aprobadas",
+                ["Body"] = "Tu solicitud de vacaciones VAC-0012 ha sido aprobada.",
                 ["Owner"] = "Staff",
-                ["Notification_Id"] = "201",
+                ["Notification_Id"] = "204",
                 ["Notification_type"] = ((int)Entities.Enums.NotificationType.StaffVacationGranted).ToString(),
-                ["Deep_Link"] = "gardariapeople://staff/holidays"
+                ["Deep_Link"] = "gardariapeople://staff/holidays/details/",
+                ["Deep_Link_QueryString_Data"] = "?id=3f1b6a2e-0c41-4d8e-9a51-000000003003&number=VAC-0012"
             }, null));
             var push = await Until(() => NotificationManager.FromContext(Android.App.Application.Context).GetActiveNotifications()
-                                                             .FirstOrDefault(posted => posted.Notification.ContentIntent?.Intent?.Extras?.GetString("Notification_Id") == "201"));
+                                                             .FirstOrDefault(posted => posted.Notification.ContentIntent?.Intent?.Extras?.GetString("Notification_Id") == "204"));
             _program.OnMainThread(push.Notification.ContentIntent.Send);
 
-            await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
+            var detail = await RunningProgramFixture.ShownAsync<HolidaysDetailViewModel>();
+            await (await Until(() => detail.LoadHolidayByIdTask as MvxNotifyTask)).Task;
+            Assert.Equal(("VAC-0012", Staff.Entities.Enums.HolidaysStatus.Approved), (detail.HolidaysListItem.Holiday.Number, detail.HolidaysListItem.Holiday.Status));
             await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
             await home.CmdGoNotifications.ExecuteAsync();
             var notifications = await RunningProgramFixture.ShownAsync<NotificationsViewModel>();
-            var message = await Until(() => notifications.NotificationList.FirstOrDefault(item => item.Id == "201"));
+            var message = await Until(() => notifications.NotificationList.FirstOrDefault(item => item.Id == "204"));
             // The app sends the read status in the background; she pulls the list to refresh until it shows.
             for (var pulls = 0; message.Status != Entities.Enums.NotificationStatusEnum.Read && pulls < 40; pulls++)
             {
                 await Task.Delay(250);
                 await notifications.RefreshNotificationsCommand.ExecuteAsync();
-                message = await Until(() => notifications.NotificationList.FirstOrDefault(item => item.Id == "201"));
+                message = await Until(() => notifications.NotificationList.FirstOrDefault(item => item.Id == "204"));
             }
             Assert.Equal(Entities.Enums.NotificationStatusEnum.Read, message.Status);
         }
@@ -364,6 +369,10 @@ namespace Gardaria.Employee.Tests
         [InlineData("gardariapeople://Staff/Expenses", typeof(ExpensesListViewModel), null)]
         [InlineData("gardariapeople://staff/home", typeof(StaffHomeViewModel), null)]
         [InlineData("gardariapeople://notify/flightreport/details/?id=FR-42", typeof(FlightReportDetailViewModel), "FR-42")]
+        [InlineData("gardariapeople://staff/holidays/tasks/details/?id=H-31&number=VAC-0031", typeof(HolidaysDetailTaskViewModel), "H-31")]
+        [InlineData("gardariapeople://staff/expenses/tasks/details/?id=E-11&number=NG-00011", typeof(ExpensesMyTasksLineViewModel), "E-11")]
+        [InlineData("gardariapeople://staff/travels/details/?id=B-42&pnr=", typeof(BookingDetailViewModel), "B-42")]
+        [InlineData("gardariapeople://notify/rea/details/?id=1234", typeof(FlightActivityViewModel), "1234")]
         public void DeepLinks_TheLinksTheCodeBuilds_MatchOneRouteOfTheViewModelAssemblies(string link, Type target, string id)
         {
             var routes = new[] { typeof(SelectionViewModel), typeof(FlightReportDetailViewModel), typeof(StaffHomeViewModel) }
