@@ -2,7 +2,8 @@
 // its activity. Drawing nothing, it does what the Android platform does around a page shown: the
 // page hidden gets Disappearing and the page shown Appearing; the elements of a shown page whose
 // type has a renderer registered ([ExportRenderer]) get that renderer, made with the activity and
-// given the element, and the renderers of a page that leaves are disposed; a push or pop completes
+// given the element, and measured and laid out to the window's size, as the window does with a
+// view tree it shows; the renderers of a page that leaves are disposed; a push or pop completes
 // on the main looper after its caller returns, as the platform's transitions do.
 using System;
 using System.Collections.Generic;
@@ -13,7 +14,9 @@ using System.Runtime.ExceptionServices;
 using System.Threading.Tasks;
 using Android.Content;
 using Android.OS;
+using Android.Views;
 using Xamarin.Forms.Internals;
+using AView = Android.Views.View;
 
 namespace Xamarin.Forms.Platform.Android
 {
@@ -390,7 +393,7 @@ namespace Xamarin.Forms.Platform.Android
 
         /// <summary>
         /// Makes the renderer registered for the element's type, if any and none is made yet,
-        /// with the activity, and gives it the element.
+        /// with the activity, gives it the element and lays its view out in the window.
         /// </summary>
         private void CreateRenderer(Element element)
         {
@@ -418,6 +421,18 @@ namespace Xamarin.Forms.Platform.Android
 
             SetRenderer(visual, renderer);
             renderer.SetElement(visual);
+            LayOut(renderer.View);
+        }
+
+        /// <summary>
+        /// Measures the view tree to the window's size (the display's) and lays it out there, as
+        /// the window does before it draws a view tree shown.
+        /// </summary>
+        private void LayOut(AView view)
+        {
+            var metrics = _context.Resources.DisplayMetrics;
+            view.Measure(AView.MeasureSpec.MakeMeasureSpec(metrics.WidthPixels, MeasureSpecMode.Exactly), AView.MeasureSpec.MakeMeasureSpec(metrics.HeightPixels, MeasureSpecMode.Exactly));
+            view.Layout(0, 0, view.MeasuredWidth, view.MeasuredHeight);
         }
 
         private static void DisposeRenderer(Element element)

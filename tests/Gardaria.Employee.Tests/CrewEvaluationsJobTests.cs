@@ -4,7 +4,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using Android.Views;
 using View = Android.Views.View;
-using Gardaria.Employee.MVVM.Models.Canvas;
+using Gardaria.Employee.Droid;
+using Gardaria.Employee.Droid.Controls.Views;
+using Gardaria.Employee.Forms.Controls;
 using Gardaria.Employee.Notify.Entities.DataModel.AdditionalCrew.Enum;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.CabinAnnualRouteCheck;
@@ -15,6 +17,7 @@ using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
 using Xunit;
 using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
 
@@ -68,16 +71,12 @@ namespace Gardaria.Employee.Tests
 
                     // The final result is graded from the competences once all are answered.
                     await RunningProgramFixture.Until(() => model.FinalResult.SelectedAnswer.Value);
-                    _program.OnMainThread(() =>
-                    {
-                        model.CommentsQuestion.Answer.Value = "Calm and clear briefing.";
-                        model.SupervisorSignature.Value = Signature();
-                        model.SupervisedSignature.Value = Signature();
-                    });
+                    _program.OnMainThread(() => model.CommentsQuestion.Answer.Value = "Calm and clear briefing.");
                 }
 
-                // Sent, the evaluation closes back to the Procedures tab (refused, it stays open).
-                _program.OnMainThread(() => evaluation.SendEvaluationCommand.Execute());
+                // Signed on the pads and sent, the evaluation closes back to the Procedures tab
+                // (refused, it stays open).
+                await SignAndSendAsync(tab, Resource.Id.CabinAnnualRouteCheckEvaluationSendButton);
                 await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
             });
         }
@@ -122,13 +121,10 @@ namespace Gardaria.Employee.Tests
                         model.ValuesQuestions.SelectMany(group => group).ToList().ForEach(value => value.SelectedAnswer.Value = value.PossibleAnswers.First());
 
                         model.CommentsQuestion.Answer.Value = "Knows the equipment, to practise its use.";
-                        model.SupervisorSignature.Value = Signature();
-                        model.SupervisedSignature.Value = Signature();
                     });
                 }
 
-                // Sent, the evaluation closes back to the Procedures tab (refused, it stays open).
-                _program.OnMainThread(() => evaluation.SendEvaluationCommand.Execute());
+                await SignAndSendAsync(tab, Resource.Id.buttonAccept);
                 await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
             });
         }
@@ -209,11 +205,34 @@ namespace Gardaria.Employee.Tests
             });
         }
 
-        private static CanvasModel Signature() => new CanvasModel
+        /// <summary>
+        /// The user signs each signature pad of the evaluation page on top of the tab with a
+        /// stroke of the finger (down, moves, up on the pad's native view, on the main thread),
+        /// which leaves a PNG of it (its signature bytes in base64) in the signature, then taps
+        /// the page's send button.
+        /// </summary>
+        private async Task SignAndSendAsync(Page tab, int sendButton)
         {
-            ContentBase64 = Convert.ToBase64String(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G', 1, 2, 3 }),
-            CanvasPoints = new List<List<CanvasPoint>> { new List<CanvasPoint> { new CanvasPoint { X = 1, Y = 1 }, new CanvasPoint { X = 40, Y = 30 } } }
-        };
+            var page = tab.Navigation.NavigationStack.Last();
+            var view = (await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
+            var pads = Descendants(view).OfType<DrawableCanvasView>().ToList();
+            Assert.NotEmpty(pads);
+            _program.OnMainThread(() =>
+            {
+                foreach (var pad in pads)
+                {
+                    pad.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 40, 60, 0));
+                    for (var x = 80; x < 600; x += 40)
+                    {
+                        pad.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Move, x, 60 + x % 120, 0));
+                    }
+
+                    pad.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 600, 100, 0));
+                }
+            });
+            Assert.All(pads, pad => Assert.StartsWith("iVBORw0KGgo", pad.CanvasResult.ContentBase64));
+            _program.OnMainThread(() => view.FindViewById(sendButton).PerformClick());
+        }
 
         /// <summary>
         /// Taps the button of the bottom sheet on screen that reads <paramref name="text"/>, on the

@@ -1,5 +1,6 @@
 // Stand-in for the Android host (AndroidX.ViewPager): a pager shows one page of its adapter at a
-// time; the pages within the offscreen limit of the current one are made and kept.
+// time; the pages within the offscreen limit of the current one are made and kept, each the
+// pager's size.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -162,6 +163,21 @@ namespace AndroidX.ViewPager.Widget
             }
 
             Populate();
+        }
+
+        /// <summary>
+        /// The pager takes the size its parent gives; each page is measured to exactly that size
+        /// less the padding.
+        /// </summary>
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            SetMeasuredDimension(GetDefaultSize(0, widthMeasureSpec), GetDefaultSize(0, heightMeasureSpec));
+            var pageWidth = MeasureSpec.MakeMeasureSpec(Math.Max(0, MeasuredWidth - PaddingLeft - PaddingRight), MeasureSpecMode.Exactly);
+            var pageHeight = MeasureSpec.MakeMeasureSpec(Math.Max(0, MeasuredHeight - PaddingTop - PaddingBottom), MeasureSpecMode.Exactly);
+            for (var i = 0; i < ChildCount; i++)
+            {
+                GetChildAt(i).Measure(pageWidth, pageHeight);
+            }
         }
 
         /// <summary>

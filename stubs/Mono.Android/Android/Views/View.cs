@@ -1,7 +1,7 @@
 // Stand-in for the Android host (Mono.Android): Android.Views.View — a view keeps its id, text-free
 // state (visibility, enabled, alpha, padding, background, layout parameters), its listeners and its
-// place in the tree. Nothing is laid out or drawn by the host: sizes stay 0 until Measure/Layout
-// are called, and Draw only draws into a canvas a caller passes.
+// place in the tree. Sizes stay 0 until Measure/Layout are called (the window calls them on a view
+// tree it shows), and Draw only draws into a canvas a caller passes.
 using System;
 using Android.Content;
 using Android.Content.Res;
@@ -443,6 +443,23 @@ namespace Android.Views
         }
 
         /// <summary>
+        /// The size a view wants, within the spec: the spec's size when exact, at most that size
+        /// when bounded, else the size wanted.
+        /// </summary>
+        public static int ResolveSize(int size, int measureSpec)
+        {
+            switch (MeasureSpec.GetMode(measureSpec))
+            {
+                case MeasureSpecMode.Exactly:
+                    return MeasureSpec.GetSize(measureSpec);
+                case MeasureSpecMode.AtMost:
+                    return Math.Min(size, MeasureSpec.GetSize(measureSpec));
+                default:
+                    return size;
+            }
+        }
+
+        /// <summary>
         /// Places the view in its parent; raises LayoutChange and OnLayout.
         /// </summary>
         public void Layout(int l, int t, int r, int b)
@@ -454,6 +471,7 @@ namespace Android.Views
             Right = r;
             Bottom = b;
             OnLayout(changed, l, t, r, b);
+            IsLayoutRequested = false;
             if (changed)
             {
                 LayoutChange?.Invoke(this, new LayoutChangeEventArgs(l, t, r, b, oldLeft, oldTop, oldRight, oldBottom));

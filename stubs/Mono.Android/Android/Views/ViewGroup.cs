@@ -1,5 +1,6 @@
 // Stand-in for the Android host (Mono.Android): Android.Views.ViewGroup — a view that holds child
-// views in order, each with the layout parameters it was added with.
+// views in order, each with the layout parameters it was added with; measured and laid out, it
+// places its children as a frame does (containers that stack or page theirs place them so).
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -233,6 +234,63 @@ namespace Android.Views
             return null;
         }
 
+        /// <summary>
+        /// Measures each shown child within the spec (less the padding and the child's margins)
+        /// and takes the size of the largest, as a frame does.
+        /// </summary>
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            int width = 0, height = 0;
+            foreach (var child in _children)
+            {
+                if (child.Visibility == ViewStates.Gone)
+                {
+                    continue;
+                }
+
+                MeasureChildWithMargins(child, widthMeasureSpec, 0, heightMeasureSpec, 0);
+                var margins = child.LayoutParameters as MarginLayoutParams;
+                width = Math.Max(width, child.MeasuredWidth + (margins?.LeftMargin ?? 0) + (margins?.RightMargin ?? 0));
+                height = Math.Max(height, child.MeasuredHeight + (margins?.TopMargin ?? 0) + (margins?.BottomMargin ?? 0));
+            }
+
+            SetMeasuredDimension(
+                ResolveSize(Math.Max(width + PaddingLeft + PaddingRight, MinimumWidth), widthMeasureSpec),
+                ResolveSize(Math.Max(height + PaddingTop + PaddingBottom, MinimumHeight), heightMeasureSpec));
+        }
+
+        /// <summary>
+        /// Measures the child with the size its layout parameters ask, within the spec less the
+        /// padding, its margins and the space already used.
+        /// </summary>
+        protected void MeasureChildWithMargins(View child, int parentWidthMeasureSpec, int widthUsed, int parentHeightMeasureSpec, int heightUsed)
+        {
+            var parameters = child.LayoutParameters ?? GenerateDefaultLayoutParams();
+            var margins = parameters as MarginLayoutParams;
+            child.Measure(
+                GetChildMeasureSpec(parentWidthMeasureSpec, PaddingLeft + PaddingRight + (margins?.LeftMargin ?? 0) + (margins?.RightMargin ?? 0) + widthUsed, parameters.Width),
+                GetChildMeasureSpec(parentHeightMeasureSpec, PaddingTop + PaddingBottom + (margins?.TopMargin ?? 0) + (margins?.BottomMargin ?? 0) + heightUsed, parameters.Height));
+        }
+
+        /// <summary>
+        /// Places each shown child at its measured size in the top left corner, inside the padding
+        /// and its margins.
+        /// </summary>
+        protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
+        {
+            base.OnLayout(changed, left, top, right, bottom);
+            foreach (var child in _children.ToArray())
+            {
+                if (child.Visibility != ViewStates.Gone)
+                {
+                    var margins = child.LayoutParameters as MarginLayoutParams;
+                    var childLeft = PaddingLeft + (margins?.LeftMargin ?? 0);
+                    var childTop = PaddingTop + (margins?.TopMargin ?? 0);
+                    child.Layout(childLeft, childTop, childLeft + child.MeasuredWidth, childTop + child.MeasuredHeight);
+                }
+            }
+        }
+
         internal void DrawChildren(Canvas canvas)
         {
             foreach (var child in _children.ToArray())
@@ -268,6 +326,12 @@ namespace Android.Views
         {
             var specMode = MeasureSpec.GetMode(spec);
             var size = Math.Max(0, MeasureSpec.GetSize(spec) - padding);
+            if (specMode != MeasureSpecMode.Exactly && specMode != MeasureSpecMode.AtMost && specMode != MeasureSpecMode.Unspecified)
+            {
+                // A spec of no mode Android knows (such as -1) leaves the child unbounded.
+                return MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified);
+            }
+
             if (childDimension >= 0)
             {
                 return MeasureSpec.MakeMeasureSpec(childDimension, MeasureSpecMode.Exactly);

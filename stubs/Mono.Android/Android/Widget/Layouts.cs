@@ -1,5 +1,6 @@
 // Stand-in for the Android host (Mono.Android): Android.Widget containers — linear, frame and
-// relative layouts and scroll views, each making its own layout parameters for its children.
+// relative layouts and scroll views, each making its own layout parameters for its children; a
+// linear layout stacks its children, sharing the space left among those with a weight.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -51,6 +52,97 @@ namespace Android.Widget
         {
             Gravity = gravity;
             RequestLayout();
+        }
+
+        /// <summary>
+        /// Measures the shown children one after the other along the orientation, each within the
+        /// space the ones before left; then the children with a weight share what is left by
+        /// their weights (when the spec bounds it).
+        /// </summary>
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            var vertical = Orientation == Orientation.Vertical;
+            var mainSpec = vertical ? heightMeasureSpec : widthMeasureSpec;
+            int used = 0, across = 0;
+            var weight = 0f;
+            var shown = new List<View>();
+            for (var i = 0; i < ChildCount; i++)
+            {
+                var child = GetChildAt(i);
+                if (child.Visibility == ViewStates.Gone)
+                {
+                    continue;
+                }
+
+                shown.Add(child);
+                if (child.LayoutParameters is LayoutParams weighted && weighted.Weight > 0 && MeasureSpec.GetMode(mainSpec) != MeasureSpecMode.Unspecified)
+                {
+                    weight += weighted.Weight;
+                    continue;
+                }
+
+                MeasureChildWithMargins(child, widthMeasureSpec, vertical ? 0 : used, heightMeasureSpec, vertical ? used : 0);
+                used += Along(child, vertical);
+                across = Math.Max(across, Along(child, !vertical));
+            }
+
+            if (weight > 0)
+            {
+                var left = Math.Max(0, MeasureSpec.GetSize(mainSpec) - used - (vertical ? PaddingTop + PaddingBottom : PaddingLeft + PaddingRight));
+                foreach (var child in shown)
+                {
+                    if (child.LayoutParameters is LayoutParams weighted && weighted.Weight > 0)
+                    {
+                        var share = MeasureSpec.MakeMeasureSpec(Math.Max(0, (int)(left * weighted.Weight / weight) - Margins(weighted, vertical)), MeasureSpecMode.Exactly);
+                        var crossSpec = GetChildMeasureSpec(vertical ? widthMeasureSpec : heightMeasureSpec, (vertical ? PaddingLeft + PaddingRight : PaddingTop + PaddingBottom) + Margins(weighted, !vertical), vertical ? weighted.Width : weighted.Height);
+                        child.Measure(vertical ? crossSpec : share, vertical ? share : crossSpec);
+                        used += Along(child, vertical);
+                        across = Math.Max(across, Along(child, !vertical));
+                    }
+                }
+            }
+
+            var width = (vertical ? across : used) + PaddingLeft + PaddingRight;
+            var height = (vertical ? used : across) + PaddingTop + PaddingBottom;
+            SetMeasuredDimension(ResolveSize(Math.Max(width, MinimumWidth), widthMeasureSpec), ResolveSize(Math.Max(height, MinimumHeight), heightMeasureSpec));
+        }
+
+        /// <summary>
+        /// Places the shown children one after the other along the orientation, at their
+        /// measured sizes, inside the padding and their margins.
+        /// </summary>
+        protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
+        {
+            var vertical = Orientation == Orientation.Vertical;
+            var next = vertical ? PaddingTop : PaddingLeft;
+            for (var i = 0; i < ChildCount; i++)
+            {
+                var child = GetChildAt(i);
+                if (child.Visibility == ViewStates.Gone)
+                {
+                    continue;
+                }
+
+                var margins = child.LayoutParameters as MarginLayoutParams;
+                var childLeft = (vertical ? PaddingLeft : next) + (margins?.LeftMargin ?? 0);
+                var childTop = (vertical ? next : PaddingTop) + (margins?.TopMargin ?? 0);
+                child.Layout(childLeft, childTop, childLeft + child.MeasuredWidth, childTop + child.MeasuredHeight);
+                next += Along(child, vertical);
+            }
+        }
+
+        /// <summary>
+        /// The child's measured size with its margins, down (vertical) or across.
+        /// </summary>
+        private static int Along(View child, bool vertical)
+        {
+            var margins = child.LayoutParameters as MarginLayoutParams;
+            return vertical ? child.MeasuredHeight + Margins(margins, true) : child.MeasuredWidth + Margins(margins, false);
+        }
+
+        private static int Margins(MarginLayoutParams margins, bool vertical)
+        {
+            return margins == null ? 0 : vertical ? margins.TopMargin + margins.BottomMargin : margins.LeftMargin + margins.RightMargin;
         }
 
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams()

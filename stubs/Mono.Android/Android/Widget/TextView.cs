@@ -1,5 +1,6 @@
 // Stand-in for the Android host (Mono.Android): Android.Widget text views — a text view keeps its
-// text (raising TextChanged when it changes), hint, colors, typeface, lines and compound drawables.
+// text (raising TextChanged when it changes), hint, colors, typeface, lines and compound drawables;
+// measured, it is as high as its lines.
 using System;
 using System.Linq;
 using Android.Content;
@@ -191,6 +192,17 @@ namespace Android.Widget
         protected virtual void OnTextChanged(string text, int start, int lengthBefore, int lengthAfter)
         {
             Invalidate();
+        }
+
+        /// <summary>
+        /// As wide as the parent lets it be, and as high as its text's lines (within MinLines and
+        /// MaxLines, each 1.17 times the text size, as the default font's are) with the padding.
+        /// </summary>
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            var lines = Math.Max(MinLines, Math.Min(MaxLines, Text.Split('\n').Length));
+            var height = PaddingTop + PaddingBottom + (int)Math.Ceiling(lines * _textSizePx * 1.17f);
+            SetMeasuredDimension(GetDefaultSize(MinimumWidth, widthMeasureSpec), ResolveSize(Math.Max(height, MinimumHeight), heightMeasureSpec));
         }
 
         public void SetTextSize(ComplexUnitType unit, float size)
