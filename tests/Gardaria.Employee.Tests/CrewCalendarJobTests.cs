@@ -6,6 +6,7 @@ using Android.Views;
 using Android.Widget;
 using Firebase.Messaging;
 using Gardaria.Employee.Droid;
+using Gardaria.Employee.Droid.Controls.Calendar;
 using Gardaria.Employee.Droid.Controls.Containers;
 using Gardaria.Employee.Droid.Services;
 using Gardaria.Employee.Forms.Controls;
@@ -20,6 +21,7 @@ using Gardaria.Employee.Notify.MVVM.ViewModels.MedicalManagement;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Forms.BankGuarantee;
 using MvvmCross;
+using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Navigation;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -111,6 +113,43 @@ namespace Gardaria.Employee.Tests
                 }
 
                 await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(flightActivity);
+            }
+        }
+
+        [Fact]
+        public async Task SimulatorDay_TappedOnTheCalendar_OpensWithItsSimulatorInstructorAndTrainees()
+        {
+            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
+            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
+            var calendarView = (await NativeViewAsync(calendarTab.Navigation.NavigationStack[0])).FindViewById<CalendarView>(Resource.Id.CalendarControl);
+            await RunningProgramFixture.Until(() => calendarView.Days);
+
+            // The seed's SIM OPC is in four days: he taps the day in its month's grid (the pager's
+            // page of that month, counted in UTC as the grids are), then the session in the
+            // day's panel.
+            var day = DateTime.Today.AddDays(4);
+            var month = (day.Year - DateTime.UtcNow.Year) * 12 + day.Month - DateTime.UtcNow.Month;
+            var grid = Descendants(Descendants(calendarView).OfType<AndroidX.ViewPager.Widget.ViewPager>().First().GetChildAt(month)).OfType<MvxRecyclerView>().First();
+            var cell = await RunningProgramFixture.Until(() => Enumerable.Range(0, grid.ChildCount).Select(grid.GetChildAt).FirstOrDefault(shown =>
+                shown.FindViewById<TextView>(Resource.Id.day) is { } date && date.Text == day.Day.ToString() && date.TextColors.DefaultColor == Android.Graphics.Color.Black));
+            _program.OnMainThread(() => cell.PerformClick());
+            var panel = await RunningProgramFixture.Until(() => calendarView.FindViewById<ViewGroup>(Resource.Id.activities_recycler_view) is ViewGroup rows && rows.ChildCount > 0 ? rows : null);
+            _program.OnMainThread(() => panel.GetChildAt(0).PerformClick());
+
+            var session = await RunningProgramFixture.Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as SimulatorActivityViewModel);
+            try
+            {
+                // Its general page shows the simulator; its crew page, under their roles, him as
+                // the instructor and the session's trainees.
+                var view = await NativeViewAsync(calendarTab.Navigation.NavigationStack.Last());
+                await RunningProgramFixture.Until(() => view.FindViewById<TextView>(Resource.Id.ActualDeviceTextView) is { Text: "A320 FFS 2" } device ? device : null);
+                var crew = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.fragment_activity_crew_recyclerview) is ViewGroup rows && rows.ChildCount == 5 ? rows : null);
+                Assert.Equal(new[] { "Instructor", "Luis Martín Ruiz", "Trainee", "Sara Molina Díaz", "Elena Vidal Costa" }, Enumerable.Range(0, crew.ChildCount).Select(crew.GetChildAt)
+                    .Select(row => (row.FindViewById<TextView>(Resource.Id.group_crew_card_header_role_desc) ?? row.FindViewById<TextView>(Resource.Id.crew_fullname)).Text));
+            }
+            finally
+            {
+                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(session);
             }
         }
 
@@ -238,6 +277,16 @@ namespace Gardaria.Employee.Tests
 
             _program.OnMainThread(() => calendar.SelectedActivityCommand.Execute(duty));
             return await RunningProgramFixture.Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightActivityViewModel { User: not null } shown ? shown : null);
+        }
+
+        private static async Task<Android.Views.View> NativeViewAsync(Page page)
+        {
+            return (await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
+        }
+
+        private static IEnumerable<Android.Views.View> Descendants(Android.Views.View view)
+        {
+            return new[] { view }.Concat(view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Descendants(group.GetChildAt(i))) : Enumerable.Empty<Android.Views.View>());
         }
 
         /// <summary>
