@@ -8,6 +8,10 @@ using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Forms.Controls.Modals.Dialogs.Alerts.Base;
 using Gardaria.Employee.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Gardaria.Employee.Notify.Forms.Controls.Dialogs;
+using Gardaria.Employee.Droid.CustomRenderers;
+using Gardaria.Employee.Forms.Controls;
+using Gardaria.Employee.Forms.Controls.Material;
+using Gardaria.Employee.Forms.Controls.Modals.Dialogs.Alerts;
 using Gardaria.Employee.Forms.Controls.Reporting;
 using Gardaria.Employee.Notify.Entities.DataModel;
 using Gardaria.Employee.Notify.Forms.Pages.Flights;
@@ -22,7 +26,9 @@ using Newtonsoft.Json.Linq;
 using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
+using Platform = Xamarin.Forms.Platform.Android.Platform;
 using Xunit;
+using NotifyFlightReport = Gardaria.Employee.Notify.Entities.DataModel.FlightReport.FlightReport;
 using FlightReportFacility = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportFacility;
 using FlightReportFacilityAnswer = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportFacilityAnswer;
 using FlightReportFacilitySection = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportFacilitySection;
@@ -175,6 +181,24 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
+        public async Task FlightReport_ANewReportForAFlight_IsListedOnce_AndASecondForItIsRefused()
+        {
+            await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
+            {
+                // Yesterday's flight 1450 from BCN to CDG, typed into a new report and saved; typed
+                // again, it is refused.
+                await NewFlightReportAsync(await FlightReportListAsync(procedures, tab, reports => true), tab);
+                await NewFlightReportAsync(await FlightReportListAsync(procedures, tab, reports => reports.Any(report => report.FlightNumber == 1450)), tab);
+                var refused = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<ImageTitleAlert>().LastOrDefault());
+                Assert.Equal(string.Format(AppResources.FlightReport_FlightExist, 1450), refused.Title);
+                _program.OnMainThread(() => refused.ButtonCommand.Execute(null));
+
+                var list = await FlightReportListAsync(procedures, tab, reports => reports.Any(report => report.FlightNumber == 1450));
+                Assert.Single(((FlightReportListViewModel)list.BindingContext).Reports, report => report.FlightNumber == 1450);
+            });
+        }
+
+        [Fact]
         public async Task SignatureView_HandsOnTheDrawnSignature_AsTheFileImageTheReportSendersUpload()
         {
             Xamarin.Forms.Forms.Init(Android.App.Application.Context, null);
@@ -228,6 +252,46 @@ namespace Gardaria.Employee.Tests
             await RunningProgramFixture.Until(() => !detail.IsBusy && detail.FlightReport.ReportId != 0 && detail.FlightReport.UpdateOn != updatedBefore && !detail.FlightReport.IsPendingToSend ? detail : null);
             var saved = await BackendAsync("/v1/crew-reporting/flight-report/crews/10234/reports");
             return saved.Single(report => (int)report["Flight"]["FlightId"]["FlightNumber"] == 1236)["Report"];
+        }
+
+        /// <summary>
+        /// The flight report list's page, opened from the Procedures tab once the open job has
+        /// closed, when it has loaded the reports <paramref name="shown"/> waits for.
+        /// </summary>
+        private async Task<Page> FlightReportListAsync(ProceduresViewModel procedures, Page tab, Func<List<NotifyFlightReport>, bool> shown)
+        {
+            await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 && !PopupNavigation.Instance.PopupStack.Any() ? tab : null);
+            await _program.OpenProcedureAsync(procedures, "Flight");
+            return await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault() is { BindingContext: FlightReportListViewModel { IsBusy: false } list } page
+                && shown(list.Reports) ? page : null);
+        }
+
+        /// <summary>
+        /// Taps the flight report list's add button and fills the new report's page with
+        /// yesterday's flight 1450 from BCN to CDG, typed and picked in its fields' native views;
+        /// then taps its button and confirms. The report closes, and its list with it.
+        /// </summary>
+        private async Task NewFlightReportAsync(Page list, Page tab)
+        {
+            _program.OnMainThread(() =>
+            {
+                var add = list.Descendants().OfType<SvgImageButton>().Single();
+                add.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(add);
+            });
+            await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightReportViewModel { FlightReport: not null } shown ? shown : null);
+            var page = tab.Navigation.NavigationStack.Last();
+            var airports = await RunningProgramFixture.Until(() => page.Descendants().OfType<MaterialAutoCompleteTextField>().Select(Platform.GetRenderer).OfType<MaterialAutoCompleteTextFieldRenderer>().ToList() is { Count: 2 } shown ? shown : null);
+            _program.OnMainThread(() =>
+            {
+                airports[0].Control.EditText.Text = "BCN";
+                airports[1].Control.EditText.Text = "CDG";
+                ((MaterialDatePickerRenderer)Platform.GetRenderer(page.Descendants().OfType<MaterialDatePicker>().Single())).Control.DateSelected = DateTime.Today.AddDays(-1);
+                ((MaterialNumericTextFieldRenderer)Platform.GetRenderer(page.Descendants().OfType<MaterialNumericTextField>().Single())).Control.EditText.Text = "1450";
+                ((MaterialButtonRenderer)Platform.GetRenderer(page.Descendants().OfType<MaterialButton>().Single())).Control.PerformClick();
+            });
+            var confirmation = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault());
+            _program.OnMainThread(() => confirmation.ButtonRightCommand.Execute(null));
+            await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
         }
 
         /// <summary>

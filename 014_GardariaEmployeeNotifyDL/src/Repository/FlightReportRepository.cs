@@ -25,14 +25,12 @@ namespace Gardaria.Employee.Notify.DL.Repository
         }
 
         /// <summary>
-        /// Clears all stored reports, then reinserts the given ones as new rows.
+        /// Clears all stored reports, then inserts the given ones; a stored report given back keeps
+        /// its Id, so a send in the background that saves it by that Id updates its row.
         /// </summary>
         public async Task Reset(List<FlightReport> reports)
         {
             await DeleteAllAsync();
-            // Ids are nulled so each report is stored as a fresh row rather than matched to an old
-            // one; this changes the caller's objects.
-            reports.ForEach(r => r.Id = null);
             await InsertOrUpdateAllWithChildrenAsync(reports);
         }
     }
