@@ -18,6 +18,7 @@ using Gardaria.Employee.Notify.Forms.Pages.Flights;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
+using Gardaria.Employee.Services.IModels.Pressables;
 using MvvmCross;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
@@ -142,40 +143,39 @@ namespace Gardaria.Employee.Tests
             {
                 await _program.OpenProcedureAsync(procedures, "Flight");
                 var reports = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightReportListViewModel);
+                var list = tab.Navigation.NavigationStack.Last().Descendants().OfType<ListView>().Single();
 
                 // Today's flights join the list from the stored roster; until it is stored the user
-                // pulls the list to refresh.
+                // pulls the list to refresh. The flight's row is tapped.
                 var flight = await RunningProgramFixture.Until(() =>
                 {
-                    if (reports.Reports?.FirstOrDefault(report => report.FlightNumber == 1236) is { } shown)
+                    if (list.ItemsSource?.Cast<NotifyFlightReport>().FirstOrDefault(report => report.FlightNumber == 1236) is { } shown)
                     {
                         return shown;
                     }
 
                     if (!reports.IsBusy && !reports.IsRefreshing)
                     {
-                        reports.RefreshReportsCommand.Execute(null);
+                        _program.OnMainThread(list.SendRefreshing);
                     }
 
                     return null;
                 });
-                reports.ReportDetailCommand.Execute(flight);
+                _program.OnMainThread(() => list.NotifyRowTapped(list.ItemsSource.Cast<object>().ToList().IndexOf(flight)));
                 var detail = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightReportDetailViewModel { IsBusy: false, DepartureFacility: not null } shown ? shown : null);
+                var page = tab.Navigation.NavigationStack.Last();
 
-                // The stand of each facility and the answers of its questions, as the user picks them.
-                _program.OnMainThread(() =>
-                {
-                    Answer(detail.DepartureFacility.Section, answers => answers.First());
-                    Answer(detail.ArrivalFacility.Section, answers => answers.First());
-                });
-                var saved = await SendFromDetailAsync(detail);
+                // The stand of each facility and the answers of its questions, tapped on the page.
+                await AnswerAsync(page, detail.DepartureFacility.Section, answers => answers.First());
+                await AnswerAsync(page, detail.ArrivalFacility.Section, answers => answers.First());
+                var saved = await SendFromDetailAsync(page, detail);
                 Assert.Equal(Answered(detail.DepartureFacility), Answered(saved["DepartureFacility"]));
                 Assert.Equal(Answered(detail.ArrivalFacility), Answered(saved["ArrivalFacility"]));
 
                 // The detail now shows the report as the back end keeps it; another arrival answer
                 // is sent again.
-                _program.OnMainThread(() => Answer(detail.ArrivalFacility.Section, answers => answers.Last()));
-                saved = await SendFromDetailAsync(detail);
+                await AnswerAsync(page, detail.ArrivalFacility.Section, answers => answers.Last());
+                saved = await SendFromDetailAsync(page, detail);
                 Assert.Equal(Answered(detail.ArrivalFacility), Answered(saved["ArrivalFacility"]));
             });
         }
@@ -212,19 +212,31 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// Picks the stand of a flight report facility and, for each of its questions, the answer
-        /// <paramref name="pick"/> chooses, as the user taps them.
+        /// Taps on <paramref name="page"/> the first stand of a flight report facility, unless it is
+        /// picked, and for each question of that stand the answer <paramref name="pick"/> chooses.
         /// </summary>
-        private static void Answer(FlightReportFacilitySection facility, Func<List<FlightReportFacilityAnswer>, FlightReportFacilityAnswer> pick)
+        private async Task AnswerAsync(Page page, FlightReportFacilitySection facility, Func<List<FlightReportFacilityAnswer>, FlightReportFacilityAnswer> pick)
         {
-            facility.SectorAnswer.Value = facility.SectorQuestion.PossibleAnswers.First();
-            facility.SectorSelectedCommand.Execute(null);
-            foreach (var question in facility.CurrentSections.SelectMany(section => section.Questions))
+            var stand = facility.SectorQuestion.PossibleAnswers.First();
+            if (!stand.IsSelected)
             {
-                var answer = pick(question.PossibleAnswers);
-                question.PossibleAnswers.ForEach(possible => possible.IsSelected = possible == answer);
-                question.SelectedAnswerCommand.Execute(answer);
+                await TapAsync(page, stand);
             }
+
+            foreach (var question in await RunningProgramFixture.Until(() => facility.CurrentSections?.SelectMany(section => section.Questions).ToList()))
+            {
+                await TapAsync(page, pick(question.PossibleAnswers));
+            }
+        }
+
+        /// <summary>
+        /// Taps the view of <paramref name="page"/> that shows <paramref name="item"/>, once it is
+        /// shown and takes taps.
+        /// </summary>
+        private async Task TapAsync(Page page, object item)
+        {
+            var view = await RunningProgramFixture.Until(() => page.Descendants().OfType<View>().FirstOrDefault(shown => shown is IPressable && shown.IsEnabled && shown.BindingContext == item));
+            _program.OnMainThread(() => SimulatorReportsJobTests.Tap(view));
         }
 
         private static int[] Answered(FlightReportFacility facility) =>
@@ -235,17 +247,17 @@ namespace Gardaria.Employee.Tests
             facility["Answers"].Select(answer => (int)answer["PossibleAnswerId"]).OrderBy(id => id).ToArray();
 
         /// <summary>
-        /// Sends the flight report detail's changes and confirms the sections it lists; returns the
-        /// report the back end then keeps, once the detail shows it as sent with nothing pending.
+        /// Taps the send button the flight report detail shows once it has changes, and confirms the
+        /// sections it lists; returns the report the back end then keeps, once the detail shows it
+        /// as sent with nothing pending.
         /// </summary>
-        private async Task<JToken> SendFromDetailAsync(FlightReportDetailViewModel detail)
+        private async Task<JToken> SendFromDetailAsync(Page page, FlightReportDetailViewModel detail)
         {
             var updatedBefore = detail.FlightReport.UpdateOn;
-            _program.OnMainThread(() =>
-            {
-                detail.OnChangeCommand.Execute(null);
-                detail.SendReportCommand.Execute(null);
-            });
+            // The page's send button, in the frame below its sections.
+            var send = page.Descendants().OfType<MaterialButton>().Single(button => button.Parent is Frame);
+            await RunningProgramFixture.Until(() => send.Parent is VisualElement { IsVisible: true } ? send : null);
+            _program.OnMainThread(() => ((MaterialButtonRenderer)Platform.GetRenderer(send)).Control.PerformClick());
             var confirmation = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault(dialog => dialog.Descendants().OfType<Label>().Any(label => label.Text == AppResources.FlightReportDetail_Check_Before_Send)));
             _program.OnMainThread(() => confirmation.ButtonRightCommand.Execute(null));
 

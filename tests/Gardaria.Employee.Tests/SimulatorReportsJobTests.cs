@@ -101,21 +101,21 @@ namespace Gardaria.Employee.Tests
                 _program.OnMainThread(() => picker.SelectedItem = report.Report.Trainees.First(trainee => trainee.Session.SessionType == "SBTO"));
                 var form = await RunningProgramFixture.Until(() => report.Report.IsTraineeSelected && !report.IsBusy ? report.Report : null);
 
-                // A grade for each competence (the session result follows), no deficiency, the
-                // declarations, and both signatures drawn on the page's pads.
+                // A grade for each competence (the session result follows), no deficiency and the
+                // declarations, pressed on the page, and both signatures drawn on its pads.
                 _program.OnMainThread(() =>
                 {
                     foreach (var competence in form.CompetencesSection.Questions.Where(question => question.Value.Code != "SessionResult"))
                     {
-                        competence.Value.PossibleAnswers.First(answer => answer.Code == "Standard").IsSelected = true;
-                        report.ShowSimQuestionsDialogCommand.Execute(competence.Value);
+                        Tap(Showing(page, competence.Value.PossibleAnswers.First(answer => answer.Code == "Standard")));
                     }
 
-                    form.DeficiencyAnswer = form.DeficiencyQuestion.Value.PossibleAnswers.First(answer => answer.Code == "NO");
-                    form.DeficiencyAnswer.IsSelected = true;
-                    form.DocumentsAreTrue.Value = true;
-                    form.TraineePresent.Value = true;
-                    form.TermsAndConditionsPolicyQuestion.Value = true;
+                    Tap(Showing(page, form.DeficiencyQuestion.Value.PossibleAnswers.First(answer => answer.Code == "NO")));
+                    foreach (var declaration in page.Descendants().OfType<PressableCheckBox>())
+                    {
+                        Tap(declaration);
+                    }
+
                     foreach (var pad in page.Descendants().OfType<SignatureView>())
                     {
                         pad.Strokes = Stroke;
@@ -125,7 +125,7 @@ namespace Gardaria.Employee.Tests
 
                 // Sent, the report closes; the trainee's next session no longer waits for it.
                 var waiting = (bool)(await TraineesAsync(session.AddDays(2))).Single()["HasPendingSessions"];
-                _program.OnMainThread(() => report.SendReportCommand.Execute(null));
+                _program.OnMainThread(() => page.Descendants().OfType<Button>().Single(button => button.Text == AppResources.Report_Send).SendClicked());
                 await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
                 Assert.Equal(new[] { true, false }, new[] { waiting, (bool)(await TraineesAsync(session.AddDays(2))).Single()["HasPendingSessions"] });
             });
@@ -134,7 +134,7 @@ namespace Gardaria.Employee.Tests
         /// <summary>
         /// Taps <paramref name="view"/> where it takes taps (itself or the frame it shows).
         /// </summary>
-        private static void Tap(View view)
+        internal static void Tap(View view)
         {
             var target = new[] { view }.Concat(view.Descendants()).OfType<View>().First(element => element.GestureRecognizers.OfType<TapGestureRecognizer>().Any());
             target.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(target);
