@@ -8,12 +8,17 @@ using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Forms.Controls.Modals.Dialogs.Alerts.Base;
 using Gardaria.Employee.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Gardaria.Employee.Notify.Forms.Controls.Dialogs;
+using Gardaria.Employee.Droid.CustomRenderers;
+using Gardaria.Employee.Forms.Controls;
+using Gardaria.Employee.Forms.Controls.Material;
+using Gardaria.Employee.Forms.Controls.Modals.Dialogs.Alerts;
 using Gardaria.Employee.Forms.Controls.Reporting;
 using Gardaria.Employee.Notify.Entities.DataModel;
 using Gardaria.Employee.Notify.Forms.Pages.Flights;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
+using Gardaria.Employee.Services.IModels.Pressables;
 using MvvmCross;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
@@ -22,7 +27,9 @@ using Newtonsoft.Json.Linq;
 using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
+using Platform = Xamarin.Forms.Platform.Android.Platform;
 using Xunit;
+using NotifyFlightReport = Gardaria.Employee.Notify.Entities.DataModel.FlightReport.FlightReport;
 using FlightReportFacility = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportFacility;
 using FlightReportFacilityAnswer = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportFacilityAnswer;
 using FlightReportFacilitySection = Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.FlightReportFacilitySection;
@@ -74,7 +81,7 @@ namespace Gardaria.Employee.Tests
         {
             await InTabAsync(tabs => tabs.SharedSchedulerViewModel, async (SharedSchedulerViewModel shared, Page tab) =>
             {
-                await RunningProgramFixture.Until(() => shared.Schedule?.Any() == true && !shared.IsBusy ? shared.Schedule : null);
+                var week = await RunningProgramFixture.Until(() => shared.Schedule?.Any() == true && !shared.IsBusy ? shared.Schedule.ToList() : null);
 
                 // The filter sheet lists the ranks; the user ticks FO and applies it.
                 await _program.Tap(() => shared.CmdFilter.ExecuteAsync());
@@ -88,7 +95,10 @@ namespace Gardaria.Employee.Tests
                 });
 
                 var kept = await RunningProgramFixture.Until(() => shared.Schedule.All(crew => crew.Rank == "FO") ? shared.Schedule.ToList() : null);
-                Assert.Equal(new[] { "Elena Vidal Costa", "Sara Molina Díaz" }, kept.Select(crew => crew.FullName).OrderBy(name => name));
+                // The week's first officers: Elena flies with him today (Sara too, on the days of
+                // the week their pairing of yesterday falls in).
+                Assert.Contains(kept, crew => crew.FullName == "Elena Vidal Costa");
+                Assert.Equal(week.Where(crew => crew.Rank == "FO").Select(crew => crew.FullName).OrderBy(name => name), kept.Select(crew => crew.FullName).OrderBy(name => name));
             });
         }
 
@@ -136,44 +146,61 @@ namespace Gardaria.Employee.Tests
             {
                 await _program.OpenProcedureAsync(procedures, "Flight");
                 var reports = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightReportListViewModel);
+                var list = tab.Navigation.NavigationStack.Last().Descendants().OfType<ListView>().Single();
 
                 // Today's flights join the list from the stored roster; until it is stored the user
-                // pulls the list to refresh.
+                // pulls the list to refresh. The flight's row is tapped.
                 var flight = await RunningProgramFixture.Until(() =>
                 {
-                    if (reports.Reports?.FirstOrDefault(report => report.FlightNumber == 1236) is { } shown)
+                    if (list.ItemsSource?.Cast<NotifyFlightReport>().FirstOrDefault(report => report.FlightNumber == 1236) is { } shown)
                     {
                         return shown;
                     }
 
                     if (!reports.IsBusy && !reports.IsRefreshing)
                     {
-                        reports.RefreshReportsCommand.Execute(null);
+                        _program.OnMainThread(list.SendRefreshing);
                     }
 
                     return null;
                 });
-                reports.ReportDetailCommand.Execute(flight);
+                _program.OnMainThread(() => list.NotifyRowTapped(list.ItemsSource.Cast<object>().ToList().IndexOf(flight)));
                 var detail = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightReportDetailViewModel { IsBusy: false, DepartureFacility: not null } shown ? shown : null);
+                var page = tab.Navigation.NavigationStack.Last();
 
                 // The flight left on time: its delay section shows no minutes of delay.
                 Assert.Equal(string.Format(AppResources.FlightReportDetail_Delay_TotalDelayTime, 0), detail.DepartureDelay.TimeText);
 
-                // The stand of each facility and the answers of its questions, as the user picks them.
-                _program.OnMainThread(() =>
-                {
-                    Answer(detail.DepartureFacility.Section, answers => answers.First());
-                    Answer(detail.ArrivalFacility.Section, answers => answers.First());
-                });
-                var saved = await SendFromDetailAsync(detail);
+                // The stand of each facility and the answers of its questions, tapped on the page.
+                await AnswerAsync(page, detail.DepartureFacility.Section, answers => answers.First());
+                await AnswerAsync(page, detail.ArrivalFacility.Section, answers => answers.First());
+                var saved = await SendFromDetailAsync(page, detail);
                 Assert.Equal(Answered(detail.DepartureFacility), Answered(saved["DepartureFacility"]));
                 Assert.Equal(Answered(detail.ArrivalFacility), Answered(saved["ArrivalFacility"]));
 
                 // The detail now shows the report as the back end keeps it; another arrival answer
                 // is sent again.
-                _program.OnMainThread(() => Answer(detail.ArrivalFacility.Section, answers => answers.Last()));
-                saved = await SendFromDetailAsync(detail);
+                await AnswerAsync(page, detail.ArrivalFacility.Section, answers => answers.Last());
+                saved = await SendFromDetailAsync(page, detail);
                 Assert.Equal(Answered(detail.ArrivalFacility), Answered(saved["ArrivalFacility"]));
+            });
+        }
+
+        [Fact]
+        public async Task FlightReport_ANewReportForAFlight_IsListedOnce_AndASecondForItIsRefused()
+        {
+            await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
+            {
+                // Yesterday's flight 1450 from BCN to CDG, typed into a new report and saved; typed
+                // again, it is refused.
+                await NewFlightReportAsync(await FlightReportListAsync(procedures, tab, reports => true), tab);
+                await NewFlightReportAsync(await FlightReportListAsync(procedures, tab, reports => reports.Any(report => report.FlightNumber == 1450)), tab);
+                var refused = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<ImageTitleAlert>().LastOrDefault());
+                Assert.Equal(string.Format(AppResources.FlightReport_FlightExist, 1450), refused.Title);
+                _program.OnMainThread(() => refused.ButtonCommand.Execute(null));
+
+                var list = await FlightReportListAsync(procedures, tab, reports => reports.Any(report => report.FlightNumber == 1450));
+                Assert.Single(((FlightReportListViewModel)list.BindingContext).Reports, report => report.FlightNumber == 1450);
             });
         }
 
@@ -191,19 +218,31 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// Picks the stand of a flight report facility and, for each of its questions, the answer
-        /// <paramref name="pick"/> chooses, as the user taps them.
+        /// Taps on <paramref name="page"/> the first stand of a flight report facility, unless it is
+        /// picked, and for each question of that stand the answer <paramref name="pick"/> chooses.
         /// </summary>
-        private static void Answer(FlightReportFacilitySection facility, Func<List<FlightReportFacilityAnswer>, FlightReportFacilityAnswer> pick)
+        private async Task AnswerAsync(Page page, FlightReportFacilitySection facility, Func<List<FlightReportFacilityAnswer>, FlightReportFacilityAnswer> pick)
         {
-            facility.SectorAnswer.Value = facility.SectorQuestion.PossibleAnswers.First();
-            facility.SectorSelectedCommand.Execute(null);
-            foreach (var question in facility.CurrentSections.SelectMany(section => section.Questions))
+            var stand = facility.SectorQuestion.PossibleAnswers.First();
+            if (!stand.IsSelected)
             {
-                var answer = pick(question.PossibleAnswers);
-                question.PossibleAnswers.ForEach(possible => possible.IsSelected = possible == answer);
-                question.SelectedAnswerCommand.Execute(answer);
+                await TapAsync(page, stand);
             }
+
+            foreach (var question in await RunningProgramFixture.Until(() => facility.CurrentSections?.SelectMany(section => section.Questions).ToList()))
+            {
+                await TapAsync(page, pick(question.PossibleAnswers));
+            }
+        }
+
+        /// <summary>
+        /// Taps the view of <paramref name="page"/> that shows <paramref name="item"/>, once it is
+        /// shown and takes taps.
+        /// </summary>
+        private async Task TapAsync(Page page, object item)
+        {
+            var view = await RunningProgramFixture.Until(() => page.Descendants().OfType<View>().FirstOrDefault(shown => shown is IPressable && shown.IsEnabled && shown.BindingContext == item));
+            _program.OnMainThread(() => SimulatorReportsJobTests.Tap(view));
         }
 
         private static int[] Answered(FlightReportFacility facility) =>
@@ -214,23 +253,63 @@ namespace Gardaria.Employee.Tests
             facility["Answers"].Select(answer => (int)answer["PossibleAnswerId"]).OrderBy(id => id).ToArray();
 
         /// <summary>
-        /// Sends the flight report detail's changes and confirms the sections it lists; returns the
-        /// report the back end then keeps, once the detail shows it as sent with nothing pending.
+        /// Taps the send button the flight report detail shows once it has changes, and confirms the
+        /// sections it lists; returns the report the back end then keeps, once the detail shows it
+        /// as sent with nothing pending.
         /// </summary>
-        private async Task<JToken> SendFromDetailAsync(FlightReportDetailViewModel detail)
+        private async Task<JToken> SendFromDetailAsync(Page page, FlightReportDetailViewModel detail)
         {
             var updatedBefore = detail.FlightReport.UpdateOn;
-            _program.OnMainThread(() =>
-            {
-                detail.OnChangeCommand.Execute(null);
-                detail.SendReportCommand.Execute(null);
-            });
+            // The page's send button, in the frame below its sections.
+            var send = page.Descendants().OfType<MaterialButton>().Single(button => button.Parent is Frame);
+            await RunningProgramFixture.Until(() => send.Parent is VisualElement { IsVisible: true } ? send : null);
+            _program.OnMainThread(() => ((MaterialButtonRenderer)Platform.GetRenderer(send)).Control.PerformClick());
             var confirmation = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault(dialog => dialog.Descendants().OfType<Label>().Any(label => label.Text == AppResources.FlightReportDetail_Check_Before_Send)));
             _program.OnMainThread(() => confirmation.ButtonRightCommand.Execute(null));
 
             await RunningProgramFixture.Until(() => !detail.IsBusy && detail.FlightReport.ReportId != 0 && detail.FlightReport.UpdateOn != updatedBefore && !detail.FlightReport.IsPendingToSend ? detail : null);
             var saved = await BackendAsync("/v1/crew-reporting/flight-report/crews/10234/reports");
             return saved.Single(report => (int)report["Flight"]["FlightId"]["FlightNumber"] == 1236)["Report"];
+        }
+
+        /// <summary>
+        /// The flight report list's page, opened from the Procedures tab once the open job has
+        /// closed, when it has loaded the reports <paramref name="shown"/> waits for.
+        /// </summary>
+        private async Task<Page> FlightReportListAsync(ProceduresViewModel procedures, Page tab, Func<List<NotifyFlightReport>, bool> shown)
+        {
+            await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 && !PopupNavigation.Instance.PopupStack.Any() ? tab : null);
+            await _program.OpenProcedureAsync(procedures, "Flight");
+            return await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault() is { BindingContext: FlightReportListViewModel { IsBusy: false } list } page
+                && shown(list.Reports) ? page : null);
+        }
+
+        /// <summary>
+        /// Taps the flight report list's add button and fills the new report's page with
+        /// yesterday's flight 1450 from BCN to CDG, typed and picked in its fields' native views;
+        /// then taps its button and confirms. The report closes, and its list with it.
+        /// </summary>
+        private async Task NewFlightReportAsync(Page list, Page tab)
+        {
+            _program.OnMainThread(() =>
+            {
+                var add = list.Descendants().OfType<SvgImageButton>().Single();
+                add.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(add);
+            });
+            await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightReportViewModel { FlightReport: not null } shown ? shown : null);
+            var page = tab.Navigation.NavigationStack.Last();
+            var airports = await RunningProgramFixture.Until(() => page.Descendants().OfType<MaterialAutoCompleteTextField>().Select(Platform.GetRenderer).OfType<MaterialAutoCompleteTextFieldRenderer>().ToList() is { Count: 2 } shown ? shown : null);
+            _program.OnMainThread(() =>
+            {
+                airports[0].Control.EditText.Text = "BCN";
+                airports[1].Control.EditText.Text = "CDG";
+                ((MaterialDatePickerRenderer)Platform.GetRenderer(page.Descendants().OfType<MaterialDatePicker>().Single())).Control.DateSelected = DateTime.Today.AddDays(-1);
+                ((MaterialNumericTextFieldRenderer)Platform.GetRenderer(page.Descendants().OfType<MaterialNumericTextField>().Single())).Control.EditText.Text = "1450";
+                ((MaterialButtonRenderer)Platform.GetRenderer(page.Descendants().OfType<MaterialButton>().Single())).Control.PerformClick();
+            });
+            var confirmation = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault());
+            _program.OnMainThread(() => confirmation.ButtonRightCommand.Execute(null));
+            await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
         }
 
         /// <summary>
