@@ -562,7 +562,8 @@ namespace Backend
 
         /// <summary>
         /// ResponseActivity items of one day: flight duties from the pairings (report one hour
-        /// before the first departure, release 30 minutes after the last arrival), the seed's
+        /// before the first departure, but not before the pairing's day begins, release 30 minutes
+        /// after the last arrival), the seed's
         /// other activities and the medical leaves the crew member has sent.
         /// </summary>
         private static IEnumerable<JObject> DayActivities(Store store, int crewId, DateTime day, bool technical = false)
@@ -572,7 +573,7 @@ namespace Backend
                 var flights = PairingFlights(store, pairing).ToList();
                 if (flights.Count == 0)
                     continue;
-                var report = Std(flights[0]).AddHours(-1);
+                var report = Std(flights[0]).AddHours(-1) < day ? day : Std(flights[0]).AddHours(-1);
                 var release = Sta(flights[^1]).AddMinutes(30);
                 var fdp = Sta(flights[^1]) - report;
                 var maximum = TimeSpan.FromHours(13);
