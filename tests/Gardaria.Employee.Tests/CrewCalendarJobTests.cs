@@ -146,6 +146,12 @@ namespace Gardaria.Employee.Tests
                 var crew = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.fragment_activity_crew_recyclerview) is ViewGroup rows && rows.ChildCount == 5 ? rows : null);
                 Assert.Equal(new[] { "Instructor", "Luis Martín Ruiz", "Trainee", "Sara Molina Díaz", "Elena Vidal Costa" }, Enumerable.Range(0, crew.ChildCount).Select(crew.GetChildAt)
                     .Select(row => (row.FindViewById<TextView>(Resource.Id.group_crew_card_header_role_desc) ?? row.FindViewById<TextView>(Resource.Id.crew_fullname)).Text));
+
+                // Its info button opens the simulator's page in the browser.
+                _program.OnMainThread(() => view.FindViewById(Resource.Id.InfoSimulatorButton).PerformClick());
+                var opened = await RunningProgramFixture.Until(() => Xamarin.Essentials.Browser.Opened.LastOrDefault(uri => uri.AbsolutePath.EndsWith("/SimulatorInfo.html")));
+                using var client = new System.Net.Http.HttpClient();
+                Assert.True((await client.GetAsync(opened)).IsSuccessStatusCode);
             }
             finally
             {
