@@ -6,7 +6,6 @@ using System;
 using System.ComponentModel;
 using Android.App;
 using Android.Content;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using AView = Android.Views.View;

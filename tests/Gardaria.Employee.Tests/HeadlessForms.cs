@@ -10,7 +10,6 @@ using MvvmCross.Logging;
 using MvvmCross.Navigation;
 using WelsaLin.Services.Services;
 using WelsaLin.UseCases.Permissions;
-using Xamarin.Forms;
 
 namespace Gardaria.Employee.Tests
 {

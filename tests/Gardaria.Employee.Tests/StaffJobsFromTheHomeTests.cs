@@ -168,10 +168,12 @@ namespace Gardaria.Employee.Tests
 
             // Her team's note NG-00011, rejected on its page: the dialog refuses an empty comment
             // and sends the one she types; her tasks, reloaded, show the note rejected with it.
-            await _program.Tap(() => list.OpenMyTasksCommand.ExecuteAsync());
+            var myTasks = RunningProgramFixture.ShownPage().Descendants().OfType<Button>().Single(button => button.Text == StaffResources.Employee_My_Tasks);
+            _program.OnMainThread(((IButtonController)myTasks).SendClicked);
             var tasks = await RunningProgramFixture.ShownAsync<ExpensesMyTasksViewModel>();
             await (await Until(() => tasks.LoadMyExpensesTasks)).Task;
-            _ = _program.Tap(() => tasks.CmdItemSelected.ExecuteAsync(tasks.ExpensesTasks.Single(task => task.RequestNumber == "NG-00011")));
+            var rows = RunningProgramFixture.ShownPage().FindByName<ListView>("MyTasksListView");
+            _program.OnMainThread(() => rows.NotifyRowTapped(rows.ItemsSource.Cast<object>().ToList().FindIndex(row => ((Staff.MVVM.Models.Expenses.ExpensesListItem)row).RequestNumber == "NG-00011")));
             var team = await RunningProgramFixture.ShownAsync<ExpensesMyTasksLineViewModel>();
             await (await Until(() => team.LoadDataTask)).Task;
             var taskPage = RunningProgramFixture.ShownPage();

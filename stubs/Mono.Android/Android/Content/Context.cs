@@ -1,7 +1,6 @@
 // Stand-in for the Android host (Mono.Android): Android.Content.Context and its wrappers — the
 // app's resources, system services, activity starts and the app's files on this machine.
 using System;
-using Android.App;
 using Android.Content.PM;
 using Android.Content.Res;
 using Android.Runtime;
