@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Forms.Controls.Modals.Dialogs.Alerts.Base;
@@ -167,6 +168,10 @@ namespace Gardaria.Employee.Tests
                 _program.OnMainThread(() => list.NotifyRowTapped(list.ItemsSource.Cast<object>().ToList().IndexOf(flight)));
                 var detail = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightReportDetailViewModel { IsBusy: false, DepartureFacility: not null } shown ? shown : null);
                 var page = tab.Navigation.NavigationStack.Last();
+
+                // Its labels show their texts, none a resource key (words joined by '_', as "FlightReport_Aircraft").
+                var texts = page.Descendants().OfType<Label>().SelectMany(label => label.FormattedText?.Spans.Select(span => span.Text) ?? new[] { label.Text });
+                Assert.DoesNotContain(texts, text => Regex.IsMatch(text ?? "", "^[A-Z][A-Za-z]*(_[A-Za-z]+)+$"));
 
                 // The flight left on time: its delay section shows no minutes of delay.
                 Assert.Equal(string.Format(AppResources.FlightReportDetail_Delay_TotalDelayTime, 0), detail.DepartureDelay.TimeText);
