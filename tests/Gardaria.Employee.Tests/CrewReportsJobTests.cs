@@ -11,6 +11,7 @@ using Gardaria.Employee.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Gardaria.Employee.Notify.Forms.Controls.Dialogs;
 using Gardaria.Employee.Droid.CustomRenderers;
 using Gardaria.Employee.Forms.Controls;
+using Gardaria.Employee.Forms.Controls.Common.NativeList;
 using Gardaria.Employee.Forms.Controls.Material;
 using Gardaria.Employee.Forms.Controls.Modals.Dialogs.Alerts;
 using Gardaria.Employee.Forms.Controls.Reporting;
@@ -78,7 +79,7 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public async Task SharedSchedule_ARankFilter_KeepsTheCrewOfThatRank()
+        public async Task SharedSchedule_ARankFilter_KeepsTheCrewOfThatRank_AndItsUndoBarListsTheWholeWeekAgain()
         {
             await InTabAsync(tabs => tabs.SharedSchedulerViewModel, async (SharedSchedulerViewModel shared, Page tab) =>
             {
@@ -100,6 +101,15 @@ namespace Gardaria.Employee.Tests
                 // the week their pairing of yesterday falls in).
                 Assert.Contains(kept, crew => crew.FullName == "Elena Vidal Costa");
                 Assert.Equal(week.Where(crew => crew.Rank == "FO").Select(crew => crew.FullName).OrderBy(name => name), kept.Select(crew => crew.FullName).OrderBy(name => name));
+
+                // The bar under the week names the filter; tapped, it undoes it and hides itself.
+                var page = tab.Navigation.NavigationStack.First();
+                var list = page.Descendants().OfType<NativeList>().Single();
+                var bar = page.Descendants().OfType<StackLayout>().Single(layout => layout.GestureRecognizers.Any() && layout.Descendants().OfType<Label>().Any(label => label.Text == AppResources.SharedScheduler_Filter_Undo));
+                Assert.True(bar.IsVisible);
+                _program.OnMainThread(() => SimulatorReportsJobTests.Tap(bar));
+                var shown = await RunningProgramFixture.Until(() => !bar.IsVisible && !shared.IsRefreshing ? list.ItemsSource.Cast<SharedSchedule>().Select(crew => crew.FullName).OrderBy(name => name).ToList() : null);
+                Assert.Equal(week.Select(crew => crew.FullName).OrderBy(name => name), shown);
             });
         }
 

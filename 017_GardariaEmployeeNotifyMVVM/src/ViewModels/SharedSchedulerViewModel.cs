@@ -179,7 +179,13 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
 
         public IMvxAsyncCommand CmdAddOneWeek => new MvxAsyncCommand(AddWeekAsync);
 
-        public IMvxAsyncCommand CmdResetList => new MvxAsyncCommand(Refresh);
+        public IMvxAsyncCommand CmdResetList => new MvxAsyncCommand(() =>
+        {
+            // The undo forgets the last filter or search and hides its bar, so the reload lists the whole week.
+            _lastFilter = _lastSearch = string.Empty;
+            StatusBarVisible = false;
+            return Refresh();
+        });
 
         public SharedSchedulerViewModel(
             GetAirportBasesFromLocalApplicationService getAirportBasesFromLocalApplicationService,
