@@ -589,8 +589,8 @@ namespace Backend
         private static int YearPoints(JToken seed, Person person) => I(seed["YearPoints"], S(person.Profile, "Range") ?? "", I(seed["YearPoints"], "Default"));
 
         /// <summary>
-        /// Copies the order request into the order, pricing each product from the catalogue and
-        /// checking the yearly points and the per-product unit limit.
+        /// Copies the order request (a pilot's signature with it) into the order, pricing each
+        /// product from the catalogue and checking the yearly points and the per-product unit limit.
         /// </summary>
         private static string Fill(Store store, JToken seed, Person owner, JObject order, JToken request, string replacing)
         {
@@ -628,7 +628,7 @@ namespace Backend
             order["Points"] = points;
             order["CollectionBase"] = pickup?["Name"] ?? request["Base"];
             order["UserName"] = owner.FullName;
-            foreach (var name in new[] { "Base", "DNI", "Mobile", "Email", "AddressStreet", "AddressNumber", "AddressPopulation", "AddressZipCode", "Comments" })
+            foreach (var name in new[] { "Base", "DNI", "Mobile", "Email", "AddressStreet", "AddressNumber", "AddressPopulation", "AddressZipCode", "Comments", "SignatureImage" })
                 order[name] = request[name];
             order["BasePickupAddress"] = S(request, "BasePickupAddress") ?? S(pickup, "Address");
             order["Products"] = products;

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
 using Gardaria.Employee.Forms.Controls.Material;
 using Gardaria.Employee.Forms.Controls.Reporting;
@@ -16,6 +18,7 @@ using Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Products;
 using MvvmCross;
 using MvvmCross.Navigation;
 using MvvmCross.ViewModels;
+using Newtonsoft.Json.Linq;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xunit;
@@ -83,7 +86,7 @@ namespace Gardaria.Employee.Tests
                     pad.OnTouchesMoved(new Point(60, 10));
                     pad.OnTouchesEnded(new Point(120, 35));
                 });
-                await Until(() => string.IsNullOrEmpty(form.SignaturePointsBase64.Value) ? null : form);
+                var signature = await Until(() => string.IsNullOrEmpty(form.SignaturePointsBase64.Value) ? null : form.SignaturePointsBase64.Value);
                 await Tap(() =>
                 {
                     form.SelectedBaseCI.Value = form.BasePickOptionsCI.Single(option => option.Name == "BCN");
@@ -111,7 +114,9 @@ namespace Gardaria.Employee.Tests
                 Tap(() => orders.CmdItemSelected.Execute(taken));
                 var order = await RunningProgramFixture.ShownAsync<UniformityOrdersDetailViewModel>();
                 await Until(() => order.IsDeliveryConfirmationButtonVisible ? order : null);
-                Assert.NotNull(order.Order.PickupDocument);
+                // Stored with his signature, which his signed form's PDF draws.
+                Assert.Equal(signature, (string)(await StoredOrderAsync(sent.Order.Id))["SignatureImage"]);
+                Assert.Contains("/Subtype /Image", Encoding.ASCII.GetString(order.Order.PickupDocument));
                 Tap(() => order.CmdDeliveryConfirmation.Execute(null));
                 var dialog = await Until(() => order.IsBusy ? null : PopupNavigation.Instance.PopupStack.LastOrDefault() as FeedBackDialog);
                 Tap(() =>
@@ -142,6 +147,17 @@ namespace Gardaria.Employee.Tests
                     await Until(() => RunningProgramFixture.Shown() is TabsViewModel || RunningProgramFixture.Shown() is NotifyHomeViewModel ? staffHome : null);
                 }
             }
+        }
+
+        /// <summary>
+        /// The order as the back-end stand-in holds it, read as the signed-in captain.
+        /// </summary>
+        private static async Task<JObject> StoredOrderAsync(string id)
+        {
+            var user = Convert.ToBase64String(Encoding.UTF8.GetBytes(CrewEmail)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            using var client = new HttpClient();
+            client.DefaultRequestHeaders.Add("Authorization", $"Bearer standin.{user}.{DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds()}");
+            return JObject.Parse(await client.GetStringAsync($"http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api/v1/uniformidad/orders?id={id}"));
         }
 
         private void Tap(Action action) => _program.OnMainThread(action);

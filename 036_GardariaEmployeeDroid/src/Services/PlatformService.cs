@@ -12,8 +12,8 @@ using SkiaSharp;
 namespace Gardaria.Employee.Droid.Services
 {
     /// <summary>
-    /// PDF services of the Android app: an HTML document printed to an A4 PDF (its text, page
-    /// after page) and a PDF opened in the device's PDF viewer.
+    /// PDF services of the Android app: an HTML document printed to an A4 PDF (its text and its
+    /// data-URI images, page after page) and a PDF opened in the device's PDF viewer.
     /// </summary>
     public class PlatformService : IPlatformService
     {
@@ -27,6 +27,9 @@ namespace Gardaria.Employee.Droid.Services
         private const float FontSize = 11f;
         private const float LineSpacing = 1.4f;
 
+        // An image given in its src as data ("data:image/png;base64,..."), drawn where it stands.
+        private static readonly Regex DataImage = new Regex(@"<\s*img\b[^>]*?\bsrc\s*=\s*[""']data:image/[^;""']*;base64,([^""']*)[""'][^>]*>", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private const char ImageMark = '\u0001';
         private static readonly Regex BlockEnd = new Regex(@"<\s*(br\s*/?|/p|/div|/tr|/li|/h[1-6]|/table)\s*>", RegexOptions.IgnoreCase | RegexOptions.Compiled);
         private static readonly Regex CellEnd = new Regex(@"<\s*/t[dh]\s*>", RegexOptions.IgnoreCase | RegexOptions.Compiled);
         private static readonly Regex Tag = new Regex(@"<[^>]*>", RegexOptions.Compiled);
@@ -83,22 +86,40 @@ namespace Gardaria.Employee.Droid.Services
         }
 
         /// <summary>
-        /// The document's text, one entry per paragraph, row or line break; cells of a row are
-        /// separated by tabs.
+        /// The document's text, one entry per paragraph, row or line break (cells of a row are
+        /// separated by tabs), and its data-URI images, each an entry of its own (an image that does
+        /// not decode is left out).
         /// </summary>
-        private static IEnumerable<string> ToLines(string html)
+        private static IEnumerable<object> ToLines(string html)
         {
-            var text = BlockEnd.Replace(html, "\n");
+            var images = new List<SKBitmap>();
+            var text = DataImage.Replace(html, image =>
+            {
+                images.Add(SKBitmap.Decode(Convert.FromBase64String(HtmlEntity.DeEntitize(image.Groups[1].Value))));
+                return $"\n{ImageMark}{images.Count - 1}\n";
+            });
+            text = BlockEnd.Replace(text, "\n");
             text = CellEnd.Replace(text, "\t");
             text = HtmlEntity.DeEntitize(Tag.Replace(text, string.Empty));
 
             foreach (var line in text.Split('\n'))
             {
-                yield return Spaces.Replace(line, " ").Replace("\t", "    ").Trim();
+                var trimmed = Spaces.Replace(line, " ").Replace("\t", "    ").Trim();
+                if (trimmed.Length > 1 && trimmed[0] == ImageMark)
+                {
+                    if (images[int.Parse(trimmed.Substring(1))] is SKBitmap bitmap)
+                    {
+                        yield return bitmap;
+                    }
+                }
+                else
+                {
+                    yield return trimmed;
+                }
             }
         }
 
-        private static byte[] Print(IEnumerable<string> lines)
+        private static byte[] Print(IEnumerable<object> lines)
         {
             using (var stream = new MemoryStream())
             {
@@ -112,7 +133,11 @@ namespace Gardaria.Employee.Droid.Services
 
                     foreach (var line in Wrap(lines, paint, maxWidth))
                     {
-                        if (canvas == null || y + lineHeight > PageHeight - PageMargin)
+                        // An image keeps its size in points, shrunk to fit the page's width and height.
+                        var bitmap = line as SKBitmap;
+                        var scale = bitmap == null ? 1f : Math.Min(1f, Math.Min(maxWidth / bitmap.Width, (PageHeight - 2 * PageMargin) / bitmap.Height));
+                        var height = bitmap == null ? lineHeight : bitmap.Height * scale;
+                        if (canvas == null || y + height > PageHeight - PageMargin)
                         {
                             if (canvas != null)
                             {
@@ -123,8 +148,15 @@ namespace Gardaria.Employee.Droid.Services
                             y = PageMargin;
                         }
 
+                        if (bitmap != null)
+                        {
+                            canvas.DrawBitmap(bitmap, SKRect.Create(PageMargin, y, bitmap.Width * scale, height));
+                            y += height;
+                            continue;
+                        }
+
                         y += lineHeight;
-                        canvas.DrawText(line, PageMargin, y, paint);
+                        canvas.DrawText((string)line, PageMargin, y, paint);
                     }
 
                     if (canvas == null)
@@ -142,12 +174,18 @@ namespace Gardaria.Employee.Droid.Services
 
         /// <summary>
         /// Breaks each line at spaces so no piece is wider than <paramref name="maxWidth"/>; a
-        /// single word wider than that stays whole.
+        /// single word wider than that stays whole. Images pass as they are.
         /// </summary>
-        private static IEnumerable<string> Wrap(IEnumerable<string> lines, SKPaint paint, float maxWidth)
+        private static IEnumerable<object> Wrap(IEnumerable<object> lines, SKPaint paint, float maxWidth)
         {
-            foreach (var line in lines)
+            foreach (var item in lines)
             {
+                if (!(item is string line))
+                {
+                    yield return item;
+                    continue;
+                }
+
                 var current = string.Empty;
                 foreach (var word in line.Split(' '))
                 {
