@@ -194,8 +194,9 @@ namespace Backend
                 }
             });
 
+            // The festive days from this year on (the request calendar shows the next 12 months).
             holidays.MapGet("/getFestiveCalendarFromCurrentYear", (HttpContext c) =>
-                Json(Array(Festive(store, Me(c)).Where(f => Date(f, "Date")?.Year == DateTime.Today.Year))));
+                Json(Array(Festive(store, Me(c)).Where(f => Date(f, "Date")?.Year >= DateTime.Today.Year))));
             holidays.MapGet("/getAllFestiveCalendar", (HttpContext c) => Json(Array(Festive(store, Me(c)))));
 
             // Who of the caller's team (their manager's people, or their own) is off in the month.

@@ -220,25 +220,34 @@ namespace Gardaria.Employee.Tests
             await holidays.CmdCreateNewHolidaysCommand.ExecuteAsync();
             var calendar = await RunningProgramFixture.ShownAsync<HolidaysCalendarViewModel>();
             await (await Until(() => calendar.LoadCalendarDaysTask)).Task;
-            var monday = DateTime.Today.AddDays(14 + (8 - (int)DateTime.Today.DayOfWeek) % 7);
+            // Days across the new year the calendar shows last (its festive days counted out): from
+            // 29 December, or her first available day, to a week after (in January, whose calendar
+            // ends in December, a week from her first available day).
+            var newYear = new DateTime((await Until(() => calendar.CalendarsList?.LastOrDefault())).EndDate.Year, 1, 1);
+            var first = new[] { newYear.AddDays(-3), calendar.FirstDayAvailable }.Max();
+            var last = new[] { newYear.AddDays(7), first.AddDays(7) }.Max();
             // She taps the first and the last day in their month of the calendar, which counts the
-            // business days between.
-            var month = await Until(() => calendar.CalendarsList?.FirstOrDefault(item => item.StartDate <= monday.AddDays(2) && monday.AddDays(2) <= item.EndDate));
+            // business days between, and the request button, which shows them.
+            var month = calendar.CalendarsList.First(item => item.StartDate <= last && last <= item.EndDate);
             _program.OnMainThread(() =>
             {
-                month.CmdSelectedDay.Execute(monday);
-                month.CmdSelectedDay.Execute(monday.AddDays(2));
+                month.CmdSelectedDay.Execute(first);
+                month.CmdSelectedDay.Execute(last);
             });
-            await _program.Tap(() => calendar.CmdRequestHolidaysDays.ExecuteAsync());
+            var button = RunningProgramFixture.ShownPage().Descendants().OfType<Button>().Single(view => view.Text?.StartsWith(StaffResources.Holidays_Calendar_Request_Button_Label + " ") == true);
+            var asked = button.Text;
+            _program.OnMainThread(((IButtonController)button).SendClicked);
             TapSend(await ShownPopupAsync<HolidaysRequestDialog>());
             await (await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>()).CmdGoToMainHolidays.ExecuteAsync();
 
+            // The days the button showed are those the back end counted and stored.
             holidays = await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
-            var request = await Until(() => holidays.Holidays.FirstOrDefault(item => item.Holiday.InitialDate.Date == monday));
+            var request = await Until(() => holidays.Holidays.FirstOrDefault(item => item.Holiday.InitialDate.Date == first));
+            Assert.Equal(request.Holiday.BussinesDays.ToString(), Regex.Match(asked, @"\d+").Value);
             await holidays.CmdItemSelected.ExecuteAsync(request);
             var detail = await RunningProgramFixture.ShownAsync<HolidaysDetailViewModel>();
             await (await Until(() => detail.LoadHolidayByIdTask as MvxNotifyTask)).Task;
-            Assert.Equal((request.Holiday.Number, monday.AddDays(2)), (detail.HolidaysListItem.Holiday.Number, detail.HolidaysListItem.Holiday.EndDate.Date));
+            Assert.Equal((request.Holiday.Number, last), (detail.HolidaysListItem.Holiday.Number, detail.HolidaysListItem.Holiday.EndDate.Date));
             Assert.IsType<Staff.Forms.Pages.Holidays.HolidaysDetailPage>(RunningProgramFixture.ShownPage());
             await MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Navigation.IMvxNavigationService>().Close(detail);
 
