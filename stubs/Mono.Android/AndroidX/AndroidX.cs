@@ -450,7 +450,8 @@ namespace AndroidX.Core.View
 namespace AndroidX.Core.Widget
 {
     /// <summary>
-    /// A scroll view that scrolls inside another scrolling parent.
+    /// A scroll view that scrolls inside another scrolling parent: as a ScrollView, its one child
+    /// is measured at its own full height, and scrolled up to its end.
     /// </summary>
     public class NestedScrollView : FrameLayout
     {
@@ -468,6 +469,16 @@ namespace AndroidX.Core.Widget
 
         protected NestedScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
+        }
+
+        protected override void MeasureChildWithMargins(Android.Views.View child, int parentWidthMeasureSpec, int widthUsed, int parentHeightMeasureSpec, int heightUsed)
+        {
+            base.MeasureChildWithMargins(child, parentWidthMeasureSpec, widthUsed, MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified), heightUsed);
+        }
+
+        public override void ScrollTo(int x, int y)
+        {
+            base.ScrollTo(0, Android.Widget.ScrollView.ScrollRange(this, y));
         }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Android host (Com.Airbnb.Lottie and SkiaSharp.Views.Android bindings): the Lottie
 // animation view and SkiaSharp's canvas view. The canvas view paints its surface (OnPaintSurface)
-// when invalidated once it has a size.
+// once laid out to a size, and when invalidated then.
 using System;
 using Android.Content;
 using Android.Runtime;
@@ -111,6 +111,19 @@ namespace SkiaSharp.Views.Android
             {
                 CanvasSize = new SKSize(width, height);
                 OnPaintSurface(new SKPaintSurfaceEventArgs(surface, info));
+            }
+        }
+
+        /// <summary>
+        /// A view laid out anew is drawn before it can be touched: the surface is painted at its
+        /// size.
+        /// </summary>
+        protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
+        {
+            base.OnLayout(changed, left, top, right, bottom);
+            if (changed)
+            {
+                Invalidate();
             }
         }
 

@@ -1,7 +1,7 @@
 // Stand-in for the Android host (Mono.Android): Android.Views.View — a view keeps its id, text-free
-// state (visibility, enabled, alpha, padding, background, layout parameters), its listeners and its
-// place in the tree. Sizes stay 0 until Measure/Layout are called (the window calls them on a view
-// tree it shows), and Draw only draws into a canvas a caller passes.
+// state (visibility, enabled, alpha, padding, scroll position, background, layout parameters), its
+// listeners and its place in the tree. Sizes stay 0 until Measure/Layout are called (the window
+// calls them on a view tree it shows), and Draw only draws into a canvas a caller passes.
 using System;
 using Android.Content;
 using Android.Content.Res;
@@ -225,6 +225,14 @@ namespace Android.Views
 
         public int Height => Bottom - Top;
 
+        /// <summary>
+        /// How far the view's content is scrolled (ScrollTo): its children are shown and touched
+        /// that far left and up.
+        /// </summary>
+        public int ScrollX { get; private set; }
+
+        public int ScrollY { get; private set; }
+
         public int MeasuredWidth { get; private set; }
 
         public int MeasuredHeight { get; private set; }
@@ -411,6 +419,13 @@ namespace Android.Views
         public static View Inflate(Context context, int resource, ViewGroup root) => LayoutInflater.From(context).Inflate(resource, root);
 
         public void Invalidate() => IsDirty = true;
+
+        public virtual void ScrollTo(int x, int y)
+        {
+            ScrollX = x;
+            ScrollY = y;
+            Invalidate();
+        }
 
         public virtual void RequestLayout()
         {

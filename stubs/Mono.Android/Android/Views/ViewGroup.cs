@@ -173,18 +173,20 @@ namespace Android.Views
         public virtual bool OnInterceptTouchEvent(MotionEvent ev) => false;
 
         /// <summary>
-        /// Hands the touch to the last child under its point, unless the group intercepts it.
+        /// Hands the touch to the last child under its point (in the content, as scrolled),
+        /// unless the group intercepts it.
         /// </summary>
         public override bool DispatchTouchEvent(MotionEvent e)
         {
             if (DisallowIntercept || !OnInterceptTouchEvent(e))
             {
+                float x = e.GetX() + ScrollX, y = e.GetY() + ScrollY;
                 for (var i = _children.Count - 1; i >= 0; i--)
                 {
                     var child = _children[i];
-                    if (child.Visibility == ViewStates.Visible && e.GetX() >= child.Left && e.GetX() < child.Right && e.GetY() >= child.Top && e.GetY() < child.Bottom)
+                    if (child.Visibility == ViewStates.Visible && x >= child.Left && x < child.Right && y >= child.Top && y < child.Bottom)
                     {
-                        var local = e.Offset(-child.Left, -child.Top);
+                        var local = e.Offset(ScrollX - child.Left, ScrollY - child.Top);
                         if (child.DispatchTouchEvent(local))
                         {
                             return true;
@@ -263,7 +265,7 @@ namespace Android.Views
         /// Measures the child with the size its layout parameters ask, within the spec less the
         /// padding, its margins and the space already used.
         /// </summary>
-        protected void MeasureChildWithMargins(View child, int parentWidthMeasureSpec, int widthUsed, int parentHeightMeasureSpec, int heightUsed)
+        protected virtual void MeasureChildWithMargins(View child, int parentWidthMeasureSpec, int widthUsed, int parentHeightMeasureSpec, int heightUsed)
         {
             var parameters = child.LayoutParameters ?? GenerateDefaultLayoutParams();
             var margins = parameters as MarginLayoutParams;

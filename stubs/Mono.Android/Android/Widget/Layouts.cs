@@ -1,6 +1,7 @@
 // Stand-in for the Android host (Mono.Android): Android.Widget containers — linear, frame and
 // relative layouts and scroll views, each making its own layout parameters for its children; a
-// linear layout stacks its children, sharing the space left among those with a weight.
+// linear layout stacks its children, sharing the space left among those with a weight; a scroll
+// view measures its one child at its full height and scrolls it.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -305,7 +306,8 @@ namespace Android.Widget
     }
 
     /// <summary>
-    /// A frame whose one child can be taller than the frame.
+    /// A frame whose one child can be taller than the frame: the child is measured at its own
+    /// full height, and scrolled up to its end.
     /// </summary>
     public class ScrollView : FrameLayout
     {
@@ -333,6 +335,25 @@ namespace Android.Widget
             }
 
             base.AddView(child, index, @params);
+        }
+
+        protected override void MeasureChildWithMargins(View child, int parentWidthMeasureSpec, int widthUsed, int parentHeightMeasureSpec, int heightUsed)
+        {
+            base.MeasureChildWithMargins(child, parentWidthMeasureSpec, widthUsed, MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified), heightUsed);
+        }
+
+        public override void ScrollTo(int x, int y)
+        {
+            base.ScrollTo(0, ScrollRange(this, y));
+        }
+
+        /// <summary>
+        /// The scroll position y, kept between the top and where the one child's end shows.
+        /// </summary>
+        internal static int ScrollRange(ViewGroup scroll, int y)
+        {
+            var content = scroll.GetChildAt(0)?.Height ?? 0;
+            return Math.Max(0, Math.Min(y, content - (scroll.Height - scroll.PaddingTop - scroll.PaddingBottom)));
         }
     }
 }
