@@ -76,7 +76,7 @@ namespace Gardaria.Employee.Tests
 
                 // Signed on the pads and sent, the evaluation closes back to the Procedures tab
                 // (refused, it stays open).
-                await SignAndSendAsync(tab, Resource.Id.CabinAnnualRouteCheckEvaluationSendButton);
+                await SignAndSendAsync(tab, Resource.Id.contentScrollView, Resource.Id.CabinAnnualRouteCheckEvaluationSendButton);
                 await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
             });
         }
@@ -124,7 +124,7 @@ namespace Gardaria.Employee.Tests
                     });
                 }
 
-                await SignAndSendAsync(tab, Resource.Id.buttonAccept);
+                await SignAndSendAsync(tab, Resource.Id.crew_information_nestedScrollView, Resource.Id.buttonAccept);
                 await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
             });
         }
@@ -206,12 +206,13 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// The user signs each signature pad of the evaluation page on top of the tab with a
-        /// stroke of the finger (down, moves, up on the pad's native view, on the main thread),
-        /// which leaves a PNG of it (its signature bytes in base64) in the signature, then taps
-        /// the page's send button.
+        /// The user scrolls the evaluation page on top of the tab to each signature pad, which
+        /// stands 150dp high below the fields in the page's scroll view, and signs it with a
+        /// stroke of the finger (down, moves, up, on the main thread) sent to the page where the
+        /// pad is shown; the stroke starts where the finger went down and leaves a PNG of it (its
+        /// signature bytes in base64) in the signature. Then the user taps the page's send button.
         /// </summary>
-        private async Task SignAndSendAsync(Page tab, int sendButton)
+        private async Task SignAndSendAsync(Page tab, int scrollView, int sendButton)
         {
             var page = tab.Navigation.NavigationStack.Last();
             var view = (await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
@@ -221,17 +222,37 @@ namespace Gardaria.Employee.Tests
             {
                 foreach (var pad in pads)
                 {
-                    pad.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 40, 60, 0));
+                    Assert.Equal((int)Math.Round(150 * pad.Resources.DisplayMetrics.Density), pad.Height);
+                    var scroll = view.FindViewById(scrollView);
+                    scroll.ScrollTo(0, scroll.ScrollY + PlaceIn(pad, scroll).Y);
+                    var (left, top) = PlaceIn(pad, view);
+                    view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, left + 40, top + 60, 0));
                     for (var x = 80; x < 600; x += 40)
                     {
-                        pad.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Move, x, 60 + x % 120, 0));
+                        view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Move, left + x, top + 60 + x % 120, 0));
                     }
 
-                    pad.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 600, 100, 0));
+                    view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, left + 600, top + 100, 0));
                 }
             });
             Assert.All(pads, pad => Assert.StartsWith("iVBORw0KGgo", pad.CanvasResult.ContentBase64));
+            Assert.All(pads, pad => Assert.True(pad.CanvasResult.CanvasPoints.Last()[0].X > 0));
             _program.OnMainThread(() => view.FindViewById(sendButton).PerformClick());
+        }
+
+        /// <summary>
+        /// Where the view is shown in <paramref name="ancestor"/>, its parents' content as scrolled.
+        /// </summary>
+        private static (int X, int Y) PlaceIn(View view, View ancestor)
+        {
+            int x = 0, y = 0;
+            for (; view != ancestor; view = (View)view.Parent)
+            {
+                x += view.Left - ((View)view.Parent).ScrollX;
+                y += view.Top - ((View)view.Parent).ScrollY;
+            }
+
+            return (x, y);
         }
 
         /// <summary>
