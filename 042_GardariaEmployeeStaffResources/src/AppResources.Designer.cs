@@ -168,6 +168,15 @@ namespace Gardaria.Employee.Staff.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Edit.
+        /// </summary>
+        public static string Booking_Detail_Edit {
+            get {
+                return ResourceManager.GetString("Booking_Detail_Edit", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to This booking can no longer be changed.
         /// </summary>
         public static string Booking_Detail_No_Accessible {
