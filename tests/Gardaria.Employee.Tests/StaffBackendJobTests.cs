@@ -1,11 +1,20 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Gardaria.Employee.Forms.Controls.GridView;
+using Gardaria.Employee.Forms.Controls.Loading;
+using Gardaria.Employee.Forms.Controls.Reporting.Common;
+using Gardaria.Employee.Forms.Pages.Base;
+using Gardaria.Employee.MVVM.ViewModels;
 using Gardaria.Employee.MVVM.ViewModels.News;
 using Gardaria.Employee.Staff.Entities.Enums;
+using Gardaria.Employee.Staff.MVVM.Models;
+using Gardaria.Employee.Staff.MVVM.Models.Travels;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby;
+using Xamarin.Forms;
 using Xunit;
 using StaffHomeViewModel = Gardaria.Employee.Staff.MVVM.HomeViewModel;
 using StaffResources = Gardaria.Employee.Staff.Resources.AppResources;
@@ -61,34 +70,172 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public async Task Travels_SheCancelsTheOutboundLegOfHerRoundTrip_AndTheInboundStaysBooked()
+        public async Task Travels_SheMovesHerRoundTrip_CancelsItsOutboundLeg_AndThenTheWholeBooking_WithTheButtonsOfItsDetail()
         {
-            var home = await HomeAsync();
-            await RunningProgramFixture.TapTileAsync(home, StaffResources.Employee_Portal_Flights);
-            var travels = await RunningProgramFixture.ShownAsync<MainTravelsViewModel>();
-            await travels.LoadMainData.Task;
-            await travels.CmdGoBooking.ExecuteAsync();
+            // She moves both legs, the outbound to the afternoon flight of its day and the return
+            // to the evening one; opened again, the booking shows the flights she picked.
+            await OpenBookingAsync(await MyBookingsAsync(), SeedBookingId);
+            await TapTextAsync(_program, StaffResources.Travels_Continue);
+            await RunningProgramFixture.ShownAsync<BookingMoveOutboundViewModel>();
+            await TapFlightAsync(_program, "GD2105", DateTime.Today.AddDays(10));
+            await RunningProgramFixture.ShownAsync<BookingMoveInboundViewModel>();
+            await TapFlightAsync(_program, "GD2110", DateTime.Today.AddDays(17));
+            await RunningProgramFixture.ShownAsync<BookingMoveConfirmationViewModel>();
+            await TapTextAsync(_program, StaffResources.Travels_My_Reservations);
+            var detail = await OpenBookingAsync(await RunningProgramFixture.ShownAsync<BookingListViewModel>(), SeedBookingId);
+            Assert.Equal(("GD2105", "GD2110"), (detail.OutboundFlightNumber, detail.InboundFlightNumber));
+
+            // She cancels the outbound leg; opened again, the booking shows it cancelled, and she
+            // cancels the whole booking.
+            await TapTextAsync(_program, StaffResources.Booking_Cancel_Oubound);
+            await OpenBookingAsync(await RunningProgramFixture.ShownAsync<BookingListViewModel>(), SeedBookingId, TravelStatus.PartiallyCancelledDeparture);
+            await TapTextAsync(_program, StaffResources.Booking_Detail_Canceled_Departure, tapped: false);
+            await TapTextAsync(_program, Resources.AppResources.Dialog_CancelButton);
             var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
-            await bookings.LoadBookingDataTask.Task;
-            var roundTrip = bookings.BookingList.Single(booking => booking.Id == SeedBookingId);
-            await bookings.CmdItemSelected.ExecuteAsync(roundTrip);
-            var detail = await RunningProgramFixture.ShownAsync<BookingDetailViewModel>();
-            await RunningProgramFixture.Until(() => detail.IsCancelOutboundVisible && !detail.IsBusy ? detail : null);
+            await RunningProgramFixture.Until(() => bookings.BookingList.FirstOrDefault(booking => booking.Id == SeedBookingId && booking.BookingStatus == TravelStatus.Cancelled));
+        }
 
-            await detail.CmdCancelOutboundFlight.ExecuteAsync();
+        [Fact]
+        public async Task Travels_HerDraft_GetsAPassenger_IsSaved_AndIsPaid_WithTheButtonsOfItsDetail()
+        {
+            // She adds her daughter to the draft's passengers and saves it; opened again, the draft
+            // holds both.
+            var detail = await OpenBookingAsync(await MyBookingsAsync(), SeedDraftId);
+            await TapTextAsync(_program, StaffResources.Travels_Pax_Passengers);
+            await RunningProgramFixture.ShownAsync<TravelsPaxViewModel>();
+            await TapPassengerAsync(_program, "Lucía");
+            await TapTextAsync(_program, StaffResources.Travels_Continue);
+            await RunningProgramFixture.Until(() => RunningProgramFixture.Shown() == detail && detail.Passengers.Count == 2 ? detail : null);
+            await TapTextAsync(_program, StaffResources.Travels_Add_New_Pax_Save_Button);
+            detail = await OpenBookingAsync(await RunningProgramFixture.ShownAsync<BookingListViewModel>(), SeedDraftId);
+            Assert.Equal(new[] { "Pedro", "Lucía" }, detail.Passengers.Select(passenger => passenger.Name));
 
-            // Back on her bookings, reloaded: the booking is partly cancelled; opened again, only
-            // its inbound leg can still be cancelled.
-            bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
-            roundTrip = await RunningProgramFixture.Until(() => bookings.BookingList.FirstOrDefault(booking => booking.Id == SeedBookingId && booking.BookingStatus == TravelStatus.PartiallyCancelledDeparture));
-            await bookings.CmdItemSelected.ExecuteAsync(roundTrip);
-            detail = await RunningProgramFixture.ShownAsync<BookingDetailViewModel>();
-            await RunningProgramFixture.Until(() => detail.IsCancelOutboundVisible && !detail.IsBusy ? detail : null);
-            Assert.False(detail.CmdCancelOutboundFlight.CanExecute());
-            Assert.True(detail.CmdCancelInboundFlight.CanExecute());
+            // She pays it; her bookings show it sent.
+            await TapTextAsync(_program, StaffResources.Travels_Continue);
+            await RunningProgramFixture.ShownAsync<TravelsPaymentViewModel>();
+            await PayAsync(_program);
+            await RunningProgramFixture.ShownAsync<TravelsConfirmationViewModel>();
+            await TapTextAsync(_program, StaffResources.Travels_My_Reservations);
+            var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
+            await RunningProgramFixture.Until(() => bookings.BookingList.FirstOrDefault(booking => booking.Id == SeedDraftId && booking.BookingStatus == TravelStatus.Saved));
         }
 
         private static readonly Guid SeedBookingId = new Guid("7c0e5b44-2f6a-4d1e-9b3c-000000000301");
+        private static readonly Guid SeedDraftId = new Guid("7c0e5b44-2f6a-4d1e-9b3c-000000000302");
+
+        /// <summary>
+        /// Her bookings, opened from the travels tile of her home.
+        /// </summary>
+        private async Task<BookingListViewModel> MyBookingsAsync()
+        {
+            await RunningProgramFixture.TapTileAsync(await HomeAsync(), StaffResources.Employee_Portal_Flights);
+            await (await RunningProgramFixture.ShownAsync<MainTravelsViewModel>()).LoadMainData.Task;
+            await TapTextAsync(_program, StaffResources.Travels_My_Reservations);
+            return await RunningProgramFixture.ShownAsync<BookingListViewModel>();
+        }
+
+        /// <summary>
+        /// Taps the row of the booking in her list (once it shows <paramref name="status"/>, if
+        /// given) and returns its detail once loaded.
+        /// </summary>
+        private async Task<BookingDetailViewModel> OpenBookingAsync(BookingListViewModel bookings, Guid id, TravelStatus? status = null)
+        {
+            var row = await RunningProgramFixture.Until(() => bookings.BookingList?.FirstOrDefault(booking => booking.Id == id && (status == null || booking.BookingStatus == status)));
+            var list = RunningProgramFixture.ShownPage().Descendants().OfType<ListView>().Single();
+            await TapAsync(_program, list, () => list.NotifyRowTapped(list.ItemsSource.Cast<object>().ToList().IndexOf(row)));
+            var detail = await RunningProgramFixture.ShownAsync<BookingDetailViewModel>();
+            await (await RunningProgramFixture.Until(() => detail.LoadDetailBookingDataTask)).Task;
+            return detail;
+        }
+
+        /// <summary>
+        /// Whether the element is on the page shown: it and every layout holding it visible.
+        /// </summary>
+        private static bool OnScreen(Element element) => element is Page || (element is not VisualElement { IsVisible: false } && element?.Parent != null && OnScreen(element.Parent));
+
+        /// <summary>
+        /// Taps the view as her finger does (or does <paramref name="tap"/> on it), once it is on
+        /// screen, enabled, and no loading overlay covers the page.
+        /// </summary>
+        internal static async Task TapAsync(RunningProgramFixture program, View view, Action tap = null)
+        {
+            var page = RunningProgramFixture.ShownPage();
+            await RunningProgramFixture.Until(() => OnScreen(view) && view.IsEnabled && !page.Descendants().OfType<LoadingOverlay>().Any(OnScreen) ? view : null);
+            program.OnMainThread(tap ?? (() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view)));
+        }
+
+        /// <summary>
+        /// Taps the control showing <paramref name="text"/> on the page shown: the button, or the
+        /// nearest view around the text that takes taps. When not <paramref name="tapped"/>, only
+        /// waits for the text to show.
+        /// </summary>
+        internal static async Task TapTextAsync(RunningProgramFixture program, string text, bool tapped = true)
+        {
+            var view = await RunningProgramFixture.Until(() => RunningProgramFixture.ShownPage().Descendants().OfType<View>().FirstOrDefault(shown => ((shown as Label)?.Text ?? (shown as Button)?.Text) == text && OnScreen(shown)));
+            if (view is Button button)
+            {
+                await TapAsync(program, button, ((IButtonController)button).SendClicked);
+                return;
+            }
+
+            while (tapped && !view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+            {
+                view = (View)view.Parent;
+            }
+
+            if (tapped)
+            {
+                await TapAsync(program, view);
+            }
+        }
+
+        /// <summary>
+        /// Taps the day's tile of the flight page shown, then the row of its flight.
+        /// </summary>
+        internal static async Task TapFlightAsync(RunningProgramFixture program, string number, DateTime day)
+        {
+            var tile = await RunningProgramFixture.Until(() => RunningProgramFixture.ShownPage().Descendants().OfType<View>().FirstOrDefault(view => view.BindingContext is SelectFlightDay shown && shown.Value.Date == day && view.GestureRecognizers.Any()));
+            await TapAsync(program, tile);
+            var list = RunningProgramFixture.ShownPage().Descendants().OfType<ListView>().Single();
+            bool Wanted(SelectFlightItem shown) => shown.FlightNumber == number && shown.Value.Departure.Date == day;
+            await RunningProgramFixture.Until(() => list.ItemsSource?.Cast<SelectFlightItem>().FirstOrDefault(Wanted));
+            await TapAsync(program, list, () => list.NotifyRowTapped(list.ItemsSource.Cast<SelectFlightItem>().ToList().FindIndex(Wanted)));
+        }
+
+        /// <summary>
+        /// Taps the card of the passenger named <paramref name="name"/> on the passengers page.
+        /// </summary>
+        internal static async Task TapPassengerAsync(RunningProgramFixture program, string name)
+        {
+            var list = RunningProgramFixture.ShownPage().Descendants().OfType<GridView>().First();
+            var passenger = await RunningProgramFixture.Until(() => list.ItemsSource?.Cast<BeneficiaryExtended>().FirstOrDefault(shown => shown.Name == name));
+            var card = ((ViewCell)list.TemplatedItems[list.ItemsSource.Cast<object>().ToList().IndexOf(passenger)]).View;
+            await TapAsync(program, card.Descendants().OfType<View>().First(view => view.GestureRecognizers.Any()));
+        }
+
+        /// <summary>
+        /// Pays on the payment page shown as she does: picks MasterCard in the card kinds' list,
+        /// types the card into the form and clicks Continue.
+        /// </summary>
+        internal static async Task PayAsync(RunningProgramFixture program)
+        {
+            var page = RunningProgramFixture.ShownPage();
+            await TapAsync(program, (View)page.FindByName<View>("cardTypeEntry").Parent);
+            var cards = await RunningProgramFixture.ShownAsync<SelectionViewModel>();
+            var kinds = (MvxBasePage)RunningProgramFixture.ShownPage();
+            var list = kinds.Descendants().OfType<ListView>().Single();
+            program.OnMainThread(() => list.NotifyRowTapped(cards.ItemList.IndexOf(cards.ItemList.First(card => card.Caption == StaffResources.Travels_CardType_MasterCard))));
+            program.OnMainThread(((IMenuItemController)kinds.NavigationBarItems.Single(item => item.Text == "Ok")).Activate);
+            await RunningProgramFixture.Until(() => RunningProgramFixture.ShownPage() == page ? page : null);
+            program.OnMainThread(() =>
+            {
+                page.FindByName<BaseEntryWithErrorControl>("cardNumberEntry").Entry.Text = "5555555555554444";
+                page.FindByName<BaseEntryWithErrorControl>("cardOwnerEntry").Entry.Text = "Ana Garcia";
+                page.FindByName<BaseEntryWithErrorControl>("cardOwnerExpirationEnty").Entry.Text = "12/30";
+                page.FindByName<BaseEntryWithErrorControl>("cardOwnerCVVEntry").Entry.Text = "123";
+            });
+            await TapTextAsync(program, StaffResources.Travels_Continue);
+        }
 
         /// <summary>
         /// Her home once it has loaded (its tiles wait while it is busy).

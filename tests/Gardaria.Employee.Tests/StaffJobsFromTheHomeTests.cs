@@ -65,7 +65,7 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public async Task Travels_AStandbyBookingWithHerOwnContactDetails_IsPaidConfirmedAndListed()
+        public async Task Travels_ARoundTripStandbyBookingWithHerOwnContactDetails_IsPaidConfirmedAndListed()
         {
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
             await RunningProgramFixture.TapTileAsync(home, StaffResources.Employee_Portal_Flights);
@@ -75,42 +75,35 @@ namespace Gardaria.Employee.Tests
             await travels.CmdGoRequestStandby.ExecuteAsync();
             var search = await RunningProgramFixture.ShownAsync<TravelsSearchFlightViewModel>();
             await (await Until(() => search.LoadDataTask)).Task;
+            await StaffBackendJobTests.TapTextAsync(_program, StaffResources.Travels_Search_Flight_RoundedTrip);
             var picking = search.CmdSelectOrigin.ExecuteAsync();
             await PickAirportAsync(await RunningProgramFixture.ShownAsync<TravelsSelectOriginAirportViewModel>(), "BCN");
             await PickAirportAsync(await RunningProgramFixture.ShownAsync<TravelsSelectDestinationAirportViewModel>(), "MAD");
             await picking;
             await search.CmdSearchFlights.ExecuteAsync();
-            var outbound = await RunningProgramFixture.ShownAsync<TravelsSelectOutboundFlightViewModel>();
-            await (await Until(() => outbound.LoadFlightTask)).Task;
-            await outbound.CmdDaySelected.ExecuteAsync(await Until(() => outbound.Days?.FirstOrDefault(day => day.Value.Date == DateTime.Today.AddDays(1))));
-            var flight = await Until(() => outbound.FlightList?.FirstOrDefault());
-            _ = outbound.CmdFlightSelected.ExecuteAsync(flight);
+            await RunningProgramFixture.ShownAsync<TravelsSelectOutboundFlightViewModel>();
+            await StaffBackendJobTests.TapFlightAsync(_program, "GD2101", DateTime.Today.AddDays(1));
+            await RunningProgramFixture.ShownAsync<TravelsSelectInboundFlightViewModel>();
+            await StaffBackendJobTests.TapFlightAsync(_program, "GD2110", DateTime.Today.AddDays(3));
 
             // Her own details, as her profile gives them, pass the passengers step's checks.
             var passengers = await RunningProgramFixture.ShownAsync<TravelsPaxViewModel>();
             Assert.Equal((StaffEmail, "+34600000010"), (passengers.ContactData.Email, passengers.ContactData.Phone));
-            passengers.CmdSelectBeneficiaries.Execute(passengers.Beneficiaries[0]);
-            await passengers.CmdContinue.ExecuteAsync();
+            await StaffBackendJobTests.TapPassengerAsync(_program, "Pedro");
+            await StaffBackendJobTests.TapTextAsync(_program, StaffResources.Travels_Continue);
 
-            var payment = await RunningProgramFixture.ShownAsync<TravelsPaymentViewModel>();
-            var choosingCard = payment.CmdGoTravelsCardSelection.ExecuteAsync();
-            var cards = await RunningProgramFixture.ShownAsync<SelectionViewModel>();
-            cards.ItemTappedCommand.Execute(cards.ItemList.First(card => card.Caption == StaffResources.Travels_CardType_MasterCard));
-            await cards.OkCommand.ExecuteAsync();
-            await choosingCard;
-            (payment.CardNumber, payment.CardOwner, payment.CardExpiration, payment.CardControlCode) = ("5555555555554444", "Ana Garcia", "12/30", "123");
-            await payment.CmdGoConfirmation.ExecuteAsync();
-
+            await RunningProgramFixture.ShownAsync<TravelsPaymentViewModel>();
+            await StaffBackendJobTests.PayAsync(_program);
             var confirmation = await RunningProgramFixture.ShownAsync<TravelsConfirmationViewModel>();
             Assert.Contains(StaffEmail, confirmation.MailSentDisclaimer);
-            await confirmation.CmdGoMyBookings.ExecuteAsync();
+            await StaffBackendJobTests.TapTextAsync(_program, StaffResources.Travels_My_Reservations);
             var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
             await bookings.LoadBookingDataTask.Task;
             var listed = bookings.BookingList.Where(booking => booking.FlightDate != null && booking.OriginAirportIata == "BCN" && booking.DestinationAirportIata == "MAD").ToList();
 
-            // Read back, the booking holds the card she paid with.
+            // Read back, the booking holds both legs and the card she paid with.
             var readBack = await Task.WhenAll(listed.Select(booking => Mvx.IoCProvider.Resolve<IManagementTravels>().GetTravelDetail(booking.Id.ToString())));
-            Assert.Contains(readBack, travel => travel.Card?.Type == CardType.MasterCard);
+            Assert.Contains(readBack, travel => travel.Card?.Type == CardType.MasterCard && travel.FlightType == FlightType.RoundTrip && travel.InboundFlight?.FlightNumber == "GD2110");
         }
 
         [Fact]
