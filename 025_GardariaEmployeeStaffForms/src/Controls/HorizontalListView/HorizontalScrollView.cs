@@ -37,7 +37,10 @@ namespace Gardaria.Employee.Staff.Forms.Controls.HorizontalListView
             defaultValue: 0,
             propertyChanged: (bindable, oldValue, newValue) => ((HorizontalScrollView)bindable).ChangeCenteredItem(newValue));
 
-        public static readonly BindableProperty SelectedCommandProperty = BindableProperty.Create(propertyName: nameof(SelectedCommand), returnType: typeof(ICommand), declaringType: typeof(HorizontalScrollView), defaultValue: null, defaultBindingMode: BindingMode.OneWay);
+        // Items drawn before the binding gave the command (their source already loaded) take it
+        // when it comes; they took no taps.
+        public static readonly BindableProperty SelectedCommandProperty = BindableProperty.Create(propertyName: nameof(SelectedCommand), returnType: typeof(ICommand), declaringType: typeof(HorizontalScrollView), defaultValue: null, defaultBindingMode: BindingMode.OneWay,
+            propertyChanged: (bindable, oldValue, newValue) => ((HorizontalScrollView)bindable).TakeSelectedCommand((ICommand)newValue));
 
         public static readonly BindableProperty SelectedCommandParameterProperty = BindableProperty.Create(propertyName: nameof(SelectedCommandParameter), returnType: typeof(object), declaringType: typeof(HorizontalScrollView), defaultValue: null, defaultBindingMode: BindingMode.OneWay);
 
@@ -136,6 +139,15 @@ namespace Gardaria.Employee.Staff.Forms.Controls.HorizontalListView
             }
 
             Content = stackLayout;
+        }
+
+        private void TakeSelectedCommand(ICommand command)
+        {
+            foreach (var view in command == null ? Enumerable.Empty<View>() : (Content as StackLayout)?.Children ?? Enumerable.Empty<View>())
+            {
+                // The tap Render added is the item's last.
+                view.GestureRecognizers.OfType<TapGestureRecognizer>().Last().Command = command;
+            }
         }
 
         private void ChangeCenteredItem(object newValue)
