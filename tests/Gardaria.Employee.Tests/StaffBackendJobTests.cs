@@ -190,10 +190,14 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// Taps the day's tile of the flight page shown, then the row of its flight.
+        /// Taps the day's tile of the flight page shown, once it has loaded its days and flights,
+        /// then the row of its flight.
         /// </summary>
         internal static async Task TapFlightAsync(RunningProgramFixture program, string number, DateTime day)
         {
+            var flights = (Staff.MVVM.ViewModels.Base.BaseSelectFlightViewModel)RunningProgramFixture.Shown();
+            await (await RunningProgramFixture.Until(() => flights.LoadBlankDaysTask)).Task;
+            await (await RunningProgramFixture.Until(() => flights.LoadFlightTask)).Task;
             var tile = await RunningProgramFixture.Until(() => RunningProgramFixture.ShownPage().Descendants().OfType<View>().FirstOrDefault(view => view.BindingContext is SelectFlightDay shown && shown.Value.Date == day && view.GestureRecognizers.Any()));
             await TapAsync(program, tile);
             var list = RunningProgramFixture.ShownPage().Descendants().OfType<ListView>().Single();
@@ -215,7 +219,7 @@ namespace Gardaria.Employee.Tests
 
         /// <summary>
         /// Pays on the payment page shown as she does: picks MasterCard in the card kinds' list,
-        /// types the card into the form and clicks Continue.
+        /// and once the form shows it, types the card into the form and clicks Continue.
         /// </summary>
         internal static async Task PayAsync(RunningProgramFixture program)
         {
@@ -226,7 +230,7 @@ namespace Gardaria.Employee.Tests
             var list = kinds.Descendants().OfType<ListView>().Single();
             program.OnMainThread(() => list.NotifyRowTapped(cards.ItemList.IndexOf(cards.ItemList.First(card => card.Caption == StaffResources.Travels_CardType_MasterCard))));
             program.OnMainThread(((IMenuItemController)kinds.NavigationBarItems.Single(item => item.Text == "Ok")).Activate);
-            await RunningProgramFixture.Until(() => RunningProgramFixture.ShownPage() == page ? page : null);
+            await RunningProgramFixture.Until(() => RunningProgramFixture.ShownPage() == page && !string.IsNullOrEmpty(page.FindByName<BaseEntryWithErrorControl>("cardTypeEntry").Text) ? page : null);
             program.OnMainThread(() =>
             {
                 page.FindByName<BaseEntryWithErrorControl>("cardNumberEntry").Entry.Text = "5555555555554444";
