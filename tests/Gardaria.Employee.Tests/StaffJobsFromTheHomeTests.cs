@@ -210,7 +210,7 @@ namespace Gardaria.Employee.Tests
         public async Task Holidays_FromHerNotificationsLink_ARequestIsMadeAndSeenInDetail_AndSheApprovesHerTeamsRequest()
         {
             var holidays = await HolidaysFromHerNotificationAsync();
-            await holidays.CmdCreateNewHolidaysCommand.ExecuteAsync();
+            await StaffBackendJobTests.TapTextAsync(_program, StaffResources.Holidays_New_Request_Title);
             var calendar = await RunningProgramFixture.ShownAsync<HolidaysCalendarViewModel>();
             await (await Until(() => calendar.LoadCalendarDaysTask)).Task;
             // Days across the new year the calendar shows last (its festive days counted out): from
@@ -219,13 +219,17 @@ namespace Gardaria.Employee.Tests
             var newYear = new DateTime((await Until(() => calendar.CalendarsList?.LastOrDefault())).EndDate.Year, 1, 1);
             var first = new[] { newYear.AddDays(-3), calendar.FirstDayAvailable }.Max();
             var last = new[] { newYear.AddDays(7), first.AddDays(7) }.Max();
-            // She taps the first and the last day in their month of the calendar, which counts the
+            // She taps the first and the last day on their months' calendars, which counts the
             // business days between, and the request button, which shows them.
-            var month = calendar.CalendarsList.First(item => item.StartDate <= last && last <= item.EndDate);
+            var months = RunningProgramFixture.ShownPage().FindByName<ListView>("HolidaysCalendarListView");
+            await Until(() => months.ItemsSource == calendar.CalendarsList ? months : null);
             _program.OnMainThread(() =>
             {
-                month.CmdSelectedDay.Execute(first);
-                month.CmdSelectedDay.Execute(last);
+                foreach (var day in new[] { first, last })
+                {
+                    var month = ((ViewCell)months.TemplatedItems[calendar.CalendarsList.IndexOf(calendar.CalendarsList.First(item => item.StartDate <= day && day <= item.EndDate))]).View;
+                    ((IButtonController)month.Descendants().OfType<Staff.Forms.Controls.Calendar.StaffCalendarButton>().Single(button => button.Date == day)).SendClicked();
+                }
             });
             var button = RunningProgramFixture.ShownPage().Descendants().OfType<Button>().Single(view => view.Text?.StartsWith(StaffResources.Holidays_Calendar_Request_Button_Label + " ") == true);
             var asked = button.Text;
