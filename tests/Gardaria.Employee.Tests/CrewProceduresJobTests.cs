@@ -138,9 +138,7 @@ namespace Gardaria.Employee.Tests
         /// </summary>
         private static async Task<JArray> BackendAsync(string path, string body)
         {
-            var user = Convert.ToBase64String(Encoding.UTF8.GetBytes(CrewEmail)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
-            using var client = new HttpClient();
-            client.DefaultRequestHeaders.Add("Authorization", $"Bearer standin.{user}.{DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds()}");
+            using var client = RunningProgramFixture.BackendClient(CrewEmail);
             var response = await client.PostAsync("http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api" + path, new StringContent(body, Encoding.UTF8, "application/json"));
             return JArray.Parse(await response.Content.ReadAsStringAsync());
         }

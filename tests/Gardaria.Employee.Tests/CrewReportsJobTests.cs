@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net.Http;
-using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Gardaria.Employee.Entities.DataModel;
@@ -423,9 +421,7 @@ namespace Gardaria.Employee.Tests
         /// </summary>
         private static async Task<JArray> BackendAsync(string path)
         {
-            var user = Convert.ToBase64String(Encoding.UTF8.GetBytes(CrewEmail)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
-            using var client = new HttpClient();
-            client.DefaultRequestHeaders.Add("Authorization", $"Bearer standin.{user}.{DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds()}");
+            using var client = RunningProgramFixture.BackendClient(CrewEmail);
             return (JArray)JObject.Parse(await client.GetStringAsync("http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api" + path))["Result"];
         }
     }

@@ -2,6 +2,8 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Runtime;
@@ -171,6 +173,18 @@ namespace Gardaria.Employee.Tests
         /// Runs the action on the main thread, as a user's taps run, and waits for it.
         /// </summary>
         public void OnMainThread(Action action) => _instrumentation.RunOnMainSync(action);
+
+        /// <summary>
+        /// A client of the back-end stand-in signed in as <paramref name="email"/>, with the token
+        /// the sign-in stand-in issues.
+        /// </summary>
+        public static HttpClient BackendClient(string email)
+        {
+            var user = Convert.ToBase64String(Encoding.UTF8.GetBytes(email)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            var client = new HttpClient();
+            client.DefaultRequestHeaders.Add("Authorization", $"Bearer standin.{user}.{DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds()}");
+            return client;
+        }
 
         /// <summary>
         /// Taps as the user does, on the main thread (what the tap opens is built there), and

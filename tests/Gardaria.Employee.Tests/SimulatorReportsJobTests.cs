@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 using Gardaria.Employee.Droid.CustomRenderers;
 using Gardaria.Employee.Forms.Controls.Common.PressableControls;
@@ -151,9 +149,7 @@ namespace Gardaria.Employee.Tests
         /// </summary>
         private static async Task<JArray> TraineesAsync(DateTime day)
         {
-            var user = Convert.ToBase64String(Encoding.UTF8.GetBytes("luis.martin@airline.example")).TrimEnd('=').Replace('+', '-').Replace('/', '_');
-            using var client = new HttpClient();
-            client.DefaultRequestHeaders.Add("Authorization", $"Bearer standin.{user}.{DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds()}");
+            using var client = RunningProgramFixture.BackendClient("luis.martin@airline.example");
             var answer = await client.GetStringAsync($"http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api/v1/crew-reporting/trainees/10234/Date/{day:yyyy-MM-dd}/trainees");
             return (JArray)JObject.Parse(answer)["Result"];
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using Gardaria.Employee.Forms.Controls.Material;
@@ -154,9 +153,7 @@ namespace Gardaria.Employee.Tests
         /// </summary>
         private static async Task<JObject> StoredOrderAsync(string id)
         {
-            var user = Convert.ToBase64String(Encoding.UTF8.GetBytes(CrewEmail)).TrimEnd('=').Replace('+', '-').Replace('/', '_');
-            using var client = new HttpClient();
-            client.DefaultRequestHeaders.Add("Authorization", $"Bearer standin.{user}.{DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds()}");
+            using var client = RunningProgramFixture.BackendClient(CrewEmail);
             return JObject.Parse(await client.GetStringAsync($"http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api/v1/uniformidad/orders?id={id}"));
         }
 
