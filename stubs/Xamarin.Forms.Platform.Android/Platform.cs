@@ -421,25 +421,22 @@ namespace Xamarin.Forms.Platform.Android
 
             SetRenderer(visual, renderer);
             renderer.SetElement(visual);
-            LayOut(renderer.View);
+            WindowManager.AddView(renderer.View, new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
         }
 
         /// <summary>
-        /// Measures the view tree to the window's size (the display's) and lays it out there, as
-        /// the window does before it draws a view tree shown.
+        /// The window manager that shows a renderer's view tree in a window the display's size:
+        /// measured and laid out there, and again after a layout request in it, as the window
+        /// does with a view tree it shows.
         /// </summary>
-        private void LayOut(AView view)
-        {
-            var metrics = _context.Resources.DisplayMetrics;
-            view.Measure(AView.MeasureSpec.MakeMeasureSpec(metrics.WidthPixels, MeasureSpecMode.Exactly), AView.MeasureSpec.MakeMeasureSpec(metrics.HeightPixels, MeasureSpecMode.Exactly));
-            view.Layout(0, 0, view.MeasuredWidth, view.MeasuredHeight);
-        }
+        private IWindowManager WindowManager => (IWindowManager)_context.GetSystemService(Context.WindowService);
 
-        private static void DisposeRenderer(Element element)
+        private void DisposeRenderer(Element element)
         {
             if (element is VisualElement visual && GetRenderer(visual) is IVisualElementRenderer renderer)
             {
                 SetRenderer(visual, null);
+                WindowManager.RemoveView(renderer.View);
                 renderer.Dispose();
             }
         }

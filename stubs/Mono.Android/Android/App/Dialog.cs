@@ -1,5 +1,6 @@
 // Stand-in for the Android host (Mono.Android): dialogs — a dialog has its own window and content
-// view; Show and Dismiss attach and detach it, and the dialogs on screen are listed for a host
+// view; Show and Dismiss attach and detach it (the window manager lays its window out to the
+// display while it shows), and the dialogs on screen are listed for a host
 // program to read, as the window manager holds their windows. The date and time picker dialogs
 // hand the picked value to their listener when their positive button is clicked.
 using System;
@@ -73,6 +74,8 @@ namespace Android.App
 
         public event EventHandler DismissEvent;
 
+        private IWindowManager WindowManager => (IWindowManager)Context.GetSystemService(Context.WindowService);
+
         public void SetContentView(View view) => Window.SetContentView(view);
 
         public void SetContentView(int layoutResID) => Window.SetContentView(layoutResID);
@@ -96,6 +99,7 @@ namespace Android.App
                 ShownDialogs.Add(this);
             }
 
+            WindowManager.AddView(Window.DecorView, new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent));
             OnAttachedToWindow();
         }
 
@@ -112,6 +116,7 @@ namespace Android.App
                 ShownDialogs.Remove(this);
             }
 
+            WindowManager.RemoveView(Window.DecorView);
             OnDetachedFromWindow();
             DismissEvent?.Invoke(this, EventArgs.Empty);
         }

@@ -1,7 +1,9 @@
 // Stand-in for the Android host (Mono.Android): Android.Views.View — a view keeps its id, text-free
 // state (visibility, enabled, alpha, padding, scroll position, background, layout parameters), its
-// listeners and its place in the tree. Sizes stay 0 until Measure/Layout are called (the window
-// calls them on a view tree it shows), and Draw only draws into a canvas a caller passes.
+// listeners and its place in the tree. Sizes stay 0 until Measure/Layout are called: the window
+// manager calls them on a view tree it shows, and again, posted once to the main looper, after a
+// layout request (or a change of visibility) in that tree. Draw only draws into a canvas a caller
+// passes.
 using System;
 using Android.Content;
 using Android.Content.Res;
@@ -92,6 +94,8 @@ namespace Android.Views
         private ViewTreeObserver _viewTreeObserver;
         private ViewPropertyAnimator _animator;
         private bool _focused;
+        private (int Width, int Height)? _window;
+        private bool _traversalPosted;
 
         public View(Context context)
         {
@@ -127,7 +131,14 @@ namespace Android.Views
         public virtual ViewStates Visibility
         {
             get => _visibility;
-            set => _visibility = value;
+            set
+            {
+                if (_visibility != value)
+                {
+                    _visibility = value;
+                    RequestLayout();
+                }
+            }
         }
 
         public virtual bool Enabled
@@ -427,12 +438,47 @@ namespace Android.Views
             Invalidate();
         }
 
+        /// <summary>
+        /// Marks the view and its parents; at the root of a window, a new measure and layout of
+        /// the tree is posted to the main looper, once for the requests made until it runs.
+        /// </summary>
         public virtual void RequestLayout()
         {
             IsLayoutRequested = true;
-            if (Parent is View parent && !parent.IsLayoutRequested)
+            if (Parent is View parent)
             {
-                parent.RequestLayout();
+                if (!parent.IsLayoutRequested)
+                {
+                    parent.RequestLayout();
+                }
+            }
+            else if (_window != null && !_traversalPosted)
+            {
+                _traversalPosted = true;
+                new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(Traverse);
+            }
+        }
+
+        /// <summary>
+        /// Makes the view the root of a window of that size (null: none), as the window manager
+        /// adds or removes it, and lays it out there.
+        /// </summary>
+        internal void SetWindow((int Width, int Height)? size)
+        {
+            _window = size;
+            Traverse();
+        }
+
+        /// <summary>
+        /// Measures the tree to its window's size and lays it out there, while it is a window's root.
+        /// </summary>
+        private void Traverse()
+        {
+            _traversalPosted = false;
+            if (_window is { } size && Parent == null)
+            {
+                Measure(MeasureSpec.MakeMeasureSpec(size.Width, MeasureSpecMode.Exactly), MeasureSpec.MakeMeasureSpec(size.Height, MeasureSpecMode.Exactly));
+                Layout(0, 0, MeasuredWidth, MeasuredHeight);
             }
         }
 

@@ -86,6 +86,10 @@ namespace Android.Views
         Display DefaultDisplay { get; }
 
         WindowMetrics CurrentWindowMetrics { get; }
+
+        void AddView(View view, ViewGroup.LayoutParams @params);
+
+        void RemoveView(View view);
     }
 
     /// <summary>
@@ -104,6 +108,14 @@ namespace Android.Views
         public Display DefaultDisplay { get; }
 
         public WindowMetrics CurrentWindowMetrics => new WindowMetrics(new Rect(0, 0, _metrics.WidthPixels, _metrics.HeightPixels), WindowInsets.OfDisplay(_metrics));
+
+        /// <summary>
+        /// Shows the view tree in a window the display's size: it is measured and laid out there
+        /// now and after each layout request in it.
+        /// </summary>
+        public void AddView(View view, ViewGroup.LayoutParams @params) => view.SetWindow((_metrics.WidthPixels, _metrics.HeightPixels));
+
+        public void RemoveView(View view) => view.SetWindow(null);
     }
 
     public sealed class Display : Java.Lang.Object
