@@ -491,6 +491,8 @@ namespace AndroidX.Fragment.App
             _fragments.Remove(position);
             _fragmentManager.BeginTransaction().Remove((Fragment)@object).CommitNow();
         }
+
+        public override bool IsViewFromObject(View view, Java.Lang.Object @object) => ((Fragment)@object).View == view;
     }
 }
 

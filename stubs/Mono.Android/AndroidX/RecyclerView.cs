@@ -3,6 +3,8 @@
 // pass, posted to the main looper, not while the caller runs. The host has no screen to fill, so
 // that pass makes and binds every item (as for an unbounded list): each position gets a view
 // holder whose item view is a child of the recycler view, or the changed positions are rebound.
+// A linear layout manager (or a grid's) measures and places the items one after the other in its
+// direction, a grid's in rows of its span count.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -205,9 +207,104 @@ namespace AndroidX.RecyclerView.Widget
                 _holders.Add(holder);
                 Bind(holder, position);
                 AddView(holder.ItemView, holder.ItemView.LayoutParameters ?? GenerateDefaultLayoutParams());
-                if (holder.ItemView.LayoutParameters is LayoutParams parameters)
+            }
+        }
+
+        /// <summary>
+        /// With a linear layout manager, measures each item (its layout parameters checked by the
+        /// manager, as each layout pass does) in its span, unbounded in the scrolling direction
+        /// unless it asks a size, and takes the size of the items in rows; else as a frame.
+        /// </summary>
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            if (!(_layoutManager is LinearLayoutManager manager))
+            {
+                base.OnMeasure(widthMeasureSpec, heightMeasureSpec);
+                return;
+            }
+
+            // The manager reads the size the parent gives while it measures the items.
+            SetMeasuredDimension(MeasureSpec.GetSize(widthMeasureSpec), MeasureSpec.GetSize(heightMeasureSpec));
+            var vertical = manager.Orientation == LinearLayoutManager.Vertical;
+            var spans = (manager as GridLayoutManager)?.SpanCount ?? 1;
+            var crossSpec = vertical ? widthMeasureSpec : heightMeasureSpec;
+            var crossPadding = vertical ? PaddingLeft + PaddingRight : PaddingTop + PaddingBottom;
+            var spanSpec = MeasureSpec.GetMode(crossSpec) == MeasureSpecMode.Unspecified ? crossSpec
+                : MeasureSpec.MakeMeasureSpec((MeasureSpec.GetSize(crossSpec) - crossPadding) / spans, spans > 1 ? MeasureSpecMode.Exactly : MeasureSpec.GetMode(crossSpec));
+            int main = 0, cross = 0, row = 0;
+            for (var i = 0; i < ChildCount; i++)
+            {
+                var child = GetChildAt(i);
+                if (!(child.LayoutParameters is LayoutParams parameters) || !manager.CheckLayoutParams(parameters))
                 {
-                    parameters.DecorInsets = GetItemDecorInsets(holder.ItemView);
+                    child.LayoutParameters = parameters = new LayoutParams(child.LayoutParameters ?? manager.GenerateDefaultLayoutParams());
+                }
+
+                var insets = GetItemDecorInsets(child);
+                int width = insets.Left + insets.Right + parameters.LeftMargin + parameters.RightMargin, height = insets.Top + insets.Bottom + parameters.TopMargin + parameters.BottomMargin;
+                child.Measure(
+                    vertical ? GetChildMeasureSpec(spanSpec, width, parameters.Width) : ItemSpec(widthMeasureSpec, PaddingLeft + PaddingRight + width, parameters.Width),
+                    vertical ? ItemSpec(heightMeasureSpec, PaddingTop + PaddingBottom + height, parameters.Height) : GetChildMeasureSpec(spanSpec, height, parameters.Height));
+                width += child.MeasuredWidth;
+                height += child.MeasuredHeight;
+                row = Math.Max(row, vertical ? height : width);
+                cross = Math.Max(cross, (vertical ? width : height) * Math.Min(spans, ChildCount));
+                if (i % spans == spans - 1 || i == ChildCount - 1)
+                {
+                    main += row;
+                    row = 0;
+                }
+            }
+
+            SetMeasuredDimension(
+                ResolveSize(PaddingLeft + PaddingRight + (vertical ? cross : main), widthMeasureSpec),
+                ResolveSize(PaddingTop + PaddingBottom + (vertical ? main : cross), heightMeasureSpec));
+        }
+
+        /// <summary>
+        /// An item's spec in the scrolling direction: the size it asks, the list's when it asks to
+        /// match it (and the list is bounded), else unbounded.
+        /// </summary>
+        private static int ItemSpec(int spec, int padding, int size)
+        {
+            return size == LayoutParams.WrapContent || (size == LayoutParams.MatchParent && MeasureSpec.GetMode(spec) == MeasureSpecMode.Unspecified)
+                ? MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified)
+                : GetChildMeasureSpec(spec, padding, size);
+        }
+
+        /// <summary>
+        /// With a linear layout manager, places the items one after the other in its direction
+        /// (a grid's in rows, each item in its span), inside the padding, their margins and the
+        /// decorations' offsets; else as a frame.
+        /// </summary>
+        protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
+        {
+            if (!(_layoutManager is LinearLayoutManager manager))
+            {
+                base.OnLayout(changed, left, top, right, bottom);
+                return;
+            }
+
+            var vertical = manager.Orientation == LinearLayoutManager.Vertical;
+            var spans = (manager as GridLayoutManager)?.SpanCount ?? 1;
+            var span = (vertical ? right - left - PaddingLeft - PaddingRight : bottom - top - PaddingTop - PaddingBottom) / spans;
+            int main = vertical ? PaddingTop : PaddingLeft, row = 0;
+            for (var i = 0; i < ChildCount; i++)
+            {
+                var child = GetChildAt(i);
+                var insets = GetItemDecorInsets(child);
+                var margins = (MarginLayoutParams)child.LayoutParameters;
+                var crossStart = (vertical ? PaddingLeft + insets.Left + margins.LeftMargin : PaddingTop + insets.Top + margins.TopMargin) + i % spans * span;
+                var mainStart = main + (vertical ? insets.Top + margins.TopMargin : insets.Left + margins.LeftMargin);
+                int childLeft = vertical ? crossStart : mainStart, childTop = vertical ? mainStart : crossStart;
+                child.Layout(childLeft, childTop, childLeft + child.MeasuredWidth, childTop + child.MeasuredHeight);
+                row = Math.Max(row, vertical
+                    ? child.MeasuredHeight + insets.Top + insets.Bottom + margins.TopMargin + margins.BottomMargin
+                    : child.MeasuredWidth + insets.Left + insets.Right + margins.LeftMargin + margins.RightMargin);
+                if (i % spans == spans - 1)
+                {
+                    main += row;
+                    row = 0;
                 }
             }
         }
@@ -348,9 +445,12 @@ namespace AndroidX.RecyclerView.Widget
 
             protected RecyclerView RecyclerView { get; private set; }
 
-            public int Width => RecyclerView?.Width ?? 0;
+            /// <summary>
+            /// The recycler view's size, as measured (while it is measured, the size its parent gives).
+            /// </summary>
+            public int Width => RecyclerView?.MeasuredWidth ?? 0;
 
-            public int Height => RecyclerView?.Height ?? 0;
+            public int Height => RecyclerView?.MeasuredHeight ?? 0;
 
             public int PaddingLeft => RecyclerView?.PaddingLeft ?? 0;
 
@@ -389,11 +489,6 @@ namespace AndroidX.RecyclerView.Widget
             public LayoutParams(Context context, IAttributeSet attrs) : base(context, attrs)
             {
             }
-
-            /// <summary>
-            /// The room the item decorations take around the item.
-            /// </summary>
-            internal Rect DecorInsets { get; set; } = new Rect();
         }
 
         /// <summary>

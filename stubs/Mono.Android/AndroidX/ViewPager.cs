@@ -1,6 +1,7 @@
 // Stand-in for the Android host (AndroidX.ViewPager): a pager shows one page of its adapter at a
 // time; the pages within the offscreen limit of the current one are made and kept, each the
-// pager's size.
+// pager's size, side by side in the order of their positions, scrolled so the current one is on
+// screen.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +24,11 @@ namespace AndroidX.ViewPager.Widget
         public abstract Java.Lang.Object InstantiateItem(ViewGroup container, int position);
 
         public abstract void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object);
+
+        /// <summary>
+        /// True when the view is the page of the object InstantiateItem returned.
+        /// </summary>
+        public abstract bool IsViewFromObject(View view, Java.Lang.Object @object);
 
         public void NotifyDataSetChanged()
         {
@@ -153,6 +159,8 @@ namespace AndroidX.ViewPager.Widget
                     _pages[position] = _adapter.InstantiateItem(this, position);
                 }
             }
+
+            ScrollTo(CurrentItem * (Width - PaddingLeft - PaddingRight), 0);
         }
 
         private void OnDataSetChanged(object sender, EventArgs e)
@@ -178,6 +186,24 @@ namespace AndroidX.ViewPager.Widget
             {
                 GetChildAt(i).Measure(pageWidth, pageHeight);
             }
+        }
+
+        /// <summary>
+        /// Places each page at its position's place in a row of pages the pager's width, and
+        /// scrolls to the current one.
+        /// </summary>
+        protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
+        {
+            var width = right - left - PaddingLeft - PaddingRight;
+            for (var i = 0; i < ChildCount; i++)
+            {
+                var child = GetChildAt(i);
+                var page = _pages.FirstOrDefault(p => _adapter.IsViewFromObject(child, p.Value));
+                var childLeft = PaddingLeft + (page.Value == null ? CurrentItem : page.Key) * width;
+                child.Layout(childLeft, PaddingTop, childLeft + child.MeasuredWidth, PaddingTop + child.MeasuredHeight);
+            }
+
+            ScrollTo(CurrentItem * width, 0);
         }
 
         /// <summary>
