@@ -501,6 +501,13 @@ namespace Backend
                 return Json(Success(true));
             });
 
+            // The evaluations it was sent, as it keeps them (the app reads none back).
+            api.MapGet("/v1/carck/reports", () =>
+            {
+                lock (store.Sync)
+                    return Json(Success(Array(store.List("carck"))));
+            });
+
             // Errors come back as a problem document with a 400.
             api.Post("/v1/ccic/reports/current/save", async (HttpContext c) =>
             {

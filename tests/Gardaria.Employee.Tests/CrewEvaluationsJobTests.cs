@@ -19,6 +19,8 @@ using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
+using AndroidX.ViewPager.Widget;
+using Newtonsoft.Json.Linq;
 using AppResources = Gardaria.Employee.Notify.Resources.AppResources;
 
 namespace Gardaria.Employee.Tests
@@ -39,7 +41,7 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public async Task Carck_AnEvaluationOfMyFlightsCabinCrew_IsSent()
+        public async Task Carck_AnEvaluationOfTwoOfMyFlightsCabinCrew_IsSentWithEachOnesSignatures()
         {
             await InProceduresAsync(async (procedures, tab) =>
             {
@@ -47,17 +49,29 @@ namespace Gardaria.Employee.Tests
                 var flights = await Shown<CabinAnnualRouteCheckViewModel>(tab, shown => !shown.IsBusy && shown.HasData);
                 _program.OnMainThread(() => flights.NavigateToFlightDetailCommand.Execute(flights.Flights.First()));
 
-                // The user ticks the first crew member listed and starts the evaluation.
-                var flight = await Shown<CabinAnnualRouteCheckFlightDetailViewModel>(tab, shown => !shown.IsBusy);
-                _program.OnMainThread(() =>
-                {
-                    flight.SelectCrewMemberCommand.Execute(flight.Crews.First());
-                    flight.StartEvaluationCommand.Execute();
-                });
+                // The user touches the rows of the two cabin crew members listed, then the start button.
+                var flight = await Shown<CabinAnnualRouteCheckFlightDetailViewModel>(tab, shown => !shown.IsBusy && shown.Crews.Count == 2);
+                var detail = await ShownViewAsync(tab);
+                var rows = await RunningProgramFixture.Until(() => detail.FindViewById<ViewGroup>(Resource.Id.CabinAnnualRouteCheckFlightDetailCrewsRecViewID) is { ChildCount: 2 } list ? list : null);
+                await NativeTouch.TouchViewAsync(rows.GetChildAt(0));
+                await NativeTouch.TouchViewAsync(rows.GetChildAt(1));
+                await RunningProgramFixture.Until(() => flight.SelectedCrewsCount == 2 ? flight : null);
+                await NativeTouch.TouchViewAsync(detail.FindViewById(Resource.Id.CabinAnnualRouteCheckFlightDetailStartEvaluationButton));
 
                 var evaluation = await Shown<CabinAnnualRouteCheckEvaluationViewModel>(tab, shown => shown.CabinAnnualRouteCheckModels.All(model => model.FinalResult != null));
-                foreach (var model in evaluation.CabinAnnualRouteCheckModels)
+                var models = evaluation.CabinAnnualRouteCheckModels.ToList();
+                Assert.Equal(2, models.Count);
+                var view = await ShownViewAsync(tab);
+                var chips = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.CabinAnnualRouteCheckPressableContainer) is { ChildCount: 2 } shown ? shown : null);
+                var pager = view.FindViewById<ViewPager>(Resource.Id.CabinAnnualRouteCheckEvaluationViewPager);
+                var signatures = new Dictionary<int, List<string>>();
+                for (var crew = 0; crew < 2; crew++)
                 {
+                    // The user touches the crew member's chip, and his page shows.
+                    var model = models[crew];
+                    await NativeTouch.TouchViewAsync(chips.GetChildAt(crew));
+                    await RunningProgramFixture.Until(() => pager.CurrentItem == crew && evaluation.CurrentEvaluation == model ? pager : null);
+
                     // The user answers each behaviour of a competence Yes: it is graded from them.
                     foreach (var question in model.CompetencesQuestions.SelectMany(group => group).ToList())
                     {
@@ -69,15 +83,25 @@ namespace Gardaria.Employee.Tests
                         await Shown<CabinAnnualRouteCheckEvaluationViewModel>(tab);
                     }
 
-                    // The final result is graded from the competences once all are answered.
+                    // The final result is graded from the competences once all are answered; the
+                    // pads of the page shown are signed, each crew member's with strokes of his own.
                     await RunningProgramFixture.Until(() => model.FinalResult.SelectedAnswer.Value);
                     _program.OnMainThread(() => model.CommentsQuestion.Answer.Value = "Calm and clear briefing.");
+                    var page = await RunningProgramFixture.Until(() => Descendants(pager).Skip(1).FirstOrDefault(shown => shown.Parent == pager && shown.Width > 0 && shown.Left == pager.ScrollX));
+                    var pads = Descendants(page).OfType<DrawableCanvasView>().ToList();
+                    Sign(view, pads, Resource.Id.contentScrollView, 20 * crew);
+                    signatures[model.Crew.Id.Value.Value] = pads.Select(pad => pad.CanvasResult.ContentBase64).ToList();
                 }
 
-                // Signed on the pads and sent, the evaluation closes back to the Procedures tab
-                // (refused, it stays open).
-                await SignAndSendAsync(tab, Resource.Id.contentScrollView, Resource.Id.CabinAnnualRouteCheckEvaluationSendButton);
+                // Sent with the send button, the evaluation closes back to the Procedures tab.
+                await NativeTouch.TouchViewAsync(view.FindViewById(Resource.Id.CabinAnnualRouteCheckEvaluationSendButton));
                 await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
+
+                // Each crew member's report, as the back end keeps it, carries the signatures of his page.
+                using var client = RunningProgramFixture.BackendClient("luis.martin@airline.example");
+                var sent = JObject.Parse(await client.GetStringAsync("http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api/v1/carck/reports"))["Result"].Last;
+                Assert.Equal(signatures.Keys.OrderBy(id => id), sent["Reports"].Select(report => (int)report["Trainee"]["CrewId"]).OrderBy(id => id));
+                Assert.All(sent["Reports"], report => Assert.Equal(signatures[(int)report["Trainee"]["CrewId"]].OrderBy(file => file), report["Files"].Select(file => (string)file["Content"]).OrderBy(file => file)));
             });
         }
 
@@ -207,25 +231,49 @@ namespace Gardaria.Employee.Tests
 
         /// <summary>
         /// The user scrolls the evaluation page on top of the tab to each signature pad, which
-        /// stands 150dp high below the fields in the page's scroll view, and signs it with a
-        /// stroke of the finger (down, moves, up, on the main thread) sent to the page where the
-        /// pad is shown; the stroke starts where the finger went down and leaves a PNG of it (its
-        /// signature bytes in base64) in the signature. Then the user taps the page's send button.
+        /// stands 150dp high below the fields in the page's scroll view, and signs it, as
+        /// <see cref="Sign"/> does. Then the user taps the page's send button.
         /// </summary>
         private async Task SignAndSendAsync(Page tab, int scrollView, int sendButton)
         {
+            var view = await ShownViewAsync(tab);
+            Sign(view, Descendants(view).OfType<DrawableCanvasView>().ToList(), scrollView, 0);
+            _program.OnMainThread(() => view.FindViewById(sendButton).PerformClick());
+        }
+
+        /// <summary>
+        /// The native view of the page on top of the tab.
+        /// </summary>
+        private static async Task<View> ShownViewAsync(Page tab)
+        {
             var page = tab.Navigation.NavigationStack.Last();
-            var view = (await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
-            var pads = Descendants(view).OfType<DrawableCanvasView>().ToList();
+            return (await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
+        }
+
+        /// <summary>
+        /// The user scrolls the pads' scroll view to each signature pad, which stands 150dp high,
+        /// and signs it with a stroke of the finger (down, moves, up, on the main thread, the
+        /// stroke shifted <paramref name="shift"/> down) sent to the page's root view where the pad
+        /// is shown; the stroke starts where the finger went down and leaves a PNG of it (its
+        /// signature bytes in base64) in the signature.
+        /// </summary>
+        private void Sign(View view, List<DrawableCanvasView> pads, int scrollView, int shift)
+        {
             Assert.NotEmpty(pads);
             _program.OnMainThread(() =>
             {
                 foreach (var pad in pads)
                 {
                     Assert.Equal((int)Math.Round(150 * pad.Resources.DisplayMetrics.Density), pad.Height);
-                    var scroll = view.FindViewById(scrollView);
+                    var scroll = (View)pad.Parent;
+                    while (scroll.Id != scrollView)
+                    {
+                        scroll = (View)scroll.Parent;
+                    }
+
                     scroll.ScrollTo(0, scroll.ScrollY + PlaceIn(pad, scroll).Y);
                     var (left, top) = PlaceIn(pad, view);
+                    top += shift;
                     view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, left + 40, top + 60, 0));
                     for (var x = 80; x < 600; x += 40)
                     {
@@ -237,7 +285,6 @@ namespace Gardaria.Employee.Tests
             });
             Assert.All(pads, pad => Assert.StartsWith("iVBORw0KGgo", pad.CanvasResult.ContentBase64));
             Assert.All(pads, pad => Assert.True(pad.CanvasResult.CanvasPoints.Last()[0].X > 0));
-            _program.OnMainThread(() => view.FindViewById(sendButton).PerformClick());
         }
 
         /// <summary>

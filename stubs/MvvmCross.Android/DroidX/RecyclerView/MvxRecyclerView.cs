@@ -1,4 +1,5 @@
-// Stand-in for MvvmCross (Android): a recycler view whose items come from an Mvx adapter's ItemsSource.
+// Stand-in for MvvmCross (Android): a recycler view whose items come from an Mvx adapter's ItemsSource,
+// listed in a column unless it is given another layout manager.
 using System;
 using System.Collections;
 using Android.Content;
@@ -12,17 +13,18 @@ namespace MvvmCross.DroidX.RecyclerView
         private IMvxRecyclerAdapter _adapter;
 
         public MvxRecyclerView(Context context, IAttributeSet attrs)
-            : base(context, attrs)
+            : this(context, attrs, 0)
         {
         }
 
         public MvxRecyclerView(Context context, IAttributeSet attrs, int defStyle)
             : base(context, attrs, defStyle)
         {
+            SetLayoutManager(new global::AndroidX.RecyclerView.Widget.LinearLayoutManager(context));
         }
 
         public MvxRecyclerView(Context context, IAttributeSet attrs, int defStyle, IMvxRecyclerAdapter adapter)
-            : base(context, attrs, defStyle)
+            : this(context, attrs, defStyle)
         {
             Adapter = adapter;
         }

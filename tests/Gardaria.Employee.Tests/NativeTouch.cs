@@ -1,0 +1,54 @@
+using System.Threading.Tasks;
+using Android.OS;
+using Android.Views;
+
+namespace Gardaria.Employee.Tests
+{
+    /// <summary>
+    /// Touches on the Android head's native views, sent as a finger's are: to the window's root
+    /// view, at the place on screen where the view is laid out.
+    /// </summary>
+    internal static class NativeTouch
+    {
+        /// <summary>
+        /// Once <paramref name="view"/> is laid out with a size, sends a touch down and up at its
+        /// centre on screen to its window's root view, on the main thread.
+        /// </summary>
+        internal static async Task TouchViewAsync(View view)
+        {
+            await RunningProgramFixture.Until(() => view.Width > 0 && view.Height > 0 ? view : null);
+            var touched = new TaskCompletionSource<bool>();
+            new Handler(Looper.MainLooper).Post(() =>
+            {
+                try
+                {
+                    var (x, y) = PlaceOnScreen(view);
+                    var root = view.RootView;
+                    root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, x + view.Width / 2, y + view.Height / 2, 0));
+                    root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, x + view.Width / 2, y + view.Height / 2, 0));
+                    touched.SetResult(true);
+                }
+                catch (System.Exception exception)
+                {
+                    touched.SetException(exception);
+                }
+            });
+            await touched.Task;
+        }
+
+        /// <summary>
+        /// Where the view is shown in its window's root view, its parents' content as scrolled.
+        /// </summary>
+        internal static (int X, int Y) PlaceOnScreen(View view)
+        {
+            int x = 0, y = 0;
+            for (; view.Parent is View parent; view = parent)
+            {
+                x += view.Left - parent.ScrollX;
+                y += view.Top - parent.ScrollY;
+            }
+
+            return (x, y);
+        }
+    }
+}
