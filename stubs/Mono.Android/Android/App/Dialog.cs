@@ -1,8 +1,8 @@
 // Stand-in for the Android host (Mono.Android): dialogs — a dialog has its own window and content
 // view; Show and Dismiss attach and detach it (the window manager lays its window out to the
-// display while it shows), and the dialogs on screen are listed for a host
-// program to read, as the window manager holds their windows. The date and time picker dialogs
-// hand the picked value to their listener when their positive button is clicked.
+// display while it shows), and the dialogs on screen are listed for a host program to read, as
+// the window manager holds their windows. The date and time picker dialogs hand the picked value
+// to their listener when their positive button is clicked.
 using System;
 using System.Collections.Generic;
 using Android.Content;
