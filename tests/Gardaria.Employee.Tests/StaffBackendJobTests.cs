@@ -9,11 +9,13 @@ using Gardaria.Employee.MVVM.ViewModels;
 using Gardaria.Employee.MVVM.ViewModels.News;
 using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.MVVM.Models;
+using Gardaria.Employee.Staff.MVVM.Models.MyBookings;
 using Gardaria.Employee.Staff.MVVM.Models.Travels;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby;
+using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Xunit;
 using StaffHomeViewModel = Gardaria.Employee.Staff.MVVM.HomeViewModel;
@@ -47,6 +49,13 @@ namespace Gardaria.Employee.Tests
 
             // The PNG files of the back end's static content, as bytes.
             Assert.All(items, item => Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, item.Value.Image?.Take(4)));
+
+            // She pulls the list: the news are read again from the back end into a new list, and
+            // the spinner stops.
+            var list = RunningProgramFixture.ShownPage().Descendants().OfType<ListView>().Single();
+            var shown = await RunningProgramFixture.Until(() => news.IsLoadingNextPage ? null : list.ItemsSource);
+            _program.OnMainThread(list.SendRefreshing);
+            await RunningProgramFixture.Until(() => list.ItemsSource != shown && !list.IsRefreshing ? list : null);
         }
 
         [Fact]
@@ -110,9 +119,16 @@ namespace Gardaria.Employee.Tests
             detail = await OpenBookingAsync(await RunningProgramFixture.ShownAsync<BookingListViewModel>(), SeedDraftId);
             Assert.Equal(new[] { "Pedro", "Lucía" }, detail.Passengers.Select(passenger => passenger.Name));
 
-            // She pays it; her bookings show it sent.
+            // The back end holds it with its amount per passenger, 20 €.
+            using var client = RunningProgramFixture.BackendClient(StaffEmail);
+            var stored = JObject.Parse(await client.GetStringAsync($"http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api/v1/travels?travelId={SeedDraftId}"));
+            Assert.Equal(20m, (decimal)stored["TotalRetribution"]);
+
+            // She pays it, the payment page showing that amount; her bookings show it sent.
             await TapTextAsync(_program, StaffResources.Travels_Continue);
             await RunningProgramFixture.ShownAsync<TravelsPaymentViewModel>();
+            var rates = RunningProgramFixture.ShownPage().Descendants().OfType<Label>().First(label => label.Text == StaffResources.Travels_Total_Pax_Rates);
+            Assert.Equal(string.Format(StaffResources.Amount_Euro, 20.0), ((StackLayout)rates.Parent).Children.OfType<Label>().Last().Text);
             await PayAsync(_program);
             await RunningProgramFixture.ShownAsync<TravelsConfirmationViewModel>();
             await TapTextAsync(_program, StaffResources.Travels_My_Reservations);
@@ -135,14 +151,15 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// Taps the row of the booking in her list (once it shows <paramref name="status"/>, if
-        /// given) and returns its detail once loaded.
+        /// Taps the row of the booking among the rows her list shows (once it shows
+        /// <paramref name="status"/>, if given) and returns its detail once loaded.
         /// </summary>
         private async Task<BookingDetailViewModel> OpenBookingAsync(BookingListViewModel bookings, Guid id, TravelStatus? status = null)
         {
-            var row = await RunningProgramFixture.Until(() => bookings.BookingList?.FirstOrDefault(booking => booking.Id == id && (status == null || booking.BookingStatus == status)));
-            var list = RunningProgramFixture.ShownPage().Descendants().OfType<ListView>().Single();
-            await TapAsync(_program, list, () => list.NotifyRowTapped(list.ItemsSource.Cast<object>().ToList().IndexOf(row)));
+            var list = (await RunningProgramFixture.Until(() => RunningProgramFixture.ShownPage() is { BindingContext: var shown } page && shown == bookings ? page : null)).Descendants().OfType<ListView>().Single();
+            bool Wanted(BookingInfoListItem booking) => booking.Id == id && (status == null || booking.BookingStatus == status);
+            await RunningProgramFixture.Until(() => list.ItemsSource?.Cast<BookingInfoListItem>().FirstOrDefault(Wanted));
+            await TapAsync(_program, list, () => list.NotifyRowTapped(list.ItemsSource.Cast<BookingInfoListItem>().ToList().FindIndex(Wanted)));
             var detail = await RunningProgramFixture.ShownAsync<BookingDetailViewModel>();
             await (await RunningProgramFixture.Until(() => detail.LoadDetailBookingDataTask)).Task;
             return detail;

@@ -310,6 +310,13 @@ namespace Gardaria.Employee.Tests
                 new Android.Content.Intent(Android.Content.Intent.ActionView, Android.Net.Uri.Parse("gardariapeople://staff/holidays"))));
 
             await RunningProgramFixture.ShownAsync<HolidaysListViewModel>();
+
+            // Her booking's link opens its detail, which shows the airports of its route.
+            _program.OnMainThread(() => Android.App.Application.Context.StartActivity(new Android.Content.Intent(Android.Content.Intent.ActionView,
+                Android.Net.Uri.Parse("gardariapeople://staff/travels/details/?id=7c0e5b44-2f6a-4d1e-9b3c-000000000301&pnr="))));
+            await RunningProgramFixture.ShownAsync<BookingDetailViewModel>();
+            await StaffBackendJobTests.TapTextAsync(_program, "Barcelona (BCN)", tapped: false);
+            await StaffBackendJobTests.TapTextAsync(_program, "Madrid (MAD)", tapped: false);
         }
 
         /// <summary>

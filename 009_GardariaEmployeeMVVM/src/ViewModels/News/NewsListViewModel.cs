@@ -66,7 +66,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.News
             new MvxAsyncCommand<NewsItem>(GoNewsDetail);
 
         public IMvxAsyncCommand CmdNewsRefresh =>
-            new MvxAsyncCommand(Refresh, () => !IsRefreshing);
+            new MvxAsyncCommand(Refresh);
 
         public IMvxAsyncCommand CmdLoadNextPage =>
             new MvxAsyncCommand(() =>LoadNextPage());

@@ -262,8 +262,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
 
         /// <summary>
         /// Needed after loads that assign InputParameter via the backing path or change
-        /// collections, keeping all derived bindings current; DestinationAirportName is raised
-        /// twice and OriginAirportName never.
+        /// collections, keeping all derived bindings current.
         /// </summary>
         private void RaiseViewmodelPropertiesChanged()
         {
@@ -298,7 +297,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
             RaisePropertiesChanged(nameof(DestinationAirportIata));
             RaisePropertiesChanged(nameof(DestinationAirportName));
             RaisePropertiesChanged(nameof(OriginAirportIata));
-            RaisePropertiesChanged(nameof(DestinationAirportName));
+            RaisePropertiesChanged(nameof(OriginAirportName));
             RaisePropertiesChanged(nameof(PNR));
             RaisePropertiesChanged(nameof(IsRoundTrip));
             RaisePropertiesChanged(nameof(IsMoveBookingVisible));

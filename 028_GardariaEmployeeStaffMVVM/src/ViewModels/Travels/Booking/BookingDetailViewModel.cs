@@ -466,6 +466,8 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
                 if (CanPerformApiOperation(true))
                 {
                     InputParameter = await _managementTravels.GetTravelDetail(_id);
+                    OriginDisplayText = InputParameter.OriginDisplayText;
+                    DestinationDisplayText = InputParameter.DestinationDisplayText;
                     // Assumes the service returns a model with a non-null passenger list; the next
                     // lines rely on it.
                     Passengers = new ObservableCollection<BeneficiaryModel>(InputParameter.Passengers);
@@ -653,6 +655,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
                 FlightArrivalTimetable =InputParameter.FlightArrivalTimetable,
                 FlightDepartureTimetable = InputParameter.FlightDepartureTimetable,
                 TotalRetribution = InputParameter.TotalRetribution,
+                OutboundPaymentInKind = (double)InputParameter.TotalRetribution,
                 IsPrioritary = InputParameter.Type == TravelType.Prioritary,
                 UserData = userDto,
                 ContactData=  new Models.Travels.ContactData() { Email = User.GetEmail(), Phone= InputParameter.Phone },
