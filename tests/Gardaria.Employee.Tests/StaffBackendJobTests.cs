@@ -53,7 +53,7 @@ namespace Gardaria.Employee.Tests
             // She pulls the list: the news are read again from the back end into a new list, and
             // the spinner stops.
             var list = RunningProgramFixture.ShownPage().Descendants().OfType<ListView>().Single();
-            var shown = await RunningProgramFixture.Until(() => news.IsLoadingNextPage ? null : list.ItemsSource);
+            var shown = await RunningProgramFixture.Until(() => !news.IsLoadingNextPage && list.ItemsSource == news.NewsList ? list.ItemsSource : null);
             _program.OnMainThread(list.SendRefreshing);
             await RunningProgramFixture.Until(() => list.ItemsSource != shown && !list.IsRefreshing ? list : null);
         }
