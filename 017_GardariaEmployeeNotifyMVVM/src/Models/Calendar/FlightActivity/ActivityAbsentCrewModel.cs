@@ -17,11 +17,11 @@ namespace Gardaria.Employee.Notify.MVVM.Models.Calendar.FlightActivity
     public static class ActivityAbsentCrewModelExtensions
     {
         /// <summary>
-        /// Builds the lack-of-crew report from the first flight detail only.
+        /// Builds the lack-of-crew report under the flight whose crew list it was sent from.
         /// </summary>
         public static Handover ToHandoverEntity(this ActivityAbsentCrewModel model)
         {
-            var flight = model.Activity.FlightDetails.First();
+            var flight = model.CurrentFlight;
             // Aggregate without a seed throws on an empty crew list; at least one crew is
             // required. Example: "Ann (12), Bo (34)".
             var crewsDescription = model.Crews.Select(c => string.Format("{0} ({1})", c.Name, c.CrewId)).Aggregate((f, s) => f + ", " + s).ToString();

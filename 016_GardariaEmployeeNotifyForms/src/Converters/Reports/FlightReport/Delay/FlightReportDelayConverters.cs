@@ -18,7 +18,7 @@ namespace Gardaria.Employee.Notify.Forms.Converters.Reports.FlightReport.Delay
                 FlightReportDelayStatusEnum.PendingToSend => Color.FromHex("#ffcc00"),
                 FlightReportDelayStatusEnum.Sent or FlightReportDelayStatusEnum.NoJustify=> Color.FromHex("#0da399"),
                 FlightReportDelayStatusEnum.Error => Color.FromHex("#f43b38"),
-                FlightReportDelayStatusEnum.Modified => Color.FromHex("#732f96"),
+                FlightReportDelayStatusEnum.Modified or FlightReportDelayStatusEnum.Edited => Color.FromHex("#732f96"),
                 _ => Color.FromHex("#ffffff"),
             };
 
@@ -38,7 +38,7 @@ namespace Gardaria.Employee.Notify.Forms.Converters.Reports.FlightReport.Delay
                 FlightReportDelayStatusEnum.PendingToSend => AppResources.FlightReport_Status_Pending_To_Send,
                 FlightReportDelayStatusEnum.Sent => AppResources.FlightReport_Status_Sent,
                 FlightReportDelayStatusEnum.Error => AppResources.FlightReport_Status_Error,
-                FlightReportDelayStatusEnum.Modified => AppResources.FlightReport_Status_Modified,
+                FlightReportDelayStatusEnum.Modified or FlightReportDelayStatusEnum.Edited => AppResources.FlightReport_Status_Modified,
                 FlightReportDelayStatusEnum.NoJustify => AppResources.FlightReport_Status_No_Justify,
                 _ => string.Empty,
             };

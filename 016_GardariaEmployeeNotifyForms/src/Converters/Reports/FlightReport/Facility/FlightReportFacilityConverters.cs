@@ -19,7 +19,7 @@ namespace Gardaria.Employee.Notify.Forms.Converters.Reports.FlightReport.Facilit
                 FlightReportFacilityStatusEnum.PendingToSend => Color.FromHex("#ffcc00"),
                 FlightReportFacilityStatusEnum.Sent => Color.FromHex("#0da399"),
                 FlightReportFacilityStatusEnum.Error => Color.FromHex("#f43b38"),
-                FlightReportFacilityStatusEnum.Modified => Color.FromHex("#732f96"),
+                FlightReportFacilityStatusEnum.Modified or FlightReportFacilityStatusEnum.Updated => Color.FromHex("#732f96"),
                 _ => Color.FromHex("#ffffff"),
             };
 
@@ -41,7 +41,7 @@ namespace Gardaria.Employee.Notify.Forms.Converters.Reports.FlightReport.Facilit
                 FlightReportFacilityStatusEnum.PendingToSend => AppResources.FlightReport_Status_Pending_To_Send,
                 FlightReportFacilityStatusEnum.Sent => AppResources.FlightReport_Status_Sent,
                 FlightReportFacilityStatusEnum.Error => AppResources.FlightReport_Status_Error,
-                FlightReportFacilityStatusEnum.Modified => AppResources.FlightReport_Status_Modified,
+                FlightReportFacilityStatusEnum.Modified or FlightReportFacilityStatusEnum.Updated => AppResources.FlightReport_Status_Modified,
                 _ => string.Empty,
             };
 
