@@ -37,6 +37,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting
         public static readonly BindableProperty ErrorsProperty = BindableProperty.Create(nameof(Errors), typeof(List<string>), typeof(SignatureView), null, BindingMode.TwoWay);
 
         private bool _updatingStrokes;
+        private int _renders;
 
         public SignatureView()
         {
@@ -147,7 +148,15 @@ namespace Gardaria.Employee.Forms.Controls.Reporting
                 }
             }
 
-            Base64Image = await GetBase64ImageAsync();
+            // Renders run on other threads and may end out of order: only the latest stroke's is kept.
+            var render = ++_renders;
+            var image = await GetBase64ImageAsync();
+            if (render != _renders)
+            {
+                return;
+            }
+
+            Base64Image = image;
             DrawnEvent?.Invoke(this, EventArgs.Empty);
         }
     }
