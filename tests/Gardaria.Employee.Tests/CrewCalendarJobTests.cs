@@ -83,27 +83,38 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public async Task AbsentCrew_TheModeCountsTheMembersPicked_AndReportsTheirAbsence()
+        public async Task AbsentCrew_TheModeCountsTheMembersPicked_AndReportsTheirAbsenceUnderTheLegItWasSentFrom()
         {
             var flightActivity = await OpenTodaysDutyOfFlight1234Async();
             FlightActivityCrewsViewModel crews = null;
             try
             {
-                _program.OnMainThread(() => flightActivity.NavigateToCrewsCommand.Execute(flightActivity.Flights.First()));
+                // On the duty's flights tab he taps the crew button of its second leg, 1235 from Madrid.
+                var duty = await NativeViewAsync(((TabbedPage)Application.Current.MainPage).CurrentPage.Navigation.NavigationStack.Last());
+                var legs = await RunningProgramFixture.Until(() => duty.FindViewById<ViewGroup>(Resource.Id.recyclerview_fragment_activity_flight_flights) is ViewGroup rows && rows.ChildCount == flightActivity.Flights.Count ? rows : null);
+                var leg = flightActivity.Flights.ToList().FindIndex(flight => flight.Entity.FlightNumber == 1235);
+                _program.OnMainThread(() => legs.GetChildAt(leg).FindViewById(Resource.Id.crew_action_button).PerformClick());
                 crews = await RunningProgramFixture.ShownAsync<FlightActivityCrewsViewModel>();
                 await RunningProgramFixture.Until(() => crews.IsBusy ? null : crews);
+                var view = await NativeViewAsync(RunningProgramFixture.ShownPage());
+                var accept = view.FindViewById<Android.Widget.Button>(Resource.Id.materialButtonAccept);
 
-                _program.OnMainThread(() => crews.EnableInformModeCommand.Execute(null));
+                _program.OnMainThread(() => view.FindViewById(Resource.Id.materialButtonAbscence).PerformClick());
                 Assert.True(crews.IsInformModeEnabled);
-                Assert.Equal(string.Format(AppResources.Calendar_Activity_Flight_Crew_InformAbsent, string.Empty), crews.SendButtonText);
+                Assert.Equal(string.Format(AppResources.Calendar_Activity_Flight_Crew_InformAbsent, string.Empty), accept.Text);
 
-                _program.OnMainThread(() => crews.CrewSelectedCommand.Execute(crews.Crews.Last()));
-                Assert.Equal(string.Format(AppResources.Calendar_Activity_Flight_Crew_InformAbsent, " (1)"), crews.SendButtonText);
+                var members = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.activityFlightCrewsRecyclerView) is ViewGroup rows && rows.ChildCount == crews.Crews.Count ? rows : null);
+                _program.OnMainThread(() => members.GetChildAt(members.ChildCount - 1).FindViewById(Resource.Id.cell_elements_container_constraintLayout).PerformClick());
+                Assert.Equal(string.Format(AppResources.Calendar_Activity_Flight_Crew_InformAbsent, " (1)"), accept.Text);
 
-                // Crew control takes the report; the mode closes.
-                _program.OnMainThread(() => crews.SendInformAbsenceCommand.Execute(null));
+                // Crew control takes the report, under the leg; the mode closes.
+                _program.OnMainThread(() => accept.PerformClick());
                 await SnackAsync(AppResources.Calendar_Activity_Flight_Crews_Inform_Absence_Success);
                 await RunningProgramFixture.Until(() => crews.IsInformModeEnabled ? null : crews);
+                using var client = RunningProgramFixture.BackendClient("luis.martin@airline.example");
+                var sent = await client.PostAsync("http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api/v1/crew-control/handover/task/filter", new System.Net.Http.StringContent("{}", System.Text.Encoding.UTF8, "application/json"));
+                var title = Assert.Single(Newtonsoft.Json.Linq.JArray.Parse(await sent.Content.ReadAsStringAsync()), task => ((string)task["Title"]).EndsWith("LACK OF CREW"))["Title"];
+                Assert.StartsWith("VY1235 MAD-BCN STD ", (string)title);
             }
             finally
             {
