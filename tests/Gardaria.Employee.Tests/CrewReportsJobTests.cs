@@ -15,6 +15,9 @@ using Gardaria.Employee.Forms.Controls.Modals.Dialogs.Alerts;
 using Gardaria.Employee.Forms.Controls.Reporting;
 using Gardaria.Employee.Notify.Entities.DataModel;
 using Gardaria.Employee.Notify.Forms.Pages.Flights;
+using Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport.SectionViews;
+using Gardaria.Employee.Droid;
+using Gardaria.Employee.Droid.Dialogs;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
@@ -153,29 +156,7 @@ namespace Gardaria.Employee.Tests
         {
             await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
             {
-                await _program.OpenProcedureAsync(procedures, "Flight");
-                var reports = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightReportListViewModel);
-                var list = tab.Navigation.NavigationStack.Last().Descendants().OfType<ListView>().Single();
-
-                // Today's flights join the list from the stored roster; until it is stored the user
-                // pulls the list to refresh. The flight's row is tapped.
-                var flight = await RunningProgramFixture.Until(() =>
-                {
-                    if (list.ItemsSource?.Cast<NotifyFlightReport>().FirstOrDefault(report => report.FlightNumber == 1236) is { } shown)
-                    {
-                        return shown;
-                    }
-
-                    if (!reports.IsBusy && !reports.IsRefreshing)
-                    {
-                        _program.OnMainThread(list.SendRefreshing);
-                    }
-
-                    return null;
-                });
-                _program.OnMainThread(() => list.NotifyRowTapped(list.ItemsSource.Cast<object>().ToList().IndexOf(flight)));
-                var detail = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightReportDetailViewModel { IsBusy: false, DepartureFacility: not null } shown ? shown : null);
-                var page = tab.Navigation.NavigationStack.Last();
+                var (page, detail) = await OpenFlightReportAsync(procedures, tab, 1236);
 
                 // Its labels show their texts, none a resource key (words joined by '_', as "FlightReport_Aircraft").
                 var texts = page.Descendants().OfType<Label>().SelectMany(label => label.FormattedText?.Spans.Select(span => span.Text) ?? new[] { label.Text });
@@ -184,18 +165,57 @@ namespace Gardaria.Employee.Tests
                 // The flight left on time: its delay section shows no minutes of delay.
                 Assert.Equal(string.Format(AppResources.FlightReportDetail_Delay_TotalDelayTime, 0), detail.DepartureDelay.TimeText);
 
-                // The stand of each facility and the answers of its questions, tapped on the page.
+                // The stand of each facility and the answers of its questions, tapped on the page;
+                // the section shows its unsent changes.
                 await AnswerAsync(page, detail.DepartureFacility.Section, answers => answers.First());
+                Assert.Contains(AppResources.FlightReport_Status_Modified, page.Descendants().OfType<FacilitySectionView>().First(view => view.BindingContext == detail.DepartureFacility).Descendants().OfType<Label>().Select(label => label.Text));
                 await AnswerAsync(page, detail.ArrivalFacility.Section, answers => answers.First());
-                var saved = await SendFromDetailAsync(page, detail);
+                var saved = await SendFromDetailAsync(page, detail, 1236);
                 Assert.Equal(Answered(detail.DepartureFacility), Answered(saved["DepartureFacility"]));
                 Assert.Equal(Answered(detail.ArrivalFacility), Answered(saved["ArrivalFacility"]));
 
                 // The detail now shows the report as the back end keeps it; another arrival answer
                 // is sent again.
                 await AnswerAsync(page, detail.ArrivalFacility.Section, answers => answers.Last());
-                saved = await SendFromDetailAsync(page, detail);
+                saved = await SendFromDetailAsync(page, detail, 1236);
                 Assert.Equal(Answered(detail.ArrivalFacility), Answered(saved["ArrivalFacility"]));
+            });
+        }
+
+        [Fact]
+        public async Task FlightReport_TheDelayOfALateFlight_IsDeclaredAndSent()
+        {
+            await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
+            {
+                // The seed's 1237 left 20 minutes late. Once its report is sent (its departure
+                // facility answered), the back end names him its pilot in command, who may declare
+                // the delay: he gives its time and reason in its section, which shows its unsent
+                // changes, and sends the report again.
+                var (page, detail) = await OpenFlightReportAsync(procedures, tab, 1237);
+                Assert.Equal(string.Format(AppResources.FlightReportDetail_Delay_TotalDelayTime, 20), detail.DepartureDelay.TimeText);
+                await AnswerAsync(page, detail.DepartureFacility.Section, answers => answers.First());
+                await SendFromDetailAsync(page, detail, 1237);
+                var section = page.Descendants().OfType<DelaySectionView>().Single();
+                var time = await RunningProgramFixture.Until(() => section.Descendants().OfType<MaterialTimePicker>().Select(Platform.GetRenderer).OfType<MaterialTimePickerRenderer>()
+                    .FirstOrDefault(shown => shown.Element.IsEnabled && shown.Control.EditText.Enabled));
+                _program.OnMainThread(() => time.Control.EditText.PerformClick());
+                var clock = await RunningProgramFixture.Until(() => Android.App.Dialog.Showing.OfType<LimitedTimePickerDialog>().LastOrDefault());
+                _program.OnMainThread(() =>
+                {
+                    clock.MinsPicker.Value = 20;
+                    clock.FindViewById<Android.Views.View>(Resource.Id.titleTxtView).PerformClick();
+                });
+                var reason = (MaterialAutoCompleteTextFieldRenderer)Platform.GetRenderer(section.Descendants().OfType<MaterialAutoCompleteTextField>().First());
+                _program.OnMainThread(() =>
+                {
+                    reason.Control.EditText.Text = "ATFM";
+                    ((Android.Widget.AutoCompleteTextView)reason.Control.EditText).PerformCompletion(0);
+                });
+                Assert.Contains(AppResources.FlightReport_Status_Modified, section.Descendants().OfType<Label>().Select(label => label.Text));
+
+                var saved = await SendFromDetailAsync(page, detail, 1237);
+                var declared = Assert.Single(saved["DepartureDelay"]["DelayAnswers"]);
+                Assert.Equal((81, TimeSpan.FromMinutes(20)), ((int)declared["DelayId"], TimeSpan.Parse((string)declared["DelayTime"])));
             });
         }
 
@@ -228,6 +248,35 @@ namespace Gardaria.Employee.Tests
             var signature = await RunningProgramFixture.Until(() => string.IsNullOrEmpty(pad.Base64Image) ? null : JsonConvert.DeserializeObject<FileImage>(pad.Base64Image));
             Assert.Equal(".png", signature.Extension);
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, Convert.FromBase64String(signature.File).Take(4));
+        }
+
+        /// <summary>
+        /// Opens the flight report list from the Procedures tab and taps the row of today's flight
+        /// <paramref name="flightNumber"/> (the list takes today's flights from the stored roster;
+        /// until it is stored the user pulls the list to refresh); returns its detail once loaded.
+        /// </summary>
+        private async Task<(Page, FlightReportDetailViewModel)> OpenFlightReportAsync(ProceduresViewModel procedures, Page tab, int flightNumber)
+        {
+            await _program.OpenProcedureAsync(procedures, "Flight");
+            var reports = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as FlightReportListViewModel);
+            var list = tab.Navigation.NavigationStack.Last().Descendants().OfType<ListView>().Single();
+            var flight = await RunningProgramFixture.Until(() =>
+            {
+                if (list.ItemsSource?.Cast<NotifyFlightReport>().FirstOrDefault(report => report.FlightNumber == flightNumber) is { } shown)
+                {
+                    return shown;
+                }
+
+                if (!reports.IsBusy && !reports.IsRefreshing)
+                {
+                    _program.OnMainThread(list.SendRefreshing);
+                }
+
+                return null;
+            });
+            _program.OnMainThread(() => list.NotifyRowTapped(list.ItemsSource.Cast<object>().ToList().IndexOf(flight)));
+            var detail = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightReportDetailViewModel { IsBusy: false, DepartureFacility: not null } shown ? shown : null);
+            return (tab.Navigation.NavigationStack.Last(), detail);
         }
 
         /// <summary>
@@ -270,7 +319,7 @@ namespace Gardaria.Employee.Tests
         /// sections it lists; returns the report the back end then keeps, once the detail shows it
         /// as sent with nothing pending.
         /// </summary>
-        private async Task<JToken> SendFromDetailAsync(Page page, FlightReportDetailViewModel detail)
+        private async Task<JToken> SendFromDetailAsync(Page page, FlightReportDetailViewModel detail, int flightNumber)
         {
             var updatedBefore = detail.FlightReport.UpdateOn;
             // The page's send button, in the frame below its sections.
@@ -282,7 +331,7 @@ namespace Gardaria.Employee.Tests
 
             await RunningProgramFixture.Until(() => !detail.IsBusy && detail.FlightReport.ReportId != 0 && detail.FlightReport.UpdateOn != updatedBefore && !detail.FlightReport.IsPendingToSend ? detail : null);
             var saved = await BackendAsync("/v1/crew-reporting/flight-report/crews/10234/reports");
-            return saved.Single(report => (int)report["Flight"]["FlightId"]["FlightNumber"] == 1236)["Report"];
+            return saved.Single(report => (int)report["Flight"]["FlightId"]["FlightNumber"] == flightNumber)["Report"];
         }
 
         /// <summary>
