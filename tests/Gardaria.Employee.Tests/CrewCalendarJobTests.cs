@@ -89,11 +89,13 @@ namespace Gardaria.Employee.Tests
             FlightActivityCrewsViewModel crews = null;
             try
             {
-                // On the duty's flights tab he taps the crew button of its second leg, 1235 from Madrid.
+                // On the duty's flights tab he taps the crew button of its second leg's card, 1235
+                // from Madrid (the cabin card's until the list knows him as technical crew).
                 var duty = await NativeViewAsync(((TabbedPage)Application.Current.MainPage).CurrentPage.Navigation.NavigationStack.Last());
-                var legs = await RunningProgramFixture.Until(() => duty.FindViewById<ViewGroup>(Resource.Id.recyclerview_fragment_activity_flight_flights) is ViewGroup rows && rows.ChildCount == flightActivity.Flights.Count ? rows : null);
-                var leg = flightActivity.Flights.ToList().FindIndex(flight => flight.Entity.FlightNumber == 1235);
-                _program.OnMainThread(() => legs.GetChildAt(leg).FindViewById(Resource.Id.crew_action_button).PerformClick());
+                var crewButton = await RunningProgramFixture.Until(() => duty.FindViewById<ViewGroup>(Resource.Id.recyclerview_fragment_activity_flight_flights) is ViewGroup legs && legs.ChildCount == flightActivity.Flights.Count
+                    && legs.GetChildAt(flightActivity.Flights.ToList().FindIndex(flight => flight.Entity.FlightNumber == 1235)) is { } card
+                        ? card.FindViewById(Resource.Id.crew_action_button) ?? card.FindViewById(Resource.Id.materialButton_crew) : null);
+                _program.OnMainThread(() => crewButton.PerformClick());
                 crews = await RunningProgramFixture.ShownAsync<FlightActivityCrewsViewModel>();
                 await RunningProgramFixture.Until(() => crews.IsBusy ? null : crews);
                 var view = await NativeViewAsync(RunningProgramFixture.ShownPage());
