@@ -11,12 +11,14 @@ using Gardaria.Employee.Droid.Controls.Containers;
 using Gardaria.Employee.Droid.Services;
 using Gardaria.Employee.Forms.Controls;
 using Gardaria.Employee.Forms.Controls.Material;
+using Gardaria.Employee.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Gardaria.Employee.Forms.Controls.Reporting.Common;
 using Gardaria.Employee.Notify.Forms.Controls.Dialogs;
 using Gardaria.Employee.Notify.MVVM.Models.Calendar;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities.Flight;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.CheckInDelay;
 using Gardaria.Employee.Notify.MVVM.ViewModels.MedicalManagement;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Forms.BankGuarantee;
@@ -166,7 +168,7 @@ namespace Gardaria.Employee.Tests
             await RunningProgramFixture.Until(() => calendar.Days);
             try
             {
-                _program.OnMainThread(() => calendar.ExportCalendarToPdfCommand.Execute(null));
+                await TouchCalendarMenuAsync(calendar, AppResources.Calendar_PDF_Export);
                 var picker = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<DateRangeSelectorDialog>().LastOrDefault());
 
                 // Two months from the first day of this one, then confirmed.
@@ -187,6 +189,54 @@ namespace Gardaria.Employee.Tests
                     await PopupNavigation.Instance.PopAsync();
                 }
             }
+        }
+
+        [Fact]
+        public async Task CalendarMenu_CheckInExportAndCheckInDelay_EachTouchedOpensItsScreen()
+        {
+            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
+            await RunningProgramFixture.Until(() => calendar.Days);
+            try
+            {
+                // Check-in and the export to the device's calendar ask first; the check-in delay opens its page.
+                await TouchCalendarMenuAsync(calendar, AppResources.Signing);
+                await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault(shown => shown.Title == AppResources.Signature_PopUp_Title));
+                await PopupNavigation.Instance.PopAsync();
+                await TouchCalendarMenuAsync(calendar, AppResources.Calendar_Export);
+                await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault(shown => shown.Title == AppResources.Scheduler_Share_Popup_Title));
+                await PopupNavigation.Instance.PopAsync();
+                await TouchCalendarMenuAsync(calendar, AppResources.Calendar_CheckIn_Delay);
+                var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
+                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(await RunningProgramFixture.Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as CheckInDelayViewModel));
+            }
+            finally
+            {
+                while (PopupNavigation.Instance.PopupStack.Any())
+                {
+                    await PopupNavigation.Instance.PopAsync();
+                }
+            }
+        }
+
+        [Fact]
+        public async Task DayMemo_TodaysCellAndItsMemoLinkTouched_ShowTheMemo()
+        {
+            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
+            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
+            var calendarView = (await NativeViewAsync(calendarTab.Navigation.NavigationStack[0])).FindViewById<CalendarView>(Resource.Id.CalendarControl);
+            await RunningProgramFixture.Until(() => calendarView.Days);
+
+            // The seed gives him a memo today: he touches today in this month's grid, then the day's memo link.
+            var grid = Descendants(Descendants(calendarView).OfType<AndroidX.ViewPager.Widget.ViewPager>().First().GetChildAt(0)).OfType<MvxRecyclerView>().First();
+            var today = await RunningProgramFixture.Until(() => Enumerable.Range(0, grid.ChildCount).Select(grid.GetChildAt).FirstOrDefault(shown =>
+                shown.FindViewById<TextView>(Resource.Id.day) is { } date && date.Text == DateTime.Today.Day.ToString() && date.TextColors.DefaultColor == Android.Graphics.Color.Black));
+            await NativeTouch.TouchAsync(today);
+            var link = await RunningProgramFixture.Until(() => calendarView.FindViewById(Resource.Id.memo_link_layout) is { Visibility: ViewStates.Visible } shown ? shown : null);
+            await NativeTouch.TouchAsync(link);
+
+            var memo = await RunningProgramFixture.ShownAsync<CalendarDayMemoViewModel>();
+            await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(memo);
+            Assert.Contains("New NOTAM for MAD runway 14R", memo.Memos);
         }
 
         [Fact]
@@ -309,6 +359,19 @@ namespace Gardaria.Employee.Tests
 
             _program.OnMainThread(() => calendar.SelectedActivityCommand.Execute(duty));
             return await RunningProgramFixture.Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightActivityViewModel { User: not null } shown ? shown : null);
+        }
+
+        /// <summary>
+        /// Touches the calendar's floating menu button, then the menu's entry that reads
+        /// <paramref name="entry"/>, where each shows over the calendar.
+        /// </summary>
+        internal static async Task TouchCalendarMenuAsync(CalendarViewModel calendar, string entry)
+        {
+            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
+            var menu = (await NativeViewAsync(calendarTab.Navigation.NavigationStack[0])).FindViewById<ViewGroup>(Resource.Id.FloatingMenuControl);
+            await NativeTouch.TouchAsync(menu.GetChildAt(menu.ChildCount - 1));
+            var text = await RunningProgramFixture.Until(() => Descendants(menu).OfType<TextView>().FirstOrDefault(shown => shown.Text == entry && shown.Height > 0));
+            await NativeTouch.TouchAsync((Android.Views.View)text.Parent);
         }
 
         private static async Task<Android.Views.View> NativeViewAsync(Page page)

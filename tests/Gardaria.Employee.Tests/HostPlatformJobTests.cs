@@ -149,14 +149,14 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// Opens the calendar settings from the calendar (its floating menu's entry), taps the
+        /// Opens the calendar settings from the calendar (its floating menu's entry, touched), taps the
         /// section of a time and confirms, as the user does on the settings fragment; returns the
         /// days the calendar redraws with.
         /// </summary>
         private async Task<System.Collections.ObjectModel.ObservableCollection<CalendarItem>> ChooseTimeAsync(CalendarViewModel calendar, int sectionId)
         {
             var days = calendar.Days;
-            _program.OnMainThread(() => calendar.NavigateToCalendarSettingsCommand.Execute(null));
+            await CrewCalendarJobTests.TouchCalendarMenuAsync(calendar, Notify.Resources.AppResources.Calendar_Configuration);
             var settings = await RunningProgramFixture.Until(() => TabTop().BindingContext as CalendarSettingsViewModel);
             await RunningProgramFixture.Until(() => settings.UtcSelected || settings.BaseSelected || settings.AirportSelected ? settings : null);
 

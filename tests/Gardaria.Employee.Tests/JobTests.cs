@@ -7,6 +7,8 @@ using System.Text;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Runtime;
+using Android.Widget;
+using AndroidX.RecyclerView.Widget;
 using Gardaria.Employee.Droid;
 using Gardaria.Employee.Droid.Controls.MaterialEditTexts.Base;
 using Gardaria.Employee.Forms.Controls;
@@ -166,7 +168,13 @@ namespace Gardaria.Employee.Tests
                 entry = await Until(Entry);
             }
 
-            await Tap(() => procedures.CmdNavigeToProcedure.ExecuteAsync(entry));
+            // The entry's tile in the tab's list, scrolled into the screen and touched where it shows.
+            var tab = ((TabbedPage)Application.Current.MainPage).Children.First(shown => shown.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == procedures);
+            var view = (await Until(() => tab.Navigation.NavigationStack[0].Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
+            var list = view.FindViewById<RecyclerView>(Resource.Id.proceduresList);
+            var row = await Until(() => Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt).FirstOrDefault(shown => shown.FindViewById<TextView>(Resource.Id.procedure_text)?.Text == entry.Title));
+            OnMainThread(() => list.ScrollTo(0, Math.Max(0, row.Bottom - list.Height)));
+            await NativeTouch.TouchAsync(row.FindViewById(Resource.Id.procedure_layout));
         }
 
         /// <summary>
