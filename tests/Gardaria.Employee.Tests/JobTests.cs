@@ -153,7 +153,7 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// Taps the Procedures tab's entry of <paramref name="code"/> once the tab has loaded its
+        /// Touches the Procedures tab's entry of <paramref name="code"/> once the tab has loaded its
         /// list (it takes no tap while busy); an entry shown with an error (its reference data not
         /// stored yet) is first pulled to refresh, as the user does.
         /// </summary>
@@ -175,6 +175,9 @@ namespace Gardaria.Employee.Tests
             var row = await Until(() => Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt).FirstOrDefault(shown => shown.FindViewById<TextView>(Resource.Id.procedure_text)?.Text == entry.Title));
             OnMainThread(() => list.ScrollTo(0, Math.Max(0, row.Bottom - list.Height)));
             await NativeTouch.TouchAsync(row.FindViewById(Resource.Id.procedure_layout));
+
+            // The tab is busy while the procedure it opens loads.
+            await Until(() => procedures.IsBusy ? null : procedures);
         }
 
         /// <summary>
