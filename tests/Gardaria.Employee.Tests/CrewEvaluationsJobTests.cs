@@ -53,10 +53,10 @@ namespace Gardaria.Employee.Tests
                 var flight = await Shown<CabinAnnualRouteCheckFlightDetailViewModel>(tab, shown => !shown.IsBusy && shown.Crews.Count == 2);
                 var detail = await ShownViewAsync(tab);
                 var rows = await RunningProgramFixture.Until(() => detail.FindViewById<ViewGroup>(Resource.Id.CabinAnnualRouteCheckFlightDetailCrewsRecViewID) is { ChildCount: 2 } list ? list : null);
-                await NativeTouch.TouchViewAsync(rows.GetChildAt(0));
-                await NativeTouch.TouchViewAsync(rows.GetChildAt(1));
+                await NativeTouch.TouchAsync(rows.GetChildAt(0));
+                await NativeTouch.TouchAsync(rows.GetChildAt(1));
                 await RunningProgramFixture.Until(() => flight.SelectedCrewsCount == 2 ? flight : null);
-                await NativeTouch.TouchViewAsync(detail.FindViewById(Resource.Id.CabinAnnualRouteCheckFlightDetailStartEvaluationButton));
+                await NativeTouch.TouchAsync(detail.FindViewById(Resource.Id.CabinAnnualRouteCheckFlightDetailStartEvaluationButton));
 
                 var evaluation = await Shown<CabinAnnualRouteCheckEvaluationViewModel>(tab, shown => shown.CabinAnnualRouteCheckModels.All(model => model.FinalResult != null));
                 var models = evaluation.CabinAnnualRouteCheckModels.ToList();
@@ -69,7 +69,7 @@ namespace Gardaria.Employee.Tests
                 {
                     // The user touches the crew member's chip, and his page shows.
                     var model = models[crew];
-                    await NativeTouch.TouchViewAsync(chips.GetChildAt(crew));
+                    await NativeTouch.TouchAsync(chips.GetChildAt(crew));
                     await RunningProgramFixture.Until(() => pager.CurrentItem == crew && evaluation.CurrentEvaluation == model ? pager : null);
 
                     // The user answers each behaviour of a competence Yes: it is graded from them.
@@ -94,7 +94,7 @@ namespace Gardaria.Employee.Tests
                 }
 
                 // Sent with the send button, the evaluation closes back to the Procedures tab.
-                await NativeTouch.TouchViewAsync(view.FindViewById(Resource.Id.CabinAnnualRouteCheckEvaluationSendButton));
+                await NativeTouch.TouchAsync(view.FindViewById(Resource.Id.CabinAnnualRouteCheckEvaluationSendButton));
                 await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
 
                 // Each crew member's report, as the back end keeps it, carries the signatures of his page.

@@ -14,7 +14,7 @@ namespace Gardaria.Employee.Tests
         /// Once <paramref name="view"/> is laid out with a size, sends a touch down and up at its
         /// centre on screen to its window's root view, on the main thread.
         /// </summary>
-        internal static async Task TouchViewAsync(View view)
+        internal static async Task TouchAsync(View view)
         {
             await RunningProgramFixture.Until(() => view.Width > 0 && view.Height > 0 ? view : null);
             var touched = new TaskCompletionSource<bool>();
