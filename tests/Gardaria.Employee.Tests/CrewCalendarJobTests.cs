@@ -67,7 +67,7 @@ namespace Gardaria.Employee.Tests
                 // Its page's deferreds list shows the date's header, then the aircraft's row.
                 var page = ((TabbedPage)Application.Current.MainPage).CurrentPage.Navigation.NavigationStack.Last();
                 var view = (await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
-                var list = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.deferrFlightsRecyclerView) is ViewGroup rows && rows.ChildCount > 0 ? rows : null);
+                var list = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.deferrFlightsRecyclerView) is ViewGroup rows && rows.ChildCount > 1 ? rows : null);
                 Assert.Equal(2, list.ChildCount);
                 Assert.Equal(group.Key, list.GetChildAt(0).FindViewById<TextView>(Resource.Id.activity_flight_header_flight).Text);
                 Assert.Equal("EC-MXA", list.GetChildAt(1).FindViewById<TextView>(Resource.Id.registration_Value).Text);

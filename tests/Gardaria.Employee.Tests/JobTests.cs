@@ -183,7 +183,15 @@ namespace Gardaria.Employee.Tests
         /// <summary>
         /// Runs the action on the main thread, as a user's taps run, and waits for it.
         /// </summary>
-        public void OnMainThread(Action action) => _instrumentation.RunOnMainSync(action);
+        public void OnMainThread(Action action) => OnMain(action);
+
+        private static void OnMain(Action action)
+        {
+            if (Android.OS.Looper.MainLooper.IsCurrentThread)
+                action();
+            else
+                new Instrumentation().RunOnMainSync(action);
+        }
 
         /// <summary>
         /// A client of the back-end stand-in signed in as <paramref name="email"/>, with the token
@@ -282,13 +290,16 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// The value once the program has set it (a screen loads in the background when it opens).
+        /// The value once the program has set it (a screen loads in the background when it opens),
+        /// read on the main thread, as the screen is, between the changes the program makes there.
         /// </summary>
         public static async Task<T> Until<T>(Func<T> value) where T : class
         {
             for (var waited = 0; waited < 30000; waited += 50)
             {
-                if (value() is T set)
+                T read = null;
+                OnMain(() => read = value());
+                if (read is T set)
                 {
                     return set;
                 }

@@ -158,8 +158,17 @@ namespace Gardaria.Employee.Tests
         {
             var list = (await RunningProgramFixture.Until(() => RunningProgramFixture.ShownPage() is { BindingContext: var shown } page && shown == bookings ? page : null)).Descendants().OfType<ListView>().Single();
             bool Wanted(BookingInfoListItem booking) => booking.Id == id && (status == null || booking.BookingStatus == status);
-            await RunningProgramFixture.Until(() => list.ItemsSource?.Cast<BookingInfoListItem>().FirstOrDefault(Wanted));
-            await TapAsync(_program, list, () => list.NotifyRowTapped(list.ItemsSource.Cast<BookingInfoListItem>().ToList().FindIndex(Wanted)));
+            for (var tapped = false; !tapped;)
+            {
+                // A reload can replace the rows between her look and her tap: she looks again.
+                await RunningProgramFixture.Until(() => list.ItemsSource?.Cast<BookingInfoListItem>().FirstOrDefault(Wanted));
+                await TapAsync(_program, list, () =>
+                {
+                    var index = list.ItemsSource.Cast<BookingInfoListItem>().ToList().FindIndex(Wanted);
+                    if (tapped = index >= 0)
+                        list.NotifyRowTapped(index);
+                });
+            }
             var detail = await RunningProgramFixture.ShownAsync<BookingDetailViewModel>();
             await (await RunningProgramFixture.Until(() => detail.LoadDetailBookingDataTask)).Task;
             return detail;
