@@ -89,7 +89,7 @@ namespace Gardaria.Employee.Tests
                     _program.OnMainThread(() => model.CommentsQuestion.Answer.Value = "Calm and clear briefing.");
                     var page = await RunningProgramFixture.Until(() => Descendants(pager).Skip(1).FirstOrDefault(shown => shown.Parent == pager && shown.Width > 0 && shown.Left == pager.ScrollX));
                     var pads = Descendants(page).OfType<DrawableCanvasView>().ToList();
-                    Sign(view, pads, Resource.Id.contentScrollView, 20 * crew);
+                    await SignAsync(view, pads, Resource.Id.contentScrollView, 20 * crew);
                     signatures[model.Crew.Id.Value.Value] = pads.Select(pad => pad.CanvasResult.ContentBase64).ToList();
                 }
 
@@ -230,14 +230,14 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// The user scrolls the evaluation page on top of the tab to each signature pad, which
+        /// The user swipes the evaluation page on top of the tab to each signature pad, which
         /// stands 150dp high below the fields in the page's scroll view, and signs it, as
-        /// <see cref="Sign"/> does. Then the user taps the page's send button.
+        /// <see cref="SignAsync"/> does. Then the user taps the page's send button.
         /// </summary>
         private async Task SignAndSendAsync(Page tab, int scrollView, int sendButton)
         {
             var view = await ShownViewAsync(tab);
-            Sign(view, Descendants(view).OfType<DrawableCanvasView>().ToList(), scrollView, 0);
+            await SignAsync(view, Descendants(view).OfType<DrawableCanvasView>().ToList(), scrollView, 0);
             _program.OnMainThread(() => view.FindViewById(sendButton).PerformClick());
         }
 
@@ -251,27 +251,27 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// The user scrolls the pads' scroll view to each signature pad, which stands 150dp high,
-        /// and signs it with a stroke of the finger (down, moves, up, on the main thread, the
+        /// The user swipes the pads' scroll view up to each signature pad, which stands 150dp
+        /// high, and signs it with a stroke of the finger (down, moves, up, on the main thread, the
         /// stroke shifted <paramref name="shift"/> down) sent to the page's root view where the pad
         /// is shown; the stroke starts where the finger went down and leaves a PNG of it (its
         /// signature bytes in base64) in the signature.
         /// </summary>
-        private void Sign(View view, List<DrawableCanvasView> pads, int scrollView, int shift)
+        private async Task SignAsync(View view, List<DrawableCanvasView> pads, int scrollView, int shift)
         {
             Assert.NotEmpty(pads);
-            _program.OnMainThread(() =>
+            foreach (var pad in pads)
             {
-                foreach (var pad in pads)
+                var scroll = (View)pad.Parent;
+                while (scroll.Id != scrollView)
+                {
+                    scroll = (View)scroll.Parent;
+                }
+
+                await NativeTouch.SwipeToAsync(scroll, pad);
+                _program.OnMainThread(() =>
                 {
                     Assert.Equal((int)Math.Round(150 * pad.Resources.DisplayMetrics.Density), pad.Height);
-                    var scroll = (View)pad.Parent;
-                    while (scroll.Id != scrollView)
-                    {
-                        scroll = (View)scroll.Parent;
-                    }
-
-                    scroll.ScrollTo(0, scroll.ScrollY + PlaceIn(pad, scroll).Y);
                     var (left, top) = PlaceIn(pad, view);
                     top += shift;
                     view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, left + 40, top + 60, 0));
@@ -281,8 +281,9 @@ namespace Gardaria.Employee.Tests
                     }
 
                     view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, left + 600, top + 100, 0));
-                }
-            });
+                });
+            }
+
             Assert.All(pads, pad => Assert.StartsWith("iVBORw0KGgo", pad.CanvasResult.ContentBase64));
             Assert.All(pads, pad => Assert.True(pad.CanvasResult.CanvasPoints.Last()[0].X > 0));
         }

@@ -168,12 +168,12 @@ namespace Gardaria.Employee.Tests
                 entry = await Until(Entry);
             }
 
-            // The entry's tile in the tab's list, scrolled into the screen and touched where it shows.
+            // The entry's tile in the tab's list, swiped into the screen and touched where it shows.
             var tab = ((TabbedPage)Application.Current.MainPage).Children.First(shown => shown.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == procedures);
             var view = (await Until(() => tab.Navigation.NavigationStack[0].Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
             var list = view.FindViewById<RecyclerView>(Resource.Id.proceduresList);
             var row = await Until(() => Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt).FirstOrDefault(shown => shown.FindViewById<TextView>(Resource.Id.procedure_text)?.Text == entry.Title));
-            OnMainThread(() => list.ScrollTo(0, Math.Max(0, row.Bottom - list.Height)));
+            await NativeTouch.SwipeToAsync(list, row);
             await NativeTouch.TouchAsync(row.FindViewById(Resource.Id.procedure_layout));
 
             // The tab is busy while the procedure it opens loads.

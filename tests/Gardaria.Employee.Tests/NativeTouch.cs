@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using Android.OS;
 using Android.Views;
@@ -34,6 +35,41 @@ namespace Gardaria.Employee.Tests
                 }
             });
             await touched.Task;
+        }
+
+        /// <summary>
+        /// Swipes a finger up over <paramref name="scrollable"/>, as often as it takes, until
+        /// <paramref name="target"/> in its content shows whole above its bottom edge.
+        /// </summary>
+        internal static Task SwipeToAsync(View scrollable, View target) => RunningProgramFixture.Until(() =>
+        {
+            var hidden = PlaceOnScreen(target).Y + target.Height - PlaceOnScreen(scrollable).Y - scrollable.Height;
+            if (hidden > 0)
+            {
+                Swipe(scrollable, -Math.Min(hidden + (int)(16 * scrollable.Resources.DisplayMetrics.Density), scrollable.Height / 2 - 1));
+            }
+
+            return hidden > 0 ? null : target;
+        });
+
+        /// <summary>
+        /// On the main thread, sends a finger's swipe to the view's window's root view: down at the
+        /// view's centre on screen, ten moves of a tenth of <paramref name="dy"/> each (less than
+        /// half the view's height, to stay on it), up.
+        /// </summary>
+        internal static void Swipe(View view, int dy)
+        {
+            var (x, y) = PlaceOnScreen(view);
+            x += view.Width / 2;
+            y += view.Height / 2;
+            var root = view.RootView;
+            root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, x, y, 0));
+            for (var step = 1; step <= 10; step++)
+            {
+                root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Move, x, y + dy * step / 10, 0));
+            }
+
+            root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, x, y + dy, 0));
         }
 
         /// <summary>

@@ -451,7 +451,7 @@ namespace AndroidX.Core.Widget
 {
     /// <summary>
     /// A scroll view that scrolls inside another scrolling parent: as a ScrollView, its one child
-    /// is measured at its own full height, and scrolled up to its end.
+    /// is measured at its own full height, and scrolled up to its end, also by a finger's drag.
     /// </summary>
     public class NestedScrollView : FrameLayout
     {
@@ -480,6 +480,12 @@ namespace AndroidX.Core.Widget
         {
             base.ScrollTo(0, Android.Widget.ScrollView.ScrollRange(this, y));
         }
+
+        private readonly Drag _drag = new Drag(true);
+
+        public override bool OnInterceptTouchEvent(MotionEvent ev) => _drag.Intercept(this, ev);
+
+        public override bool OnTouchEvent(MotionEvent e) => _drag.Scroll(this, e) || base.OnTouchEvent(e);
     }
 }
 

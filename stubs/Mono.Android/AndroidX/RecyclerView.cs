@@ -4,7 +4,7 @@
 // that pass makes and binds every item (as for an unbounded list): each position gets a view
 // holder whose item view is a child of the recycler view, or the changed positions are rebound.
 // A linear layout manager (or a grid's) measures and places the items one after the other in its
-// direction, a grid's in rows of its span count.
+// direction, a grid's in rows of its span count; a finger's drag in that direction scrolls them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -308,6 +308,23 @@ namespace AndroidX.RecyclerView.Widget
                 }
             }
         }
+
+        private Android.Widget.Drag _drag;
+
+        /// <summary>
+        /// With a linear layout manager, a finger's drag in its direction scrolls the items.
+        /// </summary>
+        public override bool OnInterceptTouchEvent(MotionEvent ev)
+        {
+            if (ev.Action == MotionEventActions.Down)
+            {
+                _drag = _layoutManager is LinearLayoutManager manager ? new Android.Widget.Drag(manager.Orientation == LinearLayoutManager.Vertical) : null;
+            }
+
+            return _drag?.Intercept(this, ev) == true;
+        }
+
+        public override bool OnTouchEvent(MotionEvent e) => _drag?.Scroll(this, e) == true || base.OnTouchEvent(e);
 
         private void Bind(ViewHolder holder, int position)
         {

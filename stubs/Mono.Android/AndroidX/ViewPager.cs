@@ -206,10 +206,12 @@ namespace AndroidX.ViewPager.Widget
             ScrollTo(CurrentItem * width, 0);
         }
 
+        private readonly Android.Widget.Drag _drag = new Android.Widget.Drag(false);
+
         /// <summary>
-        /// A pager takes horizontal drags from its pages.
+        /// A pager takes horizontal drags (past the touch slop) from its pages.
         /// </summary>
-        public override bool OnInterceptTouchEvent(MotionEvent ev) => ev.Action == MotionEventActions.Move;
+        public override bool OnInterceptTouchEvent(MotionEvent ev) => _drag.Intercept(this, ev);
 
         /// <summary>
         /// A drag ending (Up) settles on the current page.

@@ -1,6 +1,7 @@
 // Stand-in for the Android host (Mono.Android): Android.Views.ViewGroup — a view that holds child
 // views in order, each with the layout parameters it was added with; measured and laid out, it
-// places its children as a frame does (containers that stack or page theirs place them so).
+// places its children as a frame does, each where its gravity puts it (containers that stack or
+// page theirs place them so). A touch goes to the child under it unless the group intercepts it.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -174,10 +175,15 @@ namespace Android.Views
 
         /// <summary>
         /// Hands the touch to the last child under its point (in the content, as scrolled),
-        /// unless the group intercepts it.
+        /// unless the group intercepts it; a finger going down lets the group intercept again.
         /// </summary>
         public override bool DispatchTouchEvent(MotionEvent e)
         {
+            if (e.Action == MotionEventActions.Down)
+            {
+                DisallowIntercept = false;
+            }
+
             if (DisallowIntercept || !OnInterceptTouchEvent(e))
             {
                 float x = e.GetX() + ScrollX, y = e.GetY() + ScrollY;
@@ -275,8 +281,9 @@ namespace Android.Views
         }
 
         /// <summary>
-        /// Places each shown child at its measured size in the top left corner, inside the padding
-        /// and its margins.
+        /// Places each shown child at its measured size inside the padding and its margins, where
+        /// its gravity (a frame's layout_gravity) puts it: left, right or centred across, top,
+        /// bottom or centred down; the top left corner by default.
         /// </summary>
         protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
         {
@@ -286,11 +293,24 @@ namespace Android.Views
                 if (child.Visibility != ViewStates.Gone)
                 {
                     var margins = child.LayoutParameters as MarginLayoutParams;
-                    var childLeft = PaddingLeft + (margins?.LeftMargin ?? 0);
-                    var childTop = PaddingTop + (margins?.TopMargin ?? 0);
+                    var gravity = (int)((child.LayoutParameters as Android.Widget.FrameLayout.LayoutParams)?.Gravity ?? GravityFlags.NoGravity);
+                    var childLeft = Place(gravity & 7, PaddingLeft, right - left - PaddingRight, child.MeasuredWidth, margins?.LeftMargin ?? 0, margins?.RightMargin ?? 0);
+                    var childTop = Place(gravity >> 4 & 7, PaddingTop, bottom - top - PaddingBottom, child.MeasuredHeight, margins?.TopMargin ?? 0, margins?.BottomMargin ?? 0);
                     child.Layout(childLeft, childTop, childLeft + child.MeasuredWidth, childTop + child.MeasuredHeight);
                 }
             }
+        }
+
+        /// <summary>
+        /// Where a child of the size starts between start and end on one axis, by its gravity's
+        /// bits for that axis (1 centred, 5 at the end, else at the start), as Android's frame
+        /// places it.
+        /// </summary>
+        private static int Place(int gravity, int start, int end, int size, int startMargin, int endMargin)
+        {
+            return gravity == 1 ? start + (end - start - size) / 2 + startMargin - endMargin
+                : gravity == 5 ? end - size - endMargin
+                : start + startMargin;
         }
 
         internal void DrawChildren(Canvas canvas)

@@ -1,7 +1,7 @@
 // Stand-in for the Android host (Mono.Android): Android.Widget containers — linear, frame and
 // relative layouts and scroll views, each making its own layout parameters for its children; a
 // linear layout stacks its children, sharing the space left among those with a weight; a scroll
-// view measures its one child at its full height and scrolls it.
+// view measures its one child at its full height and scrolls it, also by a finger's drag.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -347,6 +347,12 @@ namespace Android.Widget
             base.ScrollTo(0, ScrollRange(this, y));
         }
 
+        private readonly Drag _drag = new Drag(true);
+
+        public override bool OnInterceptTouchEvent(MotionEvent ev) => _drag.Intercept(this, ev);
+
+        public override bool OnTouchEvent(MotionEvent e) => _drag.Scroll(this, e) || base.OnTouchEvent(e);
+
         /// <summary>
         /// The scroll position y, kept between the top and where the one child's end shows.
         /// </summary>
@@ -354,6 +360,79 @@ namespace Android.Widget
         {
             var content = scroll.GetChildAt(0)?.Height ?? 0;
             return Math.Max(0, Math.Min(y, content - (scroll.Height - scroll.PaddingTop - scroll.PaddingBottom)));
+        }
+    }
+
+    /// <summary>
+    /// A finger's drag along one axis of a view group whose content is longer than the group on
+    /// that axis (scroll views, lists, pagers): once the finger has moved past the touch slop
+    /// (8dp) from where it went down, the group intercepts the touch, so its children get no more
+    /// of it (no click at its end), and scrolls its content by the finger's movement, kept
+    /// within the content, until the next touch down.
+    /// </summary>
+    internal sealed class Drag
+    {
+        private readonly bool _vertical;
+        private float _down;
+        private float _last;
+        private bool _dragging;
+
+        internal Drag(bool vertical)
+        {
+            _vertical = vertical;
+        }
+
+        /// <summary>
+        /// Follows the touch as it passes the group; true once the drag is the group's.
+        /// </summary>
+        internal bool Intercept(ViewGroup group, MotionEvent e)
+        {
+            var at = _vertical ? e.GetY() : e.GetX();
+            if (e.Action == MotionEventActions.Down)
+            {
+                _down = _last = at;
+                _dragging = false;
+            }
+            else if (!_dragging && e.Action == MotionEventActions.Move && Math.Abs(at - _down) > 8 * group.Resources.DisplayMetrics.Density && Range(group) > 0)
+            {
+                _dragging = true;
+                _last = at;
+            }
+
+            return _dragging;
+        }
+
+        /// <summary>
+        /// While the drag is the group's, scrolls its content by the finger's movement since the
+        /// last event, and takes the event.
+        /// </summary>
+        internal bool Scroll(ViewGroup group, MotionEvent e)
+        {
+            if (!_dragging)
+            {
+                return false;
+            }
+
+            var at = _vertical ? e.GetY() : e.GetX();
+            var to = Math.Max(0, Math.Min(Range(group), (int)((_vertical ? group.ScrollY : group.ScrollX) + _last - at)));
+            _last = at;
+            group.ScrollTo(_vertical ? group.ScrollX : to, _vertical ? to : group.ScrollY);
+            return true;
+        }
+
+        /// <summary>
+        /// How far the content, to the far end of its farthest child and the padding, reaches
+        /// past the group's end.
+        /// </summary>
+        private int Range(ViewGroup group)
+        {
+            var end = 0;
+            for (var i = 0; i < group.ChildCount; i++)
+            {
+                end = Math.Max(end, _vertical ? group.GetChildAt(i).Bottom : group.GetChildAt(i).Right);
+            }
+
+            return _vertical ? end + group.PaddingBottom - group.Height : end + group.PaddingRight - group.Width;
         }
     }
 }
