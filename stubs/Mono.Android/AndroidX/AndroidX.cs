@@ -455,6 +455,8 @@ namespace AndroidX.Core.Widget
     /// </summary>
     public class NestedScrollView : FrameLayout
     {
+        private readonly Drag _drag = new Drag(true);
+
         public NestedScrollView(Context context) : base(context)
         {
         }
@@ -481,8 +483,9 @@ namespace AndroidX.Core.Widget
             base.ScrollTo(0, Android.Widget.ScrollView.ScrollRange(this, y));
         }
 
-        private readonly Drag _drag = new Drag(true);
-
+        /// <summary>
+        /// A finger's drag up or down, past the touch slop, scrolls the child.
+        /// </summary>
         public override bool OnInterceptTouchEvent(MotionEvent ev) => _drag.Intercept(this, ev);
 
         public override bool OnTouchEvent(MotionEvent e) => _drag.Scroll(this, e) || base.OnTouchEvent(e);

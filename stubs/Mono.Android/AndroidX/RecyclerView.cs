@@ -26,6 +26,7 @@ namespace AndroidX.RecyclerView.Widget
         private bool _layoutPosted;
         private Adapter _adapter;
         private LayoutManager _layoutManager;
+        private Android.Widget.Drag _drag;
 
         public RecyclerView(Context context) : base(context)
         {
@@ -308,8 +309,6 @@ namespace AndroidX.RecyclerView.Widget
                 }
             }
         }
-
-        private Android.Widget.Drag _drag;
 
         /// <summary>
         /// With a linear layout manager, a finger's drag in its direction scrolls the items.

@@ -52,6 +52,7 @@ namespace AndroidX.ViewPager.Widget
         private readonly Dictionary<int, Java.Lang.Object> _pages = new Dictionary<int, Java.Lang.Object>();
         private PagerAdapter _adapter;
         private int _offscreenPageLimit = 1;
+        private readonly Android.Widget.Drag _drag = new Android.Widget.Drag(false);
 
         public ViewPager(Context context) : base(context)
         {
@@ -205,8 +206,6 @@ namespace AndroidX.ViewPager.Widget
 
             ScrollTo(CurrentItem * width, 0);
         }
-
-        private readonly Android.Widget.Drag _drag = new Android.Widget.Drag(false);
 
         /// <summary>
         /// A pager takes horizontal drags (past the touch slop) from its pages.

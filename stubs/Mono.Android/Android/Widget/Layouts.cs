@@ -311,6 +311,8 @@ namespace Android.Widget
     /// </summary>
     public class ScrollView : FrameLayout
     {
+        private readonly Drag _drag = new Drag(true);
+
         public ScrollView(Context context) : base(context)
         {
         }
@@ -347,8 +349,9 @@ namespace Android.Widget
             base.ScrollTo(0, ScrollRange(this, y));
         }
 
-        private readonly Drag _drag = new Drag(true);
-
+        /// <summary>
+        /// A finger's drag up or down, past the touch slop, scrolls the child.
+        /// </summary>
         public override bool OnInterceptTouchEvent(MotionEvent ev) => _drag.Intercept(this, ev);
 
         public override bool OnTouchEvent(MotionEvent e) => _drag.Scroll(this, e) || base.OnTouchEvent(e);
