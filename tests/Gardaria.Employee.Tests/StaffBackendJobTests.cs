@@ -9,6 +9,7 @@ using Gardaria.Employee.MVVM.ViewModels;
 using Gardaria.Employee.MVVM.ViewModels.News;
 using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.MVVM.Models;
+using Gardaria.Employee.Staff.MVVM.Models.Expenses;
 using Gardaria.Employee.Staff.MVVM.Models.MyBookings;
 using Gardaria.Employee.Staff.MVVM.Models.Travels;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
@@ -65,13 +66,13 @@ namespace Gardaria.Employee.Tests
 
             await RunningProgramFixture.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
-            await expenses.LoadMyExpensesTask.Task;
-            var pending = expenses.Expenses.Single(note => note.RequestNumber == "NG-00013");
-            await pending.ItemSelectedCommand.ExecuteAsync(pending);
-            var detail = await RunningProgramFixture.ShownAsync<ExpenseDetailViewModel>();
-            await RunningProgramFixture.Until(() => detail.IsPending && !detail.IsBusy ? detail : null);
+            var list = RunningProgramFixture.ShownPage().Descendants().OfType<ListView>().Single();
+            var pending = await RunningProgramFixture.Until(() => list.ItemsSource?.Cast<ExpensesListItem>().FirstOrDefault(note => note.RequestNumber == "NG-00013"));
+            var row = ((ViewCell)((ITemplatedItemsView<Cell>)list).TemplatedItems[list.ItemsSource.Cast<object>().ToList().IndexOf(pending)]).View;
+            await TapAsync(_program, row.Descendants().OfType<View>().First(view => view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()));
+            await RunningProgramFixture.ShownAsync<ExpenseDetailViewModel>();
 
-            await detail.CmdCancelRequest.ExecuteAsync();
+            await TapTextAsync(_program, StaffResources.Expenses_Swipe_Cancel_Label);
 
             // The detail closes and the list, reloaded, shows the note cancelled.
             await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
