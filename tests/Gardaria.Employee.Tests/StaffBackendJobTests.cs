@@ -173,13 +173,25 @@ namespace Gardaria.Employee.Tests
 
         /// <summary>
         /// Taps the view as her finger does (or does <paramref name="tap"/> on it), once it is on
-        /// screen, enabled, and no loading overlay covers the page.
+        /// screen, enabled, and no loading overlay covers the page: seen so in the same turn of the
+        /// main thread as the tap, which a reload started in between would otherwise precede.
         /// </summary>
         internal static async Task TapAsync(RunningProgramFixture program, View view, Action tap = null)
         {
             var page = RunningProgramFixture.ShownPage();
-            await RunningProgramFixture.Until(() => OnScreen(view) && view.IsEnabled && !page.Descendants().OfType<LoadingOverlay>().Any(OnScreen) ? view : null);
-            program.OnMainThread(tap ?? (() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view)));
+            await RunningProgramFixture.Until(() =>
+            {
+                var ready = false;
+                program.OnMainThread(() =>
+                {
+                    ready = OnScreen(view) && view.IsEnabled && !page.Descendants().OfType<LoadingOverlay>().Any(OnScreen);
+                    if (ready)
+                    {
+                        (tap ?? (() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view)))();
+                    }
+                });
+                return ready ? view : null;
+            });
         }
 
         /// <summary>
