@@ -11,12 +11,14 @@ using Gardaria.Employee.Droid.Controls.Containers;
 using Gardaria.Employee.Droid.Services;
 using Gardaria.Employee.Forms.Controls;
 using Gardaria.Employee.Forms.Controls.Material;
+using Gardaria.Employee.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Gardaria.Employee.Forms.Controls.Reporting.Common;
 using Gardaria.Employee.Notify.Forms.Controls.Dialogs;
 using Gardaria.Employee.Notify.MVVM.Models.Calendar;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities.Flight;
+using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.CheckInDelay;
 using Gardaria.Employee.Notify.MVVM.ViewModels.MedicalManagement;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Forms.BankGuarantee;
@@ -65,7 +67,7 @@ namespace Gardaria.Employee.Tests
                 // Its page's deferreds list shows the date's header, then the aircraft's row.
                 var page = ((TabbedPage)Application.Current.MainPage).CurrentPage.Navigation.NavigationStack.Last();
                 var view = (await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
-                var list = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.deferrFlightsRecyclerView) is ViewGroup rows && rows.ChildCount > 0 ? rows : null);
+                var list = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.deferrFlightsRecyclerView) is ViewGroup rows && rows.ChildCount > 1 ? rows : null);
                 Assert.Equal(2, list.ChildCount);
                 Assert.Equal(group.Key, list.GetChildAt(0).FindViewById<TextView>(Resource.Id.activity_flight_header_flight).Text);
                 Assert.Equal("EC-MXA", list.GetChildAt(1).FindViewById<TextView>(Resource.Id.registration_Value).Text);
@@ -83,27 +85,40 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public async Task AbsentCrew_TheModeCountsTheMembersPicked_AndReportsTheirAbsence()
+        public async Task AbsentCrew_TheModeCountsTheMembersPicked_AndReportsTheirAbsenceUnderTheLegItWasSentFrom()
         {
             var flightActivity = await OpenTodaysDutyOfFlight1234Async();
             FlightActivityCrewsViewModel crews = null;
             try
             {
-                _program.OnMainThread(() => flightActivity.NavigateToCrewsCommand.Execute(flightActivity.Flights.First()));
+                // On the duty's flights tab he taps the crew button of its second leg's card, 1235
+                // from Madrid (the cabin card's until the list knows him as technical crew).
+                var duty = await NativeViewAsync(((TabbedPage)Application.Current.MainPage).CurrentPage.Navigation.NavigationStack.Last());
+                var crewButton = await RunningProgramFixture.Until(() => duty.FindViewById<ViewGroup>(Resource.Id.recyclerview_fragment_activity_flight_flights) is ViewGroup legs && legs.ChildCount == flightActivity.Flights.Count
+                    && legs.GetChildAt(flightActivity.Flights.ToList().FindIndex(flight => flight.Entity.FlightNumber == 1235)) is { } card
+                        ? card.FindViewById(Resource.Id.crew_action_button) ?? card.FindViewById(Resource.Id.materialButton_crew) : null);
+                _program.OnMainThread(() => crewButton.PerformClick());
                 crews = await RunningProgramFixture.ShownAsync<FlightActivityCrewsViewModel>();
                 await RunningProgramFixture.Until(() => crews.IsBusy ? null : crews);
+                var view = await NativeViewAsync(RunningProgramFixture.ShownPage());
+                var accept = view.FindViewById<Android.Widget.Button>(Resource.Id.materialButtonAccept);
 
-                _program.OnMainThread(() => crews.EnableInformModeCommand.Execute(null));
+                _program.OnMainThread(() => view.FindViewById(Resource.Id.materialButtonAbscence).PerformClick());
                 Assert.True(crews.IsInformModeEnabled);
-                Assert.Equal(string.Format(AppResources.Calendar_Activity_Flight_Crew_InformAbsent, string.Empty), crews.SendButtonText);
+                Assert.Equal(string.Format(AppResources.Calendar_Activity_Flight_Crew_InformAbsent, string.Empty), accept.Text);
 
-                _program.OnMainThread(() => crews.CrewSelectedCommand.Execute(crews.Crews.Last()));
-                Assert.Equal(string.Format(AppResources.Calendar_Activity_Flight_Crew_InformAbsent, " (1)"), crews.SendButtonText);
+                var members = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.activityFlightCrewsRecyclerView) is ViewGroup rows && rows.ChildCount == crews.Crews.Count ? rows : null);
+                _program.OnMainThread(() => members.GetChildAt(members.ChildCount - 1).FindViewById(Resource.Id.cell_elements_container_constraintLayout).PerformClick());
+                Assert.Equal(string.Format(AppResources.Calendar_Activity_Flight_Crew_InformAbsent, " (1)"), accept.Text);
 
-                // Crew control takes the report; the mode closes.
-                _program.OnMainThread(() => crews.SendInformAbsenceCommand.Execute(null));
+                // Crew control takes the report, under the leg; the mode closes.
+                _program.OnMainThread(() => accept.PerformClick());
                 await SnackAsync(AppResources.Calendar_Activity_Flight_Crews_Inform_Absence_Success);
                 await RunningProgramFixture.Until(() => crews.IsInformModeEnabled ? null : crews);
+                using var client = RunningProgramFixture.BackendClient("luis.martin@airline.example");
+                var sent = await client.PostAsync("http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api/v1/crew-control/handover/task/filter", new System.Net.Http.StringContent("{}", System.Text.Encoding.UTF8, "application/json"));
+                var title = Assert.Single(Newtonsoft.Json.Linq.JArray.Parse(await sent.Content.ReadAsStringAsync()), task => ((string)task["Title"]).EndsWith("LACK OF CREW"))["Title"];
+                Assert.StartsWith("VY1235 MAD-BCN STD ", (string)title);
             }
             finally
             {
@@ -166,7 +181,7 @@ namespace Gardaria.Employee.Tests
             await RunningProgramFixture.Until(() => calendar.Days);
             try
             {
-                _program.OnMainThread(() => calendar.ExportCalendarToPdfCommand.Execute(null));
+                await TouchCalendarMenuAsync(calendar, AppResources.Calendar_PDF_Export);
                 var picker = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<DateRangeSelectorDialog>().LastOrDefault());
 
                 // Two months from the first day of this one, then confirmed.
@@ -187,6 +202,54 @@ namespace Gardaria.Employee.Tests
                     await PopupNavigation.Instance.PopAsync();
                 }
             }
+        }
+
+        [Fact]
+        public async Task CalendarMenu_CheckInExportAndCheckInDelay_EachTouchedOpensItsScreen()
+        {
+            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
+            await RunningProgramFixture.Until(() => calendar.Days);
+            try
+            {
+                // Check-in and the export to the device's calendar ask first; the check-in delay opens its page.
+                await TouchCalendarMenuAsync(calendar, AppResources.Signing);
+                await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault(shown => shown.Title == AppResources.Signature_PopUp_Title));
+                await PopupNavigation.Instance.PopAsync();
+                await TouchCalendarMenuAsync(calendar, AppResources.Calendar_Export);
+                await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault(shown => shown.Title == AppResources.Scheduler_Share_Popup_Title));
+                await PopupNavigation.Instance.PopAsync();
+                await TouchCalendarMenuAsync(calendar, AppResources.Calendar_CheckIn_Delay);
+                var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
+                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(await RunningProgramFixture.Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as CheckInDelayViewModel));
+            }
+            finally
+            {
+                while (PopupNavigation.Instance.PopupStack.Any())
+                {
+                    await PopupNavigation.Instance.PopAsync();
+                }
+            }
+        }
+
+        [Fact]
+        public async Task DayMemo_TodaysCellAndItsMemoLinkTouched_ShowTheMemo()
+        {
+            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
+            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
+            var calendarView = (await NativeViewAsync(calendarTab.Navigation.NavigationStack[0])).FindViewById<CalendarView>(Resource.Id.CalendarControl);
+            await RunningProgramFixture.Until(() => calendarView.Days);
+
+            // The seed gives him a memo today: he touches today in this month's grid, then the day's memo link.
+            var grid = Descendants(Descendants(calendarView).OfType<AndroidX.ViewPager.Widget.ViewPager>().First().GetChildAt(0)).OfType<MvxRecyclerView>().First();
+            var today = await RunningProgramFixture.Until(() => Enumerable.Range(0, grid.ChildCount).Select(grid.GetChildAt).FirstOrDefault(shown =>
+                shown.FindViewById<TextView>(Resource.Id.day) is { } date && date.Text == DateTime.Today.Day.ToString() && date.TextColors.DefaultColor == Android.Graphics.Color.Black));
+            await NativeTouch.TouchAsync(today);
+            var link = await RunningProgramFixture.Until(() => calendarView.FindViewById(Resource.Id.memo_link_layout) is { Visibility: ViewStates.Visible } shown ? shown : null);
+            await NativeTouch.TouchAsync(link);
+
+            var memo = await RunningProgramFixture.ShownAsync<CalendarDayMemoViewModel>();
+            await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(memo);
+            Assert.Contains("New NOTAM for MAD runway 14R", memo.Memos);
         }
 
         [Fact]
@@ -309,6 +372,19 @@ namespace Gardaria.Employee.Tests
 
             _program.OnMainThread(() => calendar.SelectedActivityCommand.Execute(duty));
             return await RunningProgramFixture.Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightActivityViewModel { User: not null } shown ? shown : null);
+        }
+
+        /// <summary>
+        /// Touches the calendar's floating menu button, then the menu's entry that reads
+        /// <paramref name="entry"/>, where each shows over the calendar.
+        /// </summary>
+        internal static async Task TouchCalendarMenuAsync(CalendarViewModel calendar, string entry)
+        {
+            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
+            var menu = (await NativeViewAsync(calendarTab.Navigation.NavigationStack[0])).FindViewById<ViewGroup>(Resource.Id.FloatingMenuControl);
+            await NativeTouch.TouchAsync(menu.GetChildAt(menu.ChildCount - 1));
+            var text = await RunningProgramFixture.Until(() => Descendants(menu).OfType<TextView>().FirstOrDefault(shown => shown.Text == entry && shown.Height > 0));
+            await NativeTouch.TouchAsync((Android.Views.View)text.Parent);
         }
 
         private static async Task<Android.Views.View> NativeViewAsync(Page page)

@@ -7,6 +7,8 @@ using System.Text;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Runtime;
+using Android.Widget;
+using AndroidX.RecyclerView.Widget;
 using Gardaria.Employee.Droid;
 using Gardaria.Employee.Droid.Controls.MaterialEditTexts.Base;
 using Gardaria.Employee.Forms.Controls;
@@ -151,7 +153,7 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// Taps the Procedures tab's entry of <paramref name="code"/> once the tab has loaded its
+        /// Touches the Procedures tab's entry of <paramref name="code"/> once the tab has loaded its
         /// list (it takes no tap while busy); an entry shown with an error (its reference data not
         /// stored yet) is first pulled to refresh, as the user does.
         /// </summary>
@@ -166,13 +168,30 @@ namespace Gardaria.Employee.Tests
                 entry = await Until(Entry);
             }
 
-            await Tap(() => procedures.CmdNavigeToProcedure.ExecuteAsync(entry));
+            // The entry's tile in the tab's list, scrolled into the screen and touched where it shows.
+            var tab = ((TabbedPage)Application.Current.MainPage).Children.First(shown => shown.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == procedures);
+            var view = (await Until(() => tab.Navigation.NavigationStack[0].Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
+            var list = view.FindViewById<RecyclerView>(Resource.Id.proceduresList);
+            var row = await Until(() => Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt).FirstOrDefault(shown => shown.FindViewById<TextView>(Resource.Id.procedure_text)?.Text == entry.Title));
+            OnMainThread(() => list.ScrollTo(0, Math.Max(0, row.Bottom - list.Height)));
+            await NativeTouch.TouchAsync(row.FindViewById(Resource.Id.procedure_layout));
+
+            // The tab is busy while the procedure it opens loads.
+            await Until(() => procedures.IsBusy ? null : procedures);
         }
 
         /// <summary>
         /// Runs the action on the main thread, as a user's taps run, and waits for it.
         /// </summary>
-        public void OnMainThread(Action action) => _instrumentation.RunOnMainSync(action);
+        public void OnMainThread(Action action) => OnMain(action);
+
+        private static void OnMain(Action action)
+        {
+            if (Android.OS.Looper.MainLooper.IsCurrentThread)
+                action();
+            else
+                new Instrumentation().RunOnMainSync(action);
+        }
 
         /// <summary>
         /// A client of the back-end stand-in signed in as <paramref name="email"/>, with the token
@@ -271,13 +290,16 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// The value once the program has set it (a screen loads in the background when it opens).
+        /// The value once the program has set it (a screen loads in the background when it opens),
+        /// read on the main thread, as the screen is, between the changes the program makes there.
         /// </summary>
         public static async Task<T> Until<T>(Func<T> value) where T : class
         {
             for (var waited = 0; waited < 30000; waited += 50)
             {
-                if (value() is T set)
+                T read = null;
+                OnMain(() => read = value());
+                if (read is T set)
                 {
                     return set;
                 }
