@@ -67,8 +67,7 @@ namespace Gardaria.Employee.Tests
             await RunningProgramFixture.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
             var list = RunningProgramFixture.ShownPage().Descendants().OfType<ListView>().Single();
-            var pending = await RunningProgramFixture.Until(() => list.ItemsSource?.Cast<ExpensesListItem>().FirstOrDefault(note => note.RequestNumber == "NG-00013"));
-            var row = ((ViewCell)((ITemplatedItemsView<Cell>)list).TemplatedItems[list.ItemsSource.Cast<object>().ToList().IndexOf(pending)]).View;
+            var row = await RunningProgramFixture.Until(() => list.ItemsSource?.Cast<ExpensesListItem>().ToList().FindIndex(note => note.RequestNumber == "NG-00013") is int index && index >= 0 ? ((ViewCell)((ITemplatedItemsView<Cell>)list).TemplatedItems[index]).View : null);
             await TapAsync(_program, row.Descendants().OfType<View>().First(view => view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()));
             await RunningProgramFixture.ShownAsync<ExpenseDetailViewModel>();
 
@@ -190,16 +189,13 @@ namespace Gardaria.Employee.Tests
             var page = RunningProgramFixture.ShownPage();
             await RunningProgramFixture.Until(() =>
             {
-                var ready = false;
-                program.OnMainThread(() =>
+                if (!OnScreen(view) || !view.IsEnabled || page.Descendants().OfType<LoadingOverlay>().Any(OnScreen))
                 {
-                    ready = OnScreen(view) && view.IsEnabled && !page.Descendants().OfType<LoadingOverlay>().Any(OnScreen);
-                    if (ready)
-                    {
-                        (tap ?? (() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view)))();
-                    }
-                });
-                return ready ? view : null;
+                    return null;
+                }
+
+                (tap ?? (() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view)))();
+                return view;
             });
         }
 
