@@ -98,7 +98,7 @@ namespace Gardaria.Employee.Tests
             Assert.Contains(StaffEmail, confirmation.MailSentDisclaimer);
             await StaffBackendJobTests.TapTextAsync(_program, StaffResources.Travels_My_Reservations);
             var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
-            await bookings.LoadBookingDataTask.Task;
+            await (await Until(() => bookings.LoadBookingDataTask)).Task;
             var listed = bookings.BookingList.Where(booking => booking.FlightDate != null && booking.OriginAirportIata == "BCN" && booking.DestinationAirportIata == "MAD").ToList();
 
             // Read back, the booking holds both legs and the card she paid with.
