@@ -9,6 +9,7 @@ using Gardaria.Employee.MVVM.ViewModels;
 using Gardaria.Employee.MVVM.ViewModels.News;
 using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.MVVM.Models;
+using Gardaria.Employee.Staff.MVVM.Models.Expenses;
 using Gardaria.Employee.Staff.MVVM.Models.MyBookings;
 using Gardaria.Employee.Staff.MVVM.Models.Travels;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
@@ -65,13 +66,12 @@ namespace Gardaria.Employee.Tests
 
             await RunningProgramFixture.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
             var expenses = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
-            await expenses.LoadMyExpensesTask.Task;
-            var pending = expenses.Expenses.Single(note => note.RequestNumber == "NG-00013");
-            await pending.ItemSelectedCommand.ExecuteAsync(pending);
-            var detail = await RunningProgramFixture.ShownAsync<ExpenseDetailViewModel>();
-            await RunningProgramFixture.Until(() => detail.IsPending && !detail.IsBusy ? detail : null);
+            var list = RunningProgramFixture.ShownPage().Descendants().OfType<ListView>().Single();
+            var row = await RunningProgramFixture.Until(() => list.ItemsSource?.Cast<ExpensesListItem>().ToList().FindIndex(note => note.RequestNumber == "NG-00013") is int index && index >= 0 ? ((ViewCell)((ITemplatedItemsView<Cell>)list).TemplatedItems[index]).View : null);
+            await TapAsync(_program, row.Descendants().OfType<View>().First(view => view.GestureRecognizers.OfType<TapGestureRecognizer>().Any()));
+            await RunningProgramFixture.ShownAsync<ExpenseDetailViewModel>();
 
-            await detail.CmdCancelRequest.ExecuteAsync();
+            await TapTextAsync(_program, StaffResources.Expenses_Swipe_Cancel_Label);
 
             // The detail closes and the list, reloaded, shows the note cancelled.
             await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
@@ -181,13 +181,22 @@ namespace Gardaria.Employee.Tests
 
         /// <summary>
         /// Taps the view as her finger does (or does <paramref name="tap"/> on it), once it is on
-        /// screen, enabled, and no loading overlay covers the page.
+        /// screen, enabled, and no loading overlay covers the page: seen so in the same turn of the
+        /// main thread as the tap, which a reload started in between would otherwise precede.
         /// </summary>
         internal static async Task TapAsync(RunningProgramFixture program, View view, Action tap = null)
         {
             var page = RunningProgramFixture.ShownPage();
-            await RunningProgramFixture.Until(() => OnScreen(view) && view.IsEnabled && !page.Descendants().OfType<LoadingOverlay>().Any(OnScreen) ? view : null);
-            program.OnMainThread(tap ?? (() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view)));
+            await RunningProgramFixture.Until(() =>
+            {
+                if (!OnScreen(view) || !view.IsEnabled || page.Descendants().OfType<LoadingOverlay>().Any(OnScreen))
+                {
+                    return null;
+                }
+
+                (tap ?? (() => view.GestureRecognizers.OfType<TapGestureRecognizer>().First().SendTapped(view)))();
+                return view;
+            });
         }
 
         /// <summary>
