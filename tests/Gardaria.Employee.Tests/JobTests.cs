@@ -174,10 +174,20 @@ namespace Gardaria.Employee.Tests
             var list = view.FindViewById<RecyclerView>(Resource.Id.proceduresList);
             var row = await Until(() => Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt).FirstOrDefault(shown => shown.FindViewById<TextView>(Resource.Id.procedure_text)?.Text == entry.Title));
             await NativeTouch.SwipeToAsync(list, row);
-            await NativeTouch.TouchAsync(row.FindViewById(Resource.Id.procedure_layout));
+            int Screens() => tab.Navigation.NavigationStack.Count + Application.Current.MainPage.Navigation.ModalStack.Count + PopupNavigation.Instance.PopupStack.Count;
+            var before = Screens();
+            for (var touches = 1; ; touches++)
+            {
+                await NativeTouch.TouchAsync(row.FindViewById(Resource.Id.procedure_layout));
 
-            // The tab is busy while the procedure it opens loads.
-            await Until(() => procedures.IsBusy ? null : procedures);
+                // The tab is busy while the procedure it opens loads. A touch it ignored, busy
+                // with a refresh of its own, opens nothing: she touches the tile again.
+                await Until(() => procedures.IsBusy ? null : procedures);
+                for (var waited = 0; Screens() == before && waited < 3000; waited += 100)
+                    await Task.Delay(100);
+                if (Screens() != before || touches == 3)
+                    break;
+            }
         }
 
         /// <summary>
