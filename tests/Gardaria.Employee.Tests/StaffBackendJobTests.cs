@@ -247,8 +247,7 @@ namespace Gardaria.Employee.Tests
         internal static async Task TapPassengerAsync(RunningProgramFixture program, string name)
         {
             var list = RunningProgramFixture.ShownPage().Descendants().OfType<GridView>().First();
-            var passenger = await RunningProgramFixture.Until(() => list.ItemsSource?.Cast<BeneficiaryExtended>().FirstOrDefault(shown => shown.Name == name));
-            var card = ((ViewCell)list.TemplatedItems[list.ItemsSource.Cast<object>().ToList().IndexOf(passenger)]).View;
+            var card = await RunningProgramFixture.Until(() => list.ItemsSource?.Cast<BeneficiaryExtended>().ToList().FindIndex(shown => shown.Name == name) is int index && index >= 0 ? ((ViewCell)list.TemplatedItems[index]).View : null);
             await TapAsync(program, card.Descendants().OfType<View>().First(view => view.GestureRecognizers.Any()));
         }
 
