@@ -94,25 +94,29 @@ namespace Gardaria.Employee.Tests
                 // On the duty's flights tab he taps the crew button of its second leg's card, 1235
                 // from Madrid (the cabin card's until the list knows him as technical crew).
                 var duty = await NativeViewAsync(((TabbedPage)Application.Current.MainPage).CurrentPage.Navigation.NavigationStack.Last());
+                await NativeTouch.TouchAsync(await RunningProgramFixture.Until(() => Descendants(duty).OfType<TextView>().FirstOrDefault(header => header.Text == AppResources.Calendar_Activity_Flights_Page_Title)));
                 var crewButton = await RunningProgramFixture.Until(() => duty.FindViewById<ViewGroup>(Resource.Id.recyclerview_fragment_activity_flight_flights) is ViewGroup legs && legs.ChildCount == flightActivity.Flights.Count
                     && legs.GetChildAt(flightActivity.Flights.ToList().FindIndex(flight => flight.Entity.FlightNumber == 1235)) is { } card
                         ? card.FindViewById(Resource.Id.crew_action_button) ?? card.FindViewById(Resource.Id.materialButton_crew) : null);
-                _program.OnMainThread(() => crewButton.PerformClick());
+                await NativeTouch.SwipeToAsync(duty.FindViewById(Resource.Id.recyclerview_fragment_activity_flight_flights), crewButton);
+                await NativeTouch.TouchAsync(crewButton);
                 crews = await RunningProgramFixture.ShownAsync<FlightActivityCrewsViewModel>();
                 await RunningProgramFixture.Until(() => crews.IsBusy ? null : crews);
                 var view = await NativeViewAsync(RunningProgramFixture.ShownPage());
                 var accept = view.FindViewById<Android.Widget.Button>(Resource.Id.materialButtonAccept);
 
-                _program.OnMainThread(() => view.FindViewById(Resource.Id.materialButtonAbscence).PerformClick());
+                await NativeTouch.TouchAsync(view.FindViewById(Resource.Id.materialButtonAbscence));
                 Assert.True(crews.IsInformModeEnabled);
                 Assert.Equal(string.Format(AppResources.Calendar_Activity_Flight_Crew_InformAbsent, string.Empty), accept.Text);
 
                 var members = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.activityFlightCrewsRecyclerView) is ViewGroup rows && rows.ChildCount == crews.Crews.Count ? rows : null);
-                _program.OnMainThread(() => members.GetChildAt(members.ChildCount - 1).FindViewById(Resource.Id.cell_elements_container_constraintLayout).PerformClick());
+                var member = members.GetChildAt(members.ChildCount - 1).FindViewById(Resource.Id.cell_elements_container_constraintLayout);
+                await NativeTouch.SwipeToAsync(members, member);
+                await NativeTouch.TouchAsync(member);
                 Assert.Equal(string.Format(AppResources.Calendar_Activity_Flight_Crew_InformAbsent, " (1)"), accept.Text);
 
                 // Crew control takes the report, under the leg; the mode closes.
-                _program.OnMainThread(() => accept.PerformClick());
+                await NativeTouch.TouchAsync(accept);
                 await SnackAsync(AppResources.Calendar_Activity_Flight_Crews_Inform_Absence_Success);
                 await RunningProgramFixture.Until(() => crews.IsInformModeEnabled ? null : crews);
                 using var client = RunningProgramFixture.BackendClient("luis.martin@airline.example");
@@ -147,9 +151,9 @@ namespace Gardaria.Employee.Tests
             var grid = Descendants(Descendants(calendarView).OfType<AndroidX.ViewPager.Widget.ViewPager>().First().GetChildAt(month)).OfType<MvxRecyclerView>().First();
             var cell = await RunningProgramFixture.Until(() => Enumerable.Range(0, grid.ChildCount).Select(grid.GetChildAt).FirstOrDefault(shown =>
                 shown.FindViewById<TextView>(Resource.Id.day) is { } date && date.Text == day.Day.ToString() && date.TextColors.DefaultColor == Android.Graphics.Color.Black));
-            _program.OnMainThread(() => cell.PerformClick());
+            await NativeTouch.TouchAsync(cell);
             var panel = await RunningProgramFixture.Until(() => calendarView.FindViewById<ViewGroup>(Resource.Id.activities_recycler_view) is ViewGroup rows && rows.ChildCount > 0 ? rows : null);
-            _program.OnMainThread(() => panel.GetChildAt(0).PerformClick());
+            await NativeTouch.TouchAsync(panel.GetChildAt(0));
 
             var session = await RunningProgramFixture.Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as SimulatorActivityViewModel);
             try
@@ -163,7 +167,7 @@ namespace Gardaria.Employee.Tests
                     .Select(row => (row.FindViewById<TextView>(Resource.Id.group_crew_card_header_role_desc) ?? row.FindViewById<TextView>(Resource.Id.crew_fullname)).Text));
 
                 // Its info button opens the simulator's page in the browser.
-                _program.OnMainThread(() => view.FindViewById(Resource.Id.InfoSimulatorButton).PerformClick());
+                await NativeTouch.TouchAsync(view.FindViewById(Resource.Id.InfoSimulatorButton));
                 var opened = await RunningProgramFixture.Until(() => Xamarin.Essentials.Browser.Opened.LastOrDefault(uri => uri.AbsolutePath.EndsWith("/SimulatorInfo.html")));
                 using var client = new System.Net.Http.HttpClient();
                 Assert.True((await client.GetAsync(opened)).IsSuccessStatusCode);
@@ -209,26 +213,17 @@ namespace Gardaria.Employee.Tests
         {
             var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
             await RunningProgramFixture.Until(() => calendar.Days);
-            try
-            {
-                // Check-in and the export to the device's calendar ask first; the check-in delay opens its page.
-                await TouchCalendarMenuAsync(calendar, AppResources.Signing);
-                await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault(shown => shown.Title == AppResources.Signature_PopUp_Title));
-                await PopupNavigation.Instance.PopAsync();
-                await TouchCalendarMenuAsync(calendar, AppResources.Calendar_Export);
-                await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault(shown => shown.Title == AppResources.Scheduler_Share_Popup_Title));
-                await PopupNavigation.Instance.PopAsync();
-                await TouchCalendarMenuAsync(calendar, AppResources.Calendar_CheckIn_Delay);
-                var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
-                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(await RunningProgramFixture.Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as CheckInDelayViewModel));
-            }
-            finally
-            {
-                while (PopupNavigation.Instance.PopupStack.Any())
-                {
-                    await PopupNavigation.Instance.PopAsync();
-                }
-            }
+
+            // Check-in and the export to the device's calendar ask first; the check-in delay opens its page.
+            await TouchCalendarMenuAsync(calendar, AppResources.Signing);
+            await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault(shown => shown.Title == AppResources.Signature_PopUp_Title));
+            await PopupNavigation.Instance.PopAsync();
+            await TouchCalendarMenuAsync(calendar, AppResources.Calendar_Export);
+            await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault(shown => shown.Title == AppResources.Scheduler_Share_Popup_Title));
+            await PopupNavigation.Instance.PopAsync();
+            await TouchCalendarMenuAsync(calendar, AppResources.Calendar_CheckIn_Delay);
+            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
+            await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(await RunningProgramFixture.Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as CheckInDelayViewModel));
         }
 
         [Fact]

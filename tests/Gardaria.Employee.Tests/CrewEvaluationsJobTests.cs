@@ -238,7 +238,7 @@ namespace Gardaria.Employee.Tests
         {
             var view = await ShownViewAsync(tab);
             await SignAsync(view, Descendants(view).OfType<DrawableCanvasView>().ToList(), scrollView, 0);
-            _program.OnMainThread(() => view.FindViewById(sendButton).PerformClick());
+            await NativeTouch.TouchAsync(view.FindViewById(sendButton));
         }
 
         /// <summary>
@@ -311,7 +311,7 @@ namespace Gardaria.Employee.Tests
         {
             var button = await RunningProgramFixture.Until(() => Android.App.Dialog.Showing.OfType<Google.Android.Material.BottomSheet.BottomSheetDialog>().LastOrDefault() is { } sheet
                 ? Descendants(sheet.Window.DecorView).OfType<Android.Widget.Button>().FirstOrDefault(shown => shown.Text == text) : null);
-            program.OnMainThread(() => button.PerformClick());
+            await NativeTouch.TouchAsync(button);
         }
 
         /// <summary>

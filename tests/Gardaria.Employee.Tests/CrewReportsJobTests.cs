@@ -342,8 +342,27 @@ namespace Gardaria.Employee.Tests
         {
             await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 && !PopupNavigation.Instance.PopupStack.Any() ? tab : null);
             await _program.OpenProcedureAsync(procedures, "Flight");
-            return await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault() is { BindingContext: FlightReportListViewModel { IsBusy: false } list } page
-                && shown(list.Reports) ? page : null);
+            return await RunningProgramFixture.Until(() =>
+            {
+                if (tab.Navigation.NavigationStack.LastOrDefault() is not { BindingContext: FlightReportListViewModel { IsBusy: false } list } page)
+                {
+                    return null;
+                }
+
+                if (shown(list.Reports))
+                {
+                    return page;
+                }
+
+                // A report sent while the list read the server's is missing until the next
+                // read: she pulls the list to refresh.
+                if (!list.IsRefreshing)
+                {
+                    _program.OnMainThread(page.Descendants().OfType<ListView>().Single().SendRefreshing);
+                }
+
+                return null;
+            });
         }
 
         /// <summary>
