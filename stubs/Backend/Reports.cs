@@ -308,6 +308,12 @@ namespace Backend
                     var reports = store.List("flight-reports");
                     var existing = reports.FirstOrDefault(r => SameFlightId(r["Flight"]["FlightId"], flightId));
                     report["Id"] = existing?["Report"]?["Id"] ?? store.Next("flight-report");
+                    // Each section sent gets its id on first save too, and keeps it.
+                    foreach (var section in new[] { "DepartureFacility", "ArrivalFacility", "DepartureDelay" })
+                    {
+                        if (report[section] is JObject sent && B(sent, "HasChanges"))
+                            sent["Id"] = I(existing?["Report"]?[section], "Id") is var id and not 0 ? id : store.Next("flight-report-section");
+                    }
                     report["CreatedOn"] = existing?["Report"]?["CreatedOn"] ?? Iso(DateTime.UtcNow);
                     report["UpdateOn"] = Iso(DateTime.UtcNow);
                     if (existing != null)

@@ -173,6 +173,7 @@ namespace Gardaria.Employee.Tests
                 var saved = await SendFromDetailAsync(page, detail, 1236);
                 Assert.Equal(Answered(detail.DepartureFacility), Answered(saved["DepartureFacility"]));
                 Assert.Equal(Answered(detail.ArrivalFacility), Answered(saved["ArrivalFacility"]));
+                Assert.All(page.Descendants().OfType<FacilitySectionView>(), view => Assert.Contains(AppResources.FlightReport_Status_Sent, view.Descendants().OfType<Label>().Select(label => label.Text)));
 
                 // The detail now shows the report as the back end keeps it; another arrival answer
                 // is sent again.

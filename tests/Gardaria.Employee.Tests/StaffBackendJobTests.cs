@@ -16,6 +16,7 @@ using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby;
+using Gardaria.Employee.Staff.Travels.Api.Entities.Response;
 using Newtonsoft.Json.Linq;
 using Xamarin.Forms;
 using Xunit;
@@ -124,11 +125,31 @@ namespace Gardaria.Employee.Tests
             var stored = JObject.Parse(await client.GetStringAsync($"http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api/v1/travels?travelId={SeedDraftId}"));
             Assert.Equal(20m, (decimal)stored["TotalRetribution"]);
 
+            // She edits it to the dearer flight to Paris, 40 € a passenger, and saves it; the back
+            // end holds the new flight at its amount.
+            await TapTextAsync(_program, StaffResources.Booking_Detail_Edit);
+            var search = await RunningProgramFixture.ShownAsync<TravelsSearchFlightViewModel>();
+            await (await RunningProgramFixture.Until(() => search.LoadDataTask)).Task;
+            await TapTextAsync(_program, "PMI");
+            await RunningProgramFixture.ShownAsync<TravelsSelectDestinationAirportViewModel>();
+            var airports = RunningProgramFixture.ShownPage().Descendants().OfType<ListView>().Single();
+            await RunningProgramFixture.Until(() => airports.ItemsSource?.Cast<ResponseAirportsDto>().FirstOrDefault(airport => airport.Id == "CDG"));
+            await TapAsync(_program, airports, () => airports.NotifyRowTapped(airports.ItemsSource.Cast<ResponseAirportsDto>().ToList().FindIndex(airport => airport.Id == "CDG")));
+            await RunningProgramFixture.Until(() => RunningProgramFixture.Shown() == search && search.DestinationIata == "CDG" ? search : null);
+            await TapTextAsync(_program, StaffResources.FilterMenu_Search);
+            await RunningProgramFixture.ShownAsync<TravelsSelectOutboundFlightViewModel>();
+            await TapFlightAsync(_program, "GD6201", DateTime.Today.AddDays(20));
+            await RunningProgramFixture.Until(() => RunningProgramFixture.Shown() == detail && detail.OutboundFlightNumber == "GD6201" ? detail : null);
+            await TapTextAsync(_program, StaffResources.Travels_Add_New_Pax_Save_Button);
+            detail = await OpenBookingAsync(await RunningProgramFixture.ShownAsync<BookingListViewModel>(), SeedDraftId);
+            stored = JObject.Parse(await client.GetStringAsync($"http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api/v1/travels?travelId={SeedDraftId}"));
+            Assert.Equal(("CDG", "GD6201", 40m), ((string)stored["Destination"]["Id"], (string)stored["OutboundFlight"]["FlightNumber"], (decimal)stored["TotalRetribution"]));
+
             // She pays it, the payment page showing that amount; her bookings show it sent.
             await TapTextAsync(_program, StaffResources.Travels_Continue);
             await RunningProgramFixture.ShownAsync<TravelsPaymentViewModel>();
             var rates = RunningProgramFixture.ShownPage().Descendants().OfType<Label>().First(label => label.Text == StaffResources.Travels_Total_Pax_Rates);
-            Assert.Equal(string.Format(StaffResources.Amount_Euro, 20.0), ((StackLayout)rates.Parent).Children.OfType<Label>().Last().Text);
+            Assert.Equal(string.Format(StaffResources.Amount_Euro, 40.0), ((StackLayout)rates.Parent).Children.OfType<Label>().Last().Text);
             await PayAsync(_program);
             await RunningProgramFixture.ShownAsync<TravelsConfirmationViewModel>();
             await TapTextAsync(_program, StaffResources.Travels_My_Reservations);

@@ -655,7 +655,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
                 FlightArrivalTimetable =InputParameter.FlightArrivalTimetable,
                 FlightDepartureTimetable = InputParameter.FlightDepartureTimetable,
                 TotalRetribution = InputParameter.TotalRetribution,
-                OutboundPaymentInKind = (double)InputParameter.TotalRetribution,
+                OutboundPaymentInKind = _standbyRequestBuilderContainer?.OutboundPaymentInKind ?? (double)InputParameter.TotalRetribution,
                 IsPrioritary = InputParameter.Type == TravelType.Prioritary,
                 UserData = userDto,
                 ContactData=  new Models.Travels.ContactData() { Email = User.GetEmail(), Phone= InputParameter.Phone },
