@@ -248,6 +248,41 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
+        public async Task DayPanel_ADayOfSeveralActivitiesTouchedAfterADayOfOne_ShowsAllItsRows()
+        {
+            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
+            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
+            var calendarView = (await NativeViewAsync(calendarTab.Navigation.NavigationStack[0])).FindViewById<CalendarView>(Resource.Id.CalendarControl);
+            var days = await RunningProgramFixture.Until(() => calendarView.Days);
+
+            // In this month's grid he touches a day with one activity, then today, with the seed's
+            // three duties of his and their flights.
+            var grid = Descendants(Descendants(calendarView).OfType<AndroidX.ViewPager.Widget.ViewPager>().First().GetChildAt(0)).OfType<MvxRecyclerView>().First();
+            var panel = calendarView.FindViewById<ViewGroup>(Resource.Id.activities_recycler_view);
+            var today = days.Single(day => day.Day.Date == DateTime.Today);
+            Assert.True(today.Activities.Count > 1);
+            foreach (var day in new[] { days.First(one => one.Day.Month == DateTime.UtcNow.Month && one.Activities?.Count == 1), today })
+            {
+                var cell = await RunningProgramFixture.Until(() => Enumerable.Range(0, grid.ChildCount).Select(grid.GetChildAt).FirstOrDefault(shown =>
+                    shown.FindViewById<TextView>(Resource.Id.day) is { } date && date.Text == day.Day.Day.ToString() && date.TextColors.DefaultColor == Android.Graphics.Color.Black));
+                await NativeTouch.TouchAsync(cell);
+                var count = day.Activities.Sum(activity => 1 + (activity.Flights?.Count() ?? 0));
+                await RunningProgramFixture.Until(() => panel.ChildCount == count && panel.GetChildAt(count - 1).Height > 0 ? panel : null);
+            }
+
+            // Each of today's rows shows whole within the panel and all that holds it.
+            _program.OnMainThread(() => Assert.All(Enumerable.Range(0, panel.ChildCount).Select(panel.GetChildAt), row =>
+            {
+                var (_, top) = NativeTouch.PlaceOnScreen(row);
+                for (var shown = (Android.Views.View)row.Parent; shown != null; shown = shown.Parent as Android.Views.View)
+                {
+                    var (_, shownTop) = NativeTouch.PlaceOnScreen(shown);
+                    Assert.InRange(top, shownTop, shownTop + shown.Height - row.Height);
+                }
+            }));
+        }
+
+        [Fact]
         public async Task MonthHours_SwipedToNextMonth_AreThatMonthsScheduledHours()
         {
             var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;

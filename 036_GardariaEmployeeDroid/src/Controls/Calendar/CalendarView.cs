@@ -120,7 +120,12 @@ namespace Gardaria.Employee.Droid.Controls.Calendar
                 rows.AddRange(activity.Flights ?? Enumerable.Empty<CalendarFlight>());
             }
 
+            // The height returned is capped at the panel's current one, so the panel is first laid
+            // out over all the room under the weekday header, whatever day was chosen before.
+            var room = Math.Max(0, Height - PaddingTop - PaddingBottom - WeekdayHeaderHeight.DpToPixels());
             _activitiesContainer.Visibility = ViewStates.Visible;
+            _activitiesContainer.Measure(MeasureSpec.MakeMeasureSpec(Width - PaddingLeft - PaddingRight, MeasureSpecMode.Exactly), MeasureSpec.MakeMeasureSpec(room, MeasureSpecMode.Exactly));
+            _activitiesContainer.Layout(PaddingLeft, Height - PaddingBottom - room, Width - PaddingRight, Height - PaddingBottom);
             var height = _activitiesContainer.SetActivitiesAndCalculateHeight(rows);
             if (height > 0 && _activitiesContainer.LayoutParameters != null)
             {
