@@ -274,6 +274,26 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
+        public async Task MonthPager_SwipedToTheNextMonthAndBack_ShowsItsDaysThenThisMonths()
+        {
+            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
+            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
+            var calendarView = (await NativeViewAsync(calendarTab.Navigation.NavigationStack[0])).FindViewById<CalendarView>(Resource.Id.CalendarControl);
+            var pager = Descendants(calendarView).OfType<AndroidX.ViewPager.Widget.ViewPager>().First();
+            // The calendar opens on this month (counted in UTC, as the grids are).
+            await RunningProgramFixture.Until(() => ShownMonthGrid(pager).SequenceEqual(MonthGrid(DateTime.UtcNow)) ? pager : null);
+
+            // He swipes this month's grid three quarters of its width to the left, then back.
+            string[] shown = null;
+            _program.OnMainThread(() => NativeTouch.Swipe(pager, -pager.Width * 3 / 4, 0));
+            _program.OnMainThread(() => shown = ShownMonthGrid(pager));
+            Assert.Equal(MonthGrid(DateTime.UtcNow.AddMonths(1)), shown);
+            _program.OnMainThread(() => NativeTouch.Swipe(pager, pager.Width * 3 / 4, 0));
+            _program.OnMainThread(() => shown = ShownMonthGrid(pager));
+            Assert.Equal(MonthGrid(DateTime.UtcNow), shown);
+        }
+
+        [Fact]
         public async Task MedicalLeaveHub_OpensOnTheSectionsOfMyCountry_WithNoLeaveOpen()
         {
             var procedures = (ProceduresViewModel)(await _program.CrewTabsAsync()).ProceduresViewModel;
@@ -390,6 +410,27 @@ namespace Gardaria.Employee.Tests
         private static IEnumerable<Android.Views.View> Descendants(Android.Views.View view)
         {
             return new[] { view }.Concat(view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Descendants(group.GetChildAt(i))) : Enumerable.Empty<Android.Views.View>());
+        }
+
+        /// <summary>
+        /// The day cells of the month grid the pager shows on screen, in order: each day's number,
+        /// in brackets where it is greyed as another month's.
+        /// </summary>
+        private static string[] ShownMonthGrid(ViewGroup pager)
+        {
+            var page = Enumerable.Range(0, pager.ChildCount).Select(pager.GetChildAt).FirstOrDefault(shown => NativeTouch.PlaceOnScreen(shown).X == NativeTouch.PlaceOnScreen(pager).X);
+            return (page == null ? Enumerable.Empty<Android.Views.View>() : Descendants(page)).OfType<TextView>().Where(date => date.Id == Resource.Id.day)
+                .Select(date => date.TextColors.DefaultColor == Android.Graphics.Color.Black ? date.Text : $"({date.Text})").ToArray();
+        }
+
+        /// <summary>
+        /// A month's grid as the calendar shows it: six weeks from the Monday of the month's first
+        /// day, the days of other months in brackets.
+        /// </summary>
+        private static string[] MonthGrid(DateTime month)
+        {
+            var first = new DateTime(month.Year, month.Month, 1);
+            return Enumerable.Range(-(((int)first.DayOfWeek + 6) % 7), 42).Select(day => first.AddDays(day)).Select(day => day.Month == month.Month ? $"{day.Day}" : $"({day.Day})").ToArray();
         }
 
         /// <summary>

@@ -46,30 +46,30 @@ namespace Gardaria.Employee.Tests
             var hidden = PlaceOnScreen(target).Y + target.Height - PlaceOnScreen(scrollable).Y - scrollable.Height;
             if (hidden > 0)
             {
-                Swipe(scrollable, -Math.Min(hidden + (int)(16 * scrollable.Resources.DisplayMetrics.Density), scrollable.Height / 2 - 1));
+                Swipe(scrollable, 0, -Math.Min(hidden + (int)(16 * scrollable.Resources.DisplayMetrics.Density), scrollable.Height / 2 - 1));
             }
 
             return hidden > 0 ? null : target;
         });
 
         /// <summary>
-        /// On the main thread, sends a finger's swipe to the view's window's root view: down at the
-        /// view's centre on screen, ten moves of a tenth of <paramref name="dy"/> each (less than
-        /// half the view's height, to stay on it), up.
+        /// On the main thread, sends a finger's swipe by (<paramref name="dx"/>, <paramref name="dy"/>)
+        /// across the view's centre on screen to the view's window's root view: down half the swipe
+        /// before the centre, ten moves of a tenth of it each, up.
         /// </summary>
-        internal static void Swipe(View view, int dy)
+        internal static void Swipe(View view, int dx, int dy)
         {
             var (x, y) = PlaceOnScreen(view);
-            x += view.Width / 2;
-            y += view.Height / 2;
+            x += view.Width / 2 - dx / 2;
+            y += view.Height / 2 - dy / 2;
             var root = view.RootView;
             root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, x, y, 0));
             for (var step = 1; step <= 10; step++)
             {
-                root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Move, x, y + dy * step / 10, 0));
+                root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Move, x + dx * step / 10, y + dy * step / 10, 0));
             }
 
-            root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, x, y + dy, 0));
+            root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, x + dx, y + dy, 0));
         }
 
         /// <summary>

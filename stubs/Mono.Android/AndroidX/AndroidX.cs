@@ -484,11 +484,12 @@ namespace AndroidX.Core.Widget
         }
 
         /// <summary>
-        /// A finger's drag up or down, past the touch slop, scrolls the child.
+        /// A finger's drag up or down, past the touch slop, scrolls the child; the view takes a
+        /// touch down that its children leave, so the drag after it is its own.
         /// </summary>
         public override bool OnInterceptTouchEvent(MotionEvent ev) => _drag.Intercept(this, ev);
 
-        public override bool OnTouchEvent(MotionEvent e) => _drag.Scroll(this, e) || base.OnTouchEvent(e);
+        public override bool OnTouchEvent(MotionEvent e) => _drag.Scroll(this, e) || e.Action == MotionEventActions.Down || base.OnTouchEvent(e);
     }
 }
 

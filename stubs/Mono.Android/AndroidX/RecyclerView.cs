@@ -276,7 +276,8 @@ namespace AndroidX.RecyclerView.Widget
         /// <summary>
         /// With a linear layout manager, places the items one after the other in its direction
         /// (a grid's in rows, each item in its span), inside the padding, their margins and the
-        /// decorations' offsets; else as a frame.
+        /// decorations' offsets, and keeps the scroll within them (fewer items than before
+        /// show from as far as they reach); else as a frame.
         /// </summary>
         protected override void OnLayout(bool changed, int left, int top, int right, int bottom)
         {
@@ -308,10 +309,17 @@ namespace AndroidX.RecyclerView.Widget
                     row = 0;
                 }
             }
+
+            var range = Math.Max(0, main + row + (vertical ? PaddingBottom - (bottom - top) : PaddingRight - (right - left)));
+            if ((vertical ? ScrollY : ScrollX) > range)
+            {
+                ScrollTo(vertical ? ScrollX : range, vertical ? range : ScrollY);
+            }
         }
 
         /// <summary>
-        /// With a linear layout manager, a finger's drag in its direction scrolls the items.
+        /// With a linear layout manager, a finger's drag in its direction scrolls the items; the
+        /// list takes a touch down that its rows leave, so the drag after it is its own.
         /// </summary>
         public override bool OnInterceptTouchEvent(MotionEvent ev)
         {
@@ -323,7 +331,7 @@ namespace AndroidX.RecyclerView.Widget
             return _drag?.Intercept(this, ev) == true;
         }
 
-        public override bool OnTouchEvent(MotionEvent e) => _drag?.Scroll(this, e) == true || base.OnTouchEvent(e);
+        public override bool OnTouchEvent(MotionEvent e) => _drag?.Scroll(this, e) == true || (_drag != null && e.Action == MotionEventActions.Down) || base.OnTouchEvent(e);
 
         private void Bind(ViewHolder holder, int position)
         {

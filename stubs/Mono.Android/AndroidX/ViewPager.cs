@@ -1,7 +1,7 @@
 // Stand-in for the Android host (AndroidX.ViewPager): a pager shows one page of its adapter at a
 // time; the pages within the offscreen limit of the current one are made and kept, each the
 // pager's size, side by side in the order of their positions, scrolled so the current one is on
-// screen.
+// screen; a finger's horizontal drag scrolls them and, past half a page, turns to the next page.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -213,17 +213,30 @@ namespace AndroidX.ViewPager.Widget
         public override bool OnInterceptTouchEvent(MotionEvent ev) => _drag.Intercept(this, ev);
 
         /// <summary>
-        /// A drag ending (Up) settles on the current page.
+        /// The drag scrolls the pages; its end (Up) settles on the next or the previous page when
+        /// the drag went past half a page that way (raising PageSelected as SetCurrentItem does),
+        /// else back on the current one.
         /// </summary>
         public override bool OnTouchEvent(MotionEvent e)
         {
+            _drag.Scroll(this, e);
             if (e.Action == MotionEventActions.Move)
             {
                 PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(ScrollStateDragging));
             }
             else if (e.Action == MotionEventActions.Up)
             {
-                PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(ScrollStateIdle));
+                var width = Width - PaddingLeft - PaddingRight;
+                var offset = ScrollX - CurrentItem * width;
+                if (Math.Abs(offset) > width / 2)
+                {
+                    SetCurrentItem(CurrentItem + Math.Sign(offset), true);
+                }
+                else
+                {
+                    ScrollTo(CurrentItem * width, 0);
+                    PageScrollStateChanged?.Invoke(this, new PageScrollStateChangedEventArgs(ScrollStateIdle));
+                }
             }
 
             return true;

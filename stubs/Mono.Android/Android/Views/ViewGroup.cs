@@ -1,7 +1,8 @@
 // Stand-in for the Android host (Mono.Android): Android.Views.ViewGroup — a view that holds child
 // views in order, each with the layout parameters it was added with; measured and laid out, it
 // places its children as a frame does, each where its gravity puts it (containers that stack or
-// page theirs place them so). A touch goes to the child under it unless the group intercepts it.
+// page theirs place them so). A touch down goes to the child under it, and the rest of the
+// finger's gesture to the child that took it, unless the group intercepts them.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -32,6 +33,7 @@ namespace Android.Views
     public abstract class ViewGroup : View, IViewParent
     {
         private readonly List<View> _children = new List<View>();
+        private View _touchTarget;
 
         protected ViewGroup(Context context) : base(context)
         {
@@ -174,17 +176,38 @@ namespace Android.Views
         public virtual bool OnInterceptTouchEvent(MotionEvent ev) => false;
 
         /// <summary>
-        /// Hands the touch to the last child under its point (in the content, as scrolled),
-        /// unless the group intercepts it; a finger going down lets the group intercept again.
+        /// Hands a finger's touch down to the last child under its point (in the content, as
+        /// scrolled) that takes it, and the rest of the gesture, to its up, to that child wherever
+        /// the finger goes, as Android does; unless the group intercepts the touch: the child then
+        /// gets a cancel and the group the gesture. A finger going down lets the group intercept
+        /// again.
         /// </summary>
         public override bool DispatchTouchEvent(MotionEvent e)
         {
             if (e.Action == MotionEventActions.Down)
             {
                 DisallowIntercept = false;
+                _touchTarget = null;
             }
 
-            if (DisallowIntercept || !OnInterceptTouchEvent(e))
+            var intercepted = !DisallowIntercept && OnInterceptTouchEvent(e);
+            var target = _touchTarget;
+            if (intercepted || e.Action == MotionEventActions.Up || e.Action == MotionEventActions.Cancel)
+            {
+                _touchTarget = null;
+            }
+
+            if (target != null)
+            {
+                var local = e.Offset(ScrollX - target.Left, ScrollY - target.Top);
+                if (!intercepted)
+                {
+                    return target.DispatchTouchEvent(local);
+                }
+
+                target.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Cancel, local.GetX(), local.GetY(), 0));
+            }
+            else if (!intercepted && e.Action == MotionEventActions.Down)
             {
                 float x = e.GetX() + ScrollX, y = e.GetY() + ScrollY;
                 for (var i = _children.Count - 1; i >= 0; i--)
@@ -195,6 +218,7 @@ namespace Android.Views
                         var local = e.Offset(ScrollX - child.Left, ScrollY - child.Top);
                         if (child.DispatchTouchEvent(local))
                         {
+                            _touchTarget = child;
                             return true;
                         }
                     }
