@@ -297,14 +297,15 @@ namespace Gardaria.Employee.Tests
             var next = DateTime.UtcNow.AddMonths(1);
             var block = TimeSpan.FromMinutes(days.Where(day => day.Day.Year == next.Year && day.Day.Month == next.Month).SelectMany(day => day.Activities ?? new List<CalendarActivity>())
                 .Select(activity => activity.Activity).OfType<WelsaLin.Domain.Calendar.ValueObject.Activities.FlightActivity>().Sum(duty => duty.BlockTime?.TotalMinutes ?? 0));
-            _program.OnMainThread(() => pager.SetCurrentItem(1, true));
+            // He swipes the month's grid to the left.
+            _program.OnMainThread(() => NativeTouch.Swipe(pager, -pager.Width * 3 / 4, 0));
             try
             {
                 Assert.Equal($"{(int)block.TotalHours:00}:{block.Minutes:00}", view.FindViewById<TextView>(Resource.Id.ScheduledHoursValue).Text);
             }
             finally
             {
-                _program.OnMainThread(() => pager.SetCurrentItem(0, true));
+                _program.OnMainThread(() => NativeTouch.Swipe(pager, pager.Width * 3 / 4, 0));
             }
         }
 
