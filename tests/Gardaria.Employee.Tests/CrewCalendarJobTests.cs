@@ -166,9 +166,21 @@ namespace Gardaria.Employee.Tests
                 Assert.Equal(new[] { "Instructor", "Luis Martín Ruiz", "Trainee", "Sara Molina Díaz", "Elena Vidal Costa" }, Enumerable.Range(0, crew.ChildCount).Select(crew.GetChildAt)
                     .Select(row => (row.FindViewById<TextView>(Resource.Id.group_crew_card_header_role_desc) ?? row.FindViewById<TextView>(Resource.Id.crew_fullname)).Text));
 
-                // Its info button opens the simulator's page in the browser.
-                await NativeTouch.TouchAsync(view.FindViewById(Resource.Id.InfoSimulatorButton));
-                var opened = await RunningProgramFixture.Until(() => Xamarin.Essentials.Browser.Opened.LastOrDefault(uri => uri.AbsolutePath.EndsWith("/SimulatorInfo.html")));
+                // Its info button opens the simulator's page in the browser. The page reads his
+                // permissions once shown: touched before that, it gives the generic error, and
+                // he touches it again.
+                Uri Opened() => Xamarin.Essentials.Browser.Opened.LastOrDefault(uri => uri.AbsolutePath.EndsWith("/SimulatorInfo.html"));
+                for (var touches = 1; touches <= 5 && Opened() == null; touches++)
+                {
+                    await NativeTouch.TouchAsync(view.FindViewById(Resource.Id.InfoSimulatorButton));
+                    if (Opened() == null)
+                    {
+                        await SnackAsync(AppResources.SnackBar_Generic_Error);
+                        await Task.Delay(1000);
+                    }
+                }
+
+                var opened = await RunningProgramFixture.Until(Opened);
                 using var client = new System.Net.Http.HttpClient();
                 Assert.True((await client.GetAsync(opened)).IsSuccessStatusCode);
             }
