@@ -148,9 +148,16 @@ namespace Gardaria.Employee.Tests
             // day's panel.
             var day = DateTime.Today.AddDays(4);
             var month = (day.Year - DateTime.UtcNow.Year) * 12 + day.Month - DateTime.UtcNow.Month;
-            var grid = Descendants(Descendants(calendarView).OfType<AndroidX.ViewPager.Widget.ViewPager>().First().GetChildAt(month)).OfType<MvxRecyclerView>().First();
+            var pager = Descendants(calendarView).OfType<AndroidX.ViewPager.Widget.ViewPager>().First();
+            var grid = Descendants(pager.GetChildAt(month)).OfType<MvxRecyclerView>().First();
             var cell = await RunningProgramFixture.Until(() => Enumerable.Range(0, grid.ChildCount).Select(grid.GetChildAt).FirstOrDefault(shown =>
                 shown.FindViewById<TextView>(Resource.Id.day) is { } date && date.Text == day.Day.ToString() && date.TextColors.DefaultColor == Android.Graphics.Color.Black));
+            // Next month's grid he first swipes into view.
+            for (var swipes = 0; swipes < month; swipes++)
+            {
+                _program.OnMainThread(() => NativeTouch.Swipe(pager, -pager.Width * 3 / 4, 0));
+            }
+
             await NativeTouch.TouchAsync(cell);
             var panel = await RunningProgramFixture.Until(() => calendarView.FindViewById<ViewGroup>(Resource.Id.activities_recycler_view) is ViewGroup rows && rows.ChildCount > 0 ? rows : null);
             await NativeTouch.TouchAsync(panel.GetChildAt(0));
@@ -187,6 +194,10 @@ namespace Gardaria.Employee.Tests
             finally
             {
                 await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(session);
+                for (var swipes = 0; swipes < month; swipes++)
+                {
+                    _program.OnMainThread(() => NativeTouch.Swipe(pager, pager.Width * 3 / 4, 0));
+                }
             }
         }
 
