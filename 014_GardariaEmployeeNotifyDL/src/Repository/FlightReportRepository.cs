@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Threading.Tasks;
 using Gardaria.Employee.DL.Repository;
 using Gardaria.Employee.Notify.DL.IRepository;
@@ -9,9 +10,24 @@ namespace Gardaria.Employee.Notify.DL.Repository
 {
     public class FlightReportRepository : BaseRepository<FlightReport>, IFlightReportRepository
     {
-        public Task<List<FlightReport>> GetAll()
+        /// <summary>
+        /// A reset deletes every stored report before it inserts the given ones: a read waits for a
+        /// reset under way, or a reload reading in between misses the reports kept only here (a
+        /// new one not sent yet), and its own reset then drops them.
+        /// </summary>
+        private static readonly SemaphoreSlim _resetLock = new SemaphoreSlim(1, 1);
+
+        public async Task<List<FlightReport>> GetAll()
         {
-            return GetAllWithChildrenAsync();
+            await _resetLock.WaitAsync();
+            try
+            {
+                return await GetAllWithChildrenAsync();
+            }
+            finally
+            {
+                _resetLock.Release();
+            }
         }
 
         public Task InsertOrUpdate(FlightReport report)
@@ -30,8 +46,16 @@ namespace Gardaria.Employee.Notify.DL.Repository
         /// </summary>
         public async Task Reset(List<FlightReport> reports)
         {
-            await DeleteAllAsync();
-            await InsertOrUpdateAllWithChildrenAsync(reports);
+            await _resetLock.WaitAsync();
+            try
+            {
+                await DeleteAllAsync();
+                await InsertOrUpdateAllWithChildrenAsync(reports);
+            }
+            finally
+            {
+                _resetLock.Release();
+            }
         }
     }
 }
