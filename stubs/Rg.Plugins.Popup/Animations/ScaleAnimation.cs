@@ -24,6 +24,7 @@ namespace Rg.Plugins.Popup.Animations
 
         private double _defaultScale = 1;
         private double _defaultOpacity = 1;
+        private int _runs;
 
         #endregion
 
@@ -81,12 +82,13 @@ namespace Rg.Plugins.Popup.Animations
 
         /// <summary>
         /// Calls <paramref name="step"/> with the eased progress, from 0 up to exactly 1, over
-        /// <paramref name="length"/> milliseconds.
+        /// <paramref name="length"/> milliseconds. A newer run (the close of a page still appearing)
+        /// ends it, as a view's animation started again ends the one running.
         /// </summary>
-        private static async Task Run(uint length, Easing easing, Action<double> step)
+        private async Task Run(uint length, Easing easing, Action<double> step)
         {
             var watch = Stopwatch.StartNew();
-            while (true)
+            for (var run = ++_runs; run == _runs;)
             {
                 var time = Math.Min(1d, watch.ElapsedMilliseconds / (double)length);
                 step(easing.Ease(time));

@@ -12,6 +12,9 @@ namespace Rg.Plugins.Popup.Services
     /// <summary>
     /// Keeps the pushed popups in order. A pushed page is parented to the application, so its
     /// resources resolve, and gets Appearing; a popped page gets Disappearing and loses its parent.
+    /// Both run on the main thread, whatever thread calls, as the library does: a popup closed
+    /// from another thread while it still appears would otherwise have its content set by both
+    /// animations at once.
     /// </summary>
     internal class PopupNavigationImpl : IPopupNavigation
     {
@@ -29,7 +32,7 @@ namespace Rg.Plugins.Popup.Services
             }
         }
 
-        public async Task PushAsync(PopupPage page, bool animate = true)
+        public Task PushAsync(PopupPage page, bool animate = true)
         {
             if (page == null)
             {
@@ -46,6 +49,11 @@ namespace Rg.Plugins.Popup.Services
                 _popupStack.Add(page);
             }
 
+            return OnMainThread(() => AppearAsync(page, animate));
+        }
+
+        private static async Task AppearAsync(PopupPage page, bool animate)
+        {
             if (page.Parent == null && Application.Current != null)
             {
                 page.Parent = Application.Current;
@@ -62,7 +70,7 @@ namespace Rg.Plugins.Popup.Services
             }
         }
 
-        public async Task PopAsync(bool animate = true)
+        public Task PopAsync(bool animate = true)
         {
             PopupPage page;
             lock (_lock)
@@ -77,6 +85,11 @@ namespace Rg.Plugins.Popup.Services
                 _popupStack.RemoveAt(_popupStack.Count - 1);
             }
 
+            return OnMainThread(() => DisappearAsync(page, animate));
+        }
+
+        private static async Task DisappearAsync(PopupPage page, bool animate)
+        {
             var animation = animate ? page.Animation : null;
             if (animation != null)
             {
@@ -90,6 +103,33 @@ namespace Rg.Plugins.Popup.Services
             {
                 page.Parent = null;
             }
+        }
+
+        /// <summary>
+        /// Runs <paramref name="action"/> on the main thread (at once when called there) and
+        /// completes as it does.
+        /// </summary>
+        private static Task OnMainThread(Func<Task> action)
+        {
+            if (!Device.IsInvokeRequired)
+            {
+                return action();
+            }
+
+            var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                try
+                {
+                    await action();
+                    done.SetResult(true);
+                }
+                catch (Exception exception)
+                {
+                    done.SetException(exception);
+                }
+            });
+            return done.Task;
         }
     }
 }

@@ -8,7 +8,10 @@ namespace Gardaria.Employee.Forms.Controls.Loading
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class LoadingOverlay : ContentView
     {
-        public static BindableProperty IsLoadingProperty = BindableProperty.Create("IsLoading", typeof(bool), typeof(LoadingOverlay), false, BindingMode.TwoWay, null, IsLoadingValueChanged);
+        // One way: the overlay only shows the page's busy state. Bound two ways, each change it
+        // took on the main thread was written back to the view model, so a busy state cleared on
+        // another thread in between was set again, and the overlay stayed over the page.
+        public static BindableProperty IsLoadingProperty = BindableProperty.Create("IsLoading", typeof(bool), typeof(LoadingOverlay), false, BindingMode.OneWay, null, IsLoadingValueChanged);
         public static BindableProperty TextProperty = BindableProperty.Create("Text", typeof(string), typeof(LoadingOverlay), string.Empty, BindingMode.TwoWay);
 
         public bool IsLoading
