@@ -138,9 +138,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task SimulatorDay_TappedOnTheCalendar_OpensWithItsSimulatorInstructorAndTrainees()
         {
-            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
-            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
-            var calendarView = (await NativeViewAsync(calendarTab.Navigation.NavigationStack[0])).FindViewById<CalendarView>(Resource.Id.CalendarControl);
+            var (calendarTab, calendarView) = await CalendarTabAsync();
             await RunningProgramFixture.Until(() => calendarView.Days);
 
             // The seed's SIM OPC is in four days: he taps the day in its month's grid (the pager's
@@ -252,9 +250,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task DayMemo_TodaysCellAndItsMemoLinkTouched_ShowTheMemo()
         {
-            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
-            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
-            var calendarView = (await NativeViewAsync(calendarTab.Navigation.NavigationStack[0])).FindViewById<CalendarView>(Resource.Id.CalendarControl);
+            var (_, calendarView) = await CalendarTabAsync();
             await RunningProgramFixture.Until(() => calendarView.Days);
 
             // The seed gives him a memo today: he touches today in this month's grid, then the day's memo link.
@@ -273,9 +269,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task DayPanel_ADayOfSeveralActivitiesTouchedAfterADayOfOne_ShowsAllItsRows()
         {
-            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
-            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
-            var calendarView = (await NativeViewAsync(calendarTab.Navigation.NavigationStack[0])).FindViewById<CalendarView>(Resource.Id.CalendarControl);
+            var (_, calendarView) = await CalendarTabAsync();
             var days = await RunningProgramFixture.Until(() => calendarView.Days);
 
             // In this month's grid he touches a day with one activity, then today, with the seed's
@@ -459,6 +453,16 @@ namespace Gardaria.Employee.Tests
             await NativeTouch.TouchAsync(menu.GetChildAt(menu.ChildCount - 1));
             var text = await RunningProgramFixture.Until(() => Descendants(menu).OfType<TextView>().FirstOrDefault(shown => shown.Text == entry && shown.Height > 0));
             await NativeTouch.TouchAsync((Android.Views.View)text.Parent);
+        }
+
+        /// <summary>
+        /// The crew's calendar tab, from a clean home, and the native calendar view its page shows.
+        /// </summary>
+        private async Task<(Page Tab, CalendarView View)> CalendarTabAsync()
+        {
+            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
+            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
+            return (calendarTab, (await NativeViewAsync(calendarTab.Navigation.NavigationStack[0])).FindViewById<CalendarView>(Resource.Id.CalendarControl));
         }
 
         private static async Task<Android.Views.View> NativeViewAsync(Page page)
