@@ -8,6 +8,7 @@ using Gardaria.Employee.Forms.Pages.Base;
 using Gardaria.Employee.MVVM.ViewModels;
 using Gardaria.Employee.MVVM.ViewModels.News;
 using Gardaria.Employee.Staff.Entities.Enums;
+using Gardaria.Employee.Staff.Forms.Extensions;
 using Gardaria.Employee.Staff.MVVM.Models;
 using Gardaria.Employee.Staff.MVVM.Models.Expenses;
 using Gardaria.Employee.Staff.MVVM.Models.MyBookings;
@@ -132,9 +133,7 @@ namespace Gardaria.Employee.Tests
             await (await RunningProgramFixture.Until(() => search.LoadDataTask)).Task;
             await TapTextAsync(_program, "PMI");
             await RunningProgramFixture.ShownAsync<TravelsSelectDestinationAirportViewModel>();
-            var airports = RunningProgramFixture.ShownPage().Descendants().OfType<ListView>().Single();
-            await RunningProgramFixture.Until(() => airports.ItemsSource?.Cast<ResponseAirportsDto>().FirstOrDefault(airport => airport.Id == "CDG"));
-            await TapAsync(_program, airports, () => airports.NotifyRowTapped(airports.ItemsSource.Cast<ResponseAirportsDto>().ToList().FindIndex(airport => airport.Id == "CDG")));
+            await TapAirportAsync("CDG");
             await RunningProgramFixture.Until(() => RunningProgramFixture.Shown() == search && search.DestinationIata == "CDG" ? search : null);
             await TapTextAsync(_program, StaffResources.FilterMenu_Search);
             await RunningProgramFixture.ShownAsync<TravelsSelectOutboundFlightViewModel>();
@@ -148,13 +147,49 @@ namespace Gardaria.Employee.Tests
             // She pays it, the payment page showing that amount; her bookings show it sent.
             await TapTextAsync(_program, StaffResources.Travels_Continue);
             await RunningProgramFixture.ShownAsync<TravelsPaymentViewModel>();
-            var rates = RunningProgramFixture.ShownPage().Descendants().OfType<Label>().First(label => label.Text == StaffResources.Travels_Total_Pax_Rates);
-            Assert.Equal(string.Format(StaffResources.Amount_Euro, 40.0), ((StackLayout)rates.Parent).Children.OfType<Label>().Last().Text);
+            string PerPassenger() => ((StackLayout)RunningProgramFixture.ShownPage().Descendants().OfType<Label>().First(label => label.Text == StaffResources.Travels_Total_Pax_Rates).Parent).Children.OfType<Label>().Last().Text;
+            Assert.Equal(string.Format(StaffResources.Amount_Euro, 40.0), PerPassenger());
             await PayAsync(_program);
             await RunningProgramFixture.ShownAsync<TravelsConfirmationViewModel>();
             await TapTextAsync(_program, StaffResources.Travels_My_Reservations);
             var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
             await RunningProgramFixture.Until(() => bookings.BookingList.FirstOrDefault(booking => booking.Id == SeedDraftId && booking.BookingStatus == TravelStatus.Saved));
+
+            // She books a round trip to Madrid for Pedro, 25 € a leg, and saves it as a draft on the
+            // payment page; opened from her bookings and paid, its payment page shows the amount
+            // per passenger of both legs, and the back end holds it sent at that amount.
+            // The standby option shows its key as the page translates it: the staff strings lack it.
+            await TravelsAsync();
+            await TapTextAsync(_program, new StaffTranslateExtension { Text = "Travels_Search_Flight_Standby" }.ProvideValue(null));
+            search = await RunningProgramFixture.ShownAsync<TravelsSearchFlightViewModel>();
+            await (await RunningProgramFixture.Until(() => search.LoadDataTask)).Task;
+            await TapTextAsync(_program, StaffResources.Travels_Search_Flight_RoundedTrip);
+            await TapTextAsync(_program, StaffResources.Travels_Airports_List_Origin_Title);
+            await RunningProgramFixture.ShownAsync<TravelsSelectOriginAirportViewModel>();
+            await TapAirportAsync("BCN");
+            await RunningProgramFixture.ShownAsync<TravelsSelectDestinationAirportViewModel>();
+            await TapAirportAsync("MAD");
+            await RunningProgramFixture.Until(() => RunningProgramFixture.Shown() == search && search.DestinationIata == "MAD" ? search : null);
+            await TapTextAsync(_program, StaffResources.FilterMenu_Search);
+            await RunningProgramFixture.ShownAsync<TravelsSelectOutboundFlightViewModel>();
+            await TapFlightAsync(_program, "GD2101", DateTime.Today.AddDays(5));
+            await RunningProgramFixture.ShownAsync<TravelsSelectInboundFlightViewModel>();
+            await TapFlightAsync(_program, "GD2110", DateTime.Today.AddDays(6));
+            await RunningProgramFixture.ShownAsync<TravelsPaxViewModel>();
+            await TapPassengerAsync(_program, "Pedro");
+            await TapTextAsync(_program, StaffResources.Travels_Continue);
+            await RunningProgramFixture.ShownAsync<TravelsPaymentViewModel>();
+            await TapTextAsync(_program, Resources.AppResources.Dialog_ConfirmButton);
+            bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
+            var draft = await RunningProgramFixture.Until(() => bookings.BookingList?.FirstOrDefault(booking => booking.BookingStatus == TravelStatus.Draft && booking.DestinationAirportIata == "MAD"));
+            await OpenBookingAsync(bookings, draft.Id);
+            await TapTextAsync(_program, StaffResources.Travels_Continue);
+            await RunningProgramFixture.ShownAsync<TravelsPaymentViewModel>();
+            Assert.Equal(string.Format(StaffResources.Amount_Euro, 50.0), PerPassenger());
+            await PayAsync(_program);
+            await RunningProgramFixture.ShownAsync<TravelsConfirmationViewModel>();
+            stored = JObject.Parse(await client.GetStringAsync($"http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api/v1/travels?travelId={draft.Id}"));
+            Assert.Equal(("2", 50m), ((string)stored["Status"], (decimal)stored["TotalRetribution"]));
         }
 
         private static readonly Guid SeedBookingId = new Guid("7c0e5b44-2f6a-4d1e-9b3c-000000000301");
@@ -165,10 +200,28 @@ namespace Gardaria.Employee.Tests
         /// </summary>
         private async Task<BookingListViewModel> MyBookingsAsync()
         {
-            await RunningProgramFixture.TapTileAsync(await HomeAsync(), StaffResources.Employee_Portal_Flights);
-            await (await RunningProgramFixture.ShownAsync<MainTravelsViewModel>()).LoadMainData.Task;
+            await TravelsAsync();
             await TapTextAsync(_program, StaffResources.Travels_My_Reservations);
             return await RunningProgramFixture.ShownAsync<BookingListViewModel>();
+        }
+
+        /// <summary>
+        /// Her travels page, opened from the travels tile of her home, once loaded.
+        /// </summary>
+        private async Task TravelsAsync()
+        {
+            await RunningProgramFixture.TapTileAsync(await HomeAsync(), StaffResources.Employee_Portal_Flights);
+            await (await RunningProgramFixture.ShownAsync<MainTravelsViewModel>()).LoadMainData.Task;
+        }
+
+        /// <summary>
+        /// Taps the row of the airport <paramref name="iata"/> on the airport page shown, once listed.
+        /// </summary>
+        private async Task TapAirportAsync(string iata)
+        {
+            var airports = RunningProgramFixture.ShownPage().Descendants().OfType<ListView>().Single();
+            await RunningProgramFixture.Until(() => airports.ItemsSource?.Cast<ResponseAirportsDto>().FirstOrDefault(airport => airport.Id == iata));
+            await TapAsync(_program, airports, () => airports.NotifyRowTapped(airports.ItemsSource.Cast<ResponseAirportsDto>().ToList().FindIndex(airport => airport.Id == iata)));
         }
 
         /// <summary>

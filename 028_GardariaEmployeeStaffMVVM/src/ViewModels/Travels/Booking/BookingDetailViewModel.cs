@@ -656,6 +656,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
                 FlightDepartureTimetable = InputParameter.FlightDepartureTimetable,
                 TotalRetribution = InputParameter.TotalRetribution,
                 OutboundPaymentInKind = _standbyRequestBuilderContainer?.OutboundPaymentInKind ?? (double)InputParameter.TotalRetribution,
+                InboundPaymentInKind = InputParameter.InboundFlight == null ? null : _standbyRequestBuilderContainer?.InboundPaymentInKind ?? (double)InputParameter.TotalRetribution,
                 IsPrioritary = InputParameter.Type == TravelType.Prioritary,
                 UserData = userDto,
                 ContactData=  new Models.Travels.ContactData() { Email = User.GetEmail(), Phone= InputParameter.Phone },
