@@ -1914,6 +1914,15 @@ namespace Gardaria.Employee.Staff.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Choose a destination.
+        /// </summary>
+        public static string Travels_Choose_a_Destiny {
+            get {
+                return ResourceManager.GetString("Travels_Choose_a_Destiny", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Solidarity collaboration.
         /// </summary>
         public static string Travels_Collaboration_Title {
@@ -2148,11 +2157,29 @@ namespace Gardaria.Employee.Staff.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Priority standby.
+        /// </summary>
+        public static string Travels_Search_Flight_Prioritary_Standby {
+            get {
+                return ResourceManager.GetString("Travels_Search_Flight_Prioritary_Standby", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Round trip.
         /// </summary>
         public static string Travels_Search_Flight_RoundedTrip {
             get {
                 return ResourceManager.GetString("Travels_Search_Flight_RoundedTrip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Standby.
+        /// </summary>
+        public static string Travels_Search_Flight_Standby {
+            get {
+                return ResourceManager.GetString("Travels_Search_Flight_Standby", resourceCulture);
             }
         }
         
@@ -2274,6 +2301,15 @@ namespace Gardaria.Employee.Staff.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Service flights.
+        /// </summary>
+        public static string Travels_Service_Flights {
+            get {
+                return ResourceManager.GetString("Travels_Service_Flights", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Total.
         /// </summary>
         public static string Travels_Total_Pax_Rates {
@@ -2297,6 +2333,15 @@ namespace Gardaria.Employee.Staff.Resources {
         public static string Travels_Visacard_Cvv_Explanation_Title {
             get {
                 return ResourceManager.GetString("Travels_Visacard_Cvv_Explanation_Title", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to We take you there.
+        /// </summary>
+        public static string Travels_We_Take_You {
+            get {
+                return ResourceManager.GetString("Travels_We_Take_You", resourceCulture);
             }
         }
         

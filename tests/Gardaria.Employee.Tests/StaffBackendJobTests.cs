@@ -8,7 +8,6 @@ using Gardaria.Employee.Forms.Pages.Base;
 using Gardaria.Employee.MVVM.ViewModels;
 using Gardaria.Employee.MVVM.ViewModels.News;
 using Gardaria.Employee.Staff.Entities.Enums;
-using Gardaria.Employee.Staff.Forms.Extensions;
 using Gardaria.Employee.Staff.MVVM.Models;
 using Gardaria.Employee.Staff.MVVM.Models.Expenses;
 using Gardaria.Employee.Staff.MVVM.Models.MyBookings;
@@ -158,9 +157,8 @@ namespace Gardaria.Employee.Tests
             // She books a round trip to Madrid for Pedro, 25 € a leg, and saves it as a draft on the
             // payment page; opened from her bookings and paid, its payment page shows the amount
             // per passenger of both legs, and the back end holds it sent at that amount.
-            // The standby option shows its key as the page translates it: the staff strings lack it.
             await TravelsAsync();
-            await TapTextAsync(_program, new StaffTranslateExtension { Text = "Travels_Search_Flight_Standby" }.ProvideValue(null));
+            await TapTextAsync(_program, StaffResources.Travels_Search_Flight_Standby);
             search = await RunningProgramFixture.ShownAsync<TravelsSearchFlightViewModel>();
             await (await RunningProgramFixture.Until(() => search.LoadDataTask)).Task;
             await TapTextAsync(_program, StaffResources.Travels_Search_Flight_RoundedTrip);
