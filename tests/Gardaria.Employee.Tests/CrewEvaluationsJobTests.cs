@@ -316,7 +316,8 @@ namespace Gardaria.Employee.Tests
 
         /// <summary>
         /// Taps star <paramref name="stars"/> of each value's rating bar on the evaluation page on
-        /// top, as the user does.
+        /// top at its place (its stars stand 48dp wide from the bar's left), swiping the page's
+        /// scroll view to the bar first, as the user does.
         /// </summary>
         private async Task RateValuesAsync(Page tab, int stars)
         {
@@ -324,7 +325,11 @@ namespace Gardaria.Employee.Tests
             var view = (await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
             var bars = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.crew_information_values_list) is { ChildCount: > 0 } list
                 ? Descendants(list).OfType<Android.Widget.RatingBar>().ToList() : null);
-            _program.OnMainThread(() => bars.ForEach(bar => bar.Rate(stars)));
+            foreach (var bar in bars)
+            {
+                await NativeTouch.SwipeToAsync(view.FindViewById(Resource.Id.crew_information_nestedScrollView), bar);
+                await NativeTouch.TouchAsync(bar, (int)((stars - 0.5f) * 48 * bar.Resources.DisplayMetrics.Density));
+            }
         }
 
         private static IEnumerable<View> Descendants(View view)

@@ -13,9 +13,10 @@ namespace Gardaria.Employee.Tests
     {
         /// <summary>
         /// Once <paramref name="view"/> is laid out with a size, sends a touch down and up at its
-        /// centre on screen to its window's root view, on the main thread.
+        /// centre on screen (or <paramref name="x"/> from its left) to its window's root view, on
+        /// the main thread.
         /// </summary>
-        internal static async Task TouchAsync(View view)
+        internal static async Task TouchAsync(View view, int? x = null)
         {
             await RunningProgramFixture.Until(() => view.Width > 0 && view.Height > 0 ? view : null);
             var touched = new TaskCompletionSource<bool>();
@@ -23,10 +24,10 @@ namespace Gardaria.Employee.Tests
             {
                 try
                 {
-                    var (x, y) = PlaceOnScreen(view);
+                    var (left, y) = PlaceOnScreen(view);
                     var root = view.RootView;
-                    root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, x + view.Width / 2, y + view.Height / 2, 0));
-                    root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, x + view.Width / 2, y + view.Height / 2, 0));
+                    root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, left + (x ?? view.Width / 2), y + view.Height / 2, 0));
+                    root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, left + (x ?? view.Width / 2), y + view.Height / 2, 0));
                     touched.SetResult(true);
                 }
                 catch (System.Exception exception)

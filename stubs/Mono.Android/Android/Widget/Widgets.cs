@@ -226,7 +226,8 @@ namespace Android.Widget
     }
 
     /// <summary>
-    /// Stars from 0 to NumStars; the listener hears every change of Rating.
+    /// Stars from 0 to NumStars, each 48dp square as Android's default stars, side by side from
+    /// the left; the listener hears every change of Rating.
     /// </summary>
     public class RatingBar : ProgressBar
     {
@@ -263,10 +264,32 @@ namespace Android.Widget
             set => SetRating(value, false);
         }
 
+        private int StarSize => (int)Math.Round(48 * Resources.DisplayMetrics.Density);
+
         /// <summary>
-        /// Sets the rating as a tap on a star does.
+        /// NumStars stars wide and one star high, with the padding, within what the parent allows.
         /// </summary>
-        public void Rate(float rating) => SetRating(rating, true);
+        protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
+        {
+            SetMeasuredDimension(
+                ResolveSize(Math.Max(PaddingLeft + PaddingRight + NumStars * StarSize, MinimumWidth), widthMeasureSpec),
+                ResolveSize(Math.Max(PaddingTop + PaddingBottom + StarSize, MinimumHeight), heightMeasureSpec));
+        }
+
+        /// <summary>
+        /// Takes a finger's touch; where it goes up (a tap, or a drag its parents left it) sets
+        /// the rating as Android does, telling the listener fromUser: the steps of StepSize up to
+        /// the one under the finger (the next one when within a tenth of a step of it).
+        /// </summary>
+        public override bool OnTouchEvent(MotionEvent e)
+        {
+            if (e.Action == MotionEventActions.Up)
+            {
+                SetRating((float)Math.Floor((e.GetX() - PaddingLeft) / (StarSize * StepSize) + 1.1f) * StepSize, true);
+            }
+
+            return true;
+        }
 
         private void SetRating(float rating, bool fromUser)
         {
