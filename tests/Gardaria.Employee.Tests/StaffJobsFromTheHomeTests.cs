@@ -248,7 +248,7 @@ namespace Gardaria.Employee.Tests
             Assert.IsType<Staff.Forms.Pages.Holidays.HolidaysDetailPage>(RunningProgramFixture.ShownPage());
             await MvvmCross.Mvx.IoCProvider.Resolve<MvvmCross.Navigation.IMvxNavigationService>().Close(detail);
 
-            await holidays.CmdOpenMyHolidaysTasksCommand.ExecuteAsync();
+            await StaffBackendJobTests.TapTextAsync(_program, StaffResources.Employee_My_Tasks);
             var tasks = await RunningProgramFixture.ShownAsync<HolidaysMyTasksListViewModel>();
             await (await Until(() => tasks.LoadMyHolidaysTasks)).Task;
             await tasks.CmdItemSelected.ExecuteAsync(tasks.HolidaysTasks.First(task => task.Holiday.Number == "VAC-0031"));
