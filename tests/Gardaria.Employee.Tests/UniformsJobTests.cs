@@ -60,7 +60,7 @@ namespace Gardaria.Employee.Tests
                 await Until(() => orders.CmdCreateNewOrderCommand.CanExecute() && orders.UniformitySummary != null ? orders : null);
                 // The seed's year points of his PILOTOS range, less the points of his orders.
                 Assert.Equal(400 - orders.Orders.Where(order => order.Order.Status != OrderStatus.Cancelled).Sum(order => order.Order.Points), orders.UniformitySummary.AvailablePoints);
-                await Tap(() => orders.CmdCreateNewOrderCommand.ExecuteAsync());
+                await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Walkthrough_Staff_Title_5);
 
                 // A tie in his size into the cart, and the order sent with a pick-up base, his
                 // phone and his signature, drawn with his finger on the form's pad.
@@ -94,7 +94,7 @@ namespace Gardaria.Employee.Tests
                 });
                 var confirmation = await RunningProgramFixture.ShownAsync<UniformityOrderComfirmationViewModel>();
                 await Until(() => confirmation.IsSavingPdfBusy || confirmation.IsBusy ? null : confirmation);
-                await Tap(() => confirmation.CmdGoToUniformityHome.ExecuteAsync());
+                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Travels_Continue);
 
                 // Sent; once the uniform department has taken it in progress (the seed's
                 // ProcessingSeconds later), its detail shows his signed order form and he confirms
