@@ -130,13 +130,20 @@ namespace Gardaria.Employee.Tests
             await TapTextAsync(_program, StaffResources.Booking_Detail_Edit);
             var search = await RunningProgramFixture.ShownAsync<TravelsSearchFlightViewModel>();
             await (await RunningProgramFixture.Until(() => search.LoadDataTask)).Task;
+
+            // On the destination list she taps the destination, searches, and taps the outbound flight.
+            async Task SearchToAsync(string destination, string flight, int days)
+            {
+                await RunningProgramFixture.ShownAsync<TravelsSelectDestinationAirportViewModel>();
+                await TapAirportAsync(destination);
+                await RunningProgramFixture.Until(() => RunningProgramFixture.Shown() == search && search.DestinationIata == destination ? search : null);
+                await TapTextAsync(_program, StaffResources.FilterMenu_Search);
+                await RunningProgramFixture.ShownAsync<TravelsSelectOutboundFlightViewModel>();
+                await TapFlightAsync(_program, flight, DateTime.Today.AddDays(days));
+            }
+
             await TapTextAsync(_program, "PMI");
-            await RunningProgramFixture.ShownAsync<TravelsSelectDestinationAirportViewModel>();
-            await TapAirportAsync("CDG");
-            await RunningProgramFixture.Until(() => RunningProgramFixture.Shown() == search && search.DestinationIata == "CDG" ? search : null);
-            await TapTextAsync(_program, StaffResources.FilterMenu_Search);
-            await RunningProgramFixture.ShownAsync<TravelsSelectOutboundFlightViewModel>();
-            await TapFlightAsync(_program, "GD6201", DateTime.Today.AddDays(20));
+            await SearchToAsync("CDG", "GD6201", 20);
             await RunningProgramFixture.Until(() => RunningProgramFixture.Shown() == detail && detail.OutboundFlightNumber == "GD6201" ? detail : null);
             await TapTextAsync(_program, StaffResources.Travels_Add_New_Pax_Save_Button);
             detail = await OpenBookingAsync(await RunningProgramFixture.ShownAsync<BookingListViewModel>(), SeedDraftId);
@@ -165,12 +172,7 @@ namespace Gardaria.Employee.Tests
             await TapTextAsync(_program, StaffResources.Travels_Airports_List_Origin_Title);
             await RunningProgramFixture.ShownAsync<TravelsSelectOriginAirportViewModel>();
             await TapAirportAsync("BCN");
-            await RunningProgramFixture.ShownAsync<TravelsSelectDestinationAirportViewModel>();
-            await TapAirportAsync("MAD");
-            await RunningProgramFixture.Until(() => RunningProgramFixture.Shown() == search && search.DestinationIata == "MAD" ? search : null);
-            await TapTextAsync(_program, StaffResources.FilterMenu_Search);
-            await RunningProgramFixture.ShownAsync<TravelsSelectOutboundFlightViewModel>();
-            await TapFlightAsync(_program, "GD2101", DateTime.Today.AddDays(5));
+            await SearchToAsync("MAD", "GD2101", 5);
             await RunningProgramFixture.ShownAsync<TravelsSelectInboundFlightViewModel>();
             await TapFlightAsync(_program, "GD2110", DateTime.Today.AddDays(6));
             await RunningProgramFixture.ShownAsync<TravelsPaxViewModel>();
