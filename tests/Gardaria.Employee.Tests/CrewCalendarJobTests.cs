@@ -329,9 +329,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task MonthPager_SwipedToTheNextMonthAndBack_ShowsItsDaysThenThisMonths()
         {
-            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
-            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
-            var calendarView = (await NativeViewAsync(calendarTab.Navigation.NavigationStack[0])).FindViewById<CalendarView>(Resource.Id.CalendarControl);
+            var (_, calendarView) = await CalendarTabAsync();
             var pager = Descendants(calendarView).OfType<AndroidX.ViewPager.Widget.ViewPager>().First();
             // The calendar opens on this month (counted in UTC, as the grids are).
             await RunningProgramFixture.Until(() => ShownMonthGrid(pager).SequenceEqual(MonthGrid(DateTime.UtcNow)) ? pager : null);

@@ -49,7 +49,7 @@ namespace Rg.Plugins.Popup.Services
                 _popupStack.Add(page);
             }
 
-            return OnMainThread(() => AppearAsync(page, animate));
+            return Device.InvokeOnMainThreadAsync(() => AppearAsync(page, animate));
         }
 
         private static async Task AppearAsync(PopupPage page, bool animate)
@@ -85,7 +85,7 @@ namespace Rg.Plugins.Popup.Services
                 _popupStack.RemoveAt(_popupStack.Count - 1);
             }
 
-            return OnMainThread(() => DisappearAsync(page, animate));
+            return Device.InvokeOnMainThreadAsync(() => DisappearAsync(page, animate));
         }
 
         private static async Task DisappearAsync(PopupPage page, bool animate)
@@ -103,33 +103,6 @@ namespace Rg.Plugins.Popup.Services
             {
                 page.Parent = null;
             }
-        }
-
-        /// <summary>
-        /// Runs <paramref name="action"/> on the main thread (at once when called there) and
-        /// completes as it does.
-        /// </summary>
-        private static Task OnMainThread(Func<Task> action)
-        {
-            if (!Device.IsInvokeRequired)
-            {
-                return action();
-            }
-
-            var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
-            Device.BeginInvokeOnMainThread(async () =>
-            {
-                try
-                {
-                    await action();
-                    done.SetResult(true);
-                }
-                catch (Exception exception)
-                {
-                    done.SetException(exception);
-                }
-            });
-            return done.Task;
         }
     }
 }
