@@ -140,7 +140,11 @@ namespace Gardaria.Employee.Tests
                     // Good, so a comment is asked for.
                     var final = await RunningProgramFixture.Until(() => model.FinalResult.SelectedAnswer.Value);
                     Assert.Equal("STANDARD", final.Entity.Code);
-                    await RateValuesAsync(tab, 4);
+                    // A touch on the left part of the first value's first star gives half a star,
+                    // which clears its answer; touches at the fourth stars' middles rate them 4.
+                    await RateValuesAsync(tab, 0.25f, 1);
+                    Assert.Null(model.ValuesQuestions.First().First().SelectedAnswer.Value);
+                    await RateValuesAsync(tab, 3.5f);
                     Assert.All(model.ValuesQuestions.SelectMany(group => group), value => Assert.Equal("4", value.SelectedAnswer.Value.Entity.Code));
                     _program.OnMainThread(() =>
                     {
@@ -315,20 +319,20 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// Taps star <paramref name="stars"/> of each value's rating bar on the evaluation page on
-        /// top at its place (its stars stand 48dp wide from the bar's left), swiping the page's
-        /// scroll view to the bar first, as the user does.
+        /// Touches the first <paramref name="count"/> values' rating bars on the evaluation page on
+        /// top <paramref name="starsFromLeft"/> stars from their left (their stars stand 48dp wide),
+        /// swiping the page's scroll view to each bar first, as the user does.
         /// </summary>
-        private async Task RateValuesAsync(Page tab, int stars)
+        private async Task RateValuesAsync(Page tab, float starsFromLeft, int count = int.MaxValue)
         {
             var page = Xamarin.Forms.Application.Current.MainPage.Navigation.ModalStack.LastOrDefault() ?? tab.Navigation.NavigationStack.Last();
             var view = (await RunningProgramFixture.Until(() => page.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
             var bars = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.crew_information_values_list) is { ChildCount: > 0 } list
                 ? Descendants(list).OfType<Android.Widget.RatingBar>().ToList() : null);
-            foreach (var bar in bars)
+            foreach (var bar in bars.Take(count))
             {
                 await NativeTouch.SwipeToAsync(view.FindViewById(Resource.Id.crew_information_nestedScrollView), bar);
-                await NativeTouch.TouchAsync(bar, (int)((stars - 0.5f) * 48 * bar.Resources.DisplayMetrics.Density));
+                await NativeTouch.TouchAsync(bar, (int)(starsFromLeft * 48 * bar.Resources.DisplayMetrics.Density));
             }
         }
 

@@ -147,7 +147,7 @@ namespace Gardaria.Employee.Droid.Controls.Widgets
         {
             var intRating = (int)rating;
             Rating = intRating;
-            if (rating == 0)
+            if (intRating == 0)
             {
                 SelectedItem = null;
                 return;
