@@ -237,11 +237,16 @@ namespace Backend
                     var inbound = I(request, "FlightType") == RoundTrip && Date(request, "ArrivalDate") is { } back
                         ? Offer(store, destination, origin, back).ToList() : new List<JObject>();
                     var route = store.Seed["travels"]["Routes"].FirstOrDefault(r => S(r, "DepartureAirport") == origin && S(r, "ArrivalAirport") == destination);
+
+                    // The payment in kind per passenger is the route's fare, and for a round trip the
+                    // return route's too, whichever days are asked.
+                    double Fare(string from, string to) => store.Seed["travels"]["Routes"].Where(r => S(r, "DepartureAirport") == from && S(r, "ArrivalAirport") == to)
+                        .Select(r => (double)r["PricePerPax"]).DefaultIfEmpty(0).Min();
                     return Json(new JObject
                     {
                         ["OutboundFlight"] = Array(outbound),
                         ["InboundFlight"] = Array(inbound),
-                        ["PaymentInKind"] = outbound.Select(f => (double)f["PricePerPax"]).DefaultIfEmpty(0).Min() + inbound.Select(f => (double)f["PricePerPax"]).DefaultIfEmpty(0).Min(),
+                        ["PaymentInKind"] = Fare(origin, destination) + (I(request, "FlightType") == RoundTrip ? Fare(destination, origin) : 0),
                         ["Zone"] = I(route, "Zone")
                     });
                 }

@@ -135,7 +135,7 @@ namespace Gardaria.Employee.Tests
             async Task SearchToAsync(string destination, string flight, int days)
             {
                 await RunningProgramFixture.ShownAsync<TravelsSelectDestinationAirportViewModel>();
-                await TapAirportAsync(destination);
+                await TapAirportAsync(_program, destination);
                 await RunningProgramFixture.Until(() => RunningProgramFixture.Shown() == search && search.DestinationIata == destination ? search : null);
                 await TapTextAsync(_program, StaffResources.FilterMenu_Search);
                 await RunningProgramFixture.ShownAsync<TravelsSelectOutboundFlightViewModel>();
@@ -153,7 +153,6 @@ namespace Gardaria.Employee.Tests
             // She pays it, the payment page showing that amount; her bookings show it sent.
             await TapTextAsync(_program, StaffResources.Travels_Continue);
             await RunningProgramFixture.ShownAsync<TravelsPaymentViewModel>();
-            string PerPassenger() => ((StackLayout)RunningProgramFixture.ShownPage().Descendants().OfType<Label>().First(label => label.Text == StaffResources.Travels_Total_Pax_Rates).Parent).Children.OfType<Label>().Last().Text;
             Assert.Equal(string.Format(StaffResources.Amount_Euro, 40.0), PerPassenger());
             await PayAsync(_program);
             await RunningProgramFixture.ShownAsync<TravelsConfirmationViewModel>();
@@ -171,7 +170,7 @@ namespace Gardaria.Employee.Tests
             await TapTextAsync(_program, StaffResources.Travels_Search_Flight_RoundedTrip);
             await TapTextAsync(_program, StaffResources.Travels_Airports_List_Origin_Title);
             await RunningProgramFixture.ShownAsync<TravelsSelectOriginAirportViewModel>();
-            await TapAirportAsync("BCN");
+            await TapAirportAsync(_program, "BCN");
             await SearchToAsync("MAD", "GD2101", 5);
             await RunningProgramFixture.ShownAsync<TravelsSelectInboundFlightViewModel>();
             await TapFlightAsync(_program, "GD2110", DateTime.Today.AddDays(6));
@@ -217,11 +216,11 @@ namespace Gardaria.Employee.Tests
         /// <summary>
         /// Taps the row of the airport <paramref name="iata"/> on the airport page shown, once listed.
         /// </summary>
-        private async Task TapAirportAsync(string iata)
+        internal static async Task TapAirportAsync(RunningProgramFixture program, string iata)
         {
             var airports = RunningProgramFixture.ShownPage().Descendants().OfType<ListView>().Single();
             await RunningProgramFixture.Until(() => airports.ItemsSource?.Cast<ResponseAirportsDto>().FirstOrDefault(airport => airport.Id == iata));
-            await TapAsync(_program, airports, () => airports.NotifyRowTapped(airports.ItemsSource.Cast<ResponseAirportsDto>().ToList().FindIndex(airport => airport.Id == iata)));
+            await TapAsync(program, airports, () => airports.NotifyRowTapped(airports.ItemsSource.Cast<ResponseAirportsDto>().ToList().FindIndex(airport => airport.Id == iata)));
         }
 
         /// <summary>
@@ -314,6 +313,11 @@ namespace Gardaria.Employee.Tests
             await RunningProgramFixture.Until(() => list.ItemsSource?.Cast<SelectFlightItem>().FirstOrDefault(Wanted));
             await TapAsync(program, list, () => list.NotifyRowTapped(list.ItemsSource.Cast<SelectFlightItem>().ToList().FindIndex(Wanted)));
         }
+
+        /// <summary>
+        /// The amount per passenger the payment page shown gives.
+        /// </summary>
+        internal static string PerPassenger() => ((StackLayout)RunningProgramFixture.ShownPage().Descendants().OfType<Label>().First(label => label.Text == StaffResources.Travels_Total_Pax_Rates).Parent).Children.OfType<Label>().Last().Text;
 
         /// <summary>
         /// Taps the card of the passenger named <paramref name="name"/> on the passengers page.

@@ -72,19 +72,30 @@ namespace Gardaria.Employee.Tests
             var travels = await RunningProgramFixture.ShownAsync<MainTravelsViewModel>();
             await travels.LoadMainData.Task;
 
-            await travels.CmdGoRequestStandby.ExecuteAsync();
+            // She leaves the search page's dates as they open, today, and picks the days on the
+            // flight pages, on a route that does not fly today: to London on Tuesdays, Thursdays
+            // and Saturdays (55 € a leg), else to Rome (45 € a leg).
+            var toLondon = DateTime.Today.DayOfWeek is not (DayOfWeek.Tuesday or DayOfWeek.Thursday or DayOfWeek.Saturday);
+            var (destination, outbound, inbound, fare) = toLondon ? ("LGW", "GD7101", "GD7102", 55.0) : ("FCO", "GD5401", "GD5402", 45.0);
+            bool Flies(DateTime day) => (day.DayOfWeek is DayOfWeek.Tuesday or DayOfWeek.Thursday or DayOfWeek.Saturday) == toLondon;
+            var outboundDay = Enumerable.Range(1, 7).Select(days => DateTime.Today.AddDays(days)).First(Flies);
+            var inboundDay = Enumerable.Range(1, 7).Select(days => outboundDay.AddDays(days)).First(Flies);
+
+            await StaffBackendJobTests.TapTextAsync(_program, StaffResources.Travels_Search_Flight_Standby);
             var search = await RunningProgramFixture.ShownAsync<TravelsSearchFlightViewModel>();
             await (await Until(() => search.LoadDataTask)).Task;
             await StaffBackendJobTests.TapTextAsync(_program, StaffResources.Travels_Search_Flight_RoundedTrip);
-            var picking = search.CmdSelectOrigin.ExecuteAsync();
-            await PickAirportAsync(await RunningProgramFixture.ShownAsync<TravelsSelectOriginAirportViewModel>(), "BCN");
-            await PickAirportAsync(await RunningProgramFixture.ShownAsync<TravelsSelectDestinationAirportViewModel>(), "MAD");
-            await picking;
-            await search.CmdSearchFlights.ExecuteAsync();
+            await StaffBackendJobTests.TapTextAsync(_program, StaffResources.Travels_Airports_List_Origin_Title);
+            await RunningProgramFixture.ShownAsync<TravelsSelectOriginAirportViewModel>();
+            await StaffBackendJobTests.TapAirportAsync(_program, "BCN");
+            await RunningProgramFixture.ShownAsync<TravelsSelectDestinationAirportViewModel>();
+            await StaffBackendJobTests.TapAirportAsync(_program, destination);
+            await Until(() => RunningProgramFixture.Shown() == search && search.DestinationIata == destination ? search : null);
+            await StaffBackendJobTests.TapTextAsync(_program, StaffResources.FilterMenu_Search);
             await RunningProgramFixture.ShownAsync<TravelsSelectOutboundFlightViewModel>();
-            await StaffBackendJobTests.TapFlightAsync(_program, "GD2101", DateTime.Today.AddDays(1));
+            await StaffBackendJobTests.TapFlightAsync(_program, outbound, outboundDay);
             await RunningProgramFixture.ShownAsync<TravelsSelectInboundFlightViewModel>();
-            await StaffBackendJobTests.TapFlightAsync(_program, "GD2110", DateTime.Today.AddDays(3));
+            await StaffBackendJobTests.TapFlightAsync(_program, inbound, inboundDay);
 
             // Her own details, as her profile gives them, pass the passengers step's checks.
             var passengers = await RunningProgramFixture.ShownAsync<TravelsPaxViewModel>();
@@ -93,17 +104,20 @@ namespace Gardaria.Employee.Tests
             await StaffBackendJobTests.TapTextAsync(_program, StaffResources.Travels_Continue);
 
             await RunningProgramFixture.ShownAsync<TravelsPaymentViewModel>();
+            Assert.Equal(string.Format(StaffResources.Amount_Euro, 2 * fare), StaffBackendJobTests.PerPassenger());
             await StaffBackendJobTests.PayAsync(_program);
             var confirmation = await RunningProgramFixture.ShownAsync<TravelsConfirmationViewModel>();
             Assert.Contains(StaffEmail, confirmation.MailSentDisclaimer);
             await StaffBackendJobTests.TapTextAsync(_program, StaffResources.Travels_My_Reservations);
             var bookings = await RunningProgramFixture.ShownAsync<BookingListViewModel>();
             await (await Until(() => bookings.LoadBookingDataTask)).Task;
-            var listed = bookings.BookingList.Where(booking => booking.FlightDate != null && booking.OriginAirportIata == "BCN" && booking.DestinationAirportIata == "MAD").ToList();
+            var listed = bookings.BookingList.Where(booking => booking.FlightDate != null && booking.OriginAirportIata == "BCN" && booking.DestinationAirportIata == destination).ToList();
 
-            // Read back, the booking holds both legs and the card she paid with.
+            // Read back, the booking holds both legs, the card she paid with and the amount per
+            // passenger her payment page showed.
             var readBack = await Task.WhenAll(listed.Select(booking => Mvx.IoCProvider.Resolve<IManagementTravels>().GetTravelDetail(booking.Id.ToString())));
-            Assert.Contains(readBack, travel => travel.Card?.Type == CardType.MasterCard && travel.FlightType == FlightType.RoundTrip && travel.InboundFlight?.FlightNumber == "GD2110");
+            var booked = readBack.Single(travel => travel.InboundFlight?.FlightNumber == inbound);
+            Assert.Equal((CardType.MasterCard, FlightType.RoundTrip, (decimal)(2 * fare)), (booked.Card.Type, booked.FlightType, booked.TotalRetribution));
         }
 
         [Fact]
@@ -368,12 +382,6 @@ namespace Gardaria.Employee.Tests
         /// Taps the dialog's right-hand (send, approve) button.
         /// </summary>
         private void TapSend(HolidaysRequestDialog dialog) => _program.OnMainThread(() => dialog.ButtonRightCommand.Execute(null));
-
-        private static async Task PickAirportAsync(Staff.MVVM.ViewModels.Base.BaseTravelsAirportsListViewModel picker, string iata)
-        {
-            picker.SelectedAirport = await Until(() => picker.AirportsList?.FirstOrDefault(airport => airport.Id == iata));
-            _ = picker.CmdSelectAirport.ExecuteAsync();
-        }
 
         private static string RepositoryRoot()
         {
