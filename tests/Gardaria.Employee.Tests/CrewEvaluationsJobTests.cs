@@ -67,8 +67,16 @@ namespace Gardaria.Employee.Tests
                 var signatures = new Dictionary<int, List<string>>();
                 for (var crew = 0; crew < 2; crew++)
                 {
-                    // The user touches the crew member's chip, and his page shows.
+                    // The user touches the crew member's chip, and his page shows. A swipe
+                    // towards the next page before that leaves the first crew member's.
                     var model = models[crew];
+                    if (crew == 1)
+                    {
+                        _program.OnMainThread(() => NativeTouch.Swipe(pager, -pager.Width * 3 / 4, 0));
+                        await Task.Delay(1000);
+                        Assert.Equal((0, models[0]), (pager.CurrentItem, evaluation.CurrentEvaluation));
+                    }
+
                     await NativeTouch.TouchAsync(chips.GetChildAt(crew));
                     await RunningProgramFixture.Until(() => pager.CurrentItem == crew && evaluation.CurrentEvaluation == model ? pager : null);
 
