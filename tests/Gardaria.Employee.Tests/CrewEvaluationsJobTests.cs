@@ -80,10 +80,16 @@ namespace Gardaria.Employee.Tests
                     await NativeTouch.TouchAsync(chips.GetChildAt(crew));
                     await RunningProgramFixture.Until(() => pager.CurrentItem == crew && evaluation.CurrentEvaluation == model ? pager : null);
 
-                    // The user answers each behaviour of a competence Yes: it is graded from them.
+                    // The user touches each competence's row on the page shown and answers each
+                    // of its behaviours Yes: it is graded from them.
+                    var page = await RunningProgramFixture.Until(() => Descendants(pager).Skip(1).FirstOrDefault(shown => shown.Parent == pager && shown.Width > 0 && shown.Left == pager.ScrollX));
                     foreach (var question in model.CompetencesQuestions.SelectMany(group => group).ToList())
                     {
-                        _program.OnMainThread(() => evaluation.NavigateToQuestionCommand.Execute(question));
+                        var list = page.FindViewById<ViewGroup>(Resource.Id.rvCrewDestinationType);
+                        var row = await RunningProgramFixture.Until(() => Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt)
+                            .FirstOrDefault(shown => shown.FindViewById<Android.Widget.TextView>(Resource.Id.competence_name)?.Text == question.Entity.Title));
+                        await NativeTouch.SwipeToAsync(page.FindViewById(Resource.Id.contentScrollView), row);
+                        await NativeTouch.TouchAsync(row);
                         var competence = await Shown<CabinAnnualRouteCheckCompetenceViewModel>(tab);
                         _program.OnMainThread(() => competence.Question.SubQuestions.ToList().ForEach(behaviour => behaviour.SelectedAnswer.Value = behaviour.PossibleAnswers.First(answer => answer.Entity.Code == "YES")));
                         await RunningProgramFixture.Until(() => competence.Question.SelectedAnswer.Value);
@@ -95,7 +101,6 @@ namespace Gardaria.Employee.Tests
                     // pads of the page shown are signed, each crew member's with strokes of his own.
                     await RunningProgramFixture.Until(() => model.FinalResult.SelectedAnswer.Value);
                     _program.OnMainThread(() => model.CommentsQuestion.Answer.Value = "Calm and clear briefing.");
-                    var page = await RunningProgramFixture.Until(() => Descendants(pager).Skip(1).FirstOrDefault(shown => shown.Parent == pager && shown.Width > 0 && shown.Left == pager.ScrollX));
                     var pads = Descendants(page).OfType<DrawableCanvasView>().ToList();
                     await SignAsync(view, pads, Resource.Id.contentScrollView, 20 * crew);
                     signatures[model.Crew.Id.Value.Value] = pads.Select(pad => pad.CanvasResult.ContentBase64).ToList();
