@@ -70,7 +70,9 @@ namespace Gardaria.Employee.Tests
                 var detail = await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>();
                 var size = await Until(() => detail.IsBusy ? null : detail.Sizes?.FirstOrDefault());
                 Tap(() => detail.CmdSizeItemSelected.Execute(size));
-                await Tap(() => detail.CmdAddProductToShoopingCart.ExecuteAsync());
+                var badge = detail.ShoppingCartBadge;
+                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Product_Detail_AddToShoppingCart_Message);
+                await Until(() => detail.ShoppingCartBadge > badge ? detail : null);
                 await Tap(() => detail.CmdGoToShoppingCart.ExecuteAsync());
                 var cart = await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>();
                 await Until(() => cart.LoadProductsTask?.Task.IsCompleted == true && !cart.IsBusy ? cart : null);
@@ -81,17 +83,22 @@ namespace Gardaria.Employee.Tests
                 Assert.True(pad.IsVisible);
                 Tap(() =>
                 {
+                    form.SelectedBaseCI.Value = form.BasePickOptionsCI.Single(option => option.Name == "BCN");
+                    form.Phone.Value = "600000001";
+                });
+                // Sent unsigned, the pad shows its check message and nothing is sent.
+                await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Reports_Send);
+                await Until(() => pad.IsValid ? null : pad.Errors);
+                Assert.Equal(new[] { Staff.Resources.AppResources.Expenses_Line_Error_Empty }, pad.Errors);
+                Assert.Same(form, RunningProgramFixture.Shown());
+                Tap(() =>
+                {
                     pad.OnTouchesBegan(new Point(10, 40));
                     pad.OnTouchesMoved(new Point(60, 10));
                     pad.OnTouchesEnded(new Point(120, 35));
                 });
                 var signature = await Until(() => string.IsNullOrEmpty(form.SignaturePointsBase64.Value) ? null : form.SignaturePointsBase64.Value);
-                await Tap(() =>
-                {
-                    form.SelectedBaseCI.Value = form.BasePickOptionsCI.Single(option => option.Name == "BCN");
-                    form.Phone.Value = "600000001";
-                    return form.CmdSendOrderRequest.ExecuteAsync();
-                });
+                await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Reports_Send);
                 var confirmation = await RunningProgramFixture.ShownAsync<UniformityOrderComfirmationViewModel>();
                 await Until(() => confirmation.IsSavingPdfBusy || confirmation.IsBusy ? null : confirmation);
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Travels_Continue);
