@@ -387,7 +387,9 @@ namespace Gardaria.Employee.Droid
 
         public override void OnBackPressed()
         {
-            var page = NavigationHelper.CurrentFormsPage() as MvxBasePage;
+            // The page shown: the top modal's (its current page when it is a navigation page), else the main page's.
+            var modal = Xamarin.Forms.Application.Current?.MainPage?.Navigation.ModalStack.LastOrDefault();
+            var page = ((modal as NavigationPage)?.CurrentPage ?? modal ?? NavigationHelper.CurrentFormsPage()) as MvxBasePage;
 
             if (PopupNavigation.Instance.PopupStack.Count > 0 && Rg.Plugins.Popup.Popup.SendBackPressed(() => page?.BackButtonAction?.Execute(null)))
             {

@@ -1,7 +1,7 @@
 // Stand-in for the Android host (Xamarin.Forms.Platform.Android): the activity that hosts a Xamarin.Forms application.
 // It keeps the loaded application current, shows its pages through the platform, tells it
-// when the app starts, sleeps and resumes, as the activity's lifecycle runs, and hands it the
-// app links (view intents with a link) the activity is started or given.
+// when the app starts, sleeps and resumes, as the activity's lifecycle runs, hands it the
+// app links (view intents with a link) the activity is started or given, and gives its pages the back key.
 using System;
 using Android.Content;
 using Android.Runtime;
@@ -57,6 +57,18 @@ namespace Xamarin.Forms.Platform.Android
             if (_application != null && intent?.Action == Intent.ActionView && !string.IsNullOrWhiteSpace(intent.DataString))
             {
                 _application.SendOnAppLinkRequestReceived(new Uri(intent.DataString));
+            }
+        }
+
+        /// <summary>
+        /// The back key goes to the application's pages first; when no page takes it, the
+        /// activity finishes.
+        /// </summary>
+        public override void OnBackPressed()
+        {
+            if (_platform == null || !_platform.SendBackButtonPressed())
+            {
+                base.OnBackPressed();
             }
         }
 

@@ -148,6 +148,12 @@ namespace Xamarin.Forms.Platform.Android
 
         #endregion
 
+        /// <summary>
+        /// Gives the back key to the page on top (the top modal, else the main page), whose own
+        /// logic takes it; false when no page took it.
+        /// </summary>
+        internal bool SendBackButtonPressed() => Top()?.SendBackButtonPressed() ?? false;
+
         #region Pages shown
 
         private void OnApplicationPropertyChanged(object sender, PropertyChangedEventArgs e)

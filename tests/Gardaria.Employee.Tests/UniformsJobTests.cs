@@ -4,6 +4,8 @@ using System.Text;
 using System.Threading.Tasks;
 using Gardaria.Employee.Forms.Controls.Material;
 using Gardaria.Employee.Forms.Controls.Reporting;
+using Gardaria.Employee.Forms.Pages;
+using Gardaria.Employee.Forms.Pages.Base;
 using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
@@ -55,6 +57,13 @@ namespace Gardaria.Employee.Tests
                 // Its tiles show once his staff data is loaded (the home stores his user anew, and a
                 // screen opened meanwhile would read none).
                 await (await Until(() => home.LoadUserInfoTask)).Task;
+                // The walkthrough of its modules, shown over it until he views it, he leaves with the device's back button.
+                if (PopupNavigation.Instance.PopupStack.OfType<WalkthroughPage>().Any())
+                {
+                    Back();
+                    await Until(() => PopupNavigation.Instance.PopupStack.Any() ? null : home);
+                }
+
                 await Tap(() => home.CmdGoUniformity.ExecuteAsync(true));
                 var orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
                 await Until(() => orders.CmdCreateNewOrderCommand.CanExecute() && orders.UniformitySummary != null ? orders : null);
@@ -70,10 +79,21 @@ namespace Gardaria.Employee.Tests
                 var detail = await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>();
                 var size = await Until(() => detail.IsBusy ? null : detail.Sizes?.FirstOrDefault());
                 Tap(() => detail.CmdSizeItemSelected.Execute(size));
+                // His size guide, left with the device's back button for the detail again.
+                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Size_Guide_Title);
+                var guide = await RunningProgramFixture.ShownAsync<UniformitySizeGuideViewModel>();
+                Assert.EndsWith("UniformitySizeGuide_PILOTOS_M.html", await Until(() => guide.Url));
+                Back();
+                Assert.Same(detail, await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>());
                 var badge = detail.ShoppingCartBadge;
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Product_Detail_AddToShoppingCart_Message);
                 await Until(() => detail.ShoppingCartBadge > badge ? detail : null);
-                await Tap(() => detail.CmdGoToShoppingCart.ExecuteAsync());
+                // Back on the products, he opens his cart with the bar's cart button.
+                Back();
+                Assert.Same(products, await RunningProgramFixture.ShownAsync<UniformityProductsViewModel>());
+                var cartButton = ((MvxBasePage)RunningProgramFixture.ShownPage()).NavigationBarItems.Single();
+                await Until(() => products.CanGoToShoppingCart && cartButton.IsEnabled ? products : null);
+                Tap(((IMenuItemController)cartButton).Activate);
                 var cart = await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>();
                 await Until(() => cart.LoadProductsTask?.Task.IsCompleted == true && !cart.IsBusy ? cart : null);
                 await Tap(() => cart.CmdGoToRequestOrder.ExecuteAsync());
@@ -165,6 +185,11 @@ namespace Gardaria.Employee.Tests
         }
 
         private void Tap(Action action) => _program.OnMainThread(action);
+
+        /// <summary>
+        /// The device's back button, pressed on the activity shown.
+        /// </summary>
+        private void Back() => Tap(() => Xamarin.Essentials.Platform.CurrentActivity.OnBackPressed());
 
         private Task Tap(Func<Task> action) => _program.Tap(action);
 
