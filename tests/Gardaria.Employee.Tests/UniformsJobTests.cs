@@ -83,16 +83,19 @@ namespace Gardaria.Employee.Tests
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Size_Guide_Title);
                 var guide = await RunningProgramFixture.ShownAsync<UniformitySizeGuideViewModel>();
                 Assert.EndsWith("UniformitySizeGuide_PILOTOS_M.html", await Until(() => guide.Url));
+                var cartShown = detail.ShoppingCartContainer;
                 Back();
                 Assert.Same(detail, await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>());
+                // Shown again, the detail reloads his stored cart; he adds once it shows.
+                await Until(() => detail.ShoppingCartContainer != cartShown ? detail : null);
                 var badge = detail.ShoppingCartBadge;
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Product_Detail_AddToShoppingCart_Message);
                 await Until(() => detail.ShoppingCartBadge > badge ? detail : null);
-                // Back on the products, he opens his cart with the bar's cart button.
+                // Back on the products, he opens his cart with the bar's cart button once its badge counts the tie.
                 Back();
                 Assert.Same(products, await RunningProgramFixture.ShownAsync<UniformityProductsViewModel>());
                 var cartButton = ((MvxBasePage)RunningProgramFixture.ShownPage()).NavigationBarItems.Single();
-                await Until(() => products.CanGoToShoppingCart && cartButton.IsEnabled ? products : null);
+                await Until(() => products.CanGoToShoppingCart && cartButton.IsEnabled && products.ShoppingCartBadge == detail.ShoppingCartBadge ? products : null);
                 Tap(((IMenuItemController)cartButton).Activate);
                 var cart = await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>();
                 await Until(() => cart.LoadProductsTask?.Task.IsCompleted == true && !cart.IsBusy ? cart : null);
