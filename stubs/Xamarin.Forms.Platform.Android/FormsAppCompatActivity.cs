@@ -1,7 +1,8 @@
 // Stand-in for the Android host (Xamarin.Forms.Platform.Android): the activity that hosts a Xamarin.Forms application.
 // It keeps the loaded application current, shows its pages through the platform, tells it
 // when the app starts, sleeps and resumes, as the activity's lifecycle runs, hands it the
-// app links (view intents with a link) the activity is started or given, and gives its pages the back key.
+// app links (view intents with a link) the activity is started or given, and gives its pages
+// the back key.
 using System;
 using Android.Content;
 using Android.Runtime;

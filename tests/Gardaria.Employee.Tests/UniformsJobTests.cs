@@ -78,7 +78,7 @@ namespace Gardaria.Employee.Tests
                 _ = Tap(() => products.CmdGoToProductDetail.ExecuteAsync(tie));
                 var detail = await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>();
                 var size = await Until(() => detail.IsBusy ? null : detail.Sizes?.FirstOrDefault());
-                Tap(() => detail.CmdSizeItemSelected.Execute(size));
+                await StaffBackendJobTests.TapTextAsync(_program, size.Size);
                 // His size guide, left with the device's back button for the detail again.
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Size_Guide_Title);
                 var guide = await RunningProgramFixture.ShownAsync<UniformitySizeGuideViewModel>();
@@ -99,7 +99,7 @@ namespace Gardaria.Employee.Tests
                 Tap(((IMenuItemController)cartButton).Activate);
                 var cart = await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>();
                 await Until(() => cart.LoadProductsTask?.Task.IsCompleted == true && !cart.IsBusy ? cart : null);
-                await Tap(() => cart.CmdGoToRequestOrder.ExecuteAsync());
+                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_request_order_button_label);
                 var form = await RunningProgramFixture.ShownAsync<UniformityRequestOrderFormViewModel>();
                 await Until(() => form.LoadBasesTask?.Task.IsCompleted == true && form.LoadProductsConfigTask?.Task.IsCompleted == true && !form.IsBusy ? form : null);
                 var pad = RunningProgramFixture.ShownPage().Descendants().OfType<SignatureView>().Single();
