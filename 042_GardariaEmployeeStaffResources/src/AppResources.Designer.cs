@@ -2877,6 +2877,15 @@ namespace Gardaria.Employee.Staff.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Size.
+        /// </summary>
+        public static string Uniformity_Size_Label {
+            get {
+                return ResourceManager.GetString("Uniformity_Size_Label", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Uniform store.
         /// </summary>
         public static string Uniformity_Store_Title {

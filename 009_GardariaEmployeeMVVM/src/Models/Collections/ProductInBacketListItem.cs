@@ -1,6 +1,7 @@
 using MvvmCross.ViewModels;
 using Gardaria.Employee.MVVM.Models.Utils;
 using Gardaria.Employee.Staff.Entities.DataModel.Uniformity;
+using StaffResources = Gardaria.Employee.Staff.Resources.AppResources;
 
 namespace Gardaria.Employee.MVVM.Models.Collections
 {
@@ -27,8 +28,20 @@ namespace Gardaria.Employee.MVVM.Models.Collections
 
                 ProductInBasket.Quantity = value;
                 RaisePropertyChanged(nameof(QuantityProduct));
+                RaisePropertyChanged(nameof(QuantityLessEnabledButton));
             }
         }
+
+        /// <summary>
+        /// The minus button takes a unit off only while the line keeps one; deleting the line is
+        /// the delete button's job.
+        /// </summary>
+        public bool QuantityLessEnabledButton => QuantityProduct > 1;
+
+        /// <summary>
+        /// The product's points, written as its detail writes them.
+        /// </summary>
+        public string LabelPoints => $"{ProductInBasket.Points} {StaffResources.Uniformity_Points}";
 
         /// <summary>
         /// The product picture, for the preview; null when the line has no picture.

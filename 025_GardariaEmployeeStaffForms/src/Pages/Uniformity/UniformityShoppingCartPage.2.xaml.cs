@@ -3,36 +3,20 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity
     using FFImageLoading.Forms;
     using FFImageLoading.Svg.Forms;
     using Gardaria.Employee.Entities;
-    using Gardaria.Employee.Extensions;
     using Gardaria.Employee.Forms.Behaviors.Animations;
     using Gardaria.Employee.Forms.Controls.Collections;
     using Gardaria.Employee.Forms.Controls.Common;
     using Gardaria.Employee.Forms.Enums;
-    using Gardaria.Employee.MVVM.Interfaces;
     using Gardaria.Employee.Staff.Entities;
-    using Gardaria.Employee.Staff.Forms.Adapters.Cells.Common;
     using Gardaria.Employee.Staff.Forms.Extensions;
     using Gardaria.Employee.Staff.Forms.Pages.Base;
-    using Gardaria.Employee.Staff.Forms.ViewModels.Pages.Common;
-    using Gardaria.Employee.Staff.Forms.ViewModels.Pages.Uniformity;
-    using Gardaria.Employee.Staff.Forms.ViewModels.Pages.Uniformity.Common;
     using Gardaria.Employee.Staff.Uniformity.Api.Entities;
     using Xamarin.Forms;
     using Xamarin.Forms.PancakeView;
     using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class UniformityShoppingCartPage : BaseStaffPage
     {
-        #region constructor
-
-        public UniformityShoppingCartPage()
-        {
-            InitializeComponent();
-        }
-
-        #endregion constructor
-
         #region data templates
 
         /// <summary>

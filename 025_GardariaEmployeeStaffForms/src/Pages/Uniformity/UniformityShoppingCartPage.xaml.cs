@@ -23,6 +23,8 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity
             this.InitializeNavigationPageProperties();
 
             InitializeComponent();
+            // The cart's rows, built by CreateProductInBasketCell.
+            ProductsListBasket.ItemTemplate = new DataTemplate(CreateProductInBasketCell);
 
             //Add animation for product list basket items 
             ProductsListBasket.PreRevealAnimationAsync = async viewCell =>

@@ -288,7 +288,8 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Products
                 .Select(i => new AttachmentFile()
             {
                 MediaType = i.MediaType,
-                ByteArray = i.MediaType == Entities.Enums.MediaType.Base64 ? System.Convert.FromBase64String(i.Source) : null,
+                // A picture typed Image carries its Base64 text too, as the converter reads the product's own.
+                ByteArray = i.MediaType == Entities.Enums.MediaType.Base64 || i.MediaType == Entities.Enums.MediaType.Image ? System.Convert.FromBase64String(i.Source) : null,
                 RemoteUrl = i.MediaType == Entities.Enums.MediaType.Url ? i.Source : string.Empty,
                 Name = $"{i.Title}.{Constants.DefaultImageExt}"
             });
