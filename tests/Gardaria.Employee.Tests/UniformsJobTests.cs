@@ -22,6 +22,7 @@ using MvvmCross.ViewModels;
 using Newtonsoft.Json.Linq;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
+using Xamarin.Forms.PancakeView;
 using Xunit;
 using NotifyHomeViewModel = Gardaria.Employee.Notify.MVVM.ViewModels.HomeViewModel;
 using StaffHomeViewModel = Gardaria.Employee.Staff.MVVM.HomeViewModel;
@@ -71,14 +72,15 @@ namespace Gardaria.Employee.Tests
                 Assert.Equal(400 - orders.Orders.Where(order => order.Order.Status != OrderStatus.Cancelled).Sum(order => order.Order.Points), orders.UniformitySummary.AvailablePoints);
                 await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Walkthrough_Staff_Title_5);
 
-                // A tie in his size into the cart, and the order sent with a pick-up base, his
+                // A shirt in his size into the cart, and the order sent with a pick-up base, his
                 // phone and his signature, drawn with his finger on the form's pad.
                 var products = await RunningProgramFixture.ShownAsync<UniformityProductsViewModel>();
-                var tie = await Until(() => products.IsBusy ? null : products.Products?.FirstOrDefault(product => product.Product.Name == "Corbata"));
-                _ = Tap(() => products.CmdGoToProductDetail.ExecuteAsync(tie));
+                var shirt = await Until(() => products.IsBusy ? null : products.Products?.FirstOrDefault(product => product.Product.Name == "Camisa piloto manga corta"));
+                _ = Tap(() => products.CmdGoToProductDetail.ExecuteAsync(shirt));
                 var detail = await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>();
-                var size = await Until(() => detail.IsBusy ? null : detail.Sizes?.FirstOrDefault());
-                await StaffBackendJobTests.TapTextAsync(_program, size.Size);
+                await Until(() => detail.IsBusy ? null : detail.Sizes);
+                // He touches his size, 40 (the first, 38, is shown picked).
+                await StaffBackendJobTests.TapTextAsync(_program, "40");
                 // His size guide, left with the device's back button for the detail again.
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Size_Guide_Title);
                 var guide = await RunningProgramFixture.ShownAsync<UniformitySizeGuideViewModel>();
@@ -91,7 +93,8 @@ namespace Gardaria.Employee.Tests
                 var badge = detail.ShoppingCartBadge;
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Product_Detail_AddToShoppingCart_Message);
                 await Until(() => detail.ShoppingCartBadge > badge ? detail : null);
-                // Back on the products, he opens his cart with the bar's cart button once its badge counts the tie.
+                Assert.Equal("40", detail.ShoppingCartContainer.Products.Last().Size);
+                // Back on the products, he opens his cart with the bar's cart button once its badge counts the shirt.
                 Back();
                 Assert.Same(products, await RunningProgramFixture.ShownAsync<UniformityProductsViewModel>());
                 var cartButton = ((MvxBasePage)RunningProgramFixture.ShownPage()).NavigationBarItems.Single();
@@ -99,6 +102,24 @@ namespace Gardaria.Employee.Tests
                 Tap(((IMenuItemController)cartButton).Activate);
                 var cart = await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>();
                 await Until(() => cart.LoadProductsTask?.Task.IsCompleted == true && !cart.IsBusy ? cart : null);
+                // His line's row, as the list makes it, shows the shirt; its card opens the shirt's
+                // detail in his size, where he touches 41, and back on the cart the row reads 41.
+                var cartPage = RunningProgramFixture.ShownPage();
+                var row = Row(cartPage.FindByName<CollectionView>("ProductsListBasket"), cart.ProductsInBasket.Single());
+                Assert.Equal(new[] { "CAMISA PILOTO MANGA CORTA", $"25 {Staff.Resources.AppResources.Uniformity_Points}", Staff.Resources.AppResources.Uniformity_Size_Label, "40", "1" }, row.Descendants().OfType<Label>().Select(label => label.Text));
+                await StaffBackendJobTests.TapAsync(_program, row.Descendants().OfType<PancakeView>().Single());
+                var edited = await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>();
+                Assert.Equal("40", (await Until(() => edited.IsBusy ? null : edited.Sizes?.SingleOrDefault(shown => shown.IsSelected))).Size);
+                await StaffBackendJobTests.TapTextAsync(_program, "41");
+                Back();
+                Assert.Same(cart, await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>());
+                var line = await Until(() => cart.ProductsInBasket.SingleOrDefault(shown => shown.ProductInBasket.Size == "41"));
+                Assert.Contains("41", Row(cartPage.FindByName<CollectionView>("ProductsListBasket"), line).Descendants().OfType<Label>().Select(label => label.Text));
+                // The summary's arrow shows his points and the price list, whose rows are cells.
+                await StaffBackendJobTests.TapAsync(_program, cartPage.FindByName<View>("ArrowDownDescription"));
+                var prices = cartPage.FindByName<ListView>("PricesListView");
+                await Until(() => prices.IsVisible ? prices : null);
+                Assert.IsType<ViewCell>(((ITemplatedItemsView<Cell>)prices).TemplatedItems[0]);
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_request_order_button_label);
                 var form = await RunningProgramFixture.ShownAsync<UniformityRequestOrderFormViewModel>();
                 await Until(() => form.LoadBasesTask?.Task.IsCompleted == true && form.LoadProductsConfigTask?.Task.IsCompleted == true && !form.IsBusy ? form : null);
@@ -188,6 +209,21 @@ namespace Gardaria.Employee.Tests
         }
 
         private void Tap(Action action) => _program.OnMainThread(action);
+
+        /// <summary>
+        /// The list's row for <paramref name="item"/>, made as the platform's adapter makes it.
+        /// </summary>
+        private View Row(ItemsView list, object item)
+        {
+            View row = null;
+            Tap(() =>
+            {
+                row = (View)list.ItemTemplate.CreateContent();
+                list.AddLogicalChild(row);
+                row.BindingContext = item;
+            });
+            return row;
+        }
 
         /// <summary>
         /// The device's back button, pressed on the activity shown.
