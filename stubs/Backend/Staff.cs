@@ -498,8 +498,9 @@ namespace Backend
                     var order = Orders(store, owner.UserName).FirstOrDefault(o => S(o, "Id") == id);
                     if (order == null)
                         return Results.NotFound();
-                    if (I(order, "Status") != Created)
-                        return Json(Failure(409, "Only an order not yet in progress can be changed."), 409);
+                    // The statuses in which the app offers an edit: new, and a pilot's in progress or pending shipping.
+                    if (I(order, "Status") is not (Created or InProgress or PendingShipping))
+                        return Json(Failure(409, "The order can no longer be changed."), 409);
                     var error = Fill(store, seed, owner, order, request, S(order, "Id"));
                     return error != null ? Json(Failure(400, error), 400)
                         : Json(new JObject { ["Id"] = order["Id"], ["OrderNumber"] = order["ReferenceNumber"] });

@@ -270,6 +270,108 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity
             return Application.Current.Resources[key];
         }
 
+        private DataTemplate CreateShoppingCartItemTemplate()
+        {
+            return new DataTemplate(() =>
+            {
+                var grid = new Grid();
+                grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(4, GridUnitType.Star) });
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(3, GridUnitType.Star) });
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(3, GridUnitType.Star) });
+
+                var descriptionStack = new StackLayout
+                {
+                    Orientation = StackOrientation.Horizontal,
+                    VerticalOptions = LayoutOptions.FillAndExpand,
+                    HorizontalOptions = LayoutOptions.FillAndExpand
+                };
+                var descriptionLabel = CreateCartLabel("LabelFourteen");
+                descriptionLabel.SetBinding(Label.TextProperty,
+                    new Binding("Description", converter: FindResource("StringCasesConverter") as IValueConverter, converterParameter: "U"));
+                descriptionLabel.LineBreakMode = LineBreakMode.TailTruncation;
+                descriptionStack.Children.Add(descriptionLabel);
+                grid.Children.Add(descriptionStack, 0, 0);
+
+                var priceStack = new StackLayout
+                {
+                    Orientation = StackOrientation.Horizontal,
+                    HorizontalOptions = LayoutOptions.EndAndExpand
+                };
+                var quantityLabel = CreateCartLabel("LabelFourteen");
+                quantityLabel.SetBinding(Label.TextProperty, new Binding("Quantity"));
+                priceStack.Children.Add(quantityLabel);
+                var priceLabel = CreateCartLabel("LabelFourteen");
+                // F0 drops decimals, so 12.6 points shows as 13 under the current culture's
+                // rounding.
+                priceLabel.SetBinding(Label.TextProperty, new Binding("PriceDecimal", stringFormat: "{0:F0}"));
+                priceStack.Children.Add(priceLabel);
+                var priceUnitLabel = CreateCartLabel("LabelFourteen");
+                priceUnitLabel.Text = Translate("Uniformity_ptos_label");
+                priceStack.Children.Add(priceUnitLabel);
+                grid.Children.Add(priceStack, 1, 0);
+
+                var totalStack = new StackLayout
+                {
+                    Orientation = StackOrientation.Horizontal,
+                    HorizontalOptions = LayoutOptions.End
+                };
+                var totalLabel = CreateCartLabel("LabelFourteenBold");
+                totalLabel.SetBinding(Label.TextProperty, new Binding("TotalDecimal", stringFormat: "{0:F0}"));
+                totalStack.Children.Add(totalLabel);
+                var totalUnitLabel = CreateCartLabel("LabelFourteenBold");
+                totalUnitLabel.Text = Translate("Uniformity_ptos_label");
+                totalStack.Children.Add(totalUnitLabel);
+                grid.Children.Add(totalStack, 2, 0);
+
+                // Rows are disabled so the cell itself takes no tap.
+                return new ViewCell
+                {
+                    IsEnabled = false,
+                    View = grid
+                };
+            });
+        }
+
+        private ExLabel CreateCartLabel(string styleKey)
+        {
+            var label = new ExLabel
+            {
+                Style = FindResource(styleKey) as Style
+            };
+            // The colour is applied after the style, so GreyBlack overrides any TextColor the
+            // style sets.
+            if (FindResource("GreyBlack") is Color color)
+            {
+                label.TextColor = color;
+            }
+            return label;
+        }
+
+        /// <summary>
+        /// Looks in the page's resources first, then the application's; returns null when neither
+        /// holds the key or Application.Current is null.
+        /// </summary>
+        private object FindResource(string key)
+        {
+            if (Resources != null && Resources.TryGetValue(key, out var value))
+            {
+                return value;
+            }
+            if (Application.Current?.Resources != null && Application.Current.Resources.TryGetValue(key, out var appValue))
+            {
+                return appValue;
+            }
+            return null;
+        }
+
+        private static string Translate(string key)
+        {
+            // ProvideValue is called with a null service provider, so the extension must not
+            // depend on it; a non-string result comes back as null.
+            return ((IMarkupExtension)new StaffTranslateExtension { Text = key }).ProvideValue(null) as string;
+        }
+
         #endregion data templates
     }
 }

@@ -23,8 +23,10 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity
             this.InitializeNavigationPageProperties();
 
             InitializeComponent();
-            // The cart's rows, built by CreateProductInBasketCell.
+            // The cart's rows, built by CreateProductInBasketCell, and its price list's, by
+            // CreateShoppingCartItemTemplate.
             ProductsListBasket.ItemTemplate = new DataTemplate(CreateProductInBasketCell);
+            PricesListView.ItemTemplate = CreateShoppingCartItemTemplate();
 
             //Add animation for product list basket items 
             ProductsListBasket.PreRevealAnimationAsync = async viewCell =>
