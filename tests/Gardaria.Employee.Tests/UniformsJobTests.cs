@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
+using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using Gardaria.Employee.Forms.Controls.Material;
+using Gardaria.Employee.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Gardaria.Employee.Forms.Controls.Reporting;
 using Gardaria.Employee.Forms.Pages;
 using Gardaria.Employee.Forms.Pages.Base;
@@ -40,6 +42,11 @@ namespace Gardaria.Employee.Tests
         private const string CrewEmail = "luis.martin@airline.example";
         private readonly RunningProgramFixture _program;
 
+        /// <summary>
+        /// A price row of his shirt: its name, quantity, and points each and in all.
+        /// </summary>
+        private static readonly string[] LineTexts = { "CAMISA PILOTO MANGA CORTA", "1 x", "25", Staff.Resources.AppResources.Uniformity_ptos_label, "25", Staff.Resources.AppResources.Uniformity_ptos_label };
+
         public UniformsJobTests(RunningProgramFixture program)
         {
             _program = program;
@@ -48,26 +55,9 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task Uniforms_AnOrderGoesFromTheProductsToTheCartToSent_AndLaterHisDeliveryIsConfirmed()
         {
-            var crewArea = await _program.SignedInAsync<BaseViewModel>(CrewEmail);
             try
             {
-                var goStaff = crewArea is NotifyHomeViewModel crewHome ? crewHome.CmdStartStaff
-                    : ((CalendarViewModel)((TabsViewModel)crewArea).CalendarViewModel).CmdGoStaff;
-                await Tap(() => goStaff.ExecuteAsync());
-                var home = await RunningProgramFixture.ShownAsync<StaffHomeViewModel>();
-                // Its tiles show once his staff data is loaded (the home stores his user anew, and a
-                // screen opened meanwhile would read none).
-                await (await Until(() => home.LoadUserInfoTask)).Task;
-                // The walkthrough of its modules, shown over it until he views it, he leaves with the device's back button.
-                if (PopupNavigation.Instance.PopupStack.OfType<WalkthroughPage>().Any())
-                {
-                    Back();
-                    await Until(() => PopupNavigation.Instance.PopupStack.Any() ? null : home);
-                }
-
-                await Tap(() => home.CmdGoUniformity.ExecuteAsync(true));
-                var orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
-                await Until(() => orders.CmdCreateNewOrderCommand.CanExecute() && orders.UniformitySummary != null ? orders : null);
+                var orders = await OpenUniformsAsync();
                 // The seed's year points of his PILOTOS range, less the points of his orders.
                 Assert.Equal(400 - orders.Orders.Where(order => order.Order.Status != OrderStatus.Cancelled).Sum(order => order.Order.Points), orders.UniformitySummary.AvailablePoints);
                 await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Walkthrough_Staff_Title_5);
@@ -115,11 +105,11 @@ namespace Gardaria.Employee.Tests
                 Assert.Same(cart, await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>());
                 var line = await Until(() => cart.ProductsInBasket.SingleOrDefault(shown => shown.ProductInBasket.Size == "41"));
                 Assert.Contains("41", Row(cartPage.FindByName<CollectionView>("ProductsListBasket"), line).Descendants().OfType<Label>().Select(label => label.Text));
-                // The summary's arrow shows his points and the price list, whose rows are cells.
+                // The summary's arrow shows his points and the price list, a row a line.
                 await StaffBackendJobTests.TapAsync(_program, cartPage.FindByName<View>("ArrowDownDescription"));
                 var prices = cartPage.FindByName<ListView>("PricesListView");
                 await Until(() => prices.IsVisible ? prices : null);
-                Assert.IsType<ViewCell>(((ITemplatedItemsView<Cell>)prices).TemplatedItems[0]);
+                Assert.Equal(LineTexts, Texts(prices));
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_request_order_button_label);
                 var form = await RunningProgramFixture.ShownAsync<UniformityRequestOrderFormViewModel>();
                 await Until(() => form.LoadBasesTask?.Task.IsCompleted == true && form.LoadProductsConfigTask?.Task.IsCompleted == true && !form.IsBusy ? form : null);
@@ -152,22 +142,12 @@ namespace Gardaria.Employee.Tests
                 // the delivery with a rating.
                 orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
                 var sent = await Until(() => orders.Orders?.SingleOrDefault(item => item.Order.Status == OrderStatus.Created));
-                OrderListItem taken = null;
-                for (var waited = 0; taken == null && waited < 30; waited++)
-                {
-                    await Task.Delay(1000);
-                    await Tap(() => orders.CmdPullToRefresh.ExecuteAsync());
-                    taken = orders.Orders.SingleOrDefault(item => item.Order.Id == sent.Order.Id && item.Order.Status == OrderStatus.InProgress);
-                }
-
-                Assert.NotNull(taken);
-                Tap(() => orders.CmdItemSelected.Execute(taken));
-                var order = await RunningProgramFixture.ShownAsync<UniformityOrdersDetailViewModel>();
-                await Until(() => order.IsDeliveryConfirmationButtonVisible ? order : null);
+                var order = await OpenOrderAsync(await PulledAsync(orders, sent.Order.Id, OrderStatus.InProgress));
+                Assert.Equal(LineTexts, Texts(RunningProgramFixture.ShownPage().FindByName<ListView>("LV_Prodructs")));
                 // Stored with his signature, which his signed form's PDF draws.
                 Assert.Equal(signature, (string)(await StoredOrderAsync(sent.Order.Id))["SignatureImage"]);
                 Assert.Contains("/Subtype /Image", Encoding.ASCII.GetString(order.Order.PickupDocument));
-                Tap(() => order.CmdDeliveryConfirmation.Execute(null));
+                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Feddback_Confirmation_Title);
                 var dialog = await Until(() => order.IsBusy ? null : PopupNavigation.Instance.PopupStack.LastOrDefault() as FeedBackDialog);
                 Tap(() =>
                 {
@@ -184,18 +164,148 @@ namespace Gardaria.Employee.Tests
             }
             finally
             {
-                // Back to the crew area through the staff home's app selector.
-                var navigation = Mvx.IoCProvider.Resolve<IMvxNavigationService>();
-                for (var back = 0; back < 8 && RunningProgramFixture.Shown() is IMvxViewModel top && !(top is StaffHomeViewModel || top is NotifyHomeViewModel || top is TabsViewModel); back++)
-                {
-                    await navigation.Close(top);
-                }
+                await LeaveStaffAsync();
+            }
+        }
 
-                if (RunningProgramFixture.Shown() is StaffHomeViewModel staffHome)
+        [Fact]
+        public async Task Uniforms_HisNewOrder_IsCancelledFromItsDetail()
+        {
+            try
+            {
+                var orders = await OpenUniformsAsync();
+                var created = await PulledAsync(orders, await SendOrderAsync(), OrderStatus.Created);
+                var order = await OpenOrderAsync(created);
+                await Until(() => order.IsCancelButtonVisible ? order : null);
+                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Expenses_Swipe_Cancel_Label);
+                var question = await Until(() => PopupNavigation.Instance.PopupStack.OfType<TitleQuestionDialog>().LastOrDefault());
+                Tap(() => question.Descendants().OfType<MaterialButton>().Single(button => button.Text == Staff.Resources.AppResources.Uniformity_Feddback_Confirmation_Check_Button).SendClicked());
+
+                // The detail closes, his orders show it cancelled, and so does the back end.
+                await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
+                await Until(() => orders.Orders?.SingleOrDefault(item => item.Order.Id == created.Order.Id && item.Order.Status == OrderStatus.Cancelled));
+                Assert.Equal((int)OrderStatus.Cancelled, (int)(await StoredOrderAsync(created.Order.Id))["Status"]);
+            }
+            finally
+            {
+                await LeaveStaffAsync();
+            }
+        }
+
+        [Fact]
+        public async Task Uniforms_HisOrderInProgress_IsEditedFromItsDetail_WithAnotherPhone()
+        {
+            try
+            {
+                var orders = await OpenUniformsAsync();
+                var id = await SendOrderAsync();
+                await OpenOrderAsync(await PulledAsync(orders, id, OrderStatus.InProgress));
+                // Edit opens his cart with the order's line; from there he sends it again.
+                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Booking_Detail_Edit);
+                var cart = await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>();
+                await Until(() => cart.LoadProductsTask?.Task.IsCompleted == true && !cart.IsBusy ? cart : null);
+                Assert.Equal("Camisa piloto manga corta", cart.ProductsInBasket.Single().ProductInBasket.Name);
+                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_request_order_button_label);
+                var form = await RunningProgramFixture.ShownAsync<UniformityRequestOrderFormViewModel>();
+                await Until(() => form.LoadBasesTask?.Task.IsCompleted == true && form.LoadProductsConfigTask?.Task.IsCompleted == true && !form.IsBusy ? form : null);
+                var pad = RunningProgramFixture.ShownPage().Descendants().OfType<SignatureView>().Single();
+                Tap(() =>
                 {
-                    Tap(() => staffHome.CmdGoNotify.Execute(null));
-                    await Until(() => RunningProgramFixture.Shown() is TabsViewModel || RunningProgramFixture.Shown() is NotifyHomeViewModel ? staffHome : null);
-                }
+                    form.Phone.Value = "600000002";
+                    pad.OnTouchesBegan(new Point(10, 40));
+                    pad.OnTouchesEnded(new Point(120, 35));
+                });
+                await Until(() => string.IsNullOrEmpty(form.SignaturePointsBase64.Value) ? null : form);
+                await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Reports_Send);
+
+                await RunningProgramFixture.ShownAsync<UniformityOrderComfirmationViewModel>();
+                Assert.Equal("600000002", (string)(await StoredOrderAsync(id))["Mobile"]);
+            }
+            finally
+            {
+                await LeaveStaffAsync();
+            }
+        }
+
+        /// <summary>
+        /// A new order of his shirt, sent from another device of his; its id.
+        /// </summary>
+        private static async Task<string> SendOrderAsync()
+        {
+            using var client = RunningProgramFixture.BackendClient(CrewEmail);
+            var request = new JObject { ["Products"] = new JArray(new JObject { ["Id"] = "5d2c8e10-7b3a-4f21-b6c4-000000000103", ["Quantity"] = 1, ["Size"] = "40" }), ["Base"] = "BCN", ["Mobile"] = "600000001" };
+            var sent = await client.PostAsync("http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api/v1/uniformidad/requestOrder", new StringContent(request.ToString(), Encoding.UTF8, "application/json"));
+            return (string)JObject.Parse(await sent.EnsureSuccessStatusCode().Content.ReadAsStringAsync())["Id"];
+        }
+
+        /// <summary>
+        /// The order's row once his orders, pulled a second apart, show it with the status.
+        /// </summary>
+        private async Task<OrderListItem> PulledAsync(UniformityOrdersViewModel orders, string id, OrderStatus status)
+        {
+            OrderListItem shown = null;
+            for (var waited = 0; shown == null && waited < 30; waited++)
+            {
+                await Task.Delay(1000);
+                await Tap(() => orders.CmdPullToRefresh.ExecuteAsync());
+                shown = orders.Orders.SingleOrDefault(item => item.Order.Id == id && item.Order.Status == status);
+            }
+
+            Assert.NotNull(shown);
+            return shown;
+        }
+
+        /// <summary>
+        /// From his crew area to the staff home's uniforms tile: his orders, once they are loaded.
+        /// </summary>
+        private async Task<UniformityOrdersViewModel> OpenUniformsAsync()
+        {
+            var crewArea = await _program.SignedInAsync<BaseViewModel>(CrewEmail);
+            var goStaff = crewArea is NotifyHomeViewModel crewHome ? crewHome.CmdStartStaff
+                : ((CalendarViewModel)((TabsViewModel)crewArea).CalendarViewModel).CmdGoStaff;
+            await Tap(() => goStaff.ExecuteAsync());
+            var home = await RunningProgramFixture.ShownAsync<StaffHomeViewModel>();
+            // Its tiles show once his staff data is loaded (the home stores his user anew, and a
+            // screen opened meanwhile would read none).
+            await (await Until(() => home.LoadUserInfoTask)).Task;
+            // The walkthrough of its modules, shown over it until he views it, he leaves with the device's back button.
+            if (PopupNavigation.Instance.PopupStack.OfType<WalkthroughPage>().Any())
+            {
+                Back();
+                await Until(() => PopupNavigation.Instance.PopupStack.Any() ? null : home);
+            }
+
+            await Tap(() => home.CmdGoUniformity.ExecuteAsync(true));
+            var orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
+            return await Until(() => orders.CmdCreateNewOrderCommand.CanExecute() && orders.UniformitySummary != null ? orders : null);
+        }
+
+        /// <summary>
+        /// The order's detail, opened by touching its row in his orders, once it has loaded.
+        /// </summary>
+        private async Task<UniformityOrdersDetailViewModel> OpenOrderAsync(OrderListItem item)
+        {
+            var list = RunningProgramFixture.ShownPage().FindByName<ListView>("OrdersListView");
+            await StaffBackendJobTests.TapAsync(_program, list, () => list.NotifyRowTapped(list.ItemsSource.Cast<OrderListItem>().ToList().IndexOf(item)));
+            var order = await RunningProgramFixture.ShownAsync<UniformityOrdersDetailViewModel>();
+            return await Until(() => order.Order?.Id.ToString() == item.Order.Id ? order : null);
+        }
+
+        /// <summary>
+        /// Back to the crew area through the staff home's app selector.
+        /// </summary>
+        private async Task LeaveStaffAsync()
+        {
+            var navigation = Mvx.IoCProvider.Resolve<IMvxNavigationService>();
+            for (var back = 0; back < 8 && RunningProgramFixture.Shown() is IMvxViewModel top && !(top is StaffHomeViewModel || top is NotifyHomeViewModel || top is TabsViewModel); back++)
+            {
+                await navigation.Close(top);
+            }
+
+            if (RunningProgramFixture.Shown() is StaffHomeViewModel staffHome)
+            {
+                Tap(() => staffHome.CmdGoNotify.Execute(null));
+                await Until(() => RunningProgramFixture.Shown() is TabsViewModel || RunningProgramFixture.Shown() is NotifyHomeViewModel ? staffHome : null);
             }
         }
 
@@ -223,6 +333,16 @@ namespace Gardaria.Employee.Tests
                 row.BindingContext = item;
             });
             return row;
+        }
+
+        /// <summary>
+        /// The texts of the first row of <paramref name="list"/>, made as the platform makes it.
+        /// </summary>
+        private string[] Texts(ListView list)
+        {
+            string[] texts = null;
+            Tap(() => texts = ((ViewCell)((ITemplatedItemsView<Cell>)list).TemplatedItems[0]).View.Descendants().OfType<Label>().Select(label => label.Text).ToArray());
+            return texts;
         }
 
         /// <summary>
