@@ -197,13 +197,14 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public async Task AdditionalCrew_ARequestForAFlightOfToday_IsListedAsActive()
+        public async Task AdditionalCrew_ARequestForAFlightOfToday_IsListedAsActiveAndCancelled()
         {
             await InProceduresAsync(async (procedures, tab) =>
             {
                 await _program.OpenProcedureAsync(procedures, "AdditionalCrew");
-                var requests = await Shown<AdditionalCrewListViewModel>(tab, shown => !shown.IsBusy);
-                _program.OnMainThread(() => requests.NewAdditionalCrewCommand.Execute());
+                await Shown<AdditionalCrewListViewModel>(tab, shown => !shown.IsBusy);
+                var list = await ShownViewAsync(tab);
+                _program.OnMainThread(() => list.FindViewById(Resource.Id.additional_crew_list_new_button).PerformClick());
 
                 // The user asks for a seat on today's 1300 from Barcelona, a flight he does not operate.
                 var request = await Shown<AdditionalCrewViewModel>(tab, shown => !shown.IsBusy && shown.AdditionalCrew != null);
@@ -216,13 +217,25 @@ namespace Gardaria.Employee.Tests
                 });
 
                 // Sent, the form closes (and the list beneath it, as the presenter closes a page
-                // over a crew page); the list opened again shows the request as active.
+                // over a crew page); the list opened again shows the request as active, in a row
+                // with its delete button.
                 await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Any(page => page.BindingContext == request) ? null : tab);
                 await BackToProceduresAsync(tab);
                 await _program.OpenProcedureAsync(procedures, "AdditionalCrew");
-                requests = await Shown<AdditionalCrewListViewModel>(tab, shown => !shown.IsBusy);
+                var requests = await Shown<AdditionalCrewListViewModel>(tab, shown => !shown.IsBusy);
                 var active = requests.AdditionalCrewRequestList.SelectMany(group => group).Single(listed => listed.RequestActive);
                 Assert.Equal((1300, "BCN", DateTime.Today), (active.FlightNumber, active.DepartureAirport, active.FlightDateTime.Date));
+                var rows = (await ShownViewAsync(tab)).FindViewById<ViewGroup>(Resource.Id.additional_crew_list_recyclerview);
+                var delete = await RunningProgramFixture.Until(() => Enumerable.Range(0, rows.ChildCount).Select(rows.GetChildAt)
+                    .FirstOrDefault(row => row.FindViewById<Android.Widget.TextView>(Resource.Id.FlightNumberLegCodeText)?.Text.StartsWith("1300") == true)?.FindViewById(Resource.Id.DeleteButton));
+
+                // He deletes it from the sheet its delete button shows; the back end holds it cancelled.
+                _program.OnMainThread(() => delete.PerformClick());
+                await TapSheetButtonAsync(_program, AppResources.AdditionalCrewList_DeleteRequest);
+                await RunningProgramFixture.Until(() => requests.AdditionalCrewRequestList.SelectMany(group => group).FirstOrDefault(listed => listed.Id == active.Id && !listed.RequestActive));
+                using var client = RunningProgramFixture.BackendClient("luis.martin@airline.example");
+                var held = JArray.Parse(await client.GetStringAsync("http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api/v1/notify/additionalcrew-reports/10234"));
+                Assert.Equal((int)AdditionalCrewStatusEnum.Cancelled, (int)held.Single(listed => (int)listed["Id"] == active.Id)["Status"]["Code"]);
             });
         }
 
@@ -243,6 +256,14 @@ namespace Gardaria.Employee.Tests
                 var approved = await RunningProgramFixture.Until(() => management.ActiveRequest.SelectMany(group => group)
                     .FirstOrDefault(listed => listed.Id == pending.Id && listed.Status.Code == AdditionalCrewStatusEnum.Approved));
                 Assert.Equal(1236, approved.FlightNumber);
+
+                // He touches the "Previous" tab: its list holds the seed's completed request of DRS.
+                var view = await ShownViewAsync(tab);
+                var chips = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.additional_crew_management_pressable_container) is { ChildCount: 2 } shown ? shown : null);
+                await NativeTouch.TouchAsync(chips.GetChildAt(1));
+                var old = await RunningProgramFixture.Until(() => Descendants(view).OfType<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>().SingleOrDefault(shown => shown.Adapter is Droid.CustomRecyclerViews.Adapters.AdditionalCrew.AdditionalCrewManagementOldAdapter));
+                await RunningProgramFixture.Until(() => Enumerable.Range(0, old.ChildCount).Select(old.GetChildAt)
+                    .FirstOrDefault(row => row.FindViewById<Android.Widget.TextView>(Resource.Id.CheckIn)?.Text == "DRS"));
             });
         }
 

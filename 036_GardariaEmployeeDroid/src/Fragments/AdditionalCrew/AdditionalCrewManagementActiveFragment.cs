@@ -1,3 +1,4 @@
+using Android.Content;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
@@ -28,36 +29,13 @@ namespace Gardaria.Employee.Droid.Fragments.AdditionalCrew
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var context = Context ?? inflater.Context;
-            var root = new FrameLayout(context);
-
             // One callback is shared by the adapter and the flight header decoration, so the
             // headers drawn follow the adapter's sections.
             var sectionCallback = new SectionCallback<KeyFlightAdditionalCrew>();
             var headerDecoration = new AdditionalFlightKeySectionItemDecorator(sectionCallback);
             var adapter = new AdditionalCrewManagementActiveAdapter(sectionCallback, headerDecoration);
-
-            _activeRecyclerView = new MvxRecyclerView(context, null)
-            {
-                LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent)
-            };
-            _activeRecyclerView.SetLayoutManager(new LinearLayoutManager(context));
-            _activeRecyclerView.AddItemDecoration(headerDecoration);
-            _activeRecyclerView.Adapter = adapter;
-
-            _emptyListLayout = new global::AndroidX.ConstraintLayout.Widget.ConstraintLayout(context)
-            {
-                LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent)
-            };
-            _emptyText = new TextView(context)
-            {
-                Text = AppResources.AdditionalCrewManagement_Active_EmptyList,
-                Gravity = GravityFlags.Center
-            };
-            _emptyListLayout.AddView(_emptyText);
-
-            root.AddView(_activeRecyclerView);
-            root.AddView(_emptyListLayout);
+            var root = CreateTabView(Context ?? inflater.Context, adapter, headerDecoration, AppResources.AdditionalCrewManagement_Active_EmptyList,
+                out _activeRecyclerView, out _emptyListLayout, out _emptyText);
 
             var set = this.CreateBindingSet<AdditionalCrewManagementActiveFragment, AdditionalCrewManagementViewModel>();
             set.Bind(adapter).For(v => v.OriginalSource).To(vm => vm.ActiveRequest);
@@ -68,6 +46,39 @@ namespace Gardaria.Employee.Droid.Fragments.AdditionalCrew
             set.Bind(_emptyListLayout).For(v => v.BindVisible()).To(vm => vm.IsActiveEmptyList);
             set.Apply();
 
+            return root;
+        }
+
+        /// <summary>
+        /// A tab's view: the list of requests, with the adapter and its flight headers, over the
+        /// empty-list message.
+        /// </summary>
+        internal static FrameLayout CreateTabView(Context context, IMvxRecyclerAdapter adapter, RecyclerView.ItemDecoration headerDecoration, string emptyMessage,
+            out MvxRecyclerView recyclerView, out global::AndroidX.ConstraintLayout.Widget.ConstraintLayout emptyListLayout, out TextView emptyText)
+        {
+            var root = new FrameLayout(context);
+
+            recyclerView = new MvxRecyclerView(context, null)
+            {
+                LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent)
+            };
+            recyclerView.SetLayoutManager(new LinearLayoutManager(context));
+            recyclerView.AddItemDecoration(headerDecoration);
+            recyclerView.Adapter = adapter;
+
+            emptyListLayout = new global::AndroidX.ConstraintLayout.Widget.ConstraintLayout(context)
+            {
+                LayoutParameters = new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent)
+            };
+            emptyText = new TextView(context)
+            {
+                Text = emptyMessage,
+                Gravity = GravityFlags.Center
+            };
+            emptyListLayout.AddView(emptyText);
+
+            root.AddView(recyclerView);
+            root.AddView(emptyListLayout);
             return root;
         }
     }
