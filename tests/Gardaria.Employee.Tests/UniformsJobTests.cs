@@ -13,6 +13,7 @@ using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
 using Gardaria.Employee.Staff.Entities.DataModel.Uniformity;
 using Gardaria.Employee.Staff.Entities.Enums;
+using Gardaria.Employee.Staff.Forms.Controls;
 using Gardaria.Employee.Staff.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Gardaria.Employee.Staff.MVVM.Models.Uniformity;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity;
@@ -118,7 +119,7 @@ namespace Gardaria.Employee.Tests
                 Tap(() =>
                 {
                     form.SelectedBaseCI.Value = form.BasePickOptionsCI.Single(option => option.Name == "BCN");
-                    form.Phone.Value = "600000001";
+                    PhoneTyped().Text = "600000001";
                 });
                 // Sent unsigned, the pad shows its check message and nothing is sent.
                 await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Reports_Send);
@@ -149,12 +150,17 @@ namespace Gardaria.Employee.Tests
                 Assert.Contains("/Subtype /Image", Encoding.ASCII.GetString(order.Order.PickupDocument));
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Feddback_Confirmation_Title);
                 var dialog = await Until(() => order.IsBusy ? null : PopupNavigation.Instance.PopupStack.LastOrDefault() as FeedBackDialog);
+                // With no star touched, it is refused and stays; with the fifth, it is sent.
+                var send = dialog.Descendants().OfType<MaterialButton>().Single(button => button.Command == dialog.ButtonRightCommand);
+                Tap(send.SendClicked);
+                await Until(() => string.IsNullOrEmpty(((FeedbackDialogParams)dialog.BindingContext).StarError) ? null : dialog);
+                Assert.Contains(dialog, PopupNavigation.Instance.PopupStack);
+                var star = dialog.Descendants().OfType<View>().Last(view => view.BindingContext is FeedbackStar && view.GestureRecognizers.Any());
+                await StaffBackendJobTests.TapAsync(_program, star);
                 Tap(() =>
                 {
-                    var feedback = (FeedbackDialogParams)dialog.BindingContext;
-                    feedback.CmdStarItemSelected.Execute(feedback.Stars.Last());
                     dialog.FindByName<Editor>("chatTextInput").Text = "Todo correcto.";
-                    dialog.Descendants().OfType<MaterialButton>().Single(button => button.Command == dialog.ButtonRightCommand).SendClicked();
+                    send.SendClicked();
                 });
 
                 // The dialog and the detail close, and his orders show it delivered.
@@ -211,7 +217,7 @@ namespace Gardaria.Employee.Tests
                 var pad = RunningProgramFixture.ShownPage().Descendants().OfType<SignatureView>().Single();
                 Tap(() =>
                 {
-                    form.Phone.Value = "600000002";
+                    PhoneTyped().Text = "600000002";
                     pad.OnTouchesBegan(new Point(10, 40));
                     pad.OnTouchesEnded(new Point(120, 35));
                 });
@@ -239,16 +245,19 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// The order's row once his orders, pulled a second apart, show it with the status.
+        /// The order's row once his orders, pulled a second apart (the list refreshing as a pull
+        /// makes it), show it with the status.
         /// </summary>
         private async Task<OrderListItem> PulledAsync(UniformityOrdersViewModel orders, string id, OrderStatus status)
         {
+            var list = RunningProgramFixture.ShownPage().FindByName<ListView>("OrdersListView");
             OrderListItem shown = null;
             for (var waited = 0; shown == null && waited < 30; waited++)
             {
                 await Task.Delay(1000);
-                await Tap(() => orders.CmdPullToRefresh.ExecuteAsync());
-                shown = orders.Orders.SingleOrDefault(item => item.Order.Id == id && item.Order.Status == status);
+                Tap(((IListViewController)list).SendRefreshing);
+                var listed = await Until(() => orders.Orders.SingleOrDefault(item => item.Order.Id == id));
+                shown = listed.Order.Status == status ? listed : null;
             }
 
             Assert.NotNull(shown);
@@ -344,6 +353,11 @@ namespace Gardaria.Employee.Tests
             Tap(() => texts = ((ViewCell)((ITemplatedItemsView<Cell>)list).TemplatedItems[0]).View.Descendants().OfType<Label>().Select(label => label.Text).ToArray());
             return texts;
         }
+
+        /// <summary>
+        /// The text box of the phone on the page shown, which takes what he types.
+        /// </summary>
+        private static Entry PhoneTyped() => RunningProgramFixture.ShownPage().Descendants().OfType<PhoneEntry>().Single().Descendants().OfType<Entry>().Single();
 
         /// <summary>
         /// The device's back button, pressed on the activity shown.
