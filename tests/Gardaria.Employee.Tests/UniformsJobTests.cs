@@ -59,6 +59,7 @@ namespace Gardaria.Employee.Tests
             try
             {
                 var orders = await OpenUniformsAsync();
+                var known = orders.Orders.Select(item => item.Order.Id).ToList();
                 // The seed's year points of his PILOTOS range, less the points of his orders.
                 Assert.Equal(400 - orders.Orders.Where(order => order.Order.Status != OrderStatus.Cancelled).Sum(order => order.Order.Points), orders.UniformitySummary.AvailablePoints);
                 await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Walkthrough_Staff_Title_5);
@@ -142,11 +143,13 @@ namespace Gardaria.Employee.Tests
                 // ProcessingSeconds later), its detail shows his signed order form and he confirms
                 // the delivery with a rating.
                 orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
-                var sent = await Until(() => orders.Orders?.SingleOrDefault(item => item.Order.Status == OrderStatus.Created));
+                var sent = await Until(() => orders.Orders?.SingleOrDefault(item => !known.Contains(item.Order.Id)));
                 var order = await OpenOrderAsync(await PulledAsync(orders, sent.Order.Id, OrderStatus.InProgress));
                 Assert.Equal(LineTexts, Texts(RunningProgramFixture.ShownPage().FindByName<ListView>("LV_Prodructs")));
-                // Stored with his signature, which his signed form's PDF draws.
-                Assert.Equal(signature, (string)(await StoredOrderAsync(sent.Order.Id))["SignatureImage"]);
+                // Stored with his phone, its prefix the form's, and his signature, which his signed form's PDF draws.
+                var stored = await StoredOrderAsync(sent.Order.Id);
+                Assert.Equal("+34600000001", (string)stored["Mobile"]);
+                Assert.Equal(signature, (string)stored["SignatureImage"]);
                 Assert.Contains("/Subtype /Image", Encoding.ASCII.GetString(order.Order.PickupDocument));
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Feddback_Confirmation_Title);
                 var dialog = await Until(() => order.IsBusy ? null : PopupNavigation.Instance.PopupStack.LastOrDefault() as FeedBackDialog);
@@ -199,7 +202,7 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
-        public async Task Uniforms_HisOrderInProgress_IsEditedFromItsDetail_WithAnotherPhone()
+        public async Task Uniforms_HisOrderInProgress_IsEditedFromItsDetail_HisPhoneKept()
         {
             try
             {
@@ -214,18 +217,99 @@ namespace Gardaria.Employee.Tests
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_request_order_button_label);
                 var form = await RunningProgramFixture.ShownAsync<UniformityRequestOrderFormViewModel>();
                 await Until(() => form.LoadBasesTask?.Task.IsCompleted == true && form.LoadProductsConfigTask?.Task.IsCompleted == true && !form.IsBusy ? form : null);
+                // His stored phone shows without its prefix; he signs and sends it as it is.
+                Assert.Equal("600000001", PhoneTyped().Text);
                 var pad = RunningProgramFixture.ShownPage().Descendants().OfType<SignatureView>().Single();
                 Tap(() =>
                 {
-                    PhoneTyped().Text = "600000002";
+                    pad.OnTouchesBegan(new Point(10, 40));
+                    pad.OnTouchesEnded(new Point(120, 35));
+                });
+                var signature = await Until(() => string.IsNullOrEmpty(form.SignaturePointsBase64.Value) ? null : form.SignaturePointsBase64.Value);
+                await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Reports_Send);
+
+                var confirmation = await RunningProgramFixture.ShownAsync<UniformityOrderComfirmationViewModel>();
+                await Until(() => confirmation.IsSavingPdfBusy || confirmation.IsBusy ? null : confirmation);
+                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Travels_Continue);
+                await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
+                var stored = await StoredOrderAsync(id);
+                Assert.Equal(new[] { "+34600000001", signature }, new[] { (string)stored["Mobile"], (string)stored["SignatureImage"] });
+            }
+            finally
+            {
+                await LeaveStaffAsync();
+            }
+        }
+
+        [Fact]
+        public async Task Uniforms_HisJacketSentHome_AsksForTheAddress_WhichHisOrderStores()
+        {
+            try
+            {
+                // He orders a jacket, which the remote config sends apart.
+                var orders = await OpenUniformsAsync();
+                var known = orders.Orders.Select(item => item.Order.Id).ToList();
+                await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Walkthrough_Staff_Title_5);
+                var products = await RunningProgramFixture.ShownAsync<UniformityProductsViewModel>();
+                var jacket = await Until(() => products.IsBusy ? null : products.Products?.FirstOrDefault(product => product.Product.Name == "Chaqueta piloto"));
+                _ = Tap(() => products.CmdGoToProductDetail.ExecuteAsync(jacket));
+                var detail = await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>();
+                await Until(() => detail.IsBusy ? null : detail.Heights);
+                await StaffBackendJobTests.TapTextAsync(_program, "52");
+                var heights = RunningProgramFixture.ShownPage().FindByName<ListView>("ListSizes");
+                await StaffBackendJobTests.TapAsync(_program, heights, () => heights.NotifyRowTapped(1));
+                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Product_Detail_AddToShoppingCart_Message);
+                await Until(() => detail.ShoppingCartBadge > 0 ? detail : null);
+                Back();
+                var cartButton = ((MvxBasePage)(await Until(() => RunningProgramFixture.Shown() == products ? RunningProgramFixture.ShownPage() : null))).NavigationBarItems.Single();
+                await Until(() => products.CanGoToShoppingCart && cartButton.IsEnabled && products.ShoppingCartBadge == 1 ? products : null);
+                Tap(((IMenuItemController)cartButton).Activate);
+                var cart = await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>();
+                await Until(() => cart.LoadProductsTask?.Task.IsCompleted == true && !cart.IsBusy ? cart : null);
+                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_request_order_button_label);
+                var form = await RunningProgramFixture.ShownAsync<UniformityRequestOrderFormViewModel>();
+                await Until(() => form.LoadBasesTask?.Task.IsCompleted == true && form.LoadProductsConfigTask?.Task.IsCompleted == true && !form.IsBusy ? form : null);
+
+                // The jacket's delivery: sent home shows the address fields, the base pick-up hides them.
+                var page = RunningProgramFixture.ShownPage();
+                var delivery = page.Descendants().OfType<Picker>().Single(picker => picker.ItemsSource == form.VestAndBadgeBaseDeliveryPickOptions);
+                var addressFields = (StackLayout)page.Descendants().OfType<Entry>().First(entry => entry != PhoneTyped()).Parent;
+                var numberAndTown = (Grid)addressFields.Children[1];
+                Assert.True(delivery.IsVisible && delivery.IsEnabled && !addressFields.IsVisible);
+                Tap(() => delivery.SelectedIndex = 0);
+                await Until(() => addressFields.IsVisible ? addressFields : null);
+                Tap(() => delivery.SelectedIndex = 1);
+                await Until(() => addressFields.IsVisible ? null : addressFields);
+                var pad = page.Descendants().OfType<SignatureView>().Single();
+                Tap(() =>
+                {
+                    delivery.SelectedIndex = 0;
+                    PhoneTyped().Text = "611000111";
                     pad.OnTouchesBegan(new Point(10, 40));
                     pad.OnTouchesEnded(new Point(120, 35));
                 });
                 await Until(() => string.IsNullOrEmpty(form.SignaturePointsBase64.Value) ? null : form);
-                await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Reports_Send);
 
-                await RunningProgramFixture.ShownAsync<UniformityOrderComfirmationViewModel>();
-                Assert.Equal("600000002", (string)(await StoredOrderAsync(id))["Mobile"]);
+                // Sent with no address, it is refused; with his address typed, it is stored and its detail shows it.
+                await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Reports_Send);
+                await Until(() => form.IsBusy || form.AddressStreet.IsValid ? null : form);
+                Assert.Same(form, RunningProgramFixture.Shown());
+                Tap(() =>
+                {
+                    ((Entry)addressFields.Children[0]).Text = "Calle Mayor";
+                    ((Entry)numberAndTown.Children[0]).Text = "12";
+                    ((Entry)numberAndTown.Children[1]).Text = "Madrid";
+                    ((Entry)addressFields.Children[2]).Text = "28013";
+                });
+                await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Reports_Send);
+                var confirmation = await RunningProgramFixture.ShownAsync<UniformityOrderComfirmationViewModel>();
+                await Until(() => confirmation.IsSavingPdfBusy || confirmation.IsBusy ? null : confirmation);
+                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Travels_Continue);
+                orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
+                var order = await OpenOrderAsync(await Until(() => orders.Orders?.SingleOrDefault(item => !known.Contains(item.Order.Id))));
+                var stored = await StoredOrderAsync(order.Order.Id.ToString());
+                Assert.Equal(new[] { "Calle Mayor", "12", "Madrid", "28013", "+34611000111" }, new[] { "AddressStreet", "AddressNumber", "AddressPopulation", "AddressZipCode", "Mobile" }.Select(key => (string)stored[key]));
+                await StaffBackendJobTests.TapTextAsync(_program, "Calle Mayor 12, 28013, Madrid", false);
             }
             finally
             {
@@ -239,7 +323,7 @@ namespace Gardaria.Employee.Tests
         private static async Task<string> SendOrderAsync()
         {
             using var client = RunningProgramFixture.BackendClient(CrewEmail);
-            var request = new JObject { ["Products"] = new JArray(new JObject { ["Id"] = "5d2c8e10-7b3a-4f21-b6c4-000000000103", ["Quantity"] = 1, ["Size"] = "40" }), ["Base"] = "BCN", ["Mobile"] = "600000001" };
+            var request = new JObject { ["Products"] = new JArray(new JObject { ["Id"] = "5d2c8e10-7b3a-4f21-b6c4-000000000103", ["Quantity"] = 1, ["Size"] = "40" }), ["Base"] = "BCN", ["Mobile"] = "+34600000001" };
             var sent = await client.PostAsync("http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api/v1/uniformidad/requestOrder", new StringContent(request.ToString(), Encoding.UTF8, "application/json"));
             return (string)JObject.Parse(await sent.EnsureSuccessStatusCode().Content.ReadAsStringAsync())["Id"];
         }

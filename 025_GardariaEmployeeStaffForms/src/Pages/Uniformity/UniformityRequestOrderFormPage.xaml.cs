@@ -1,4 +1,7 @@
+using Gardaria.Employee.Services.Validation;
 using Gardaria.Employee.Staff.Forms.Pages.Base;
+using Gardaria.Employee.Staff.MVVM.Models.Uniformity;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -31,5 +34,17 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity
         /// </summary>
         public string SectionHeaderRightSvgIcon => "roundCheckBoxOkEnabled.svg";
         public string InfoDaysIcon => "icono_info.svg";
+
+        /// <summary>
+        /// The jacket and badge delivery picked reaches the view model through its setter, which
+        /// shows the home address fields when they are sent home.
+        /// </summary>
+        private void OnVestAndBadgeDeliveryPicked(object sender, System.EventArgs e)
+        {
+            if (ViewModel is UniformityRequestOrderFormViewModel form && ((Picker)sender).SelectedItem is DeliveryOption picked)
+            {
+                form.SelectedVestAndBadgeBaseDelivery = new ValidatableObject<DeliveryOption> { Value = picked };
+            }
+        }
     }
 }
