@@ -271,7 +271,10 @@ namespace Backend
                     if (request == null)
                         return Results.NotFound();
                     Apply(request, update);
-                    if (Status(request) is Approved or Rejected)
+                    // An approved request is sent to the crew system (closed) once its flight departs within MaxSearchTimeSendAims.
+                    var sendOn = Notify.Etd(Notify.Find(store, Date(request, "FlightDate"), S(request, "FlightNumber"), S(request, "Departure"), null))
+                        - TimeSpan.Parse(S(store.Seed["additionalCrewConfiguration"], "MaxSearchTimeSendAims"));
+                    if (Status(request) == Rejected || Status(request) == Approved && sendOn <= DateTime.UtcNow)
                         request["Process"] = Process(Closed);
                     if (store.FindCrewUser(I(request["Crew"], "CrewId")) is { } requester)
                         Employee.Notify(store, requester, "Crew", 1, $"Additional crew request {request["FlightNumber"]}",
@@ -717,7 +720,7 @@ namespace Backend
             store.List("additional-crew").Where(r => I(r["Crew"], "CrewId") == crewId).OrderByDescending(r => Date(r, "CreatedOn"));
 
         /// <summary>
-        /// The status (and seat, when sent) of an update.
+        /// The status (and seat, when sent; a null one releases it) of an update.
         /// </summary>
         private static void Apply(JObject request, JToken update)
         {
@@ -726,8 +729,8 @@ namespace Backend
                 request["Status"] = StatusOf(code);
             if (code == Cancelled)
                 request["Process"] = Process(Closed);
-            if (update?["Seat"] is JObject seat)
-                request["Seat"] = seat.DeepClone();
+            if (update is JObject sent && sent.ContainsKey("Seat"))
+                request["Seat"] = sent["Seat"].DeepClone();
         }
 
         private static bool MayManage(Store store, int crewId) =>

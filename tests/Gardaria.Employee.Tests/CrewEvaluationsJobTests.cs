@@ -257,8 +257,53 @@ namespace Gardaria.Employee.Tests
                     .FirstOrDefault(listed => listed.Id == pending.Id && listed.Status.Code == AdditionalCrewStatusEnum.Approved));
                 Assert.Equal(1236, approved.FlightNumber);
 
-                // He touches the "Previous" tab: its list holds the seed's completed request of DRS.
                 var view = await ShownViewAsync(tab);
+                var active = await RunningProgramFixture.Until(() => Descendants(view).OfType<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>().SingleOrDefault(shown => shown.Adapter is Droid.CustomRecyclerViews.Adapters.AdditionalCrew.AdditionalCrewManagementActiveAdapter));
+                string Text(View row, int id) => row.FindViewById<Android.Widget.TextView>(id)?.Text;
+                Task<View> Row(string check, Func<View, bool> ready) => RunningProgramFixture.Until(() => Enumerable.Range(0, active.ChildCount).Select(active.GetChildAt)
+                    .FirstOrDefault(row => Text(row, Resource.Id.CheckIn) == check && ready(row)));
+                async Task TouchAsync(View row, int button)
+                {
+                    await NativeTouch.SwipeToAsync(active, row.FindViewById(button));
+                    await NativeTouch.TouchAsync(row.FindViewById(button));
+                }
+
+                // 1236 has left, so its approval is sent at once: the row shows the request submitted.
+                await Row("SMD", row => row.FindViewById(Resource.Id.AcceptedRequestView).Visibility == ViewStates.Visible && Text(row, Resource.Id.AcceptedRequestStatusText) == AppResources.AdditionalCrewManagement_Request_Submitted);
+                using var client = RunningProgramFixture.BackendClient("luis.martin@airline.example");
+                async Task<JToken> HeldAsync() => JArray.Parse(await client.GetStringAsync("http://127.0.0.1:5080/Gardaria.GardariaUp.WebAPI/api/v1/notify/additionalcrew-reports/management/10234")).Single(listed => (int)listed["Id"] == 902);
+
+                // LGP's request is for his flight 1570 in two days: he approves it with its row's button, it stays
+                // open, and the row offers "Reject" and the seat button, with which he gives it seat 3B.
+                await TouchAsync(await Row("LGP", row => true), Resource.Id.ChangeStatusButton);
+                await TapSheetButtonAsync(_program, AppResources.AdditionalCrewManagement_ConfirmApproval);
+                var seated = await Row("LGP", row => Text(row, Resource.Id.ChangeStatusButton) == AppResources.AdditionalCrewManagement_RejectButton && row.FindViewById(Resource.Id.SeatButton).Visibility == ViewStates.Visible);
+                var held = await HeldAsync();
+                Assert.Equal(((int)AdditionalCrewStatusEnum.Approved, (int)AdditionalCrewProcessEnum.Open), ((int)held["Status"]["Code"], (int)held["Process"]["Code"]));
+                await TouchAsync(seated, Resource.Id.SeatButton);
+                await TapSheetButtonAsync(_program, AppResources.AdditionalCrewList_Seat);
+                var picker = await RunningProgramFixture.Until(() => Android.App.Dialog.Showing.OfType<Droid.Dialogs.DoublePickerDialog>().LastOrDefault());
+                _program.OnMainThread(() =>
+                {
+                    picker.FirstPicker.Pick(2);
+                    picker.SecondPicker.Pick(1);
+                });
+                await NativeTouch.TouchAsync(picker.FindViewById<View>(Resource.Id.titleTxtView));
+                seated = await Row("LGP", row => Text(row, Resource.Id.SeatButton) == AppResources.AdditionalCrewList_Seat + " 3B");
+                held = await HeldAsync();
+                Assert.Equal((3, "B"), ((int)held["Seat"]["Number"], (string)held["Seat"]["Letter"]));
+
+                // "Release seat" clears it; "Reject", confirmed, sends the request back to Requested.
+                await TouchAsync(seated, Resource.Id.SeatButton);
+                await TapSheetButtonAsync(_program, AppResources.AdditionalCrewManagement_DealocateSeat);
+                seated = await Row("LGP", row => Text(row, Resource.Id.SeatButton) == AppResources.AdditionalCrewManagement_AssingSeat);
+                Assert.Equal(JTokenType.Null, (await HeldAsync())["Seat"].Type);
+                await TouchAsync(seated, Resource.Id.ChangeStatusButton);
+                await TapSheetButtonAsync(_program, AppResources.AdditionalCrewManagement_ConfirmRejection);
+                await Row("LGP", row => Text(row, Resource.Id.ChangeStatusButton) == AppResources.AdditionalCrewManagement_ApproveButton);
+                Assert.Equal((int)AdditionalCrewStatusEnum.Requested, (int)(await HeldAsync())["Status"]["Code"]);
+
+                // He touches the "Previous" tab: its list holds the seed's completed request of DRS.
                 var chips = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.additional_crew_management_pressable_container) is { ChildCount: 2 } shown ? shown : null);
                 await NativeTouch.TouchAsync(chips.GetChildAt(1));
                 var old = await RunningProgramFixture.Until(() => Descendants(view).OfType<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>().SingleOrDefault(shown => shown.Adapter is Droid.CustomRecyclerViews.Adapters.AdditionalCrew.AdditionalCrewManagementOldAdapter));
