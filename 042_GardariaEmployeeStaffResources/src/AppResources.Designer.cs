@@ -1050,7 +1050,7 @@ namespace Gardaria.Employee.Staff.Resources {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Leave without saving?.
+        ///   Looks up a localized string similar to Exit.
         /// </summary>
         public static string Holiday_Request_Dialog_Title_Exit {
             get {
