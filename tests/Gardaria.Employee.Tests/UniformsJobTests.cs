@@ -112,9 +112,7 @@ namespace Gardaria.Employee.Tests
                 var prices = cartPage.FindByName<ListView>("PricesListView");
                 await Until(() => prices.IsVisible ? prices : null);
                 Assert.Equal(LineTexts, Texts(prices));
-                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_request_order_button_label);
-                var form = await RunningProgramFixture.ShownAsync<UniformityRequestOrderFormViewModel>();
-                await Until(() => form.LoadBasesTask?.Task.IsCompleted == true && form.LoadProductsConfigTask?.Task.IsCompleted == true && !form.IsBusy ? form : null);
+                var form = await RequestOrderAsync();
                 var pad = RunningProgramFixture.ShownPage().Descendants().OfType<SignatureView>().Single();
                 Assert.True(pad.IsVisible);
                 Tap(() =>
@@ -135,14 +133,11 @@ namespace Gardaria.Employee.Tests
                 });
                 var signature = await Until(() => string.IsNullOrEmpty(form.SignaturePointsBase64.Value) ? null : form.SignaturePointsBase64.Value);
                 await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Reports_Send);
-                var confirmation = await RunningProgramFixture.ShownAsync<UniformityOrderComfirmationViewModel>();
-                await Until(() => confirmation.IsSavingPdfBusy || confirmation.IsBusy ? null : confirmation);
-                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Travels_Continue);
 
                 // Sent; once the uniform department has taken it in progress (the seed's
                 // ProcessingSeconds later), its detail shows his signed order form and he confirms
                 // the delivery with a rating.
-                orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
+                orders = await ContinuedAsync();
                 var sent = await Until(() => orders.Orders?.SingleOrDefault(item => !known.Contains(item.Order.Id)));
                 var order = await OpenOrderAsync(await PulledAsync(orders, sent.Order.Id, OrderStatus.InProgress));
                 Assert.Equal(LineTexts, Texts(RunningProgramFixture.ShownPage().FindByName<ListView>("LV_Prodructs")));
@@ -214,9 +209,7 @@ namespace Gardaria.Employee.Tests
                 var cart = await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>();
                 await Until(() => cart.LoadProductsTask?.Task.IsCompleted == true && !cart.IsBusy ? cart : null);
                 Assert.Equal("Camisa piloto manga corta", cart.ProductsInBasket.Single().ProductInBasket.Name);
-                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_request_order_button_label);
-                var form = await RunningProgramFixture.ShownAsync<UniformityRequestOrderFormViewModel>();
-                await Until(() => form.LoadBasesTask?.Task.IsCompleted == true && form.LoadProductsConfigTask?.Task.IsCompleted == true && !form.IsBusy ? form : null);
+                var form = await RequestOrderAsync();
                 // His stored phone shows without its prefix; he signs and sends it as it is.
                 Assert.Equal("600000001", PhoneTyped().Text);
                 var pad = RunningProgramFixture.ShownPage().Descendants().OfType<SignatureView>().Single();
@@ -228,10 +221,7 @@ namespace Gardaria.Employee.Tests
                 var signature = await Until(() => string.IsNullOrEmpty(form.SignaturePointsBase64.Value) ? null : form.SignaturePointsBase64.Value);
                 await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Reports_Send);
 
-                var confirmation = await RunningProgramFixture.ShownAsync<UniformityOrderComfirmationViewModel>();
-                await Until(() => confirmation.IsSavingPdfBusy || confirmation.IsBusy ? null : confirmation);
-                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Travels_Continue);
-                await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
+                await ContinuedAsync();
                 var stored = await StoredOrderAsync(id);
                 Assert.Equal(new[] { "+34600000001", signature }, new[] { (string)stored["Mobile"], (string)stored["SignatureImage"] });
             }
@@ -266,9 +256,7 @@ namespace Gardaria.Employee.Tests
                 Tap(((IMenuItemController)cartButton).Activate);
                 var cart = await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>();
                 await Until(() => cart.LoadProductsTask?.Task.IsCompleted == true && !cart.IsBusy ? cart : null);
-                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_request_order_button_label);
-                var form = await RunningProgramFixture.ShownAsync<UniformityRequestOrderFormViewModel>();
-                await Until(() => form.LoadBasesTask?.Task.IsCompleted == true && form.LoadProductsConfigTask?.Task.IsCompleted == true && !form.IsBusy ? form : null);
+                var form = await RequestOrderAsync();
 
                 // The jacket's delivery: sent home shows the address fields, the base pick-up hides them.
                 var page = RunningProgramFixture.ShownPage();
@@ -302,10 +290,7 @@ namespace Gardaria.Employee.Tests
                     ((Entry)addressFields.Children[2]).Text = "28013";
                 });
                 await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Reports_Send);
-                var confirmation = await RunningProgramFixture.ShownAsync<UniformityOrderComfirmationViewModel>();
-                await Until(() => confirmation.IsSavingPdfBusy || confirmation.IsBusy ? null : confirmation);
-                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Travels_Continue);
-                orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
+                orders = await ContinuedAsync();
                 var order = await OpenOrderAsync(await Until(() => orders.Orders?.SingleOrDefault(item => !known.Contains(item.Order.Id))));
                 var stored = await StoredOrderAsync(order.Order.Id.ToString());
                 Assert.Equal(new[] { "Calle Mayor", "12", "Madrid", "28013", "+34611000111" }, new[] { "AddressStreet", "AddressNumber", "AddressPopulation", "AddressZipCode", "Mobile" }.Select(key => (string)stored[key]));
@@ -371,6 +356,27 @@ namespace Gardaria.Employee.Tests
             await Tap(() => home.CmdGoUniformity.ExecuteAsync(true));
             var orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
             return await Until(() => orders.CmdCreateNewOrderCommand.CanExecute() && orders.UniformitySummary != null ? orders : null);
+        }
+
+        /// <summary>
+        /// The order form, opened with the cart's request button, once its bases and settings are loaded.
+        /// </summary>
+        private async Task<UniformityRequestOrderFormViewModel> RequestOrderAsync()
+        {
+            await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_request_order_button_label);
+            var form = await RunningProgramFixture.ShownAsync<UniformityRequestOrderFormViewModel>();
+            return await Until(() => form.LoadBasesTask?.Task.IsCompleted == true && form.LoadProductsConfigTask?.Task.IsCompleted == true && !form.IsBusy ? form : null);
+        }
+
+        /// <summary>
+        /// The confirmation shown once the form is sent, left with its Continue: his orders.
+        /// </summary>
+        private async Task<UniformityOrdersViewModel> ContinuedAsync()
+        {
+            var confirmation = await RunningProgramFixture.ShownAsync<UniformityOrderComfirmationViewModel>();
+            await Until(() => confirmation.IsSavingPdfBusy || confirmation.IsBusy ? null : confirmation);
+            await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Travels_Continue);
+            return await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
         }
 
         /// <summary>
