@@ -245,14 +245,15 @@ namespace Gardaria.Employee.Tests
                 _ = Tap(() => products.CmdGoToProductDetail.ExecuteAsync(jacket));
                 var detail = await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>();
                 await Until(() => detail.IsBusy ? null : detail.Heights);
+                var badge = detail.ShoppingCartBadge;
                 await StaffBackendJobTests.TapTextAsync(_program, "52");
                 var heights = RunningProgramFixture.ShownPage().FindByName<ListView>("ListSizes");
                 await StaffBackendJobTests.TapAsync(_program, heights, () => heights.NotifyRowTapped(1));
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Product_Detail_AddToShoppingCart_Message);
-                await Until(() => detail.ShoppingCartBadge > 0 ? detail : null);
+                await Until(() => detail.ShoppingCartBadge > badge ? detail : null);
                 Back();
                 var cartButton = ((MvxBasePage)(await Until(() => RunningProgramFixture.Shown() == products ? RunningProgramFixture.ShownPage() : null))).NavigationBarItems.Single();
-                await Until(() => products.CanGoToShoppingCart && cartButton.IsEnabled && products.ShoppingCartBadge == 1 ? products : null);
+                await Until(() => products.CanGoToShoppingCart && cartButton.IsEnabled && products.ShoppingCartBadge == detail.ShoppingCartBadge ? products : null);
                 Tap(((IMenuItemController)cartButton).Activate);
                 var cart = await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>();
                 await Until(() => cart.LoadProductsTask?.Task.IsCompleted == true && !cart.IsBusy ? cart : null);
@@ -263,7 +264,10 @@ namespace Gardaria.Employee.Tests
                 var delivery = page.Descendants().OfType<Picker>().Single(picker => picker.ItemsSource == form.VestAndBadgeBaseDeliveryPickOptions);
                 var addressFields = (StackLayout)page.Descendants().OfType<Entry>().First(entry => entry != PhoneTyped()).Parent;
                 var numberAndTown = (Grid)addressFields.Children[1];
-                Assert.True(delivery.IsVisible && delivery.IsEnabled && !addressFields.IsVisible);
+                await Until(() => delivery.IsVisible && delivery.IsEnabled && !addressFields.IsVisible ? delivery : null);
+                // A shirt line his cart may still hold from an earlier order is picked up at a base: he picks his.
+                var pickUpBase = page.Descendants().OfType<Picker>().Single(picker => picker.ItemsSource == form.BasePickOptionsCI);
+                Tap(() => pickUpBase.SelectedItem = pickUpBase.IsVisible ? form.BasePickOptionsCI.Single(option => option.Name == "BCN") : null);
                 Tap(() => delivery.SelectedIndex = 0);
                 await Until(() => addressFields.IsVisible ? addressFields : null);
                 Tap(() => delivery.SelectedIndex = 1);
