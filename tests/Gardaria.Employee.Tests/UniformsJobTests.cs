@@ -67,9 +67,7 @@ namespace Gardaria.Employee.Tests
                 // A shirt in his size into the cart, and the order sent with a pick-up base, his
                 // phone and his signature, drawn with his finger on the form's pad.
                 var products = await RunningProgramFixture.ShownAsync<UniformityProductsViewModel>();
-                var shirt = await Until(() => products.IsBusy ? null : products.Products?.FirstOrDefault(product => product.Product.Name == "Camisa piloto manga corta"));
-                _ = Tap(() => products.CmdGoToProductDetail.ExecuteAsync(shirt));
-                var detail = await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>();
+                var detail = await OpenProductAsync(products, "Camisa piloto manga corta");
                 await Until(() => detail.IsBusy ? null : detail.Sizes);
                 // He touches his size, 40 (the first, 38, is shown picked).
                 await StaffBackendJobTests.TapTextAsync(_program, "40");
@@ -117,7 +115,7 @@ namespace Gardaria.Employee.Tests
                 Assert.True(pad.IsVisible);
                 Tap(() =>
                 {
-                    form.SelectedBaseCI.Value = form.BasePickOptionsCI.Single(option => option.Name == "BCN");
+                    PickBase(form);
                     PhoneTyped().Text = "600000001";
                 });
                 // Sent unsigned, the pad shows its check message and nothing is sent.
@@ -241,9 +239,7 @@ namespace Gardaria.Employee.Tests
                 var known = orders.Orders.Select(item => item.Order.Id).ToList();
                 await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Walkthrough_Staff_Title_5);
                 var products = await RunningProgramFixture.ShownAsync<UniformityProductsViewModel>();
-                var jacket = await Until(() => products.IsBusy ? null : products.Products?.FirstOrDefault(product => product.Product.Name == "Chaqueta piloto"));
-                _ = Tap(() => products.CmdGoToProductDetail.ExecuteAsync(jacket));
-                var detail = await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>();
+                var detail = await OpenProductAsync(products, "Chaqueta piloto");
                 await Until(() => detail.IsBusy ? null : detail.Heights);
                 var badge = detail.ShoppingCartBadge;
                 await StaffBackendJobTests.TapTextAsync(_program, "52");
@@ -266,8 +262,10 @@ namespace Gardaria.Employee.Tests
                 var numberAndTown = (Grid)addressFields.Children[1];
                 await Until(() => delivery.IsVisible && delivery.IsEnabled && !addressFields.IsVisible ? delivery : null);
                 // A shirt line his cart may still hold from an earlier order is picked up at a base: he picks his.
-                var pickUpBase = page.Descendants().OfType<Picker>().Single(picker => picker.ItemsSource == form.BasePickOptionsCI);
-                Tap(() => pickUpBase.SelectedItem = pickUpBase.IsVisible ? form.BasePickOptionsCI.Single(option => option.Name == "BCN") : null);
+                if (form.IsBasePickUpCIVisible)
+                {
+                    Tap(() => PickBase(form));
+                }
                 Tap(() => delivery.SelectedIndex = 0);
                 await Until(() => addressFields.IsVisible ? addressFields : null);
                 Tap(() => delivery.SelectedIndex = 1);
@@ -361,6 +359,26 @@ namespace Gardaria.Employee.Tests
             var orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
             return await Until(() => orders.CmdCreateNewOrderCommand.CanExecute() && orders.UniformitySummary != null ? orders : null);
         }
+
+        /// <summary>
+        /// The product's detail, opened by touching its item in the products grid, which selects
+        /// it as the platform does on a touch.
+        /// </summary>
+        private async Task<UniformityProductsDetailViewModel> OpenProductAsync(UniformityProductsViewModel products, string name)
+        {
+            var product = await Until(() => products.IsBusy ? null : products.Products?.FirstOrDefault(shown => shown.Product.Name == name));
+            var grid = RunningProgramFixture.ShownPage().FindByName<CollectionView>("ProductsList");
+            Tap(() => grid.SelectedItem = product);
+            return await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>();
+        }
+
+        /// <summary>
+        /// His pick-up base, BCN, picked on the form's base picker, as the platform's picker sets the
+        /// choice made.
+        /// </summary>
+        private static void PickBase(UniformityRequestOrderFormViewModel form) =>
+            RunningProgramFixture.ShownPage().Descendants().OfType<Picker>().Single(picker => picker.ItemsSource == form.BasePickOptionsCI).SelectedItem =
+                form.BasePickOptionsCI.Single(option => option.Name == "BCN");
 
         /// <summary>
         /// The order form, opened with the cart's request button, once its bases and settings are loaded.
