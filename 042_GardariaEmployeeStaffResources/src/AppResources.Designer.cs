@@ -2463,6 +2463,24 @@ namespace Gardaria.Employee.Staff.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Town.
+        /// </summary>
+        public static string Uniformity_HomeAddress_AddressPopulation {
+            get {
+                return ResourceManager.GetString("Uniformity_HomeAddress_AddressPopulation", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Street.
+        /// </summary>
+        public static string Uniformity_HomeAddress_AddressStreet {
+            get {
+                return ResourceManager.GetString("Uniformity_HomeAddress_AddressStreet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to You cannot have more than {0} orders in progress.
         /// </summary>
         public static string Uniformity_MaxOrdersInProgress_Error {
@@ -2675,6 +2693,15 @@ namespace Gardaria.Employee.Staff.Resources {
         public static string Uniformity_Orders_Ref_Number {
             get {
                 return ResourceManager.GetString("Uniformity_Orders_Ref_Number", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Pick-up base.
+        /// </summary>
+        public static string Uniformity_PersonalDetails_BaseCI {
+            get {
+                return ResourceManager.GetString("Uniformity_PersonalDetails_BaseCI", resourceCulture);
             }
         }
         
@@ -2918,6 +2945,15 @@ namespace Gardaria.Employee.Staff.Resources {
         public static string Uniformity_request_order_button_label {
             get {
                 return ResourceManager.GetString("Uniformity_request_order_button_label", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Jacket and badge delivery.
+        /// </summary>
+        public static string Vest_And_Badge_Base_Delivery {
+            get {
+                return ResourceManager.GetString("Vest_And_Badge_Base_Delivery", resourceCulture);
             }
         }
         

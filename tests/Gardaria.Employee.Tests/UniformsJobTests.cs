@@ -268,6 +268,11 @@ namespace Gardaria.Employee.Tests
                 }
                 Tap(() => delivery.SelectedIndex = 0);
                 await Until(() => addressFields.IsVisible ? addressFields : null);
+                // Before he types, each box and picker says what it takes.
+                Assert.Equal(new[] { Staff.Resources.AppResources.Uniformity_HomeAddress_AddressStreet, Staff.Resources.AppResources.Uniformity_Orders_OrderBy_Number, Staff.Resources.AppResources.Uniformity_HomeAddress_AddressPopulation, Staff.Resources.AppResources.Uniformity_Reminder_TCP_Reminder_BCN_Text_PostalCode },
+                             new[] { addressFields.Children[0], numberAndTown.Children[0], numberAndTown.Children[1], addressFields.Children[2] }.Select(entry => ((Entry)entry).Placeholder));
+                Assert.Equal(new[] { Staff.Resources.AppResources.Uniformity_PersonalDetails_BaseCI, Staff.Resources.AppResources.Vest_And_Badge_Base_Delivery },
+                             new[] { page.Descendants().OfType<Picker>().Single(picker => picker.ItemsSource == form.BasePickOptionsCI), delivery }.Select(picker => picker.Title));
                 Tap(() => delivery.SelectedIndex = 1);
                 await Until(() => addressFields.IsVisible ? null : addressFields);
                 var pad = page.Descendants().OfType<SignatureView>().Single();
