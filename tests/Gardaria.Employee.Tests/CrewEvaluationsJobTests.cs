@@ -247,16 +247,6 @@ namespace Gardaria.Employee.Tests
                 await _program.OpenProcedureAsync(procedures, "AdditionalCrewManagement");
                 var management = await Shown<AdditionalCrewManagementViewModel>(tab, shown => !shown.IsBusy && shown.ActiveRequest.Any());
 
-                // The seed's pending request of the first officer SMD for the captain's flight 1236:
-                // the captain taps it, then the approval in the sheet it shows.
-                var pending = management.ActiveRequest.SelectMany(group => group).Single(listed => listed.Crew.CrewId == 10733);
-                _program.OnMainThread(() => management.ChangeStatusAdditionalCrewCommand.Execute(pending));
-                await TapSheetButtonAsync(_program, AppResources.AdditionalCrewManagement_ConfirmApproval);
-
-                var approved = await RunningProgramFixture.Until(() => management.ActiveRequest.SelectMany(group => group)
-                    .FirstOrDefault(listed => listed.Id == pending.Id && listed.Status.Code == AdditionalCrewStatusEnum.Approved));
-                Assert.Equal(1236, approved.FlightNumber);
-
                 var view = await ShownViewAsync(tab);
                 var active = await RunningProgramFixture.Until(() => Descendants(view).OfType<MvvmCross.DroidX.RecyclerView.MvxRecyclerView>().SingleOrDefault(shown => shown.Adapter is Droid.CustomRecyclerViews.Adapters.AdditionalCrew.AdditionalCrewManagementActiveAdapter));
                 string Text(View row, int id) => row.FindViewById<Android.Widget.TextView>(id)?.Text;
@@ -267,6 +257,16 @@ namespace Gardaria.Employee.Tests
                     await NativeTouch.SwipeToAsync(active, row.FindViewById(button));
                     await NativeTouch.TouchAsync(row.FindViewById(button));
                 }
+
+                // The seed's pending request of the first officer SMD for the captain's flight 1236:
+                // the captain touches its row's button, then the approval in the sheet it shows.
+                var pending = management.ActiveRequest.SelectMany(group => group).Single(listed => listed.Crew.CrewId == 10733);
+                await TouchAsync(await Row("SMD", row => true), Resource.Id.ChangeStatusButton);
+                await TapSheetButtonAsync(_program, AppResources.AdditionalCrewManagement_ConfirmApproval);
+
+                var approved = await RunningProgramFixture.Until(() => management.ActiveRequest.SelectMany(group => group)
+                    .FirstOrDefault(listed => listed.Id == pending.Id && listed.Status.Code == AdditionalCrewStatusEnum.Approved));
+                Assert.Equal(1236, approved.FlightNumber);
 
                 // 1236 has left, so its approval is sent at once: the row shows the request submitted.
                 await Row("SMD", row => row.FindViewById(Resource.Id.AcceptedRequestView).Visibility == ViewStates.Visible && Text(row, Resource.Id.AcceptedRequestStatusText) == AppResources.AdditionalCrewManagement_Request_Submitted);

@@ -3,14 +3,15 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using Gardaria.Employee.Forms.Controls;
 using Gardaria.Employee.Forms.Controls.Material;
 using Gardaria.Employee.Forms.Controls.Modals.Dialogs.QuestionDialogs;
 using Gardaria.Employee.Forms.Controls.Reporting;
 using Gardaria.Employee.Forms.Pages;
 using Gardaria.Employee.Forms.Pages.Base;
+using Gardaria.Employee.MVVM.Models.Enums;
 using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
-using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar;
 using Gardaria.Employee.Staff.Entities.DataModel.Uniformity;
 using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.Forms.Controls;
@@ -342,13 +343,21 @@ namespace Gardaria.Employee.Tests
 
         /// <summary>
         /// From his crew area to the staff home's uniforms tile: his orders, once they are loaded.
+        /// The staff area opens with his home's people button or, in his crew tabs, with the area
+        /// drop-down's Staff.
         /// </summary>
         private async Task<UniformityOrdersViewModel> OpenUniformsAsync()
         {
-            var crewArea = await _program.SignedInAsync<BaseViewModel>(CrewEmail);
-            var goStaff = crewArea is NotifyHomeViewModel crewHome ? crewHome.CmdStartStaff
-                : ((CalendarViewModel)((TabsViewModel)crewArea).CalendarViewModel).CmdGoStaff;
-            await Tap(() => goStaff.ExecuteAsync());
+            if (await _program.SignedInAsync<BaseViewModel>(CrewEmail) is NotifyHomeViewModel)
+            {
+                await StaffBackendJobTests.TapAsync(_program, RunningProgramFixture.ShownPage().Descendants().OfType<SvgImageButton>().Single(button => button.ImageFile == "mainpage-people.svg"));
+            }
+            else
+            {
+                Tap(((IMenuItemController)((DropDownPage)((NavigationPage)((TabbedPage)RunningProgramFixture.ShownPage()).CurrentPage).CurrentPage).NavigationBarItems.Single(item => item.ImageName == DropDownPage.DropDownIcon)).Activate);
+                await StaffBackendJobTests.TapTextAsync(_program, CurrentApplicationEnum.Staff.ToString());
+            }
+
             var home = await RunningProgramFixture.ShownAsync<StaffHomeViewModel>();
             // Its tiles show once his staff data is loaded (the home stores his user anew, and a
             // screen opened meanwhile would read none).
@@ -360,7 +369,9 @@ namespace Gardaria.Employee.Tests
                 await Until(() => PopupNavigation.Instance.PopupStack.Any() ? null : home);
             }
 
-            await Tap(() => home.CmdGoUniformity.ExecuteAsync(true));
+            // He touches the uniforms tile, made as the home's grid makes it.
+            var tile = Row(RunningProgramFixture.ShownPage().FindByName<CollectionView>("ModulesList"), home.Modules.Single(module => module.Name == Staff.Resources.AppResources.Employee_Portal_Uniformity));
+            await StaffBackendJobTests.TapAsync(_program, tile.Descendants().OfType<PancakeView>().Single());
             var orders = await RunningProgramFixture.ShownAsync<UniformityOrdersViewModel>();
             return await Until(() => orders.CmdCreateNewOrderCommand.CanExecute() && orders.UniformitySummary != null ? orders : null);
         }
@@ -480,8 +491,6 @@ namespace Gardaria.Employee.Tests
         /// The device's back button, pressed on the activity shown.
         /// </summary>
         private void Back() => Tap(() => Xamarin.Essentials.Platform.CurrentActivity.OnBackPressed());
-
-        private Task Tap(Func<Task> action) => _program.Tap(action);
 
         private static Task<T> Until<T>(Func<T> value) where T : class => RunningProgramFixture.Until(value);
     }
