@@ -96,9 +96,9 @@ namespace Gardaria.Employee.Api
         public async Task<string> GetNewsImageInBase64Async(string userToken, string url)
         {
             var headers = new Dictionary<string, string> { { "Authorization", $"Bearer {userToken}" } };
-            // The image URL is placed into the query as given, without URL encoding, so any '&' or
-            // '?' inside it would split the query.
-            var query = $"?imageUrl={url}";
+            // The image URL is escaped before it is placed into the query, so any '&' or '?' inside
+            // it stays part of the value.
+            var query = $"?imageUrl={Uri.EscapeDataString(url)}";
             var result = await (await HttpClientHelper.HttpGetRequestAsync(headers,
                 _config.BaseUrlApiPath, _config.GetNewsImageInBase64, query, "").ConfigureAwait(false)).Content.ReadAsStringAsync();
             // The body is a JSON string literal, so it is deserialized to strip the quotes; the
