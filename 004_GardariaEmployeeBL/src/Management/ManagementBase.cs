@@ -136,7 +136,7 @@ namespace Gardaria.Employee.BL.Management
 				{
 					Policy
 						.Handle<Exception>()
-						.WaitAndRetryForeverAsync(retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, retryAttempt)))
+						.WaitAndRetryForeverAsync(retryAttempt => TimeSpan.FromSeconds(Math.Pow(2, Math.Min(retryAttempt, attempt))))
 						.ExecuteAsync(body);
 				}
 			}
