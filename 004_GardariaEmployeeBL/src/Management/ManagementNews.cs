@@ -49,20 +49,15 @@ namespace Gardaria.Employee.BL.Management
                 // next page is not cached yet.
                 var repositoryContainsLastIdShown = lastNewsId != null && lastNewsId.Equals(lastIdShown);
 
-                // This check comes before any cache decision, so offline calls fail here even when
-                // the cache could serve the page.
-                if (!ConnectionService.IsConnected())
-                    throw new System.Net.WebException("Not connected", System.Net.WebExceptionStatus.ConnectFailure);
-
                 // The cache is bypassed when it is empty, when the first item's LastUpdateUtc plus
-                // one hour is still ahead of now, when the shown list reached the cache end, or
+                // one hour has already passed, when the shown list reached the cache end, or
                 // when it holds fewer than pageSize items. LastUpdateUtc must not be null on a
                 // non-empty cache.
                 var mustCallApi =
                     forceFromApi ||
                     (firstNewry != null &&
                     (firstNewry.Count == 0 ||
-                    firstNewry[0].LastUpdateUtc.Value.AddHours(1) > DateTime.UtcNow ||
+                    firstNewry[0].LastUpdateUtc.Value.AddHours(1) <= DateTime.UtcNow ||
                     repositoryContainsLastIdShown)) ||
                     repositoryNews.Count < pageSize;
 
@@ -71,6 +66,10 @@ namespace Gardaria.Employee.BL.Management
 
                 if (!mustCallApi)
                     return await _repository.GetNews(lastIdShown, pageSize);
+
+                // Only calls that need the API fail when offline; cached pages are served above.
+                if (!ConnectionService.IsConnected())
+                    throw new System.Net.WebException("Not connected", System.Net.WebExceptionStatus.ConnectFailure);
 
                 // The API gets the original date together with the normalized id, so a zero id
                 // becomes long.MaxValue first.
