@@ -27,8 +27,8 @@ namespace Gardaria.Employee.Forms.Behaviors
         private const string _numericValidation = @"^[0-9., ]+$";
         private const string _numericReplace = "[^0-9., ]";
 
-        private const string _alphaNumericValidation = @"^[\w ,.'-_]+$";
-        private const string _alphaNumericReplace = "[^\\w ,.'-_]";
+        private const string _alphaNumericValidation = @"^[\w ,.'\-_]+$";
+        private const string _alphaNumericReplace = "[^\\w ,.'\\-_]";
 
         private const string _decimalValidation = @"^[0-9]\d{0,2}(\d{3})*((([,]\d+)*([.]\d+)?)|(([.]\d+)*([,]\d+)?))$";
         private const string _decimalReplace = @"^[0-9]\d{0,2}(\d{3})*((([,]\d+)*([.]\d+)?)|(([.]\d+)*([,]\d+)?))$";
@@ -109,7 +109,7 @@ namespace Gardaria.Employee.Forms.Behaviors
 
                     // The pattern follows the installed UI culture's decimal separator; with ","
                     // it accepts "12" and "12,5".
-                    var numberDecimalSeparator = System.Globalization.CultureInfo.InstalledUICulture.NumberFormat.NumberDecimalSeparator.Replace(".", ".");
+                    var numberDecimalSeparator = System.Globalization.CultureInfo.InstalledUICulture.NumberFormat.NumberDecimalSeparator.Replace(".", @"\.");
                     var decimalValidation = @"^[0-9]\d*("+ numberDecimalSeparator + @"\d*)?$";
                     var decimalReplace = @"[^0-9" + numberDecimalSeparator + @"]";
 
