@@ -25,7 +25,7 @@ namespace Gardaria.Employee.Forms.Behaviors
         void OnEntryTextChanged(object sender, TextChangedEventArgs e)
         {
             var entry = (Entry) sender;
-            if (entry.Text.Length <= MaxLength)
+            if (entry.Text == null || entry.Text.Length <= MaxLength)
                 return;
 
             var text = entry.Text;
