@@ -28,6 +28,7 @@ namespace Gardaria.Employee.Forms.Controls.Cells
 
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
             // Only a ListItem whose HasSepecialSeparator is true turns Separator black; a null
             // context or any other type leaves its color as it was.
             if ((BindingContext as ListItem)?.HasSepecialSeparator == true)
