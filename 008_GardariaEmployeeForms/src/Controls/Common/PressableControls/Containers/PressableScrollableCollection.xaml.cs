@@ -16,7 +16,7 @@ namespace Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers
     {
         #region Private Fields
 
-        private static NotifyCollectionChangedEventHandler _collectionChanged;
+        private NotifyCollectionChangedEventHandler _collectionChanged;
 
         #endregion
         #region Events
@@ -26,7 +26,7 @@ namespace Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers
         #endregion
         #region Properties
 
-        private List<View> Views { get; set; }
+        private List<View> Views { get; set; } = new List<View>();
         public event EventHandler<CollectionChangeEventArgs> OnItemsSourceChangedEvent;
 
         #endregion
@@ -156,11 +156,16 @@ namespace Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers
         private static void OnItemsSourceChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var control = bindable as PressableScrollableCollection;
+            if (oldValue is INotifyCollectionChanged oldCollection && control?._collectionChanged != null)
+            {
+                oldCollection.CollectionChanged -= control._collectionChanged;
+            }
+
             if (newValue is INotifyCollectionChanged notifyCollection)
             {
-                _collectionChanged = (sender, e) => HandleCollectionChange(control, oldValue, newValue);
-                notifyCollection.CollectionChanged -= _collectionChanged;
-                notifyCollection.CollectionChanged += _collectionChanged;
+                control._collectionChanged = (sender, e) => HandleCollectionChange(control, oldValue, newValue);
+                notifyCollection.CollectionChanged -= control._collectionChanged;
+                notifyCollection.CollectionChanged += control._collectionChanged;
             }
 
             // A null source is treated as empty, so every existing view and child is removed. The
