@@ -66,7 +66,7 @@ namespace Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers
         {
             var control = (PressableScrollableContainer)bindable;
 
-            var pressables = control.ItemSource.Cast<IPressable>();
+            var pressables = control.ItemSource?.OfType<IPressable>() ?? Enumerable.Empty<IPressable>();
 
             // Null clears every press before the lookup below.
             if (newValue == null)
@@ -121,7 +121,7 @@ namespace Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers
         {
             var control = (PressableScrollableContainer)bindable;
 
-            var viewsItems = (IEnumerable<View>)newValue;
+            var viewsItems = (IEnumerable<View>)newValue ?? Enumerable.Empty<View>();
 
             foreach (var item in viewsItems)
             {
@@ -233,6 +233,14 @@ namespace Gardaria.Employee.Forms.Controls.Common.PressableControls.Containers
         {
             var control = (PressableScrollableContainer)bindable;
 
+
+            if (oldValue is IEnumerable<View> oldViews)
+            {
+                foreach (var item in oldViews)
+                {
+                    control.StackObjContainer.Children.Remove(item);
+                }
+            }
 
             foreach (var item in views)
             {
