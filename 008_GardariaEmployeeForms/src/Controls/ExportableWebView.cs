@@ -24,7 +24,7 @@ namespace Gardaria.Employee.Forms.Controls
 
         public string PdfName
         {
-            get => GetValue(PdfNameProperty).ToString();
+            get => (string)GetValue(PdfNameProperty);
             set => SetValue(PdfNameProperty, value);
         }
 
