@@ -169,6 +169,11 @@ namespace Gardaria.Employee.Forms.Controls.Forms
         {
             try
             {
+                _stackLayoutInsideScrollViewConatiner.Children.Clear();
+                _stackGeneralLayoutConatiner.Children.Clear();
+                _currentSectionIndex = 0;
+                _rememberCheckbox = null;
+
                 var scrollView = new ScrollView()
                 {
                     HorizontalOptions = LayoutOptions.FillAndExpand,
