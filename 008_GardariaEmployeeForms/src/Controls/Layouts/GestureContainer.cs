@@ -44,6 +44,8 @@ namespace Gardaria.Employee.Forms.Controls.Layouts
             {
                 this.Content.ScaleTo(1, 250, Easing.CubicInOut);
                 currentScale = 1;
+                xOffset = 0;
+                yOffset = 0;
                 this.Content.TranslateTo(0, 0, 250, Easing.CubicInOut);
             }
             
