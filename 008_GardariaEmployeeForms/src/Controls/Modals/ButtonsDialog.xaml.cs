@@ -24,16 +24,16 @@ namespace Gardaria.Employee.Forms.Controls.Modals
 
         private async void OnCancel(object sender, EventArgs e)
         {
-            // Popping first makes the callback run after the popup closes; with
-            // ConfigureAwait(false) it may run off the UI thread.
-            await PopupNavigation.Instance.PopAsync().ConfigureAwait(false);
+            // Popping first makes the callback run after the popup closes,
+            // back on the calling (UI) context.
+            await PopupNavigation.Instance.PopAsync();
 
             _cancel?.Invoke();
         }
 
         private async void OnAccept(object sender, EventArgs e)
         {
-            await PopupNavigation.Instance.PopAsync().ConfigureAwait(false);
+            await PopupNavigation.Instance.PopAsync();
 
             _accept?.Invoke();
         }
