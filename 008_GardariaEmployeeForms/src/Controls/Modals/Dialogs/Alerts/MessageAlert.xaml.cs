@@ -9,6 +9,8 @@ namespace Gardaria.Employee.Forms.Controls.Modals.Dialogs.Alerts
 			InitializeComponent ();
 		}
 
+		private Thickness? _descriptionMargin;
+
 		public string Description
 		{
 			get => (string)GetValue(DescriptionTextProperty);
@@ -38,8 +40,16 @@ namespace Gardaria.Employee.Forms.Controls.Modals.Dialogs.Alerts
 			// no blank gap stays in the body.
 			if (string.IsNullOrEmpty(c.DescriptionLabel.Text))
 			{
+				if (!c._descriptionMargin.HasValue)
+					c._descriptionMargin = c.DescriptionLabel.Margin;
 				c.DescriptionLabel.IsVisible = false;
 				c.DescriptionLabel.Margin = 0;
+			}
+			else
+			{
+				c.DescriptionLabel.IsVisible = true;
+				if (c._descriptionMargin.HasValue)
+					c.DescriptionLabel.Margin = c._descriptionMargin.Value;
 			}
 		}
 
