@@ -106,7 +106,7 @@ namespace Gardaria.Employee.Forms.Controls.Pickers
             // If the item has no property named DisplayMemberPath, its text is null. Value and
             // Caption both get the display text with the separator marker removed.
             var coll = ((IEnumerable<object>)newValue)
-                .Select(o => o.GetType().GetProperty(control.DisplayMemberPath)?.GetValue(o).ToString())
+                .Select(o => o.GetType().GetProperty(control.DisplayMemberPath)?.GetValue(o)?.ToString())
                 .Select(option => new
                     { option, specialSeparator = option != null && option.Contains("-- LineSeparator --") })
                 .Select(a => new
@@ -148,7 +148,8 @@ namespace Gardaria.Employee.Forms.Controls.Pickers
                 // Each pick is matched back by display text. When several source objects share a
                 // text, the first one is always returned.
                 SelectedObjects.Add(ItemsSource.FirstOrDefault(o =>
-                    o.GetType().GetProperty(DisplayMemberPath)?.GetValue(o).ToString() == (string)item));
+                    o.GetType().GetProperty(DisplayMemberPath)?.GetValue(o)?.ToString()
+                        ?.Replace("-- LineSeparator --", string.Empty) == (string)item));
             }
 
             // Sender and args are always null; handlers should read SelectedItems or
