@@ -106,6 +106,11 @@ namespace Gardaria.Employee.Forms.Controls.Pickers
 
             var result = await _navigationService.Navigate<SelectionViewModel, SelectionViewModel.InputParameter, List<SelectionViewModel.ListItem>>(_inputParameter);
 
+            if (result == null)
+            {
+                return;
+            }
+
             // Keeps the returned list so the next open shows the marks the user left.
             _inputParameter.ItemList = result;
 
@@ -132,7 +137,7 @@ namespace Gardaria.Employee.Forms.Controls.Pickers
             {
                 // The property is looked up by name on each item's runtime type; if it is absent,
                 // the caption is null.
-                var displayMemberPath = item.GetType().GetProperty(DisplayMemberPath)?.GetValue(item).ToString();
+                var displayMemberPath = item.GetType().GetProperty(DisplayMemberPath)?.GetValue(item)?.ToString();
 
                 // The marker is stripped from the caption, and the flag lets the selection page
                 // draw a separator instead.
@@ -163,9 +168,9 @@ namespace Gardaria.Employee.Forms.Controls.Pickers
         {
             var tfPicker = (SingleChoice)bindable;
             // A null selection clears the text; the marker is removed here as in the list.
-            tfPicker.Text = newValue != null ? newValue.GetType().GetProperty(tfPicker.DisplayMemberPath)?.GetValue(newValue).ToString().Replace("-- LineSeparator --", string.Empty) : string.Empty;
+            tfPicker.Text = newValue != null ? newValue.GetType().GetProperty(tfPicker.DisplayMemberPath)?.GetValue(newValue)?.ToString().Replace("-- LineSeparator --", string.Empty) : string.Empty;
             // The index is 0 when there is no ItemSource.
-            tfPicker.ItemSelected?.BeginInvoke(tfPicker, new SelectedItemChangedEventArgs(newValue, tfPicker.ItemSource == null ? 0 : tfPicker.ItemSource.IndexOf(newValue)), null, null);
+            tfPicker.ItemSelected?.Invoke(tfPicker, new SelectedItemChangedEventArgs(newValue, tfPicker.ItemSource == null ? 0 : tfPicker.ItemSource.IndexOf(newValue)));
         }
         #endregion
     }
