@@ -61,14 +61,14 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Base
             var splittedValues = bindingValue.Remove(bindingValue.Length - 1, 1).Remove(0, 1).Split(',');
             for (int i = 0; i < splittedValues.Length; i++)
             {
-                // Parts are split on single spaces, so a part after ", " starts with an empty
-                // token and matches no case; a token with no following word throws.
-                var bindingParameter = splittedValues[i].Split(' ');
+                // Parts are trimmed and split on single spaces; a mode token with no following
+                // word throws.
+                var bindingParameter = splittedValues[i].Trim().Split(' ');
 
                 switch (bindingParameter[0].ToLower())
                 {
                     case "binding":
-                        Path = bindingParameter[1];
+                        Path = bindingParameter.Length > 1 ? bindingParameter[1] : ".";
                         break;
                     case "mode":
                         mode = (BindingMode)Enum.Parse(typeof(BindingMode), bindingParameter[1]);
