@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using MvvmCross;
 using Newtonsoft.Json;
 using Gardaria.Employee.Entities.DataModel;
@@ -90,9 +91,9 @@ namespace Gardaria.Employee.Forms.Controls.Reporting
                     break;
                 case (int)ReportDataTypes.Slider:
                     // OptionValues holds a JSON ReportField whose MinValue and MaxValue are
-                    // strings, read with double.Parse in the current culture.
+                    // strings, read with double.Parse in the invariant culture.
                     var intValue = JsonConvert.DeserializeObject<ReportField>(data.OptionValues);
-                    element = SliderView.CreateElement(data.Id, data.Question, markAsMandatory, double.Parse(intValue.MinValue), double.Parse(intValue.MaxValue), result, data.HasHelp, data.HelpDescription);
+                    element = SliderView.CreateElement(data.Id, data.Question, markAsMandatory, double.Parse(intValue.MinValue, CultureInfo.InvariantCulture), double.Parse(intValue.MaxValue, CultureInfo.InvariantCulture), result, data.HasHelp, data.HelpDescription);
                     break;
                 case (int)ReportDataTypes.DatePicker:
                     var dateRange = JsonConvert.DeserializeObject<Entities.DataModel.DateTimeRange>(data.OptionValues);
