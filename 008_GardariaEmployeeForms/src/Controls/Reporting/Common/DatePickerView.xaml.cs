@@ -88,12 +88,12 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
                         control.IsValid = true;
                         result?.Invoke(e.NewDate.ToString(AppResources.DateTimeDefaultFormat), questionId);
                         // The label is already floated at creation, so this later move runs only
-                        // on the first pick and shifts it another 30 units, 60 in total.
+                        // on the first pick and keeps it at the same 30 units up.
                         if (control.firstSelection)
                         {
                             control.firstSelection = false;
                             control.Resources["DynamicLabelStyle"] = control.Resources.GetStyle("GreyLabel");
-                            control.Title.TranslateTo(control.Title.X, control.Title.Y - 30, 250, Easing.SpringOut);
+                            control.Title.TranslateTo(0, -30, 250, Easing.SpringOut);
                         }
                         // Re-applies the chosen date to the picker after the callback has run.
                         control.BaseDatePicker.Date = e.NewDate;
