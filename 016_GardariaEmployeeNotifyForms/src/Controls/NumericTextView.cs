@@ -204,8 +204,9 @@ namespace Gardaria.Employee.Notify.Forms.Controls
             var deserialize = e.NewTextValue;
 
             // A value arriving as a JSON Value object such as {"DefaultValue":3} is unwrapped.
-            // Setting Text raises this handler again with the plain number.
-            if (!string.IsNullOrEmpty(deserialize) && deserialize.EndsWith("}")) //JSON
+            // Setting Text raises this handler again with the plain number. JSON text written back
+            // after that number is rejected is not unwrapped again.
+            if (!string.IsNullOrEmpty(deserialize) && deserialize.EndsWith("}") && deserialize != _oldValue) //JSON
             {
                 try
                 {

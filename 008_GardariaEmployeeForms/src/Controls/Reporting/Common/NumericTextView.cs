@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Gardaria.Employee.Entities.DataModel;
@@ -175,6 +176,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
             // anything.
             if (inputtedText == _oldValue)
                 return;
+            _oldValue = null;
             
             // Empty text raises no error and reports no value, so the last accepted value is kept.
             if (string.IsNullOrEmpty(inputtedText))
@@ -237,7 +239,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
                     double result;
                     // Decimals must parse as double in the current culture. Anything that fails
                     // restores the previous text.
-                    if (this.fractionalPart && !double.TryParse(inputtedText, out result))
+                    if (this.fractionalPart && !double.TryParse(NormalizeDecimalSeparator(inputtedText), out result))
                     {
                         this.Text = e.OldTextValue;
                         _oldValue = e.OldTextValue;
@@ -284,7 +286,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
                 {
                     // Conversion uses the current culture. Text that fails to convert or overflows
                     // T is caught below and restores the previous text.
-                    T value = (T)Convert.ChangeType(inputtedText, typeof(T));
+                    T value = (T)Convert.ChangeType(NormalizeDecimalSeparator(inputtedText), typeof(T));
                     if (!AcomplishLowerRange(value))
                     {
                         value = minValue;
@@ -324,6 +326,11 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
             // null message is sent when no check failed before the range step. The type sent is
             // always 4.
             this.error?.Invoke(message, type);
+        }
+
+        private static string NormalizeDecimalSeparator(string text)
+        {
+            return Regex.Replace(text, "[,.]", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
         }
 
         private bool IsInRange(T value)
