@@ -77,11 +77,11 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
                 }
             };
 
-            // The title is already restyled and lifted here, while firstSelection is still true,
-            // so the first real pick applies the same style again and lifts the title a further 30
-            // units.
+            // The title is restyled and lifted here because the picker already shows a time;
+            // firstSelection is cleared so the first real pick does not lift it a further 30 units.
             control.Resources["DynamicLabelStyle"] = control.Resources.GetStyle("GreyLabel");
             control.Title.TranslateTo(control.Title.X, control.Title.Y - 30, 250, Easing.SpringOut);
+            control.firstSelection = false;
 
             containerControl.Container.Children.Add(control);
             
