@@ -510,6 +510,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.FileAttachment
             {
                 // The stream is created before the main-thread hop, and the same instance is
                 // returned by the image source factory.
+                _isDoc = false;
                 var byteArray = new MemoryStream(file.ByteArray);
                 Device.BeginInvokeOnMainThread(() =>
                 {
