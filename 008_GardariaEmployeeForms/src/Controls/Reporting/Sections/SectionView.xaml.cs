@@ -498,7 +498,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Sections
                                     {
                                         foreach (var child in ((AccordionView)parent).Container.Children)
                                         {
-                                            if(child is SectionView view)
+                                            if(child is SectionView view && view != this)
                                             {
                                                 updatedCount += CheckControls(response.Fields, view);
                                                 if (updatedCount >= response.Fields.Count())
@@ -570,6 +570,10 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Sections
             // This requires parent to be an AccordionView. Assigning a new collection there
             // replaces the whole report.
             AccordionView accordionView = (AccordionView)parent;
+            if (accordionView == null)
+            {
+                return;
+            }
 
             Device.BeginInvokeOnMainThread(() =>
             {
