@@ -123,6 +123,11 @@ namespace Gardaria.Employee.Forms.Controls
         /// </summary>
         private void AddUrl(string url)
         {
+            if (url == null)
+            {
+                return;
+            }
+
             if (url.Contains("/reload", StringComparison.Ordinal))
             {
                 url = url.Replace("/reload", string.Empty);
