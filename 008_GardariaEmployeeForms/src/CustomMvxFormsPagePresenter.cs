@@ -114,15 +114,14 @@ namespace Gardaria.Employee.Forms
 
         /// <summary>
         /// In a tabbed root, pages with history are pushed onto the selected tab's navigation page;
-        /// this cast throws if that tab is not an MvxNavigationPage.
+        /// if that tab is not an MvxNavigationPage, the base presenter handles the push.
         /// </summary>
         public override Task PushOrReplacePage(Page rootPage, Page page, MvxPagePresentationAttribute attribute)
         {
             if (rootPage is MvxTabbedPage mvxTabbedPage)
             {
-                if (!attribute.NoHistory)
+                if (!attribute.NoHistory && mvxTabbedPage.CurrentPage is MvxNavigationPage currentNavPage)
                 {
-                    var currentNavPage = (MvxNavigationPage)mvxTabbedPage.CurrentPage;
 
                     return currentNavPage.PushAsync(page);
                 }
@@ -145,8 +144,11 @@ namespace Gardaria.Employee.Forms
             {
                 stack.Add(mvxTabbedPage.ViewModel);
                 // Modal stacks are read only from the first tab's navigation page; a first tab
-                // that is not a navigation page passes null here.
-                stack.AddRange(GetModalViewModelStackFromNavigationPage(mvxTabbedPage.Children.FirstOrDefault() as MvxNavigationPage));
+                // that is not a navigation page is skipped here.
+                if (mvxTabbedPage.Children.FirstOrDefault() is MvxNavigationPage firstNavigationPage)
+                {
+                    stack.AddRange(GetModalViewModelStackFromNavigationPage(firstNavigationPage));
+                }
 
                 foreach (var page in mvxTabbedPage.Children)
                 {
@@ -220,7 +222,9 @@ namespace Gardaria.Employee.Forms
                 {
                     return p is MvxContentPage mvxContentPage
                         ? mvxContentPage.ViewModel.Yield()
-                        : GetViewModelStackFromNavigationPage(p as MvxNavigationPage);
+                        : p is MvxNavigationPage childNavigationPage
+                            ? GetViewModelStackFromNavigationPage(childNavigationPage)
+                            : Enumerable.Empty<IMvxViewModel>();
                 }));
             }
 
