@@ -97,9 +97,16 @@ namespace Gardaria.Employee.Forms
             TaskCompletionSource<bool> authTask = new TaskCompletionSource<bool>();
             Task.Run(async () =>
             {
-                EmployeeUser employee = await _managementUser.GetAsync();
-                // A missing user counts as signed out, so only a non-null user lets the link open.
-                authTask.SetResult(employee != null);
+                try
+                {
+                    EmployeeUser employee = await _managementUser.GetAsync();
+                    // A missing user counts as signed out, so only a non-null user lets the link open.
+                    authTask.SetResult(employee != null);
+                }
+                catch (Exception)
+                {
+                    authTask.TrySetResult(false);
+                }
             });
 
             // Blocks this handler until the thread-pool lookup reports whether a user is signed
