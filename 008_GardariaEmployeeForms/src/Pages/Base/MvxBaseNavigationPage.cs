@@ -307,6 +307,8 @@ namespace Gardaria.Employee.Forms.Pages.Base
 
                 _messaging.Unsubscribe<MvxBaseNavigationPage, SharedTransitionEventArgs>(child, "SendTransitionCancelled");
             }
+
+            base.OnChildRemoved(child);
         }
         #endregion
         #endregion
