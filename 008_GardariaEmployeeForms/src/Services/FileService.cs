@@ -109,8 +109,8 @@ namespace Gardaria.Employee.Forms.Services
                     }
                     catch (Exception ex)
                     {
-                        // On any failure Info keeps its previous value, so the caller may receive
-                        // the attachment from an earlier pick.
+                        // On any failure Info is cleared, so the caller receives null.
+                        this.Info = null;
                         this.ProcessError(ex);
                         return null;
                     }
@@ -239,6 +239,7 @@ namespace Gardaria.Employee.Forms.Services
                         }
                         catch (Exception ex)
                         {
+                            this.Info = null;
                             this.ProcessError(ex);
                             return null;
                         }
