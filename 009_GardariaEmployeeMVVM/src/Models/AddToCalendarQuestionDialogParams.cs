@@ -65,7 +65,7 @@ namespace Gardaria.Employee.MVVM.Models
             Description = calendarEvent.Description;
             SetReminders(calendarEvent);
 
-            OtherReminderVisible = false;
+            OtherReminderVisible = Reminder2_ValueTimeUnitsPickerSelection?.Value != null;
         }
 
         //COMMANDS
