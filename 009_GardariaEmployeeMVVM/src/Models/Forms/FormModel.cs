@@ -111,6 +111,7 @@ namespace Gardaria.Employee.MVVM.Models.Forms
         {
             // A key that is not present leaves the results unchanged.
             if (FormResults.ContainsKey(validatableField.Value.NameCode)) FormResults.Remove(validatableField.Value.NameCode);
+            if (validatableField.Value.FieldType == FieldTypes.ClientSignature) FormResults.Remove(validatableField.Value.NameCode + "_SignaturePoints");
         }
     }    
 }
