@@ -63,15 +63,15 @@ namespace Gardaria.Employee.MVVM.Services
                     {
                         try
                         {
-                            // Reassigning the local swaps in a different completion source; the
-                            // task already awaited below keeps waiting on the first one.
-                            doneSource = await this.UpdateApplicationAsync(check);
+                            // The update's result is passed on to the completion source awaited below.
+                            var updateSource = await this.UpdateApplicationAsync(check);
+                            doneSource.TrySetResult(await updateSource.Task);
                         }
                         catch (Exception ex)
                         {
                             await _loggerService.SaveException(ex);
                         }
-                    }, "Cancelar", () => { _closeApplicationService.CloseApp(); }, false);
+                    }, "Cancelar", () => { _closeApplicationService?.CloseApp(); }, false);
             }
             else
             {
@@ -80,7 +80,8 @@ namespace Gardaria.Employee.MVVM.Services
                     "Cancelar", () => doneSource.SetResult(false),
                     "Descargar", async () =>
                     {
-                        doneSource = await this.UpdateApplicationAsync(check);
+                        var updateSource = await this.UpdateApplicationAsync(check);
+                        doneSource.TrySetResult(await updateSource.Task);
                     }, false);
             }
 
