@@ -35,8 +35,8 @@ namespace Gardaria.Employee.MVVM.Utils
                 hasError = !ValidateDate(value as string, initialDate, DateTime.Today);
             }
 
-            // A null value here reaches Regex.IsMatch, which throws.
-            if (entryType == EntryType.Numeric)
+            // A null value here is reported as an error.
+            if (entryType == EntryType.Numeric && value is string)
             {
                 hasError = !ValidateNumeric(value as string);
             }
