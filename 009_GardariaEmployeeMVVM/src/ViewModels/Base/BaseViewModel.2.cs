@@ -884,7 +884,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.Base
                        CommonResources.Error_Fatal_Generic,
                             CommonResources.Dialog_AcceptButton,
                             onFailureCallback);
-                    throw ex;
+                    ProcessException(ex);
                 });
             }
 
