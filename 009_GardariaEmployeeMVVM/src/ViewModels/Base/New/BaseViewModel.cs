@@ -293,6 +293,16 @@ namespace Gardaria.Employee.MVVM.ViewModels.Base.New
             base.ViewAppeared();
         }
 
+        public override void ViewDestroy(bool viewFinishing = true)
+        {
+            if (viewFinishing)
+            {
+                ConnectionService.RemoveOnConnectionChanged(ConnectionChange);
+            }
+
+            base.ViewDestroy(viewFinishing);
+        }
+
         public virtual void OnConnectionStateChanged(bool isConnected)
         {
         }
@@ -346,8 +356,8 @@ namespace Gardaria.Employee.MVVM.ViewModels.Base.New
         /// </summary>
         protected virtual void ProcessException(Exception ex)
         {
-            // User itself is dereferenced without a null check, so this needs a loaded User.
-            Log.SaveException(ex, User.CrewData?.CrewId.ToString() ?? string.Empty);
+            // A missing User or crew data logs with an empty crew id.
+            Log.SaveException(ex, User?.CrewData?.CrewId.ToString() ?? string.Empty);
 
             if (ex is ArgumentException || ex is System.Threading.Tasks.TaskCanceledException || ex is System.Net.WebException)
             {
