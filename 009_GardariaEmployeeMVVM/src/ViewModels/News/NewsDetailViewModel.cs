@@ -25,7 +25,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.News
         /// Removes paragraphs or spans whose only content is a zero-width space, which would
         /// otherwise leave blank gaps.
         /// </summary>
-        private const string _empty = "<(p|span)(.)*>\u200B</(p|span)>";
+        private const string _empty = "<(p|span)[^>]*>\u200B</(p|span)>";
         private const string _pattern = @"style=\\?[""'][^>]*\\?[""']";
         private const string _srcpattern = @"src=[""'](.+?)[""']";
         private const string _imgpattern = @"<img (.+?) src=[""'](.+?)[""'] />";
@@ -95,9 +95,9 @@ namespace Gardaria.Employee.MVVM.ViewModels.News
                 var bodies = Regex.Split(body, _languageRegex).Where(s => s != string.Empty);
                 var culture = System.Globalization.CultureInfo.CurrentCulture;
 
-                // Only with more than two chunks is one language picked; with one or two the whole
+                // Only with two or more chunks is one language picked; with one the whole
                 // body is shown.
-                if (bodies.Count() != 0 && bodies.Count() > 2)
+                if (bodies.Count() != 0 && bodies.Count() >= 2)
                 {
                     if (body.Contains("SPANISH"))
                     {
@@ -149,9 +149,8 @@ namespace Gardaria.Employee.MVVM.ViewModels.News
 
         private async Task<string> FetchImage(string body, Match match)
         {
-            // Takes the text after the first '='; a URL that holds another '=' is cut at that
-            // point.
-            string srcLink = Regex.Match(match.Value, _srcpattern).Value.Split(new char[] { '=' })[1];
+            // Takes the text after the first '='.
+            string srcLink = Regex.Match(match.Value, _srcpattern).Value.Split(new char[] { '=' }, 2)[1];
 
             // The first and last characters, the quotes around the URL, are trimmed off before the
             // image is requested.
@@ -166,7 +165,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.News
         {
             // Turns the HTML entity &#58; back into ':' and drops the quotes so the href is a
             // plain URL.
-            string link = Regex.Match(match.Value, _hrefpattern).Value.Split(new char[] { '=' })[1].Replace(_twoPoints, ":").Replace(_quotationMarks, "");
+            string link = Regex.Match(match.Value, _hrefpattern).Value.Split(new char[] { '=' }, 2)[1].Replace(_twoPoints, ":").Replace(_quotationMarks, "");
             if (match.Groups.Count > 0)
             {
                 if (match.Groups[match.Groups.Count - 1].Value != string.Empty)
