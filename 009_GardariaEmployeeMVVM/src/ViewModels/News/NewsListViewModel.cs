@@ -89,9 +89,9 @@ namespace Gardaria.Employee.MVVM.ViewModels.News
         {
             await TryRun(async () =>
             {
-                // When the preference has never been stored the default is the current time, so
-                // the first run reads from the API only once an hour has passed since that moment.
-                bool fromApi = Preferences.Get("LastUpdateNewsUtc", DateTime.UtcNow).AddHours(1) <= DateTime.UtcNow;
+                // When the preference has never been stored the default is the earliest date, so
+                // the first run reads from the API.
+                bool fromApi = Preferences.Get("LastUpdateNewsUtc", DateTime.MinValue).AddHours(1) <= DateTime.UtcNow;
 
                 if (fromApi)
                 {
@@ -182,18 +182,23 @@ namespace Gardaria.Employee.MVVM.ViewModels.News
                 await ShowOfflineContent();
                 return;
             }
+            catch (Exception)
+            {
+                IsLoadingNextPage = false;
+                throw;
+            }
 
            
             MvxObservableCollection<NewsItem> _news = new MvxObservableCollection<NewsItem>(NewsList);
 
-            // Incoming items whose Id already exists are dropped, and only the new page is sorted
-            // by date and appended after the items already shown.
+            // Incoming items whose Id already exists are dropped, the rest are appended, and the
+            // whole list is then sorted by date, newest first.
             _news.AddRange(newsList.
                 Where(item => !_news.
                     Any(existingItem => existingItem.Value.Id == item.Value.Id))
                 .OrderByDescending(item => item.Value.CreatedDate));
 
-             _news = new MvxObservableCollection<NewsItem>(_news);
+             _news = new MvxObservableCollection<NewsItem>(_news.OrderByDescending(item => item.Value.CreatedDate));
 
             // A new collection is assigned instead of adding to the bound one, so the setter also
             // raises LabelConnectionErrorVisible.
