@@ -76,8 +76,8 @@ namespace Gardaria.Employee.MVVM.ViewModels.ReportCostumizations
         // The result masus be saved by caller function.
         public virtual Task<ProcessResultsResult> ProcessResult(string result, string? questionId)
         {
-            // Returns a null Task rather than a completed one, so awaiting it directly throws.
-            return null;
+            // Returns a completed Task with a null result to mean no extra processing result.
+            return Task.FromResult((ProcessResultsResult)null);
         }
 
         // When a form is being saved, we give the possibility to modify any changes inside
@@ -142,7 +142,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.ReportCostumizations
         public virtual Task<Report> NavigateToCurrent()
         {
             // Nothing to do by default
-            return null;
+            return Task.FromResult((Report)null);
         }
 
         // This function is only called when the user goes to a multi-report, but a subreport is shown
@@ -190,14 +190,14 @@ namespace Gardaria.Employee.MVVM.ViewModels.ReportCostumizations
             List<ReportField> mandatoryFields = fields.Where(o => o.IsMandatory).OrderBy(o => o.Order).ToList();
             for (int i = 0; i < mandatoryFields.Count; i++)
             {
-                // Assumes every mandatory field has a result in results; if none matches,
-                // fieldResult is null and reading its Value throws.
+                // A mandatory field with no matching result in results is treated as
+                // unanswered.
                 FieldResult fieldResult = results.FirstOrDefault(c => c.IdField.Equals(mandatoryFields[i].Id));
 
                 // A mandatory field with no Question text is never counted as an error, even when
                 // its value is empty.
                 if (!string.IsNullOrEmpty(mandatoryFields[i].Question)
-                    && string.IsNullOrWhiteSpace(fieldResult.Value))
+                    && string.IsNullOrWhiteSpace(fieldResult?.Value))
                 {
                     numErrors++;
 
