@@ -71,7 +71,7 @@ namespace Gardaria.Employee.Notify.Api.Entities.Response.Flight.Base
 
         /// <summary>
         /// Only the technical and cabin subtypes produce an entity. A plain ResponseFlightExtended
-        /// leaves flight null, and FillCommonInfo then throws a NullReferenceException.
+        /// leaves flight null, and null is returned.
         /// </summary>
         public static FlightExtended ToEntity(this ResponseFlightExtended context)
         {
@@ -87,6 +87,11 @@ namespace Gardaria.Employee.Notify.Api.Entities.Response.Flight.Base
                 case ResponseFlightExtendedCabin cabin:
                     flight = cabin.ToCabinFlight();
                     break;
+            }
+
+            if (flight == null)
+            {
+                return null;
             }
 
             FillCommonInfo(context, flight);
