@@ -451,6 +451,7 @@ namespace Gardaria.Employee.Notify.BL.Management
                 var sendOperation = await SendAsync(report);
                 if(sendOperation.IsSuccess == false)
                 {
+                    await SendLogErrorAndUpdateOrDeleteReportAsync(user, report, new Exception("Report with errors"));
                     return;
                 }
                 var handledReport = sendOperation.Data;
