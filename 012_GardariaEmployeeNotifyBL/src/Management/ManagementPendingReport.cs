@@ -218,13 +218,20 @@ namespace Gardaria.Employee.Notify.BL.Management
         private async Task HandleFailedSendingAsync(Exception exception, PendingReport report, bool lastSend, string message)
         {
             var ex = exception as HttpClientApiException;
-            if (ex != null)
+            try
             {
-                await SendLogErrorAsync(ex);
+                if (ex != null)
+                {
+                    await SendLogErrorAsync(ex);
+                }
+                else
+                {
+                    await SendLogErrorAsync(exception, report);
+                }
             }
-            else
+            catch (Exception logEx)
             {
-                await SendLogErrorAsync(exception, report);
+                Log.Log(MvvmCross.Logging.MvxLogLevel.Debug, () => logEx.Message);
             }
 
             await UpdateReportHistoryAsync(report.ReportTitle, report.Id, true, message);
