@@ -118,8 +118,8 @@ namespace Gardaria.Employee.Notify.BL.Management
         public async Task ForceToLastSendReportAsync()
         {
             _forceLastSend = true;
-            // This setting is never restored. Later send cycles keep treating every report as past
-            // its limit.
+            // This setting is restored once the forced send ends.
+            var previousMaxTime = _maxTime;
             _maxTime = 0;
 
             var hasReports = await (GetAllReportsAsync());
@@ -137,6 +137,7 @@ namespace Gardaria.Employee.Notify.BL.Management
             }
 
             _forceLastSend = false;
+            _maxTime = previousMaxTime;
         }
 
         public async Task<IEnumerable<ReportInstance>> GetAllReportsAsync()
