@@ -98,6 +98,8 @@ namespace Gardaria.Employee.Notify.Converter.DtoConverter
                 flight = GetFlightCabin(flightCabin);
             }else if (responseFlight is ResponseFlightExtendedTechnical flightTechnical){
                 flight = GetFlightTechnical(flightTechnical);
+            }else{
+                flight = new FlightExtended();
             }
 
             // Aircraft is always created, even when the response has none, so consumers get null
@@ -124,7 +126,7 @@ namespace Gardaria.Employee.Notify.Converter.DtoConverter
             flight.EstimatedTimeOfArrival = responseFlight.EstimatedTimeOfArrival;
             flight.ActualTimeOfArrival = responseFlight.ActualTimeOfArrival;
             flight.ScheduledTimeOfDeparture = responseFlight.ScheduledTimeOfDeparture;
-            flight.EstimatedTimeOfDeparture = responseFlight.ScheduledTimeOfDeparture;
+            flight.EstimatedTimeOfDeparture = responseFlight.EstimatedTimeOfDeparture;
             flight.ActualTimeOfDeparture = responseFlight.ActualTimeOfDeparture;
             flight.LegCode = responseFlight.LegCode;
             flight.CarrierIndex = Convert.ToInt16(responseFlight.CarrierIndex);
@@ -284,7 +286,7 @@ namespace Gardaria.Employee.Notify.Converter.DtoConverter
             var flightTrip = new List<RotationFlight>();
             foreach (var rt in responseTripDetail)
             {
-                flightTrip = this.TripDetailConverterObj(rt.RotationFlights);
+                flightTrip.AddRange(this.TripDetailConverterObj(rt.RotationFlights));
             }
             return flightTrip;
         }
@@ -345,10 +347,10 @@ namespace Gardaria.Employee.Notify.Converter.DtoConverter
                 else
                 {
                     // When the API sends block hours, they come as an ISO date-time and only the
-                    // clock part is kept. On a DateTime, hh is the 12-hour clock, so 13:30 prints
-                    // as "01:30".
+                    // clock part is kept. HH is the 24-hour clock, so 13:30 prints
+                    // as "13:30".
                     var blockHoursConverter = ConvertIsoToDateTime(item.BlockHours);
-                    item.BlockHours = blockHoursConverter.ToString(@"hh\:mm");
+                    item.BlockHours = blockHoursConverter.ToString(@"HH\:mm");
                 }
 
                 if (!string.IsNullOrEmpty(item.FlightDate))
