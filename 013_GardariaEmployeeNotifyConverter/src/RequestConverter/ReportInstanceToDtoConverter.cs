@@ -37,10 +37,11 @@ namespace Gardaria.Employee.Notify.Converter.RequestConverter
                         object instance = propertyInfo.GetValue(request);
                         for (int j = 1; j < properties.Length; j++)
                         {
-                            // Only the last segment's property is looked up; the instance stays
-                            // the first-level object, so paths deeper than two segments set a
-                            // property on that object.
+                            // Each segment's property is looked up on the current instance, which
+                            // advances to the nested object until the last segment is reached.
                             propertyInfo = instance?.GetType().GetRuntimeProperty(properties[j]);
+                            if (j < properties.Length - 1)
+                                instance = propertyInfo?.GetValue(instance);
                         }
 
                         if (report.FieldResults[i].Format.Equals("int"))
