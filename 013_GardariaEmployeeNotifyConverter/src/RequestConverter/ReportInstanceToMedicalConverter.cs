@@ -44,14 +44,13 @@ namespace Gardaria.Employee.Notify.Converter.RequestConverter
 
         /// <summary>
         /// Both ids must exist among the fields, or reading Value throws. A value that does not
-        /// match the format leaves the date at DateTime.MinValue, because the parse result is
-        /// ignored.
+        /// match the format throws a FormatException.
         /// </summary>
         private void GetDates(System.Collections.Generic.List<FieldResult> fieldResults, string idFieldStartDate, string idFieldEndDate, out DateTime startDate, out DateTime endDate)
         {
             string s_startDate = fieldResults.FirstOrDefault(f => f.IdField.Equals(idFieldStartDate)).Value;
-            DateTime.TryParseExact(fieldResults.FirstOrDefault(f => f.IdField.Equals(idFieldEndDate)).Value, this.dateFormat, System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out endDate);
-            DateTime.TryParseExact(s_startDate, this.dateFormat, System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None, out startDate);
+            endDate = DateTime.ParseExact(fieldResults.FirstOrDefault(f => f.IdField.Equals(idFieldEndDate)).Value, this.dateFormat, System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None);
+            startDate = DateTime.ParseExact(s_startDate, this.dateFormat, System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.None);
         }
     }
 }
