@@ -120,7 +120,7 @@ namespace Gardaria.Employee.Notify.DL.Repository
             List<Report> result = new List<Report>();
             result.Add(new Report()
             {
-                Id = "ARCK",
+                Id = "InstructorsReport",
                 LastUpdateUtc = DateTime.UtcNow,
                 Order = 5,
                 TitleResource = AppResources.MOCK_LifusReport,
