@@ -33,7 +33,7 @@ namespace Gardaria.Employee.Notify.DL.Repository
 
             // Keeps stored days dated before the earliest new day, so new days overwrite from that
             // date on. Stored 1–10 plus new 5–12 gives 1–4 then 5–12.
-            var daysToKeep = currentSchedule.Days.Where(day => day.Day.Date < newCalendar.Days.OrderBy(d => d.Day.Date).FirstOrDefault().Day.Date)
+            var daysToKeep = currentSchedule.Days.Where(day => day.Day.Date < newCalendar.Days.Select(d => d.Day.Date).DefaultIfEmpty(DateTime.MaxValue).Min())
                 .ToList();
 
             daysToKeep.AddRange(newCalendar.Days);
