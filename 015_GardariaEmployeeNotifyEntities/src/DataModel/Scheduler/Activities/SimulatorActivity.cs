@@ -40,8 +40,8 @@ namespace Gardaria.Employee.Notify.Entities.DataModel.Scheduler.Activities
             set
             {
                 _planifications = value;
-                // Setting null throws here, because IsValid enumerates the list.
-                if (IsValid)
+                // Setting null skips the check, because IsValid enumerates the list.
+                if (_planifications != null && IsValid)
                 {
                     // The "End" step is added only once, so assigning the same list again does not
                     // add a duplicate.
