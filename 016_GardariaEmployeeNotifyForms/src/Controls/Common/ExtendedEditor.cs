@@ -136,7 +136,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Common
                 { Style = baseControl.Resources.GetStyle("GreyLabelSmall"), Text = help, IsVisible = hasHelp };
                 lineControl.lblHelp.VerticalOptions = LayoutOptions.Start;
                 lineControl.lblHelp.Margin = new Thickness(0, 0, 0, 0);
-                msHelp.Children.Add(lineControl);
+                msHelp.Children.Add(lineControl.lblHelp);
                 mainGrid.Children.Add(msHelp, 0, 1);                
             }
 
