@@ -149,9 +149,9 @@ namespace Gardaria.Employee.Notify.Forms.Controls
                     fieldControlBase = BuildListCotrol(data, markAsMandatory, TypeOfList.ImageVertical, TypeOfSelection.Multi, result);
                     break;
                 case (int)ReportFieldType.DateTimePicker:
-                    // DeserializeObject returns null for a null or blank option string, and the
+                    // A null or blank option string gives a null range, and the
                     // check below then falls back to a range with default bounds.
-                    var dateTimeRange = JsonConvert.DeserializeObject<DateTimeRange>(data.OptionValues);
+                    var dateTimeRange = string.IsNullOrEmpty(data.OptionValues) ? null : JsonConvert.DeserializeObject<DateTimeRange>(data.OptionValues);
                     if(dateTimeRange is null)
                     {
                         dateTimeRange = new DateTimeRange();
