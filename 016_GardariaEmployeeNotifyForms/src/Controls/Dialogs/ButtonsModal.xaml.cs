@@ -15,11 +15,13 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Dialogs
         public static BindableProperty TitleTextProperty =
             BindableProperty.Create(nameof(Title),
                                     typeof(string),
-                                    typeof(TitleAlert),
+                                    typeof(ButtonsModal),
                                     string.Empty,
                                     BindingMode.TwoWay,
                                     null,
                                     propertyChanged: OnTitlePropertyChanged);
+
+        public static new BindableProperty TitleProperty = TitleTextProperty;
 
         /// <summary>
         /// The change callback runs only when a different collection is assigned, so adding to the
