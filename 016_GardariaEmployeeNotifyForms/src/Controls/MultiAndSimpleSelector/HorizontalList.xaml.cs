@@ -31,7 +31,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector
             this.questionId = questionId;
             this.defaultValue = defaultValue;
             // The control gets its own list, so it can add to and clear the selection without
-            // touching the caller's defaults. Preselected tiles are appended to it again while the
+            // touching the caller's defaults. Preselected tiles not yet in it are appended while the
             // tiles are built.
             this.selectedValues = defaultValues?.ToList() ?? Enumerable.Empty<string>().ToList();
             this.format = format;
@@ -69,6 +69,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector
             {
                 stack.Children.Add(CreateOneOption(optionsValues.ElementAt(i), i == optionsCount - 1, typeSelection));
             }
+            this.PaintIfRequiered(stack);
             return stack;
         }
 
@@ -124,7 +125,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector
                     this.PaintAsSelected(item2, textValue);
                 }
 
-                this.selectedValues.Add(item);
+                if (!this.selectedValues.Contains(item)) this.selectedValues.Add(item);
             }
 
             // Shadows are switched on only on Android, after the frame has been created without
@@ -255,6 +256,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector
         private void PaintIfRequiered(StackLayout content = null)
         {
             if (content == null) content = (StackLayout)this.Content;
+            if (content == null) return;
             Label textValue = null;
             foreach (Frame item in content.Children)
             {
