@@ -2,6 +2,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
     using System.Text.RegularExpressions;
     using Gardaria.Employee.Entities.DataModel;
@@ -211,7 +212,10 @@ namespace Gardaria.Employee.Notify.Forms.Controls
                 try
                 {
                     deserialize = JsonConvert.DeserializeObject<Value>(deserialize).DefaultValue.ToString();
-                    Text = deserialize;
+                    if (deserialize != e.OldTextValue)
+                    {
+                        Text = deserialize;
+                    }
                     return;
                 }
                 catch (Exception)
@@ -221,7 +225,9 @@ namespace Gardaria.Employee.Notify.Forms.Controls
             }
 
             // Skips the echo event raised after the code itself restores the previous text.
-            if (deserialize == _oldValue) return;
+            var isRestoredText = deserialize == _oldValue;
+            _oldValue = null;
+            if (isRestoredText) return;
 
             string error = null;
             // Fixed code passed with every error message to the error callback.
@@ -284,7 +290,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls
                     }
                     IsValid = false;
                 }
-                else if (fractionalPart && !double.TryParse(deserialize, out _)) //If not a number, except in data with a fractional part
+                else if (fractionalPart && !double.TryParse(ToCultureNumber(deserialize), out _)) //If not a number, except in data with a fractional part
                 {
                     this.Text = e.OldTextValue;
                     _oldValue = e.OldTextValue;
@@ -307,6 +313,10 @@ namespace Gardaria.Employee.Notify.Forms.Controls
                         IsValid = false;
                         error += string.Format(Notify.Resources.AppResources.NeedToBeInRange, this.minValue, this.maxValue);
                     }
+                    else
+                    {
+                        IsValid = true;
+                    }
                 }
                 else
                 {
@@ -319,9 +329,9 @@ namespace Gardaria.Employee.Notify.Forms.Controls
             {
                 try
                 {
-                    // Conversion uses the current culture, so "1,5" may fail on a culture whose
-                    // separator is a period. A failure restores the old text in the catch block.
-                    var parsed = (T)Convert.ChangeType(deserialize, typeof(T));
+                    // Either separator is mapped to the current culture's decimal separator before
+                    // conversion. A failure restores the old text in the catch block.
+                    var parsed = (T)Convert.ChangeType(ToCultureNumber(deserialize), typeof(T));
 
                     if (!this.AcomplishLowerRange(parsed))
                     {
@@ -395,6 +405,17 @@ namespace Gardaria.Employee.Notify.Forms.Controls
         private bool AcomplishUpperRange(T value)
         {
             return Comparer<T>.Default.Compare(value, this.maxValue) < 1;
+        }
+
+        /// <summary>
+        /// Maps comma and period to the decimal separator of the current culture.
+        /// </summary>
+        /// <param name="text">The typed text.</param>
+        /// <returns>The text using the current culture's decimal separator.</returns>
+        private static string ToCultureNumber(string text)
+        {
+            var separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            return text.Replace(",", separator).Replace(".", separator);
         }
     }
 }
