@@ -165,7 +165,6 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Reporting
 
                 if (MinLength > 0 && e.NewTextValue.Length < MinLength)
                 {
-                    Text = e.OldTextValue;
                     return;
                 }
 
@@ -293,7 +292,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Reporting
                     var result = await control._navigationService.Navigate<SelectionViewModel, SelectionViewModel.InputParameter, List<SelectionViewModel.ListItem>>(arg);
                     // Single choice. If nothing is selected, the text and the reported answer stay
                     // as they were.
-                    var selected = result.FirstOrDefault(x => x.IsSelected);
+                    var selected = result?.FirstOrDefault(x => x.IsSelected);
                     if (selected != null)
                     {
                         control.Text = selected.Value.ToString();
