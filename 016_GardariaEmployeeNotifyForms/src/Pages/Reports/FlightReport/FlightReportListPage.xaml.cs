@@ -51,6 +51,7 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Reports.FlightReport {
                 // values read when building the filter come from populated controls.
                 await Task.WhenAll(this._setDepartures(), this._setArrivals(), this._setFlightStatus());
                 await this._setFlightsAsync();
+                this.ViewModel.IsBusy = false;
             } catch(Exception exc) {
                 this.ViewModel.IsBusy = false;
             }
