@@ -14,10 +14,6 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Reports;
 
 public partial class SimReportPage : BaseNotifyPage
 {
-	public SimReportPage()
-	{
-	}
-
 	/// <summary>
 	/// Builds the cell for one single-choice question. Bindings use "Value.*" for question data and
 	/// bare paths (IsValid, Errors) for validation state, so the cell's binding context must expose
