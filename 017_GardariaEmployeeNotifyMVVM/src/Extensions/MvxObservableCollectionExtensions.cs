@@ -1,6 +1,7 @@
 using System;
 using MvvmCross.ViewModels;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -91,16 +92,18 @@ namespace Gardaria.Employee.Notify.MVVM.Extensions
         public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
         {
             // The surrogate is untyped, so the key and items are read as generic JSON values and
-            // the typed constructor receives them as they are.
+            // are converted to the group's key and item types before the typed constructor is called.
             var surrogate = serializer.Deserialize<ObservableGroupCollectionSurrogate>(reader);
 
             var t1 = objectType.GetTypeInfo().GenericTypeArguments[0];
             var t2 = objectType.GetTypeInfo().GenericTypeArguments[1];
+            var key = surrogate.Key == null ? null : JToken.FromObject(surrogate.Key, serializer).ToObject(t1, serializer);
+            var items = surrogate.Collection == null ? null : JToken.FromObject(surrogate.Collection, serializer).ToObject(typeof(List<>).MakeGenericType(t2), serializer);
 
             return Activator.CreateInstance(
                 typeof(ObservableGroupCollection<,>).MakeGenericType(t1, t2),
-                surrogate.Key,
-                surrogate.Collection);
+                key,
+                items);
         }
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
