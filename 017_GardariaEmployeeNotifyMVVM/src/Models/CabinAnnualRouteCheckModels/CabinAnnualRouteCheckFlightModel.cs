@@ -33,7 +33,8 @@ namespace Gardaria.Employee.Notify.MVVM.Models.CabinAnnualRouteCheckModels
             FlightNumberWithLegCode = {Value = FlightNumberWithLegCode.Value},
             LegCode = LegCode,
             FlightNumber = FlightNumber,
-            IsAdded = IsAdded
+            IsAdded = IsAdded,
+            CarrierId = CarrierId
         };
 
         object ICloneable.Clone() => Clone();
