@@ -56,7 +56,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.CabinCrewImprovementCheckModels
 
         /// <summary>
         /// Copies field values into new validatable objects, so the clone starts with no validation
-        /// rules or airport suggestions and keeps the default CarrierId; AddRules must be called
+        /// rules or airport suggestions; AddRules must be called
         /// again on it.
         /// </summary>
         public CabinCrewImprovementCheckFlightModel Clone()
@@ -68,6 +68,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.CabinCrewImprovementCheckModels
                 FlightNumberWithLegCode = {Value = FlightNumberWithLegCode.Value},
                 LegCode = LegCode,
                 FlightNumber = FlightNumber,
+                CarrierId = CarrierId,
                 IsAdded = IsAdded,
             };
         }
