@@ -227,7 +227,8 @@ namespace Gardaria.Employee.Notify.MVVM.Models.Calendar
                 StopCronIfNeeded();
             }
 
-            if (_tobt.Value.Add(_timeRange) >= DateTime.UtcNow && DateTime.UtcNow>=_tobt.Value.Subtract(_timeRange))
+            var tobt = _tobt;
+            if (tobt.HasValue && tobt.Value.Add(_timeRange) >= DateTime.UtcNow && DateTime.UtcNow>=tobt.Value.Subtract(_timeRange))
             {
                 IsREAInTime = true;
             }
@@ -249,7 +250,8 @@ namespace Gardaria.Employee.Notify.MVVM.Models.Calendar
 
             // Keep ticking while no request is made and the window end (TOBT plus five minutes) is
             // still ahead.
-            if (!_reaRequested && TOBT.HasValue && TOBT.Value.Add(_timeRange) >= DateTime.UtcNow)
+            var tobt = TOBT;
+            if (!_reaRequested && tobt.HasValue && tobt.Value.Add(_timeRange) >= DateTime.UtcNow)
             {
                 return;
             }
