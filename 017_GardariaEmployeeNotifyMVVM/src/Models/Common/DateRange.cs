@@ -43,9 +43,9 @@ namespace Gardaria.Employee.Notify.MVVM.Models.Common
 
 
         /// <summary>
-        /// False when no limits are set, so Validate never passes without a min or max.
+        /// True when no limits are set, so the range checks are skipped without a min or max.
         /// </summary>
-        public bool IsRangeValid => ApplyRangeValidation && RangeGreaterThanMin && RangeLessThanMax;
+        public bool IsRangeValid => !ApplyRangeValidation || (RangeGreaterThanMin && RangeLessThanMax);
 
         #endregion
 
