@@ -55,7 +55,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.FlightReportModels
             // Hidden sub-questions are skipped, so their empty values never block validation.
             if (IsSubQuestionVisible)
             {
-                SubQuestions.ForEach(q => res = res && q.Validate());
+                SubQuestions.Where(q => q.IsVisible).ToList().ForEach(q => res = res && q.Validate());
             }
             return res;
         }
