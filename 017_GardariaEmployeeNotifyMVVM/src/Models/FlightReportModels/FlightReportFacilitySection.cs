@@ -69,8 +69,8 @@ namespace Gardaria.Employee.Notify.MVVM.Models.FlightReportModels
                     _currentSections?.ForEach(s => s.ResetQuestions());
                 }
                 // Re-derives each question's sub-question visibility from its current selection; a
-                // question with no selection would pass null and throw.
-                value?.ForEach(q => q.Questions.ForEach(s => s.OnSelectedAnswer(s.SelectedAnswer)));
+                // question with no selection is skipped.
+                value?.ForEach(q => q.Questions.ForEach(s => { if (s.SelectedAnswer != null) s.OnSelectedAnswer(s.SelectedAnswer); }));
                 SetProperty(ref _currentSections, value);
             }
         }
