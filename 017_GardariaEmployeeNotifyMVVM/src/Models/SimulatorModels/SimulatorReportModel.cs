@@ -479,10 +479,12 @@ namespace Gardaria.Employee.Notify.MVVM.Models.SimulatorModels
 
             if (!IsTraineeSelected)
             {
-                BothSeat = null;
+                BothSeatsQuestionVisible = false;
 
                 return;
             }
+
+            BothSeatsQuestionVisible = BothSeat != null;
 
             Course = trainee?.Session?.Course?.Code?.Trim();
             // An LSC or LSJ qualification preselects "YES" on both seat questions; otherwise "NO"
