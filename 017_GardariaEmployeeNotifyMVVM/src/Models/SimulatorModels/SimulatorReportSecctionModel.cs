@@ -118,7 +118,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.SimulatorModels
             {
                 // Multi-choice questions without validation rules need no selection to count as
                 // complete.
-                if (multiQuestions.TrueForAll(mq => mq.Validations.Any() ? (mq.Value as SimulatorReportQuestionMultipleChoiceModel).SelectedAnswers.Any() : true))
+                if (multiQuestions.TrueForAll(mq => mq.Validations.Any() ? (mq.Value as SimulatorReportQuestionMultipleChoiceModel).SelectedAnswers?.Any() == true : true))
                 {
                     // Free questions need text only when they have a rule and are visible.
                     return FreeQuestions.TrueForAll(fv => fv.Validations.Any() && fv.Value.IsVisible ? !string.IsNullOrEmpty(fv.Value.Value) : true);
@@ -144,7 +144,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.SimulatorModels
                 return true;
             }
 
-            if (multiQuestions.Any(mq => (mq.Value as SimulatorReportQuestionMultipleChoiceModel).SelectedAnswers.Any()))
+            if (multiQuestions.Any(mq => (mq.Value as SimulatorReportQuestionMultipleChoiceModel).SelectedAnswers?.Any() == true))
             {
                 return true;
             }
@@ -176,6 +176,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.SimulatorModels
                 fq.Errors?.Clear();
                 fq.IsValid = true;
             });
+            IsValid = true;
             IsCompleted = false;
         }
     }
