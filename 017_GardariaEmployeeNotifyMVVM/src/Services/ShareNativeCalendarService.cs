@@ -58,7 +58,7 @@ namespace Gardaria.Employee.Notify.MVVM.Services
             // makes FirstOrDefault return null and throw here.
             var days = scheduler.Days.OrderBy(d => d.Day).ToList();
             var events =
-                await CrossCalendars.Current.GetEventsAsync(calendar, days.FirstOrDefault().Day, days.LastOrDefault().Day);
+                await CrossCalendars.Current.GetEventsAsync(calendar, days.FirstOrDefault().Day, days.LastOrDefault().Day.AddDays(1));
             foreach (var e in events)
             {
                 await CrossCalendars.Current.DeleteEventAsync(calendar, e);
@@ -130,7 +130,7 @@ namespace Gardaria.Employee.Notify.MVVM.Services
 
         var days = scheduler.Days.OrderBy(d => d.Day).ToList();
         var events =
-            await CrossCalendars.Current.GetEventsAsync(calendar, days.FirstOrDefault().Day, days.LastOrDefault().Day);
+            await CrossCalendars.Current.GetEventsAsync(calendar, days.FirstOrDefault().Day, days.LastOrDefault().Day.AddDays(1));
         foreach (var e in events)
         {
             await CrossCalendars.Current.DeleteEventAsync(calendar, e);
