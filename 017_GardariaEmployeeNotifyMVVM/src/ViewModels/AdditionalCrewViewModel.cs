@@ -203,7 +203,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             // notify API.
             if (await CheckConnection(hasToShowDialog:true, showSnackBar:true))
             {
-                if (this.AdditionalCrew.IsValid())
+                if (!HasErrors && this.AdditionalCrew != null && this.AdditionalCrew.IsValid())
                 {
                     try
                     {
