@@ -140,7 +140,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities.Flight
         #region MvvmCross methods
         /// <summary>
         /// This is async void, so navigation does not wait for photos to load. Crews is null when
-        /// the parameter has no crews, and the photo lookup then fails on Crews.Select.
+        /// the parameter has no crews, and the photo lookup is then skipped.
         /// </summary>
         public async void Prepare(ActivityAbsentCrewModel parameter)
         {
@@ -152,7 +152,10 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities.Flight
 
             Crews = parameter?.Crews?.ToList();
 
-            await GetCrewPhotosAsync();
+            if (Crews != null)
+            {
+                await GetCrewPhotosAsync();
+            }
         }
         #endregion
 
