@@ -228,7 +228,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities
 
                     FirebaseAnalyticsService.TrackNotifyErrorEvent("export_schedule", calendarResult.Errors);
 
-                    // IsRefreshing is reset only on failure here. On success it is left as it is.
+                    // IsRefreshing is reset here and also after a successful refresh.
                     IsRefreshing = false;
                     IsBusy = false;
                 }
@@ -240,9 +240,16 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities
 
                     // Only activities whose exact runtime type is FlightActivity are kept, so
                     // subclasses are skipped. The match is made on the first flight leg. If the
-                    // day or the activity is missing, currentActivity becomes null and is still
-                    // passed to Prepare.
-                    var currentActivity = (currentDay?.Activities.Where(activity => activity.GetType() == typeof(FlightActivity)).ToList()).Cast<FlightActivity>()?.FirstOrDefault(IsSameFlightActivity);
+                    // day or the activity is missing, a generic error is shown instead.
+                    var currentActivity = (currentDay?.Activities.Where(activity => activity.GetType() == typeof(FlightActivity)).ToList())?.Cast<FlightActivity>()?.FirstOrDefault(IsSameFlightActivity);
+
+                    if (currentActivity == null)
+                    {
+                        ShowGenericError();
+                        IsRefreshing = false;
+                        IsBusy = false;
+                        return;
+                    }
 
                     Prepare(new FlightEventParameters
                     {
@@ -259,6 +266,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities
                     // "ScheduleDaysRefresh" key.
                     _messaging.Send("ScheduleDaysRefresh", "ScheduleDaysRefresh", calendarResult.Data.Days);
 
+                    IsRefreshing = false;
                     IsBusy = false;
                 }
             }
