@@ -134,24 +134,28 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
                 CalendarSettings.TimeZone = CalendarTimeZone.Utc;
                 // The stored configuration holds the time zone as its integer enum value, matching
                 // GetValue<CalendarTimeZone> on load.
-                _userConfiguration.Value = (int)CalendarTimeZone.Utc;
+                if (_userConfiguration != null)
+                    _userConfiguration.Value = (int)CalendarTimeZone.Utc;
             }
                 
             if (this.BaseSelected)
             {
                 CalendarSettings.TimeZone = CalendarTimeZone.Base;
-                _userConfiguration.Value = (int)CalendarTimeZone.Base;
+                if (_userConfiguration != null)
+                    _userConfiguration.Value = (int)CalendarTimeZone.Base;
             }
                 
             if (this.AirportSelected)
             {
                 CalendarSettings.TimeZone = CalendarTimeZone.Airport;
-                _userConfiguration.Value = (int)CalendarTimeZone.Airport;
+                if (_userConfiguration != null)
+                    _userConfiguration.Value = (int)CalendarTimeZone.Airport;
             }
 
             // Saving runs before the close, so the caller that gets Confirm sees the new setting
             // already stored.
-            await _saveConfigurationService.ExecuteAsync(_userConfiguration);
+            if (_userConfiguration != null)
+                await _saveConfigurationService.ExecuteAsync(_userConfiguration);
 
             await this.NavigationService.Close(this, OperationResult<CalendarSettingContext>.Success(CalendarSettingContext.Confirm));
         }
