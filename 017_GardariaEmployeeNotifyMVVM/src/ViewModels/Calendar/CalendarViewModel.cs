@@ -473,6 +473,8 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
             // the rest are appended, so a refresh for a few days keeps the others. The merged list
             // is saved locally before the screen is remapped, so a restart shows the same days.
             // This needs _calendar to be loaded already.
+            if (_calendar == null)
+                return;
             var daysInRange = _calendar.Days.ToList();
             // Days are matched on Day.Date only, so a pushed day replaces the stored one
             // regardless of time of day. The list is not re-sorted, and the replacements end up
@@ -807,10 +809,13 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
         /// Silent-push handler. It finds the flight leg that matches on operation date, flight
         /// number and departure, overwrites its traffic control times, and saves the calendar
         /// locally. The screen items are not remapped here. It reads _calendar directly, so a push
-        /// that arrives before any calendar has loaded reaches a null calendar.
+        /// that arrives before any calendar has loaded is ignored.
         /// </summary>
         public async void OnSilentPushRecived(ReaSilentPush push)
         {
+            if (_calendar == null)
+                return;
+
             var aircraftFlight = _calendar.Days
                 .SelectMany(d => d.Activities)
                 .Where(a => a.GetType() == typeof(FlightActivity))
@@ -862,14 +867,25 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar
                 AppResources.Calendar_Activity_Flight_Page_Cancel_Positional_Flight_Cancel,
                 () => { FirebaseAnalyticsService.TrackNotifySuccessEvent("canceldhc_request_cancelled"); },
                 AppResources.Calendar_Activity_Flight_Page_Cancel_Positional_Flight_Confirm,
-                () => { SendPositionalFLightCancellationRequest(flight); },
+                async () =>
+                {
+                    try
+                    {
+                        await SendPositionalFLightCancellationRequest(flight);
+                    }
+                    catch (Exception exception)
+                    {
+                        IsBusy = false;
+                        ProcessException(exception);
+                    }
+                },
                 false,
                 TextAlignment.Center);
         }
 
         /// <summary>
         /// Every exit path resets IsBusy itself, because there is no finally block. An exception
-        /// thrown by a use case would leave IsBusy set.
+        /// thrown by a use case leaves IsBusy set, and the confirm action resets it.
         /// </summary>
         private async Task SendPositionalFLightCancellationRequest(CalendarFlight flight)
         {
