@@ -173,9 +173,9 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
 
         private async void SendReportCheckConfirmation()
         {
-            // If the aircraft load failed, DutyTimeExceedance is still null here and this call
-            // throws.
-            if (!DutyTimeExceedance.IsValid())
+            // If the aircraft load failed, DutyTimeExceedance is still null here and is treated
+            // as invalid.
+            if (DutyTimeExceedance == null || !DutyTimeExceedance.IsValid())
             {
                 SnackBarService.ShowSnack(
                     AppResources.Reports_Validation_Error_Message_Generic,
