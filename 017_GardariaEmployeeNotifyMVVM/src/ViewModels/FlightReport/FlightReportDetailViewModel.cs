@@ -688,10 +688,10 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport
                 stringBuilder.AppendLine("- " + AppResources.FlightReportDetail_Departure_Delay_Conflict);
 
             // Drops the last character of the trailing newline so the confirmation text does not
-            // end with an empty line. With no section flagged the builder is empty and Length - 1
-            // is -1, so Remove throws; callers reach here only after at least one section has
-            // changes or was saved incomplete.
-            stringBuilder.Remove(stringBuilder.Length - 1, 1);
+            // end with an empty line. With no section flagged the builder is empty and nothing is
+            // removed.
+            if (stringBuilder.Length > 0)
+                stringBuilder.Remove(stringBuilder.Length - 1, 1);
             return stringBuilder.ToString();
         }
 
