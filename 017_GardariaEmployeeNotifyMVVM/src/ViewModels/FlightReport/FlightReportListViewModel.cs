@@ -91,9 +91,14 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport
 
 			IsBusy = true;
 
-			await LoadReportsAsync();
-
-			IsBusy = false;
+			try
+			{
+				await LoadReportsAsync();
+			}
+			finally
+			{
+				IsBusy = false;
+			}
 		}
 
 		public override async void ViewAppearing()
@@ -243,7 +248,8 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport
 			var reportsResult = await _managementFlightReport.GetAsync(true);
 			// Stored reports get the same ordering as the merged list, so switching sources does
 			// not reorder what the user sees.
-			Reports = reportsResult.Data
+			if (reportsResult.IsSuccess)
+				Reports = reportsResult.Data
 				.OrderByDescending(r => r.OperationDate)
 				.ThenByDescending(r => r.ScheduledDateTimeOfDeparture == default
 					? r.OperationDate.AddDays(1).Date.AddSeconds(-1)
