@@ -147,12 +147,12 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
         }
 
         /// <summary>
-        /// The report's data is kept while a selection page closes back onto it. Any other close
-        /// unsubscribes this handler and clears the sections and results.
+        /// The report's data is kept while a selection page closes back onto it. Only the close of
+        /// this page unsubscribes this handler and clears the sections and results.
         /// </summary>
         private void NavigationService_AfterClose(object sender, IMvxNavigateEventArgs e)
         {
-            if (e.ViewModel.GetType() == typeof(SelectionViewModel))
+            if (e.ViewModel.GetType() == typeof(SelectionViewModel) || !ReferenceEquals(e.ViewModel, this))
             {
                 return;
             }
@@ -162,6 +162,19 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             this.Sections = null;
             this.FieldResults = null;
             this.ReportResults = null;
+        }
+
+        /// <summary>
+        /// A pop to the root closes no view model, so the handler is also removed when the view goes.
+        /// </summary>
+        public override void ViewDestroy(bool viewFinishing = true)
+        {
+            if (viewFinishing)
+            {
+                this._navigationService.AfterClose -= this.NavigationService_AfterClose;
+            }
+
+            base.ViewDestroy(viewFinishing);
         }
 
         /// <summary>
@@ -344,7 +357,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 var fieldResult = this.ReportResults.FieldResults.FirstOrDefault(c => c.IdField.Equals(id));
                 // Values already in "/Date" form are left alone, so saving a second time does not
                 // convert them again.
-                if (!fieldResult.Value.StartsWith("/Date"))
+                if (!string.IsNullOrEmpty(fieldResult.Value) && !fieldResult.Value.StartsWith("/Date"))
                 {
                     if (fieldResult.Format.Equals("VTime(XXXX)V"))
                     {
@@ -366,7 +379,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             // navigation below still run.
             try
             {
-                await this.magementReportInstance.SendReportAsync(this.ReportResults, saveResult.Closed, true)
+                await this.magementReportInstance.SendReportAsync(this.ReportResults, saveResult != null && saveResult.Closed, true)
                     .ConfigureAwait(false);
             }
             catch (Exception e)
@@ -378,11 +391,11 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             var pendingReports = await this.magementReportInstance.GetPendingReportsCountAsync().ConfigureAwait(false);
             Utils.PendingReports = pendingReports.ToString();
 
-            if (saveResult.GoToMain)
+            if (saveResult != null && saveResult.GoToMain)
             {
                 await this.GoToMain();
             }
-            else if (saveResult.Reload)
+            else if (saveResult != null && saveResult.Reload)
             {
                 await this.Restart();
             }
@@ -393,7 +406,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
 
             // Stored results are reset only after navigation has started, and only when the save
             // closed the report.
-            if (saveResult.Closed)
+            if (saveResult != null && saveResult.Closed)
             {
                 Utils.ReportCustom.ResetResults();
             }
