@@ -44,10 +44,11 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.HopOn
             _hopRoutesList = new MvxObservableCollection<HopOnRouteView>();
 
             // Ticks every second from one second after construction and runs on a thread-pool
-            // thread, not the UI thread; it keeps running until BackAction disposes it.
+            // thread, which posts the update to the UI thread; it keeps running until BackAction
+            // disposes it.
             _timer = new Timer(e =>
             {
-                UpdateTime();
+                InvokeOnMainThread(UpdateTime);
             }, null, TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1));
         }
 
