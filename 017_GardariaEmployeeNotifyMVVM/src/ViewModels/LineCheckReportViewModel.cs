@@ -321,8 +321,14 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             var bases = (!airportBasesResult.IsSuccess ? Enumerable.Empty<AirportBase>() : airportBasesResult?.Data?.AirportBaseList);
             AirportBaseSuggestions = bases.ToObservableCollection();
             var sectionResult = await _getSections.ExecuteAsync();
-            // Unlike the airport and aircraft loads, IsSuccess is not checked here. This relies on
-            // Data being present.
+            // Without the questions no report can be filled in, so the page is left.
+            if (!sectionResult.IsSuccess || sectionResult.Data?.LineCheckSectionList == null)
+            {
+                IsBusy = false;
+                await ((IAlertDialogService)MessageService).ShowImageAlert(AppResources.Reports_Error_Message_Generic, null);
+                await NavigationService.PopToViewModel<ProceduresViewModel>();
+                return;
+            }
             var sections = sectionResult.Data.LineCheckSectionList.ToObservableCollection();
             QuestionsSections = LineCheckSectionMapper.Convert(sections).ToObservableCollection();
             // Every question starts with the "S" rating selected and recorded as PreviousSelected.
@@ -341,6 +347,10 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 {
                     _secondReport = allReports.LastOrDefault();
                     IsDoubleReport = true;
+                }
+                else if (IsDoubleReport)
+                {
+                    _secondReport = CreateNewReport(KnownLineCheckRole.FO);
                 }
                 Report = _firstReport;
                 LoadReportTexts();
