@@ -239,14 +239,14 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.MedicalManagement
                 new BottomSheetItem
                 {
                     Command = new Command(CallPRL2),
-                    Title = AppResources.CallTo +"  "+ Configuration.Phones
+                    Title = AppResources.CallTo +"  "+ Configuration?.Phones
                         .FirstOrDefault(phone => phone.Description == "NumPRL2")?.Number,
                     ImageSource = "phone.png"
                 },
                 new BottomSheetItem
                 {
                     Command = new Command(CallPRL3),
-                    Title = AppResources.CallTo + " " + Configuration.Phones
+                    Title = AppResources.CallTo + " " + Configuration?.Phones
                         .FirstOrDefault(phone => phone.Description == "NumPRL3")?.Number,
                     ImageSource = "phone.png"
                 },
@@ -260,62 +260,62 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.MedicalManagement
             FirebaseAnalyticsService.TrackNotifySuccessEvent("medical_leaves_call_crew_control_spain");
             // Crew-control calls and care calls look up the same phone entries. They differ only
             // in the analytics event recorded.
-            Call(Configuration.Phones.FirstOrDefault(phone => phone.Description == "NumFromSpain")?.Number);
+            Call(Configuration?.Phones.FirstOrDefault(phone => phone.Description == "NumFromSpain")?.Number);
         }
 
         private void CallCrewControlFromFrance()
         {
             FirebaseAnalyticsService.TrackNotifySuccessEvent("medical_leaves_call_crew_control_france");
-            Call(Configuration.Phones.FirstOrDefault(phone => phone.Description == "NumFromFrance")?.Number);
+            Call(Configuration?.Phones.FirstOrDefault(phone => phone.Description == "NumFromFrance")?.Number);
         }
 
         private void CallCrewControlFromItaly()
         {
             FirebaseAnalyticsService.TrackNotifySuccessEvent("medical_leaves_call_crew_control_italy");
-            Call(Configuration.Phones.FirstOrDefault(phone => phone.Description == "NumFromItaly")?.Number);
+            Call(Configuration?.Phones.FirstOrDefault(phone => phone.Description == "NumFromItaly")?.Number);
         }
 
         private void CallFromSpain()
         {
             FirebaseAnalyticsService.TrackNotifySuccessEvent("medical_leaves_call_care_steering_wheel_spain");
-            Call(Configuration.Phones.FirstOrDefault(phone => phone.Description == "NumFromSpain")?.Number);
+            Call(Configuration?.Phones.FirstOrDefault(phone => phone.Description == "NumFromSpain")?.Number);
         }
 
         private void CallFromFrance()
         {
             FirebaseAnalyticsService.TrackNotifySuccessEvent("medical_leaves_call_care_steering_wheel_france");
-            Call(Configuration.Phones.FirstOrDefault(phone => phone.Description == "NumFromFrance")?.Number);
+            Call(Configuration?.Phones.FirstOrDefault(phone => phone.Description == "NumFromFrance")?.Number);
         }
 
         private void CallFromItaly()
         {
             FirebaseAnalyticsService.TrackNotifySuccessEvent("medical_leaves_call_care_steering_wheel_italy");
-            Call(Configuration.Phones.FirstOrDefault(phone => phone.Description == "NumFromItaly")?.Number);
+            Call(Configuration?.Phones.FirstOrDefault(phone => phone.Description == "NumFromItaly")?.Number);
         }
 
         private void CalMutua()
         {
             FirebaseAnalyticsService.TrackNotifySuccessEvent("medical_leaves_call_mutua");
             // The call-insurer command dials the entry described as the private clinic number.
-            Call(Configuration.Phones.FirstOrDefault(phone => phone.Description == "NumPrivateClinic")?.Number);
+            Call(Configuration?.Phones.FirstOrDefault(phone => phone.Description == "NumPrivateClinic")?.Number);
         }
 
         private void CallPRL1()
         {
             FirebaseAnalyticsService.TrackNotifySuccessEvent("medical_leaves_call_prl");
-            Call(Configuration.Phones.FirstOrDefault(phone => phone.Description == "NumPRL")?.Number);
+            Call(Configuration?.Phones.FirstOrDefault(phone => phone.Description == "NumPRL")?.Number);
         }
 
         private void CallPRL2()
         {
             FirebaseAnalyticsService.TrackNotifySuccessEvent("medical_leaves_call_prl");
-            Call(Configuration.Phones.FirstOrDefault(phone => phone.Description == "NumPRL2")?.Number);
+            Call(Configuration?.Phones.FirstOrDefault(phone => phone.Description == "NumPRL2")?.Number);
         }
 
         private void CallPRL3()
         {
             FirebaseAnalyticsService.TrackNotifySuccessEvent("medical_leaves_call_prl");
-            Call(Configuration.Phones.FirstOrDefault(phone => phone.Description == "NumPRL3")?.Number);
+            Call(Configuration?.Phones.FirstOrDefault(phone => phone.Description == "NumPRL3")?.Number);
         }
 
         /// <summary>
