@@ -191,7 +191,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
         {
             // Needs a station and a connection; otherwise the previous estimate and error flag
             // stay unchanged.
-            if (string.IsNullOrWhiteSpace(Report.Value.Station) || !ConnectionService.IsConnected()){ return; }
+            if (string.IsNullOrWhiteSpace(Report?.Value.Station) || !ConnectionService.IsConnected()){ return; }
 
             IsWaitingTimeRefreshing = true;
             WaitingTimeError = false;
@@ -302,7 +302,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
 
             // Validation runs before the connection check, so field errors are reported even
             // offline. Every early return must reset IsBusy, or the busy overlay stays up.
-            if (!Report.Validate())
+            if (Report == null || !Report.Validate())
             {
                 SnackBarService.ShowSnack(AppResources.Reports_Error_Message_Generic, null, snackColor: Color.FromRgb(210, 70, 12));
                 IsBusy = false;
