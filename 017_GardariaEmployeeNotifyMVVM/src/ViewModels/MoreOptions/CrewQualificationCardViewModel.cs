@@ -224,10 +224,11 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.MoreOptions
         private async void RefreshQualificationCardAsync()
         {
             IsRefreshing = true;
-            // When offline this returns before clearing IsRefreshing.
+            // When offline this clears IsRefreshing and returns without loading.
             bool isConnected = await CheckConnection(false, true, true);
             if (!isConnected)
             {
+                IsRefreshing = false;
                 return;
             }
             await LoadQualificationCardAsync();
