@@ -141,13 +141,23 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             PendingButtonVisibility = false;
             // Both send passes complete before the list is reloaded, so the reload shows what they
             // changed.
-            await _managementReportInstance.TrySendPendingReportsAsync();
-            await _pendingReport.SendPendingReportsAsync(false);
-            await GetPendingReportsAsync();
-            IsSendingReport = false;
-            // Recomputed after the reload, so the button returns only if reports are still pending
-            // and the device is online.
-            CheckButtonVisibility();
+            try
+            {
+                await _managementReportInstance.TrySendPendingReportsAsync();
+                await _pendingReport.SendPendingReportsAsync(false);
+                await GetPendingReportsAsync();
+            }
+            catch (Exception e)
+            {
+                ProcessException(e);
+            }
+            finally
+            {
+                IsSendingReport = false;
+                // Recomputed after the reload, so the button returns only if reports are still pending
+                // and the device is online.
+                CheckButtonVisibility();
+            }
         }
 
         private async Task GetPendingReportsAsync()
