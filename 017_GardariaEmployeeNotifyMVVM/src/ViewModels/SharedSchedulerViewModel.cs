@@ -389,17 +389,19 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 SnackBarService.ShowSnack(AppResources.Procedures_Error, null, null, "", Color.FromRgb(210, 70, 12), 12, 51, 20, 20, 20, TypeFaceStyleEnum.Bold);
                 return;
             }
+            var previousIdsRankType = _customIdsRankType;
             _customIdsRankType = new Dictionary<string, RankType>();
             _customIdsBases = new Dictionary<string, AirportBase>();
             // Each rank's real Id is kept as the dictionary key and the object's Id is swapped for
             // a fresh GUID, so the popup check fields carry GUIDs. DoFilter maps GUIDs back
             // through o.Value.Id (current) and o.Key (original). Because the same objects are
-            // mutated, a second DoFilterAsync stores the previous GUID as the key, not the
-            // original Id.
+            // mutated, a second DoFilterAsync takes the original Id from the previous dictionary.
             foreach (RankType rankType in _rankTypes)
             {
                 string idRank = Guid.NewGuid().ToString();
-                _customIdsRankType.Add(rankType.Id, rankType);
+                string originalIdRank = previousIdsRankType
+                    .FirstOrDefault(o => ReferenceEquals(o.Value, rankType)).Key ?? rankType.Id;
+                _customIdsRankType.Add(originalIdRank, rankType);
                 rankType.Id = idRank;
             }
             foreach (AirportBase bas in _bases)
