@@ -401,7 +401,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 // with a date different from the one last loaded, not on every date change.
                 if (!value && _reportDate != _lastReportDate)
                 {
-                    ResetReportFields(ResetPilot(SelectedPilot), true);
+                    ReloadReportFields();
                 }
             }
         }
@@ -1253,27 +1253,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 simMultipleAnswersQuestion.Questions.ForEach(sq => sq.Value.Answers.ForEach(a => a.IsSelected = false));
             }
 
-            // Question 17 is an aggregate row. It is never graded directly: its two answers are
-            // derived from the other competences each time a grade changes.
-            var selectedPilot = CompetencesResultQuestions.FirstOrDefault(q => q.Value.QuestionId == 17.ToString());
-
-            // Any competence graded "P" forces the aggregate to its second answer and locks it, so
-            // the instructor cannot override it.
-            var oneIsSelected = CompetencesResultQuestions.Any(question => question.Value.Answers.Any(answer => answer.Title.Equals("P") && answer.IsSelected));
-
-            var counterNonSelected = CompetencesResultQuestions.Count(c => c.Value.QuestionId != 17.ToString());
-            var counterSelected = CompetencesResultQuestions.Count(question => question.Value.Answers.Count(answer => answer.IsSelected) == 1 && question.Value.QuestionId != 17.ToString());
-
-            if (!oneIsSelected)
-            {
-                // With no "P" anywhere, the first aggregate answer is selected only once every
-                // other competence has exactly one answer. For example, with 8 other competences
-                // and 8 answered it becomes true; with 7 of 8 answered it stays false.
-                selectedPilot.Value.Answers[0].IsSelected = counterNonSelected == counterSelected;
-            }
-
-            selectedPilot.Value.Answers[1].IsSelected = oneIsSelected;
-            selectedPilot.Value.IsEnabled = !oneIsSelected;
+            UpdateAggregateCompetence();
 
             // This second snapshot is taken after the clearing above. A cancel first restores this
             // state, so only the sub-answers made inside the dialog are dropped.
@@ -1306,6 +1286,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                             // question is left with no grade selected.
                             selectedAnswer = simMultipleAnswersQuestion.PreviousSelected;
                             if (selectedAnswer != null) selectedAnswer.IsSelected = true;
+                            UpdateAggregateCompetence();
                         })
                     , AppResources.DisplayAlert_Default_Button_Confirm,
                     new Action(() => { simMultipleAnswersQuestion.PreviousSelected = selectedAnswer; }));
@@ -1318,6 +1299,31 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             }
         }
       
+        private void UpdateAggregateCompetence()
+        {
+            // Question 17 is an aggregate row. It is never graded directly: its two answers are
+            // derived from the other competences each time a grade changes.
+            var selectedPilot = CompetencesResultQuestions.FirstOrDefault(q => q.Value.QuestionId == 17.ToString());
+
+            // Any competence graded "P" forces the aggregate to its second answer and locks it, so
+            // the instructor cannot override it.
+            var oneIsSelected = CompetencesResultQuestions.Any(question => question.Value.Answers.Any(answer => answer.Title.Equals("P") && answer.IsSelected));
+
+            var counterNonSelected = CompetencesResultQuestions.Count(c => c.Value.QuestionId != 17.ToString());
+            var counterSelected = CompetencesResultQuestions.Count(question => question.Value.Answers.Count(answer => answer.IsSelected) == 1 && question.Value.QuestionId != 17.ToString());
+
+            if (!oneIsSelected)
+            {
+                // With no "P" anywhere, the first aggregate answer is selected only once every
+                // other competence has exactly one answer. For example, with 8 other competences
+                // and 8 answered it becomes true; with 7 of 8 answered it stays false.
+                selectedPilot.Value.Answers[0].IsSelected = counterNonSelected == counterSelected;
+            }
+
+            selectedPilot.Value.Answers[1].IsSelected = oneIsSelected;
+            selectedPilot.Value.IsEnabled = !oneIsSelected;
+        }
+
         #endregion Dialogs
 
         #region OPC Image
@@ -1763,6 +1769,19 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             InitializeQuestionValues();
             ResetRemarksAndRecommendations();
             ResetValidationsIsValid();
+        }
+
+        private async void ReloadReportFields()
+        {
+            try
+            {
+                await ResetReportFields(ResetPilot(SelectedPilot), true);
+            }
+            catch (Exception e)
+            {
+                IsBusy = false;
+                await MessageService.ShowAlert(e);
+            }
         }
 
         /// <summary>
