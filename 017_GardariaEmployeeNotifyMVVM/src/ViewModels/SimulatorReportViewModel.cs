@@ -438,6 +438,8 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 return;
             }
 
+            string oldPreviousSubQuestion = JsonConvert.SerializeObject(simQuestion.Questions);
+
             // Switching to a different grade clears every sub-question answer, so details chosen
             // for the old grade do not carry over to the new one.
             if (simQuestion.PreviusSelectedAnswer?.Title != selectedAnswer.Title)
@@ -445,11 +447,10 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 simQuestion.Questions.ForEach(sq => sq.PossibleAnswers.ForEach(a => a.IsSelected = false));
             }
 
-            // Both snapshots are taken after the clearing above, so the cancel path restores the
-            // cleared sub-answers. A deserialized list holds new objects, not the ones that were
-            // shown before.
+            // This snapshot is taken after the clearing above and oldPreviousSubQuestion before it,
+            // so a cancel back to the confirmed grade restores its sub-answers. A deserialized list
+            // holds new objects, not the ones that were shown before.
             string previousSubQuestions = JsonConvert.SerializeObject(simQuestion.Questions);
-            string oldPreviousSubQuestion = JsonConvert.SerializeObject(simQuestion.Questions);
 
             // Only these grades open the detail dialog for confirmation. Any other grade is
             // accepted at once.
