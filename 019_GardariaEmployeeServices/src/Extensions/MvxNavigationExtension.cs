@@ -123,8 +123,8 @@ namespace Gardaria.Employee.Services.Extensions
 
             Page page = currentPage.Navigation.NavigationStack.FirstOrDefault(x => x.GetType() == pageType);
             int targetPageIndex = currentPage.Navigation.NavigationStack.IndexOf(page);
-            // When no page of that type is present the index is -1 and the indexer throws.
-            return currentPage.Navigation.NavigationStack[targetPageIndex];
+            // When no page of that type is present the index is -1 and null is returned.
+            return targetPageIndex < 0 ? null : currentPage.Navigation.NavigationStack[targetPageIndex];
         }
 
         /// <summary>
