@@ -147,7 +147,7 @@ namespace Gardaria.Employee.Services.Models
         }
 
         /// <summary>
-        /// Leaves the cached token in Preferences; with no accounts, RemoveAsync gets null.
+        /// Removes the cached token from Preferences; with no accounts, RemoveAsync gets null.
         /// </summary>
         public async Task<bool> LogOut()
         {
@@ -156,6 +156,8 @@ namespace Gardaria.Employee.Services.Models
             var firstAccount = accounts.FirstOrDefault();
 
             await _pca.RemoveAsync(firstAccount);
+
+            Xamarin.Essentials.Preferences.Remove("Authentication");
 
             return true;
         }
