@@ -12,6 +12,8 @@ namespace Gardaria.Employee.Services.Models
     {
         private Timer _timer;
 
+        private int _running;
+
         /// <summary>
         /// Minutes to start executing the cron action at (fist execution)
         /// </summary>
@@ -45,17 +47,33 @@ namespace Gardaria.Employee.Services.Models
 
             if (!Active)
             {
-                // Async void callback: ticks are not awaited, so a slow action can overlap with
-                // the next tick, and exceptions are not caught here.
+                // Async void callback: a tick that arrives while the previous one is still running
+                // is skipped, and exceptions are caught here.
                 _timer = new Timer(async (object state) =>
 
                 {
-                    await ActionToExecute();
-
-                    // The condition is checked after the action, so the action runs at least once.
-                    if (await BreakCondition())
+                    if (Interlocked.Exchange(ref _running, 1) == 1)
                     {
-                        Stop();
+                        return;
+                    }
+
+                    try
+                    {
+                        await ActionToExecute();
+
+                        // The condition is checked after the action, so the action runs at least once.
+                        if (await BreakCondition())
+                        {
+                            Stop();
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        System.Diagnostics.Debug.WriteLine(ex);
+                    }
+                    finally
+                    {
+                        Interlocked.Exchange(ref _running, 0);
                     }
                 },
                null,
