@@ -135,7 +135,7 @@ namespace Gardaria.Employee.Services.Validation
         }
 
         /// <summary>
-        /// The copy shares the predicate list, error list and command with the source; only rule
+        /// The copy shares the predicate list and error list with the source and gets its own command; only rule
         /// objects that implement ICloneable are carried over, the rest are dropped.
         /// </summary>
         public virtual ValidatableObject<T> Clone()
@@ -150,6 +150,7 @@ namespace Gardaria.Employee.Services.Validation
 
             copy.Validations = new List<IValidationRule<T>>();
             copy.Validations.AddRange(Validations.Where(v => v is ICloneable).Select(c => (IValidationRule<T>)(c as ICloneable).Clone()).ToList());
+            copy.ValidateCommand = new Command(copy.ValidateParameter);
             return copy;
         }
     }
