@@ -59,16 +59,16 @@ namespace Gardaria.Employee.Staff.BL.Management
                                                                       bool isCrew,
                                                                       double totalAmount)
         {
-            // Calling ToString on a string parameter returns the same text, but it throws if
-            // DepartureDate or ReturnDate is null, for example a one-way trip with no return date.
+            // Calling ToString on a string parameter returns the same text. A null DepartureDate or
+            // ReturnDate, for example a one-way trip with no return date, is passed on as null.
             Dictionary<string, object> itemsDic = new Dictionary<string, object>
             {
                 { "Username", _baseFirebaseAnalyticsService.EncodeSensitiveData(userName) },
                 { "IsCrew", isCrew.ToString() },
                 { "OriginAirport", originAirport },
                 { "DestinationAirport", destinationAirport },
-                { "DepartureDate", departureDate.ToString() },
-                { "ReturnDate", returnDate.ToString() },
+                { "DepartureDate", departureDate?.ToString() },
+                { "ReturnDate", returnDate?.ToString() },
                 { "TravelType", travelType },
                 { "OutboundPaymentInKind", outboundPaymentInKind },
                 { "InboundPaymentInKind", inboundPaymentInKind },
@@ -103,8 +103,8 @@ namespace Gardaria.Employee.Staff.BL.Management
                 { "IsCrew", isCrew.ToString() },
                 { "OriginAirport", originAirport },
                 { "DestinationAirport", destinationAirport },
-                { "DepartureDate", departureDate.ToString() },
-                { "ReturnDate", returnDate.ToString() },
+                { "DepartureDate", departureDate?.ToString() },
+                { "ReturnDate", returnDate?.ToString() },
                 { "TotalAmount", totalAmount },
                 { "TravelType", travelType },
                 { "Passengers", passengers },
