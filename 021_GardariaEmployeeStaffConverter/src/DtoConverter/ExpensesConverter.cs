@@ -146,7 +146,7 @@ namespace Gardaria.Employee.Staff.Converter.DtoConverter
                 Fecha = e.Date,
                 Numero = e.Number,
                 Comentario = e.Comments?.OrderBy(c => c.CommentDate).LastOrDefault(comment => comment.CommentType == 1)?.Comment,
-                ComentarioRechazo = e.Comments?.OrderBy(c => c.CommentDate).FirstOrDefault(comment => comment.CommentType == 2)?.Comment,
+                ComentarioRechazo = e.Comments?.OrderBy(c => c.CommentDate).LastOrDefault(comment => comment.CommentType == 2)?.Comment,
                 User = new UserDto
                 {
                     UserName = e.User,
