@@ -117,7 +117,7 @@ namespace Gardaria.Employee.Staff.Converter.DtoConverter
 				HasAccess = user.HasAccess,
 				IsFundador = user.IsFundador,
 				IsPiloto = user.IsPiloto,
-				IsTcp = user.IsPiloto,
+				IsTcp = user.IsTCP,
 				Manager = user.Manager,
 				MobilePhone = user.MobilePhone,
 				Nif = user.NIF,
