@@ -170,8 +170,8 @@ namespace Gardaria.Employee.Staff.Converter.DtoConverter
 
             // Collects the subtypes of every entry sharing this expense type's Id. For example,
             // entries (type 5, subtype A), (type 5, subtype B) and (type 5, no subtype) give [A,
-            // B] for type 5. Any entry with a null ExpenseType makes the grouping throw.
-            var subTypes = collectiveExpenses.GroupBy(ce => ce.ExpenseType.Id).FirstOrDefault(et => et.Key == collectiveExpense.ExpenseType.Id).Where(et => et.ExpenseSubType != null).Select(ce => this.GetExpenseSubtype(ce)).ToList();
+            // B] for type 5. Entries with a null ExpenseType are skipped.
+            var subTypes = collectiveExpenses.Where(ce => ce.ExpenseType != null).GroupBy(ce => ce.ExpenseType.Id).FirstOrDefault(et => et.Key == collectiveExpense.ExpenseType.Id).Where(et => et.ExpenseSubType != null).Select(ce => this.GetExpenseSubtype(ce)).ToList();
 
             ExpenseTypeModel result = new()
             {
