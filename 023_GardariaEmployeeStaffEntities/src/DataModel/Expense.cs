@@ -67,6 +67,8 @@ namespace Gardaria.Employee.Staff.Entities.DataModel
             this.EmployeeManager = otherExpense.EmployeeManager;
             this.EmployeeManagerName = otherExpense.EmployeeManagerName;
             this.EmployeeCIF = otherExpense.EmployeeCIF;
+            this.Comentario = otherExpense.Comentario;
+            this.ComentarioRechazo = otherExpense.ComentarioRechazo;
 
             // Throws if the source list was set to null.
             this.IncOperativa = new List<NotaGastoIncOperativaModel>(otherExpense.IncOperativa);
