@@ -41,7 +41,7 @@ namespace Gardaria.Employee.Staff.Entities.DataModel
 		}
 		
 		/// <summary>
-		/// Expedient is not copied, so a copy always starts with Expedient null.
+		/// Expedient is copied along with the other values of the source line.
 		/// </summary>
 		public ExpenseLine(ExpenseLine expense)
 		{
@@ -52,6 +52,7 @@ namespace Gardaria.Employee.Staff.Entities.DataModel
 			if(expense.Date.HasValue)
 				this.Date = new DateTime(expense.Date.Value.Ticks);
 			this.IsoNumber = expense.IsoNumber?.Clone().ToString();
+			this.Expedient = expense.Expedient?.Clone().ToString();
 			this.Reason = expense.Reason?.Clone().ToString();
 			this.ExpenseTypeId = expense.ExpenseTypeId;
 			if(expense.ExpenseSubTypeId.HasValue)
