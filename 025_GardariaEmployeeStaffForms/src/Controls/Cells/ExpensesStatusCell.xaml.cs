@@ -102,6 +102,11 @@ namespace Gardaria.Employee.Staff.Forms.Controls.Cells
                 lblItem.IsVisible = true;
                 lblItem.Text = (string)newValue;
             }
+            else
+            {
+                lblItem.IsVisible = false;
+                lblItem.Text = (string)newValue;
+            }
         }        
 
         public ExpensesStatusCell()
