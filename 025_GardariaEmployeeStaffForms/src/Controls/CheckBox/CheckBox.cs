@@ -63,7 +63,7 @@ namespace Gardaria.Employee.Staff.Forms.Controls.CheckBox
                 WidthRequest = 20,
                 Aspect = Aspect.AspectFill
             };
-            ImageContainer.Source = (SvgImageSource) _stringToImageSourceConverter.Convert(CheckSelectedImage,
+            ImageContainer.Source = (SvgImageSource) _stringToImageSourceConverter.Convert(CheckDeselectedImage,
                 typeof(string), null, CultureInfo.CurrentCulture);
             // ********************************
 
@@ -128,10 +128,10 @@ namespace Gardaria.Employee.Staff.Forms.Controls.CheckBox
             propertyChanged: TextFontSizeValueChanged);
 
         /// <summary>
-        /// With the Transparent default the label text cannot be seen until a colour is set.
+        /// With the Default colour the label uses the platform text colour until a colour is set.
         /// </summary>
         public static readonly BindableProperty LabelTextColorProperty =
-            BindableProperty.Create(propertyName: "LabelTextColor", typeof(Color), typeof(CheckBox), Color.Transparent,
+            BindableProperty.Create(propertyName: "LabelTextColor", typeof(Color), typeof(CheckBox), Color.Default,
                 propertyChanged: TextColorValueChanged);
 
         public bool? Checked
@@ -198,9 +198,9 @@ namespace Gardaria.Employee.Staff.Forms.Controls.CheckBox
             // A disabled box ignores taps completely and raises no events.
             if (IsEnabled)
             {
-                // For a nullable bool, !null is null, so a box still in its initial null state
-                // stays null and raises no CheckedChanged; Clicked is still raised below.
-                Checked = !Checked;
+                // A box still in its initial null state counts as unchecked, so a tap checks it;
+                // Clicked is raised below.
+                Checked = !(Checked ?? false);
 
                 // Raised after Checked is updated, so handlers read the new state.
                 Clicked?.Invoke(this, new EventArgs());
