@@ -27,7 +27,8 @@ namespace Gardaria.Employee.Staff.Forms.Controls.HorizontalListView
             returnType: typeof(DataTemplate),
             declaringType: typeof(HorizontalScrollView),
             defaultValue: default(DataTemplate),
-            defaultBindingMode: BindingMode.OneWay);
+            defaultBindingMode: BindingMode.OneWay,
+            propertyChanged: (bindable, oldValue, newValue) => ((HorizontalScrollView)bindable).Render());
 
         public static readonly BindableProperty CenteredItemProperty = BindableProperty.Create(
             propertyName: "CenteredItem",
