@@ -75,11 +75,11 @@ namespace Gardaria.Employee.Staff.Forms.Controls
             var associatedCommand = view.ItemSelectedCommand;
             // When no command is bound or CanExecute refuses the item, nothing runs and the
             // selection stays.
-            if (associatedCommand != null && associatedCommand.CanExecute(e.SelectedItem))
+            if (e.SelectedItem != null && associatedCommand != null && associatedCommand.CanExecute(e.SelectedItem))
             {
                 associatedCommand.Execute(e.SelectedItem);
                 // Clearing lets the same item be picked again, but it also raises ItemSelected
-                // with a null item, which reaches CanExecute(null).
+                // with a null item, which is ignored above.
                 view.SelectedItem = null;
             }
         }
