@@ -82,7 +82,7 @@ namespace Gardaria.Employee.Staff.Forms.Controls
         {
             // Only SelectedItem changes matter here; the picker raises PropertyChanged for its
             // other properties too.
-            if (e.PropertyName == nameof(ICodePicker.SelectedItem))
+            if (e.PropertyName == nameof(ICodePicker.SelectedItem) && ICodePicker.SelectedItem != null)
             {
                  SvgIconCode.SvgName = ((CountryCode)ICodePicker.SelectedItem).SvgIcon;
                  PhonePrefix = ((CountryCode)ICodePicker.SelectedItem).Code;
@@ -150,9 +150,11 @@ namespace Gardaria.Employee.Staff.Forms.Controls
             // The picker lists each entry by its dialling code, not by its country.
             phone.ICodePicker.ItemDisplayBinding = new Binding("Code");
             // Setting the selection fires OnPickerPropertyChanged, which sets the flag, prefix and
-            // country rule. The list must have at least one entry, because indexing an empty list
-            // throws.
-            phone.ICodePicker.SelectedItem = phone.InternationalCodes[0];
+            // country rule. A missing or empty list leaves the selection unset.
+            if (phone.InternationalCodes != null && phone.InternationalCodes.Count > 0)
+            {
+                phone.ICodePicker.SelectedItem = phone.InternationalCodes[0];
+            }
         }
     }
 }
