@@ -18,6 +18,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Base
 
         protected override void OnBindingContextChanged()
         {
+            base.OnBindingContextChanged();
             // Copies the page's binding context onto each named child whenever it changes.
             Container.BindingContext = BindingContext;
             ButtonSendReport.BindingContext = BindingContext;
