@@ -40,6 +40,8 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Holidays
             // must stay matched or events fire more than once.
             HolidaysCalendarListView.ItemSelected += CalendarListView_ItemSelected;
             HolidaysCalendarListView.ItemAppearing += CalendarListView_ItemAppearing;
+            (BindingContext.DataContext as HolidaysCalendarViewModel).PropertyChanged -= ViewModel_PropertyChanged;
+            (BindingContext.DataContext as HolidaysCalendarViewModel).PropertyChanged += ViewModel_PropertyChanged;
         }
 
         protected override void OnBindingContextChanged()
