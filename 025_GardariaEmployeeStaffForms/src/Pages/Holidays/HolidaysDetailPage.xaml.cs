@@ -35,13 +35,21 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Holidays
         public string ForwardImage => "forward-booking.svg";
 
         /// <summary>
-        /// The handler is attached each time the binding context changes but detached only on
-        /// disappearing, so a page that reappears or is rebound may subscribe more than once.
+        /// The handler is attached each time the binding context changes and reattached on appearing,
+        /// but detached only on disappearing, so a page that is rebound may subscribe more than once.
         /// </summary>
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
             (((IMvxDataConsumer)base.BindingContext).DataContext as HolidaysDetailViewModel).PropertyChanged += ViewModel_PropertyChanged;
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            var viewModel = ((IMvxDataConsumer)base.BindingContext).DataContext as HolidaysDetailViewModel;
+            viewModel.PropertyChanged -= ViewModel_PropertyChanged;
+            viewModel.PropertyChanged += ViewModel_PropertyChanged;
         }
 
         protected override void OnDisappearing()
