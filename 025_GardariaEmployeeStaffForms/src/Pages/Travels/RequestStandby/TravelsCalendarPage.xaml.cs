@@ -30,6 +30,10 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby
             // Subscribed on every appearance and removed in OnDisappearing, so returning to the
             // page never stacks duplicate handlers.
             CalendarListView.ItemSelected += CalendarListView_ItemSelected;
+
+            TravelsCalendarViewModel viewModel = this.BindingContext.DataContext as TravelsCalendarViewModel;
+            viewModel.PropertyChanged -= ViewModel_PropertyChanged;
+            viewModel.PropertyChanged += ViewModel_PropertyChanged;
         }
 
         protected override void OnBindingContextChanged()
