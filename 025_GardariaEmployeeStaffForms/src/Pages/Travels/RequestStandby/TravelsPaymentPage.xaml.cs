@@ -99,7 +99,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby
                 if (e.PropertyName.Equals(nameof(TravelsPaymentViewModel.SelectedCardType)))
                 {
                     // Only American Express changes the format and limits; picking another type
-                    // afterwards keeps the Amex settings until the page appears again. The null
+                    // afterwards restores the default format and limits. The null
                     // check guards the cast.
                     if (viewModel.SelectedCardType != null && (CardType)viewModel.SelectedCardType.EnumType == CardType.American_Express)
                     {
@@ -110,6 +110,14 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby
                         this.cardNumberEntry.Entry.Behaviors.Add(new MaxLengthValidatorBehavior { MaxLength = 17 });
                         this.cardOwnerCVVEntry.Entry.Behaviors.Clear();
                         this.cardOwnerCVVEntry.Entry.Behaviors.Add(new MaxLengthValidatorBehavior { MaxLength = 4 });
+                    }
+                    else
+                    {
+                        CardNumberConverter.Format = CardNumberConverter.DefaultFormat;
+                        this.cardNumberEntry.Entry.Behaviors.Clear();
+                        this.cardNumberEntry.Entry.Behaviors.Add(new MaxLengthValidatorBehavior { MaxLength = 19 });
+                        this.cardOwnerCVVEntry.Entry.Behaviors.Clear();
+                        this.cardOwnerCVVEntry.Entry.Behaviors.Add(new MaxLengthValidatorBehavior { MaxLength = 3 });
                     }
 
                 }
