@@ -17,7 +17,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby.Views
     {
         public TravelsConfirmationContentView() => InitializeComponent();
 
-        private sealed class ConfirmationLineTemplate
+        private sealed partial class ConfirmationLineTemplate
         {
             internal object LoadDataTemplate()
             {
