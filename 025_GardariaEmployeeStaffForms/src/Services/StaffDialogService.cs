@@ -132,7 +132,7 @@ namespace Gardaria.Employee.Staff.Forms.Services
                     HorizontalTextAlignment = textAlignment,
                     ButtonLeftText = leftButtonText,
                     ButtonRightText = rightButtonText,
-                    ButtonLeftCommand = new MvvmCross.Commands.MvxCommand(async () => { await PopupNavigation.Instance.PopAsync(); }),
+                    ButtonLeftCommand = new MvvmCross.Commands.MvxCommand(async () => { if (leftButtonAction != null) { await leftButtonAction.Invoke(); } await PopupNavigation.Instance.PopAsync(); }),
                     ButtonRightCommand = new MvvmCross.Commands.MvxCommand(async () => { if (await rightButtonAction.Invoke()) { await PopupNavigation.Instance.PopAsync(); } }, () => !dialogParams.IsBusy),
                 };
                 await popupNavigation.PushAsync(feedbackDialog);
@@ -156,7 +156,7 @@ namespace Gardaria.Employee.Staff.Forms.Services
                     HorizontalTextAlignment = textAlignment,
                     ButtonLeftText = leftButtonText,
                     ButtonRightText = rightButtonText,
-                    ButtonLeftCommand = new MvvmCross.Commands.MvxCommand(async () => { await PopupNavigation.Instance.PopAsync(); }),
+                    ButtonLeftCommand = new MvvmCross.Commands.MvxCommand(async () => { if (leftButtonAction != null) { await leftButtonAction.Invoke(); } await PopupNavigation.Instance.PopAsync(); }),
                     ButtonRightCommand = new MvvmCross.Commands.MvxCommand(async () => { if (await rightButtonAction.Invoke()) { await PopupNavigation.Instance.PopAsync(); } }, () => !dialogParams.IsBusy),
                 };
                 await popupNavigation.PushAsync(signatureDialog);
