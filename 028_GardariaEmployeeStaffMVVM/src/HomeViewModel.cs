@@ -432,8 +432,8 @@ namespace Gardaria.Employee.Staff.MVVM
                                 {
                                     Name = StaffAppResources.Employee_Portal_Holidays,
                                     Icon = _holidaysSvgIcon,
-                                    IsEnabled = false,
-                                    IsVisible = false,
+                                    IsEnabled = action,
+                                    IsVisible = visible,
                                     Command = CmdGoHolidays
                                 });
                             }
