@@ -106,9 +106,8 @@ namespace Gardaria.Employee.Staff.MVVM.Models
             set
             {
                 SetProperty(ref _isBeneficiarySelected, value);
-                // Raises a property named Type, which is not defined on this class, so
-                // PassengerTypeSelection gets no change notice when the selection changes.
-                RaisePropertyChanged(nameof(Type));
+                // PassengerTypeSelection derives from the selection, so it gets a change notice too.
+                RaisePropertyChanged(nameof(PassengerTypeSelection));
             }
         }
 
