@@ -19,6 +19,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
+    using System.Globalization;
     using System.Linq;
     using System.Threading.Tasks;
 
@@ -330,8 +331,8 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
             // one-way request.
             var requestWithStringDate = new FlightsStringDateRequest
             {
-                ArrivalDate = flightsRequest.ArrivalDate?.ToString("MM/dd/yyyy"),
-                DepartureDate = flightsRequest.DepartureDate.ToString("MM/dd/yyyy"),
+                ArrivalDate = flightsRequest.ArrivalDate?.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture),
+                DepartureDate = flightsRequest.DepartureDate.ToString("MM/dd/yyyy", CultureInfo.InvariantCulture),
                 Destination = flightsRequest.Destination,
                 FlightType = flightsRequest.FlightType,
                 Origin = flightsRequest.Origin,
