@@ -168,43 +168,43 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
                         _messageService.ShowAlert(AppResources.Travels_Get_Flights_NotFound);
                     });
                 }
-                else if (httpClientApiException.StatusCode == HttpStatusCode.InternalServerError && httpClientApiException.ResponseBody.Contains("No puede solicitar la cancelación. Ya ha transcurrido la fecha de disfrute de la solicitud de vacaciones"))
+                else if (httpClientApiException.StatusCode == HttpStatusCode.InternalServerError && httpClientApiException.ResponseBody?.Contains("No puede solicitar la cancelación. Ya ha transcurrido la fecha de disfrute de la solicitud de vacaciones") == true)
                 {
                     InvokeOnMainThread(() =>
                     {
                         _messageService.ShowAlert(AppResources.Holidays_Change_Old_Approved_Request);
                     });
                 }
-                else if (httpClientApiException.StatusCode == HttpStatusCode.InternalServerError && httpClientApiException.ResponseBody.Contains("El usuario no dispone de los días necesarios de vacaciones para cursar la solicitud"))
+                else if (httpClientApiException.StatusCode == HttpStatusCode.InternalServerError && httpClientApiException.ResponseBody?.Contains("El usuario no dispone de los días necesarios de vacaciones para cursar la solicitud") == true)
                 {
                     InvokeOnMainThread(() =>
                     {
                         _messageService.ShowAlert(AppResources.Holidays_Dont_Have_More_Days);
                     });
                 }
-                else if (httpClientApiException.StatusCode == HttpStatusCode.InternalServerError && httpClientApiException.ResponseBody.Contains("ErrorType: ExpirationDate Description: Expiration date entered is expired (Month)"))
+                else if (httpClientApiException.StatusCode == HttpStatusCode.InternalServerError && httpClientApiException.ResponseBody?.Contains("ErrorType: ExpirationDate Description: Expiration date entered is expired (Month)") == true)
                 {
                     InvokeOnMainThread(() =>
                     {
                         _messageService.ShowAlert(AppResources.Travels_Expiration_Date_Month);
                     });
                 }
-                else if (httpClientApiException.StatusCode == HttpStatusCode.InternalServerError && (httpClientApiException.ResponseBody.Contains("ErrorType: ExpirationDate Description: Expiration date entered is expired (Year)")
-                    || httpClientApiException.ResponseBody.Contains("ErrorType: ExpirationDate Description: Expiration date is in the past")))
+                else if (httpClientApiException.StatusCode == HttpStatusCode.InternalServerError && (httpClientApiException.ResponseBody?.Contains("ErrorType: ExpirationDate Description: Expiration date entered is expired (Year)") == true
+                    || httpClientApiException.ResponseBody?.Contains("ErrorType: ExpirationDate Description: Expiration date is in the past") == true))
                 {
                     InvokeOnMainThread(() =>
                     {
                         _messageService.ShowAlert(AppResources.Travels_Expiration_Date_Year);
                     });
                 }
-                else if (httpClientApiException.StatusCode == HttpStatusCode.InternalServerError && httpClientApiException.ResponseBody.Contains("ErrorType: AccountNumberFailedModulousCheck"))
+                else if (httpClientApiException.StatusCode == HttpStatusCode.InternalServerError && httpClientApiException.ResponseBody?.Contains("ErrorType: AccountNumberFailedModulousCheck") == true)
                 {
                     InvokeOnMainThread(async () =>
                     {
                         await _messageService.ShowAlert(AppResources.Dialog_Error_Invalid_Account_Number);
                     });
                 }
-                else if (httpClientApiException.StatusCode == HttpStatusCode.InternalServerError && httpClientApiException.ResponseBody.Contains("Error el procesar la reserva, revise los datos de pago"))
+                else if (httpClientApiException.StatusCode == HttpStatusCode.InternalServerError && httpClientApiException.ResponseBody?.Contains("Error el procesar la reserva, revise los datos de pago") == true)
                 {
                     InvokeOnMainThread(async () =>
                     {
@@ -224,6 +224,10 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
                     {
                         await _messageService.ShowAlert(httpClientApiException.ResponseBody);
                     });
+                }
+                else
+                {
+                    base.ProcessException(ex);
                 }
             }
             else
