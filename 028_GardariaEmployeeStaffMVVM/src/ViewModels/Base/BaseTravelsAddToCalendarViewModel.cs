@@ -181,7 +181,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
                                     model.BookingCalendarEvents[0].CalendarEvent.Reminders = model.Reminders;
 
                                     //Create outbound event
-                                    if (bookingAddToCalendarModel.Status != TravelStatus.Confirmed)
+                                    if (bookingAddToCalendarModel.Status != TravelStatus.Cancelled)
                                         await _calendarService.AddOrUpdateEventAsync(Calendar, model.BookingCalendarEvents[0].CalendarEvent);
 
                                     // The return leg is written only for round trips that are not
