@@ -373,6 +373,8 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                     if (expenseTypes?.Count == 1)
                     {
                         _inputParameter.ExpenseType = expenseTypes[0];
+                        ExpenseType = expenseTypes[0].Name;
+                        CmdCreateNewExpenseLine.RaiseCanExecuteChanged();
                     }
                 }
             }, false, true);
