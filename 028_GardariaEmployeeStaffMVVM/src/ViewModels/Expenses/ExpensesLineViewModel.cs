@@ -451,6 +451,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 // Each concept item carries a KeyValuePair<int, string>. The text part is what
                 // gets stored as the reason.
                 Reason.Value = ((KeyValuePair<int, string>)selectedItem.Value).Value.ToString();
+                _actualLine.Reason = Reason.Value;
                 RaisePropertiesChanged(nameof(Reason));
                 RaisePropertiesChanged(nameof(IsButtonEnabled));
             }
@@ -539,6 +540,10 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
 
             IsExpedientRequired = collectiveExpenseTypeModel.ExpenseType.NeedExpedient;
             IsISONumberRequired = collectiveExpenseTypeModel.ExpenseType.NeedISONumber;
+            if (IsExpedientRequired)
+                Expedient.Validations = rulesReason;
+            if (IsISONumberRequired)
+                ISO.Validations = rulesReason;
             IsKm = collectiveExpenseTypeModel.ExpenseType.IsKm;
             // The kilometres go back to the value received each time the rules are rebuilt.
             Km.Value = (int)(InputParameter?.Km ?? 0);
@@ -571,6 +576,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 // The price is formatted with invariant culture and two decimals, so 12.5 becomes
                 // "12.50". This parses back through the Cost parser.
                 Cost.Value = collectiveExpenseTypeModel.ExpenseType.UnitPrice?.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+                _actualLine.Cost = collectiveExpenseTypeModel.ExpenseType.UnitPrice.Value;
                 RaisePropertyChanged(nameof(Cost));
             }
             else
@@ -583,7 +589,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                  };
                 // The price limit comes from the subtype list entry that matches the chosen
                 // subtype.
-                var limitType = expenseSubTypes?.FirstOrDefault(et => et.ExpenseSubType?.Id == _actualLine.ExpenseSubType.Id);
+                var limitType = expenseSubTypes?.FirstOrDefault(et => et.ExpenseSubType?.Id == _actualLine.ExpenseSubType?.Id);
                 if (limitType?.ExpenseType is ExpenseTypeModel &&
                     limitType?.ExpenseType?.LimitPrice != null)
                 {
