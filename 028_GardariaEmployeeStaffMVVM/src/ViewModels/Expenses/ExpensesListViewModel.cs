@@ -40,7 +40,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
         /// </summary>
         protected readonly int _expensesItemsPerPage = 10;
         /// <summary>
-        /// Starts at -1 because GetExpensesPageFromServer increments before building the request,
+        /// Starts at -1 because GetExpensesPageFromServer requests the page after this one,
         /// so the first request sends PageIndex 0.
         /// </summary>
         private int _expensesCurrentPage = -1;
@@ -201,12 +201,12 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
         {
             if (!_haveAllItems)
             {
-                // The page index moves forward before the call, so a failed request still uses up
-                // that index and the next fetch asks for the page after it.
-                _expensesCurrentPage++;
-
+                // The page index moves forward only after the call succeeds, so a failed request
+                // is asked for again on the next fetch.
                 var parameters = GetExpensesParams();
+                parameters.PageIndex = _expensesCurrentPage + 1;
                 var myExpenses = await _managementExpense.GetExpenses(parameters);
+                _expensesCurrentPage++;
 
                 // Select is deferred: Count() and Any() below re-run the projection, so each call
                 // builds new ExpensesListItem objects and reads from myExpenses again; the items
