@@ -121,7 +121,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Forms.BankGuarantee
                 // "1500.50" and is parsed with an English culture as 1500.50.
                 var amountFormat = FormModel.Value.FormResults["amount"] as string;
                 var amount = amountFormat != null && amountFormat.Contains(",")
-                    ? amountFormat.Replace(",", ".") : FormModel.Value.FormResults["amount"].ToString();
+                    ? amountFormat.Replace(",", ".") : Convert.ToString(FormModel.Value.FormResults["amount"], CultureInfo.InvariantCulture);
 
                 var bankGuaranteeFormRequest = new BankGuaranteeFormRequest
                 {
