@@ -356,6 +356,12 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
             if (instance != default(CalendarEvent))
             {
                 HolidaysListItem.Holiday.CalendarEvent = instance;
+                CalendarEvent = instance;
+                RaisePropertiesChanged(
+                    nameof(Description),
+                    nameof(Reminder1),
+                    nameof(Reminder2)
+                );
             }
         }
 
