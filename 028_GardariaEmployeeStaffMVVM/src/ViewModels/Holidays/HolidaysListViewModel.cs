@@ -214,16 +214,16 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
 
         private async Task GetHolidaysPageFromServer()
         {
-            // Pages are zero-based: the counter starts at -1 and is raised before each request, so
-            // the first call asks for page 0. The check is inclusive, so once the counter equals
-            // the last known total, one more request still goes out; it returns only what the
-            // server sends for that index.
+            // Pages are zero-based: the counter starts at -1 and is raised after each request that
+            // succeeds, so the first call asks for page 0 and a failed page is asked for again.
+            // The check is inclusive, so once the counter equals the last known total, one more
+            // request still goes out; it returns only what the server sends for that index.
             if (_holidaysCurrentPage <= _holidaysTotalPages)
             {
-                _holidaysCurrentPage++;
-
                 var holidaysParams = GetHolidaysParams();
+                holidaysParams.PageIndex = _holidaysCurrentPage + 1;
                 var response = await _managementHolidays.GetAllHolidaysByUser(holidaysParams);
+                _holidaysCurrentPage++;
                 var holidaysPage = response.CurrentPage.Select(x => new HolidaysListItem(_holidaysConverter.GetHolidayFromDto(x)));
 
                 if (!Holidays.Any())
@@ -252,7 +252,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                 IsLoadingUserInfo = true;
                 HolidaysUserInfo = await _managementHolidays.GetUserInfo(User.StaffData.UserId);
                 IsLoadingUserInfo = false;
-                RaisePropertiesChanged(nameof(HolidaysUserInfo), nameof(IsManager), nameof(Username), nameof(CanRequestHolidays));
+                RaisePropertiesChanged(nameof(HolidaysUserInfo), nameof(IsManager), nameof(Username), nameof(CanRequestHolidays), nameof(CmdOpenMyHolidaysTasksCommand), nameof(CmdCreateNewHolidaysCommand));
             }, false, true);
         }
 
