@@ -304,10 +304,21 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
             SortingFilterList = Util.GetPickerListItems<TravelSortingType>();
             SortingDirectionFilterList = Util.GetPickerListItems<SortDirection>();
 
-            // Defaults are applied only when the incoming filter has none; otherwise the bound
-            // values are taken from the input as is.
+            // Defaults are applied only when the incoming filter has none; otherwise the pickers
+            // are set from the input's values and its dates are kept.
             if(!InputParameter.HaveFilters)
                 await SetDefaultValues();
+            else
+            {
+                OriginSelected = InputParameter.Origin.IsBlank() ? InputParameter.Origin :
+                    OriginFilterList.FirstOrDefault(x => x.Id.Equals(InputParameter.Origin.Id));
+                DestinationSelected = InputParameter.Destination.IsBlank() ? InputParameter.Destination :
+                    DestinationFilterList.FirstOrDefault(x => x.Id.Equals(InputParameter.Destination.Id));
+                SortSelected = InputParameter.Sort.IsBlank() ? InputParameter.Sort :
+                    SortingFilterList.FirstOrDefault(x => x.Value.Equals(InputParameter.Sort.Value));
+                SortDirectionSelected = InputParameter.SortDirection.IsBlank() ? InputParameter.SortDirection :
+                    SortingDirectionFilterList.FirstOrDefault(x => x.Value.Equals(InputParameter.SortDirection.Value));
+            }
         }
 
         public async Task<bool> Close(BookingFilterPageModel result) => await _navigationService.Close(this, result);
