@@ -233,7 +233,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
             var minDate = DateTime.Today.Date;
             var maxDate = DateTime.Today.AddMonths(2).Date;
 
-            if (date.Date < minDate.Date && date.Date > maxDate)
+            if (date.Date < minDate.Date || date.Date > maxDate)
             {
                 return;
             }
