@@ -43,7 +43,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
         /// The duration is turned into a DateTime only to format it, so a value of 24 hours or more
         /// would lose its day part in this "h m" text.
         /// </summary>
-        public override string OutboundFlightDuration => _inputParameter.OutboundFlight == null ? string.Empty : Convert.ToDateTime(_inputParameter.OutboundFlight.Duration).ToString("%h'h '%m'm'");
+        public override string OutboundFlightDuration => _inputParameter.OutboundFlight == null ? string.Empty : Convert.ToDateTime(_inputParameter.OutboundFlight.Duration).ToString("%H'h '%m'm'");
 
         /// <summary>
         /// Null-conditional access keeps one-way trips empty here, while the outbound getters above
@@ -54,7 +54,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
         public override string InboundFlightDepartureTime => _inputParameter.InboundFlight?.Departure.ToString("HH:mm'h'");
         public override string InboundFlightArrivalTime => _inputParameter.InboundFlight?.Arrival.ToString("HH:mm'h'");
 
-        public override string InboundFlightDuration => _inputParameter.InboundFlight == null ? string.Empty : Convert.ToDateTime(_inputParameter.InboundFlight.Duration).ToString("%h'h '%m'm'");
+        public override string InboundFlightDuration => _inputParameter.InboundFlight == null ? string.Empty : Convert.ToDateTime(_inputParameter.InboundFlight.Duration).ToString("%H'h '%m'm'");
 
         public override string InKindRetributionPerPax => CalculateInKindRetributionPerPax();
 
@@ -192,11 +192,11 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
         protected override double GetPricePerPax()
         {
             double pricePerPax = _inputParameter.OutboundFlight.PricePerPax;
-            // For round trips this reads InboundFlight with no null check, while the tax lines in
-            // Prepare allow it to be null.
+            // For round trips a missing InboundFlight adds nothing, as the tax lines in Prepare
+            // allow it to be null.
             if (_inputParameter.FlightType == FlightType.InboundOutbound)
             {
-                pricePerPax += _inputParameter.InboundFlight.PricePerPax;
+                pricePerPax += _inputParameter.InboundFlight?.PricePerPax ?? 0;
             }
             return pricePerPax;
         }
