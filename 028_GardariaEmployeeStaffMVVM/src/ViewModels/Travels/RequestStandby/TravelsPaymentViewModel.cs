@@ -491,7 +491,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
             // Only reached after CheckInputInfo has accepted CardExpiration against the MM/yy
             // pattern, so the exact parse matches the validated format. Example: "07/29" gives
             // Month "7" and Year 2029.
-            var parsedExpiration = DateTime.ParseExact(CardExpiration, "MM/yy", cultureInfo);
+            var parsedExpiration = DateTime.ParseExact(CardExpiration, "MM'/'yy", cultureInfo);
 
             var paymentCard = new PaymentCard
             {
@@ -520,10 +520,11 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
         private string CalculateTotalAmount()
         {
             double totalPricePerPax = _inputParameter.OutboundFlight.PricePerPax;
-            // For ROUNDTRIP, InboundFlight must be set or this dereference throws.
+            // For ROUNDTRIP a missing InboundFlight adds nothing, as the in-kind amount above
+            // allows it to be null.
             if (_inputParameter.FlightType == FlightType.ROUNDTRIP)
             {
-                totalPricePerPax += _inputParameter.InboundFlight.PricePerPax;
+                totalPricePerPax += _inputParameter.InboundFlight?.PricePerPax ?? 0;
             }
 
             var totalPax = 0;
