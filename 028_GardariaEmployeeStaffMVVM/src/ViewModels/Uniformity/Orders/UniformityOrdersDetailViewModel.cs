@@ -186,7 +186,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                     if (Order?.Status == 2)
                     {
                         // Both sides are lower-cased, so "Florencia" and "FLORENCIA" match.
-                        return !_pilotsBasesDontShowPdf.Any(b => b.ToLowerInvariant() == Order?.CollectionBase.ToLowerInvariant());
+                        return !_pilotsBasesDontShowPdf.Any(b => b.ToLowerInvariant() == Order?.CollectionBase?.ToLowerInvariant());
                     }
 
                     return false;
