@@ -262,8 +262,8 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                 // When no enabled minimum-points restriction exists, int.MinValue is used so that
                 // any point balance passes the minimum check.
                 _minPointsPerOrder = int.Parse(_restrictions?.FirstOrDefault(x => x.Name.Contains(_MinPointsPerOrder))?.Value ?? int.MinValue.ToString());
-                _maxOrdersInProgress = int.Parse(_restrictions?.FirstOrDefault(x => x.Name.Contains(_MaxOrdersInProgress))?.Value);
-                _maxOrdersPerYearKey = int.Parse(_restrictions?.FirstOrDefault(x => x.Name.Contains(_MaxOrdersPerYearKey))?.Value);
+                _maxOrdersInProgress = int.Parse(_restrictions?.FirstOrDefault(x => x.Name.Contains(_MaxOrdersInProgress))?.Value ?? int.MaxValue.ToString());
+                _maxOrdersPerYearKey = int.Parse(_restrictions?.FirstOrDefault(x => x.Name.Contains(_MaxOrdersPerYearKey))?.Value ?? int.MaxValue.ToString());
 
                 // Only the minimum points value is copied into the cart container. The order
                 // limits are kept only in this view model.
@@ -303,13 +303,14 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
 
         private async Task GetOrdersPageFromServer()
         {
-            // _ordersCurrentPage starts at -1 and is incremented before the request. The first
-            // call therefore asks for page 0, and each later call asks for the next page.
+            // _ordersCurrentPage starts at -1 and is incremented after the request succeeds. The
+            // first call therefore asks for page 0, and each later call asks for the next page.
             if (_ordersCurrentPage <= _ordersTotalPages)
             {
-                _ordersCurrentPage++;
                 var orderFilter = GetOrdersParams();
+                orderFilter.PageIndex = _ordersCurrentPage + 1;
                 var pageResponse = await _managementUniformity.GetOrders(orderFilter, User.StaffData.UserId);
+                _ordersCurrentPage++;
                 var innerCollection = pageResponse.CurrentPage.Select(x => new OrderListItem(_uniformityConverter.GetUniformityOrdersFromDto(x)));
 
                 // An empty list is replaced with a new collection, so the view gets one reset
@@ -339,7 +340,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                     // With products, the cart points are the sum of quantity times unit points.
                     // For example, 2 × 15 + 1 × 20 = 50. Without products, the server's stored
                     // Points value is kept.
-                    ShoppingCartContainer.UniformityContainer.Points = result is null || result.Products?.Count == 0 ? result.UniformityContainer.Points : result.Products.Sum(p => p.Quantity * p.Points);
+                    ShoppingCartContainer.UniformityContainer.Points = result is null || (result.Products?.Count ?? 0) == 0 ? result.UniformityContainer.Points : result.Products.Sum(p => p.Quantity * p.Points);
                     ShoppingCartContainer.Id = result.Id;
                 }
 
@@ -374,7 +375,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                 // The cart is reloaded from the server and then emptied, while its Id and user
                 // data are kept. The order-editing markers are also cleared so the next order
                 // starts new.
-                ShoppingCartContainer = await _managementUniformity.GetShoppingCartContainerByUserId(User.StaffData.UserId, ShoppingCartContainer?.Id);
+                ShoppingCartContainer = await _managementUniformity.GetShoppingCartContainerByUserId(User.StaffData.UserId, ShoppingCartContainer?.Id) ?? ShoppingCartContainer;
                 ShoppingCartContainer.Products = new List<ProductInBasket>();
                 ShoppingCartContainer.UniformityContainer.Points = 0;
                 ShoppingCartContainer.UniformityContainer.OrderIdToEdit = string.Empty;
