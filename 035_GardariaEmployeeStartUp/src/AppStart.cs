@@ -56,7 +56,14 @@ namespace Gardaria.Employee.StartUp
             
             async Task GetUserAsync()
             {
-                authTask.SetResult(await _managementUser.GetAsync());
+                try
+                {
+                    authTask.SetResult(await _managementUser.GetAsync());
+                }
+                catch (System.Exception ex)
+                {
+                    authTask.SetException(ex);
+                }
             }
 
             // Running the read on the thread pool means its continuations do not need the blocked
@@ -64,7 +71,7 @@ namespace Gardaria.Employee.StartUp
             // thread.
             Task.Run(GetUserAsync);
             
-            // If GetAsync throws, SetResult is never reached and this wait does not return.
+            // If GetAsync throws, the exception is passed to the task and rethrown by this wait.
             return authTask.Task.Result;
         }
 
