@@ -146,7 +146,7 @@ namespace Gardaria.Employee.Droid.Controls.Calendar.Activities
         /// </summary>
         public int SetActivitiesAndCalculateHeight(IList<object> source)
         {
-            var item = source.FirstOrDefault() as CalendarActivity;
+            var item = source?.FirstOrDefault() as CalendarActivity;
             DayText.Text = item?.BeginActivity.Date.GetNameAndNumberOfDay().ToUpper();
 
             // The link turns red only when the first activity lies inside the active leave's
@@ -163,7 +163,7 @@ namespace Gardaria.Employee.Droid.Controls.Calendar.Activities
             var dayTextImageSize = ((MarginLayoutParams)DayText.LayoutParameters).TopMargin + DayText.Height;
             // Each row is counted as 24dp. For example, 5 activities add 120dp plus the list's top
             // and bottom margins.
-            var recyclerViewImageSize = ((MarginLayoutParams)ActivitiesRecyclerView.LayoutParameters).TopMargin + ((MarginLayoutParams)ActivitiesRecyclerView.LayoutParameters).BottomMargin + 24.DpToPixels() * source.Count;
+            var recyclerViewImageSize = ((MarginLayoutParams)ActivitiesRecyclerView.LayoutParameters).TopMargin + ((MarginLayoutParams)ActivitiesRecyclerView.LayoutParameters).BottomMargin + 24.DpToPixels() * (source?.Count ?? 0);
 
             int expandedHeight = svgImageSize + dayTextImageSize + recyclerViewImageSize + 10.DpToPixels();
 
