@@ -105,6 +105,11 @@ namespace Gardaria.Employee.Droid.Controls.Calendar.Adapters
 
             // Activities whose day matches the cell's date; days without an entry show no activity
             // bars.
+            self.ActivitiesListLayout1.RemoveAllViews();
+            self.ActivitiesListLayout2.RemoveAllViews();
+            self.ActivitiesListLayout3.RemoveAllViews();
+            self.MoreActivitiesLayout.RemoveAllViews();
+
             var activities = Days.FirstOrDefault(d => d.Day.Date == context)?.Activities;
             if (activities == null)
             {
