@@ -46,7 +46,8 @@ namespace Gardaria.Employee.Droid.Controls.Calendar.ViewHolders
             set
             {
                 _currentFlight = value;
-                HandleCurrentFlightView();
+                if (value != null)
+                    HandleCurrentFlightView();
                 AddCancelPositionalFlightButtonIfNeeded();
             }
         }
