@@ -12,6 +12,7 @@ namespace Gardaria.Employee.Droid.Controls.MaterialEditTexts.AutoComplete
     public class AutoCompleteFilter : Filter
     {
         private readonly AutoCompleteAdapter _adapter;
+        private volatile bool _itemFound;
         public Result FilterResult { get; set; }
         public AutoCompleteFilter(AutoCompleteAdapter adapter)
         {
@@ -41,9 +42,9 @@ namespace Gardaria.Employee.Droid.Controls.MaterialEditTexts.AutoComplete
             {
                 returnObj.Values = Array.Empty<string>();
                 returnObj.Count = 0;
-                // This runs inside PerformFiltering, which the platform runs on a background
-                // thread, so the callback is not on the UI thread.
-                _adapter.OnItemFound();
+                // PerformFiltering runs on a background thread, so the callback is raised
+                // from PublishResults on the UI thread.
+                _itemFound = true;
                 FilterResult = new Result { Values = Array.Empty<string>(), Count = 0 };
 
             }
@@ -60,6 +61,11 @@ namespace Gardaria.Employee.Droid.Controls.MaterialEditTexts.AutoComplete
 
         protected override void PublishResults(ICharSequence constraint, FilterResults results)
         {
+            if (_itemFound)
+            {
+                _itemFound = false;
+                _adapter.OnItemFound();
+            }
             var values = (string[])results.Values;
             // Empty results leave the previous rows in place instead of clearing the adapter.
             if (results.Values == null || results.Count <= 0) return;
