@@ -108,9 +108,9 @@ namespace Gardaria.Employee.Droid.Controls.MaterialEditTexts.AutoComplete
         // given a valid Text, I need to find the related Item
         private void OnItemFound()
         {
-            // Called back through the adapter. Matching is exact on the display text, so if
+            // Called back through the adapter. Matching ignores case, as the filter does, so if
             // nothing matches, SelectedItem becomes null, which also clears Text.
-            SelectedItem = _itemsSource.FirstOrDefault(s => s.GetType().GetProperty(DisplayMemberPath).GetValue(s).ToString() == Text);
+            SelectedItem = _itemsSource.FirstOrDefault(s => string.Equals(s.GetType().GetProperty(DisplayMemberPath).GetValue(s).ToString(), Text, StringComparison.CurrentCultureIgnoreCase));
         }
 
         // given a valid Item, I need to update the Text
@@ -137,11 +137,11 @@ namespace Gardaria.Employee.Droid.Controls.MaterialEditTexts.AutoComplete
 
         protected override void Dispose(bool disposing)
         {
-            base.Dispose(disposing);
             if (disposing)
             {
                 AutoComplete.ItemClick -= OnSelectedObject;
             }
+            base.Dispose(disposing);
         }
 
         /// <summary>
