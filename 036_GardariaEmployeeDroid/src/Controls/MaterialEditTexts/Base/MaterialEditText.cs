@@ -157,9 +157,8 @@ namespace Gardaria.Employee.Droid.Controls.MaterialEditTexts.Base
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing) EditText.FocusChange -= FocusChanged;
             base.Dispose(disposing);
-            if (!disposing) return;
-            EditText.FocusChange -= FocusChanged;
         }
 
         protected virtual void OnTextChanged()
