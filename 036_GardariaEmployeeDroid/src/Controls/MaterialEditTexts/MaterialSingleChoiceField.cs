@@ -190,9 +190,9 @@ namespace Gardaria.Employee.Droid.Controls.MaterialEditTexts
 
         private string GetTextForItem(object item)
         {
-            // Reflection on DisplayMemberPath; a missing property gives null, but a null property
-            // value throws on ToString.
-            return item.GetType().GetProperty(DisplayMemberPath)?.GetValue(item).ToString();
+            // Reflection on DisplayMemberPath; a missing property or a null property value gives
+            // null.
+            return item.GetType().GetProperty(DisplayMemberPath)?.GetValue(item)?.ToString();
         }
         private void HandleSelectedItem()
         {
