@@ -46,9 +46,8 @@ namespace Gardaria.Employee.Droid.Controls.MaterialEditTexts.MultipleChoice
             var item = Items.ElementAt(position);
             // Rows are numbered from 1, for example "Title # 1".
             viewHolder.Title.Text = $"{TitleHeader} # {position + 1}";
-            // A missing property leaves the text null, but a null property value throws in
-            // ToString.
-            viewHolder.Text.Text = item.GetType().GetProperty(DisplayMemberPath)?.GetValue(item).ToString();
+            // A missing property or a null property value leaves the text null.
+            viewHolder.Text.Text = item.GetType().GetProperty(DisplayMemberPath)?.GetValue(item)?.ToString();
         }
     }
 }
