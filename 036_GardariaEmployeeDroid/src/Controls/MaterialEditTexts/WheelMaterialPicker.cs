@@ -52,9 +52,9 @@ namespace Gardaria.Employee.Droid.Controls.MaterialEditTexts
                     Text = string.Empty;
                     return;
                 }
-                // With DisplayMemberPath set, the item must have a public property of that name
-                // whose value is non-null.
-                Text = string.IsNullOrEmpty(_displayMemberPath) ? value.ToString() : value.GetType().GetProperty(_displayMemberPath).GetValue(value).ToString();
+                // With DisplayMemberPath set, the item must have a public property of that name;
+                // a null value leaves the text null.
+                Text = string.IsNullOrEmpty(_displayMemberPath) ? value.ToString() : value.GetType().GetProperty(_displayMemberPath).GetValue(value)?.ToString();
             }
         }
 
@@ -110,6 +110,8 @@ namespace Gardaria.Employee.Droid.Controls.MaterialEditTexts
         {
             // The assembly attribute must match a ResourceAssembly member name, otherwise
             // Enum.Parse throws.
+            if (RightImageSvgAssembly == null)
+                return;
             var assembly = (ResourceAssembly)Enum.Parse(typeof(ResourceAssembly), RightImageSvgAssembly);
             var bitmap = await ImageServiceExtension.LoadFileFromAssembly(ImageService.Instance, assembly, RightImageSvgName)
                 .WithCustomDataResolver(new SvgDataResolver(19, 19, true))
