@@ -75,7 +75,7 @@ namespace Gardaria.Employee.Droid.Controls.Pressables.Container
                     // The decoration needs the items to know which position is last and gets the
                     // right edge spacing.
                     _pressableScrollableCollection.SpacingDecoration.ItemsSource = _castedItemsSource;
-                    manager.SpanCount = _itemsSource?.Count() ?? 1;
+                    manager.SpanCount = System.Math.Max(_itemsSource?.Count() ?? 1, 1);
                 }
 
                 NotifyDataSetChanged();
@@ -92,7 +92,12 @@ namespace Gardaria.Employee.Droid.Controls.Pressables.Container
             }
 
             _selectedItem = value;
-            // Throws if value is null; SelectedItem set to null reaches this line.
+            // A null value only clears the stored selection.
+            if (value == null)
+            {
+                return;
+            }
+
             _selectedItem.Pressed = true;
 
             HandleSelectedItem(value);
