@@ -28,10 +28,10 @@ namespace Gardaria.Employee.Droid.Controls.Pressables.Container
             {
                 _errors = value;
 
-                // A null or empty list keeps the previously shown error; the error line clears
-                // only when Error is set directly.
+                // A null or empty list clears the previously shown error.
                 if (_errors.IsNullOrEmpty())
                 {
+                    Error = null;
                     return;
                 }
 
