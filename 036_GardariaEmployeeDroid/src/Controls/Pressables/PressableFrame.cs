@@ -71,7 +71,7 @@ namespace Gardaria.Employee.Droid.Controls.Pressables
             SelectedBorderColor = typedArray.GetColor(2, Color.White);
             UnSelectedBorderColor = typedArray.GetColor(5, Color.White);
 
-            var drawableContainer = (LayerDrawable)Context.GetDrawable(Resource.Drawable.pressable_frame);
+            var drawableContainer = (LayerDrawable)Context.GetDrawable(Resource.Drawable.pressable_frame).Mutate();
             _background = (GradientDrawable)drawableContainer.FindDrawableByLayerId(Resource.Id.pressable_background);
             SetGravity(GravityFlags.Center);
 
@@ -128,12 +128,12 @@ namespace Gardaria.Employee.Droid.Controls.Pressables
 
         protected override void Dispose(bool disposing)
         {
-            base.Dispose(disposing);
-
             if (disposing)
             {
                 Click -= OnClick;
             }
+
+            base.Dispose(disposing);
         }
 
         /// <summary>

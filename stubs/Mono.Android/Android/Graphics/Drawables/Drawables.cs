@@ -46,6 +46,11 @@ namespace Android.Graphics.Drawables
             ColorFilterMode = mode;
         }
 
+        /// <summary>
+        /// Makes the drawable's state its own; each drawable made here already holds its own.
+        /// </summary>
+        public Drawable Mutate() => this;
+
         public abstract void Draw(Canvas canvas);
     }
 
