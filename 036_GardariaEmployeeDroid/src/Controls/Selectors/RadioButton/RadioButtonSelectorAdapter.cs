@@ -5,6 +5,7 @@ using AndroidX.RecyclerView.Widget;
 using MvvmCross.DroidX.RecyclerView;
 using MvvmCross.Platforms.Android.Binding.BindingContext;
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using WelsaLin.CrossCutting;
 
@@ -22,6 +23,7 @@ namespace Gardaria.Employee.Droid.Controls.Selectors.RadioButton
         private RadioButtonSelector _radioButtonSelector;
         private RadioButtonViewHolder _selectedViewHolder;
         private object _selectedItem;
+        private readonly Dictionary<RadioButtonViewHolder, EventHandler> _clickHandlers = new Dictionary<RadioButtonViewHolder, EventHandler>();
 
         public string DisplayMemberPath { get; set; }
 
@@ -103,11 +105,15 @@ namespace Gardaria.Employee.Droid.Controls.Selectors.RadioButton
 
             var item = GetItem(position);
 
-            // This removal never matches, because each lambda is a new delegate. Recycled holders
-            // gather one handler per bind, and a click runs all of them, some with items from
-            // older positions.
-            viewHolder.RadioButton.Click -= (sender, e) => OnRadioButtonClick(viewHolder, item);
-            viewHolder.RadioButton.Click += (sender, e) => OnRadioButtonClick(viewHolder, item);
+            // The handler from the previous bind is removed, so a recycled holder keeps only the
+            // handler for its current item.
+            if (_clickHandlers.TryGetValue(viewHolder, out EventHandler oldHandler))
+            {
+                viewHolder.RadioButton.Click -= oldHandler;
+            }
+            EventHandler handler = (sender, e) => OnRadioButtonClick(viewHolder, item);
+            _clickHandlers[viewHolder] = handler;
+            viewHolder.RadioButton.Click += handler;
 
             // Null items keep the checked state the recycled view already had.
             if (item != null)
@@ -122,9 +128,9 @@ namespace Gardaria.Employee.Droid.Controls.Selectors.RadioButton
 
         private void ApplyStyles(RadioButtonViewHolder viewHolder, object item)
         {
-            // With DisplayMemberPath set, the item must have a public property of that name with a
-            // non-null value, or this throws.
-            viewHolder.RadioButton.Text = DisplayMemberPath.IsNullOrEmpty() ? item.ToString() : item.GetType().GetProperty(DisplayMemberPath).GetValue(item).ToString();
+            // With DisplayMemberPath set, the item must have a public property of that name, or
+            // this throws; a null value leaves the text null.
+            viewHolder.RadioButton.Text = DisplayMemberPath.IsNullOrEmpty() ? item.ToString() : item.GetType().GetProperty(DisplayMemberPath).GetValue(item)?.ToString();
             if (HasErrors)
             {
                 viewHolder.RadioButton.SupportButtonTintList = Android.Content.Res.ColorStateList.ValueOf(Android.Graphics.Color.Red);
