@@ -12,7 +12,7 @@ namespace Gardaria.Employee.Droid.CustomDataBindings
     /// </summary>
     public class NumberMaterialTextFieldBinding : MvxPropertyInfoTargetBinding<NumberMaterialTextField>
     {
-        public override MvxBindingMode DefaultMode => MvxBindingMode.OneWay;
+        public override MvxBindingMode DefaultMode => MvxBindingMode.TwoWay;
 
         public NumberMaterialTextFieldBinding(object target, PropertyInfo targetPropertyInfo)
             : base(target, targetPropertyInfo)
