@@ -133,9 +133,9 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Calendar.Activiti
         {
             viewHolder.DataContext = crewGroundDetail;
 
-            // The chip is hidden but never shown again here, so a recycled holder keeps it Gone
-            // when the next item has a category.
-            if (string.IsNullOrEmpty(crewGroundDetail.Category)) viewHolder.CrewCategoryChip.Visibility = ViewStates.Gone;
+            // The chip is hidden when there is no category and shown otherwise, so a recycled
+            // holder matches the next item.
+            viewHolder.CrewCategoryChip.Visibility = string.IsNullOrEmpty(crewGroundDetail.Category) ? ViewStates.Gone : ViewStates.Visible;
         }
 
         /// <summary>
@@ -148,8 +148,8 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Calendar.Activiti
             viewHolder.DataContext = crewSimulatorDetail;
 
             // Invisible keeps the chip's space so the sim layout does not shift; as with ground
-            // rows, it is not made visible again here.
-            if (string.IsNullOrEmpty(crewSimulatorDetail.Category)) viewHolder.CrewCategoryChip.Visibility = ViewStates.Invisible;
+            // rows, it is made visible again when the item has a category.
+            viewHolder.CrewCategoryChip.Visibility = string.IsNullOrEmpty(crewSimulatorDetail.Category) ? ViewStates.Invisible : ViewStates.Visible;
 
             // The margin is changed on the existing params, then assigned back below so the view
             // lays out again.
