@@ -94,12 +94,12 @@ namespace Gardaria.Employee.Droid.Controls.Pressables
 
         protected override void Dispose(bool disposing)
         {
-            base.Dispose(disposing);
-
             if (disposing)
             {
                 Click -= OnClick;
             }
+
+            base.Dispose(disposing);
         }
 
         /// <summary>
