@@ -64,10 +64,11 @@ namespace Gardaria.Employee.Droid.Controls.Selectors.RadioButton
             {
                 _errors = value;
 
-                // A null or empty list returns here without clearing Error or HasErrors, so the
-                // error stays on screen; only a click on an option clears it.
+                // A null or empty list clears Error and HasErrors, so a fixed error leaves the
+                // screen.
                 if (_errors.IsNullOrEmpty())
                 {
+                    _adapter.HasErrors = false;
                     return;
                 }
 
