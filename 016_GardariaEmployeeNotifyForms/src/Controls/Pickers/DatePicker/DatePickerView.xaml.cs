@@ -88,7 +88,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Pickers.DatePicker
 						if (control._firstSelection)
 						{
 							control._firstSelection = false;
-							control.Title.TranslateTo(control.Title.X, control.Title.Y - 30, 250, Easing.SpringOut);
+							control.Title.TranslateTo(0, -30, 250, Easing.SpringOut);
 						}
 
 						control.BaseDatePicker.Date = e.NewDate;
