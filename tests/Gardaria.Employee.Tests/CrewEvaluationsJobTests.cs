@@ -65,6 +65,8 @@ namespace Gardaria.Employee.Tests
                 var chips = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.CabinAnnualRouteCheckPressableContainer) is { ChildCount: 2 } shown ? shown : null);
                 var pager = view.FindViewById<ViewPager>(Resource.Id.CabinAnnualRouteCheckEvaluationViewPager);
                 var signatures = new Dictionary<int, List<string>>();
+                // Sent before anything is answered, each page asks for its final result.
+                await NativeTouch.TouchAsync(view.FindViewById(Resource.Id.CabinAnnualRouteCheckEvaluationSendButton));
                 for (var crew = 0; crew < 2; crew++)
                 {
                     // The user touches the crew member's chip, and his page shows. A swipe
@@ -83,6 +85,7 @@ namespace Gardaria.Employee.Tests
                     // The user touches each competence's row on the page shown and answers each
                     // of its behaviours Yes: it is graded from them.
                     var page = await RunningProgramFixture.Until(() => Descendants(pager).Skip(1).FirstOrDefault(shown => shown.Parent == pager && shown.Width > 0 && shown.Left == pager.ScrollX));
+                    var result = await RunningProgramFixture.Until(() => page.FindViewById<Droid.Controls.Pressables.Container.PressableScrollableCollectionControl>(Resource.Id.containerResults).ErrorsTextView is { Visibility: ViewStates.Visible } shown ? shown : null);
                     foreach (var question in model.CompetencesQuestions.SelectMany(group => group).ToList())
                     {
                         var list = page.FindViewById<ViewGroup>(Resource.Id.rvCrewDestinationType);
@@ -97,9 +100,11 @@ namespace Gardaria.Employee.Tests
                         await Shown<CabinAnnualRouteCheckEvaluationViewModel>(tab);
                     }
 
-                    // The final result is graded from the competences once all are answered; the
-                    // pads of the page shown are signed, each crew member's with strokes of his own.
+                    // The final result is graded from the competences once all are answered, which
+                    // clears its message; the pads of the page shown are signed, each crew member's
+                    // with strokes of his own.
                     await RunningProgramFixture.Until(() => model.FinalResult.SelectedAnswer.Value);
+                    _program.OnMainThread(() => Assert.Equal(ViewStates.Gone, result.Visibility));
                     _program.OnMainThread(() => model.CommentsQuestion.Answer.Value = "Calm and clear briefing.");
                     var pads = Descendants(page).OfType<DrawableCanvasView>().ToList();
                     await SignAsync(view, pads, Resource.Id.contentScrollView, 20 * crew);

@@ -239,6 +239,23 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
+        public async Task FlightReport_ADepartureTypedInSmallLetters_TakesTheAirportsCode()
+        {
+            await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
+            {
+                var list = await FlightReportListAsync(procedures, tab, reports => true);
+                _program.OnMainThread(() => list.Descendants().OfType<SvgImageButton>().Single().GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(null));
+                var report = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightReportViewModel { FlightReport: not null } shown ? shown : null);
+                var departure = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Last().Descendants().OfType<MaterialAutoCompleteTextField>()
+                    .Select(Platform.GetRenderer).OfType<MaterialAutoCompleteTextFieldRenderer>().FirstOrDefault(shown => shown.Control.ItemsSource?.Any() == true));
+
+                // He types BCN in small letters: the field finds the airport and shows its code.
+                _program.OnMainThread(() => departure.Control.EditText.Text = "bcn");
+                Assert.Equal(("BCN", "BCN"), (departure.Control.Text, report.FlightReport.DepartureAirport.Value));
+            });
+        }
+
+        [Fact]
         public async Task SignatureView_HandsOnTheDrawnSignature_AsTheFileImageTheReportSendersUpload()
         {
             Xamarin.Forms.Forms.Init(Android.App.Application.Context, null);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
@@ -13,6 +14,8 @@ using Gardaria.Employee.DL.Repository;
 using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Entities.Enums;
 using Gardaria.Employee.Entities.Exceptions;
+using Gardaria.Employee.Staff.Converter.DtoConverter;
+using Expenses = Gardaria.Employee.Staff.Expenses.Api.Entities.Response;
 using MvvmCross;
 using SQLite;
 using Xunit;
@@ -88,6 +91,16 @@ namespace Gardaria.Employee.Tests
 
             Assert.Equal(("11", (NotificationType)3, true), (items[0].Id, items[0].NotificationType, items[0].IsNewNotification));
             Assert.Equal(("77", (NotificationType)103, false), (items[1].Id, items[1].NotificationType, items[1].IsNewNotification));
+        }
+
+        [Fact]
+        public void UserInfoConverterKeepsTheSubtypesWhenAnEntryHasNoExpenseType()
+        {
+            var hotel = new Expenses.CollectiveExpenseTypeDto { ExpenseType = new Expenses.ExpenseTypeDto { Id = Guid.NewGuid(), Name = "Hotel" }, ExpenseSubType = new Expenses.ExpenseSubTypeDto { Name = "Noche" } };
+
+            var user = new UserInfoConverter().GetUserInfoFromDto(new Expenses.UserInfoDto { CollectiveExpenses = new[] { hotel, new Expenses.CollectiveExpenseTypeDto() } });
+
+            Assert.Equal("Noche", Assert.Single(user.CollectiveExpenses.First().ExpenseType.SubTypesAvailables).Name);
         }
 
         [Fact]

@@ -1,10 +1,14 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Gardaria.Employee.BL.IManagement;
+using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Entities.Enums;
 using Gardaria.Employee.Forms;
 using Gardaria.Employee.Forms.Controls.Cells;
 using Gardaria.Employee.Forms.Controls.Pickers;
+using Gardaria.Employee.Forms.Controls.Reporting;
+using Gardaria.Employee.Forms.Controls.Reporting.Common.Inputs;
 using Gardaria.Employee.Forms.Converters;
 using Gardaria.Employee.Forms.Pages.Base;
 using Gardaria.Employee.MVVM.ViewModels;
@@ -105,5 +109,26 @@ namespace Gardaria.Employee.Tests
             Assert.Equal(expectedName, name);
             Assert.Equal(Color.FromHex(color), tagColor);
         }
+
+        [Fact]
+        public void AReportsDecimalNumber_TypedWithAPointOnASpanishDevice_IsAnsweredAsThatNumber() => HeadlessForms.OnMainThread(() =>
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+            try
+            {
+                var answers = new List<string>();
+                var field = new BaseReportBuilder().BuildControl(new ReportField { Id = "fuel", Question = "Fuel (t)", DataType = (int)ReportDataTypes.NumbericText, Format = "double", DefaultValue = "0", OptionValues = "{\"MinValue\":0,\"MaxValue\":100}" }, (answer, id) => answers.Add(answer));
+
+                field.Descendants().OfType<Entry>().Single().Text = "1.5";
+
+                Assert.Equal("1,5", answers.Last());
+            }
+            finally
+            {
+                // A writable copy, as the program's main thread has one.
+                CultureInfo.CurrentCulture = new CultureInfo(culture.Name);
+            }
+        });
     }
 }

@@ -8,9 +8,11 @@ using Gardaria.Employee.Forms.Controls.Pickers;
 using Gardaria.Employee.Forms.Controls.Reporting;
 using Gardaria.Employee.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
+using Gardaria.Employee.Notify.Forms.Controls.Dialogs;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
 using Gardaria.Employee.Services.IModels.Pressables;
 using Newtonsoft.Json.Linq;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -72,6 +74,16 @@ namespace Gardaria.Employee.Tests
                     }
                 });
                 await RunningProgramFixture.Until(() => !string.IsNullOrEmpty(report.InstructorSignature.Value) && !string.IsNullOrEmpty(report.TraineeSignature.Value) ? report : null);
+
+                // A "P" picked on a competence and its dialog cancelled puts the "S" back, and
+                // the competences result with it: competent and open to the instructor again.
+                var result = report.CompetencesResultQuestions.Single(question => question.Value.QuestionId == "17").Value;
+                var first = report.CompetencesResultQuestions.First(question => question.Value.Answers.Any(answer => answer.Title == "S")).Value;
+                _program.OnMainThread(() => Tap(Showing(page, first.Answers.First(answer => answer.Title == "P"))));
+                var dialog = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<SimReportDialog>().LastOrDefault());
+                _program.OnMainThread(() => dialog.ButtonLeftCommand.Execute(null));
+                await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.Any() ? null : dialog);
+                Assert.Equal(new[] { true, false, true }, new[] { result.Answers[0].IsSelected, result.Answers[1].IsSelected, result.IsEnabled });
                 _program.OnMainThread(() => page.Descendants().OfType<Button>().Single(button => button.Text == AppResources.Report_Send).SendClicked());
                 await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
 

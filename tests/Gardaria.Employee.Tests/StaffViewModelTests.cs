@@ -12,11 +12,14 @@ using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Staff.BL.IManagement;
 using Gardaria.Employee.Staff.Converter.DtoConverter;
 using Gardaria.Employee.Staff.Converter.IDtoConverter;
+using Gardaria.Employee.Staff.Entities.DataModel;
 using Gardaria.Employee.Staff.Entities.DataModel.Travels;
 using Gardaria.Employee.Staff.Entities.Enums;
+using Gardaria.Employee.Staff.Entities.Models;
 using Gardaria.Employee.Staff.MVVM.Models;
 using Gardaria.Employee.Staff.MVVM.Models.Travels;
 using Gardaria.Employee.Staff.MVVM.Models.Uniformity;
+using Gardaria.Employee.Staff.MVVM.ViewModels.Expenses;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders;
 using Gardaria.Employee.Staff.Services.IServices;
@@ -263,6 +266,23 @@ namespace Gardaria.Employee.Tests
 
         #endregion
 
+        #region Expense line
+
+        [Fact]
+        public async Task EditingAnExpenseLine_KeepsItsFileNumber_AndSavesIt()
+        {
+            var hotel = new CollectiveExpenseTypeModel { ExpenseType = new ExpenseTypeModel { Name = "Hotel", NeedExpedient = true } };
+            var viewModel = (ExpensesLineViewModel)_ioc.IoCConstruct(typeof(ExpensesLineViewModel));
+            viewModel.Prepare(new ExpenseLine { ExpenseType = hotel.ExpenseType, GeneralCollectiveExpenseType = hotel, Date = DateTime.Today.AddDays(-1), Reason = "Hotel Madrid", Cost = 80m, Expedient = "EXP-7" });
+
+            await viewModel.CmdSaveLine.ExecuteAsync();
+
+            var close = Assert.Single(_navigation.Calls, c => c.Method.Name == nameof(IMvxNavigationService.Close));
+            Assert.Equal("EXP-7", ((ExpenseLine)close.Args[1]).Expedient);
+        }
+
+        #endregion
+
         /// <summary>
         /// A one-way standby request at the passengers step, for an employee with two beneficiaries
         /// (an adult and a child) on a flight of 100 per passenger.
@@ -328,6 +348,21 @@ namespace Gardaria.Employee.Tests
             }
 
             _ioc.RegisterType(type, type);
+        }
+
+        [Fact]
+        public async Task ANewsDetail_InEnglish_ShowsTheEnglishPartOfABilingualBody_AndKeepsTheParagraphsBeforeAnEmptyOne()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            var viewModel = (Gardaria.Employee.MVVM.ViewModels.News.NewsDetailViewModel)_ioc.IoCConstruct(typeof(Gardaria.Employee.MVVM.ViewModels.News.NewsDetailViewModel));
+            viewModel.Prepare(new Gardaria.Employee.Services.Models.NewsItem(new Gardaria.Employee.Entities.DataModel.NewsEntity { Title = "London", Type = 1, Body = "***ENGLISH VERSION***<p>We fly to London.</p><p>\u200B</p>***SPANISH VERSION***<p>Volamos a Londres.</p>" }, null));
+
+            await viewModel.Initialize();
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+
+            Assert.Contains("<p>We fly to London.</p>", viewModel.NewsDetail);
+            Assert.DoesNotContain("Volamos", viewModel.NewsDetail);
         }
     }
 }
