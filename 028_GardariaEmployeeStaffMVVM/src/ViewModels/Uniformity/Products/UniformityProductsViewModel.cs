@@ -172,14 +172,15 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Products
 
 		private async Task GetOrdersPageFromServer()
 		{
-			// Page index starts at -1 and is bumped before the request, so the first request asks
-			// for page 0; once the index passes the reported total no more requests are sent.
+			// Page index starts at -1 and is bumped after the request succeeds, so the first
+			// request asks for page 0; once the index passes the reported total no more requests
+			// are sent.
 			if (_productsCurrentPage <= _productsTotalPages)
 			{
-				_productsCurrentPage++;
-
 				var request = GetProductsParams();
+				request.PageIndex = _productsCurrentPage + 1;
 				var productsResponse = await _managementUniformity.GetProducts(request);
+				_productsCurrentPage++;
 				var items = productsResponse.CurrentPage.Select(x => new ProductListItem(_uniformityConverter.GetUniformityProductsFromDto(x)));
 
 				// When the list is empty a new collection replaces it, so the binding receives one
@@ -289,10 +290,10 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Products
 			// first (DoPullToRefresh does).
 			if (_productsCurrentPage <= _productsTotalPages)
 			{
-				_productsCurrentPage++;
-
 				var request = GetProductsParams();
+				request.PageIndex = _productsCurrentPage + 1;
 				var productsResponse = await _managementUniformity.GetProducts(request);
+				_productsCurrentPage++;
 				pageResult = new PageResult<ProductListItem>(productsResponse.TotalCount, productsResponse.CurrentPage.Select( x => new ProductListItem(_uniformityConverter.GetUniformityProductsFromDto(x))).ToList());
 
 				// A refresh swaps in a new collection rather than clearing, so bound views get a
