@@ -57,7 +57,7 @@ namespace Gardaria.Employee.Tests
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
 
             await Until(() => home.Modules.Any() && Preferences.Get("IsSubscribed", false));
-            Assert.Equal(new[] { StaffResources.Employee_Portal_Flights, StaffResources.Employee_Portal_Expenses, StaffResources.My_Gardaria, StaffResources.DoGood, StaffResources.HoopCarpool, StaffResources.HelpDesk },
+            Assert.Equal(new[] { StaffResources.Employee_Portal_Flights, StaffResources.Employee_Portal_Expenses, StaffResources.Employee_Portal_Holidays, StaffResources.My_Gardaria, StaffResources.DoGood, StaffResources.HoopCarpool, StaffResources.HelpDesk },
                          home.Modules.Where(tile => tile.IsVisible && tile.IsEnabled).Select(tile => tile.Name));
             var walkthrough = await Until(() => PopupNavigation.Instance.PopupStack.OfType<WalkthroughPage>().FirstOrDefault());
             Assert.Equal(new[] { Resources.AppResources.Walkthrough_Staff_Title_3, Resources.AppResources.Walkthrough_Staff_Title_1, Resources.AppResources.Walkthrough_Staff_Title_2 },
@@ -201,6 +201,30 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
+        public async Task Expenses_AHotelLineSavedWithoutItsExpedient_IsRefused()
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+            await RunningProgramFixture.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
+            _ = (await RunningProgramFixture.ShownAsync<ExpensesListViewModel>()).CreateNewExpenseCommand.ExecuteAsync();
+            var note = await RunningProgramFixture.ShownAsync<ExpenseEditViewModel>();
+            await (await Until(() => note.LoadMyExpensesLinesTask)).Task;
+            var typing = note.CmdDoSelectExpenseType.ExecuteAsync();
+            var types = await RunningProgramFixture.ShownAsync<SelectionViewModel>();
+            types.ItemTappedCommand.Execute(types.ItemList.First(type => type.Caption == "Hotel"));
+            await types.OkCommand.ExecuteAsync();
+            await typing;
+            _ = note.CmdCreateNewExpenseLine.ExecuteAsync();
+            var line = await RunningProgramFixture.ShownAsync<ExpensesLineViewModel>();
+            var page = RunningProgramFixture.ShownPage();
+            var reason = page.Descendants().OfType<BaseEntryWithErrorControl>().Single(entry => entry.PlaceholderText == StaffResources.Expenses_Concepts);
+            _program.OnMainThread(() => (reason.Entry.Text, page.FindByName<DatePickerWithYellowLine>("Date").Date, page.FindByName<BaseEntryWithErrorControl>("Cost").Entry.Text) = ("Hotel en Madrid", DateTime.Today.AddDays(-1), "80"));
+            await line.CmdSaveLine.ExecuteAsync();
+
+            await Until(() => page.FindByName<BaseEntryWithErrorControl>("Expedient").ErrorText == StaffResources.Expenses_Line_Error_Empty);
+            Assert.Same(line, RunningProgramFixture.Shown());
+        }
+
+        [Fact]
         public async Task Filters_EveryStatusButtonOfTheExpenseAndHolidayFilters_Toggles_AndResetGoesBack()
         {
             var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
@@ -334,8 +358,7 @@ namespace Gardaria.Employee.Tests
         }
 
         /// <summary>
-        /// The holidays list, opened from the link of her notification about a pending request
-        /// (the home has no holidays tile).
+        /// The holidays list, opened from the link of her notification about a pending request.
         /// </summary>
         private async Task<HolidaysListViewModel> HolidaysFromHerNotificationAsync()
         {
