@@ -116,8 +116,8 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
         /// </summary>
         protected readonly int _expensesItemsPerPage = int.MaxValue;
         /// <summary>
-        /// Starts at -1 because every fetch increments before building the request, so the first
-        /// request asks for page 0.
+        /// Starts at -1 because every fetch requests the page after this one, so the first
+        /// request asks for page 0; it moves forward only after the call succeeds.
         /// </summary>
         private int _expensesCurrentPage = -1;
 
@@ -171,9 +171,10 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
         {
             if (!_haveAllItems)
             {
-                _expensesCurrentPage++;
                 ExpensesFilterRequest parameters = GetExpensesParams();
+                parameters.PageIndex = _expensesCurrentPage + 1;
                 var filteredExpenses = await _managementExpense.GetMyTasks(parameters);
+                _expensesCurrentPage++;
 
                 var holidaysPage = _expensesConverter.GetExpensesFromDto(filteredExpenses.ToArray()).Select(e => new ExpensesListItem(e)).OrderByDescending(i => i.OrdenableDate);
 
