@@ -175,10 +175,10 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
             // exactly one request goes out, page 0.
             if (_holidaysCurrentPage <= _holidaysTotalPages)
             {
-                _holidaysCurrentPage++;
                 var filters = GetHolidaysParams();
-
+                filters.PageIndex = _holidaysCurrentPage + 1;
                 var listHolidays = await _managementHolidays.GetHolidayTasks(filters);
+                _holidaysCurrentPage++;
 
                 // Ordering is applied within each page only; pages are appended in server order.
                 var orderedListHolidays = listHolidays.CurrentPage
