@@ -201,15 +201,16 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
 
         public async Task GetNextPageFromServer()
         {
-            // The page counter starts at -1 and is incremented before the request, so the first
-            // request uses PageIndex 0. With the total still at 0 after a reset, -1 <= 0 lets that
-            // first request through. Later loads continue only while the counter has not passed
-            // the server's TotalPages.
+            // The page counter starts at -1 and is incremented after the request succeeds, which
+            // asks for the page after it, so the first request uses PageIndex 0. With the total
+            // still at 0 after a reset, -1 <= 0 lets that first request through. Later loads
+            // continue only while the counter has not passed the server's TotalPages.
             if (_bookingCurrentPage <= _bookingTotalPages)
             {
-                _bookingCurrentPage++;
                 var misPeticionesParams = GetMisPeticionesParams();
+                misPeticionesParams.PageIndex = _bookingCurrentPage + 1;
                 var response = await _managementTravels.MyBookings(misPeticionesParams);
+                _bookingCurrentPage++;
 
                 // Deleted bookings are dropped on the client, so a page can add fewer than
                 // _bookingItemsPerPage items, or none.
