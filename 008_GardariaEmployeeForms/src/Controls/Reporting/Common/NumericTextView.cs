@@ -159,8 +159,9 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
 
             // Text ending in "}" is read as a serialized Value, and its DefaultValue becomes the
             // text. Setting Text raises this handler again with the plain number, which is then
-            // validated normally.
-            if (!String.IsNullOrEmpty(inputtedText) && inputtedText.EndsWith("}"))
+            // validated normally. JSON text written back after that number is rejected is not
+            // unwrapped again.
+            if (!String.IsNullOrEmpty(inputtedText) && inputtedText.EndsWith("}") && inputtedText != _oldValue)
             {
                 try
                 {
