@@ -81,7 +81,7 @@ namespace Gardaria.Employee.Tests
                 var first = report.CompetencesResultQuestions.First(question => question.Value.Answers.Any(answer => answer.Title == "S")).Value;
                 _program.OnMainThread(() => Tap(Showing(page, first.Answers.First(answer => answer.Title == "P"))));
                 var dialog = await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.OfType<SimReportDialog>().LastOrDefault());
-                _program.OnMainThread(() => dialog.ButtonLeftCommand.Execute(null));
+                _program.OnMainThread(dialog.Descendants().OfType<MaterialButton>().Single(button => button.Text == AppResources.DisplayAlert_Default_Button_Cancel).SendClicked);
                 await RunningProgramFixture.Until(() => PopupNavigation.Instance.PopupStack.Any() ? null : dialog);
                 Assert.Equal(new[] { true, false, true }, new[] { result.Answers[0].IsSelected, result.Answers[1].IsSelected, result.IsEnabled });
                 _program.OnMainThread(() => page.Descendants().OfType<Button>().Single(button => button.Text == AppResources.Report_Send).SendClicked());

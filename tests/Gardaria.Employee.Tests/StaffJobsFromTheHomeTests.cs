@@ -124,19 +124,8 @@ namespace Gardaria.Employee.Tests
         public async Task Expenses_LinesDatedFourMonthsAgoOrCostingNothingAreRefused_AndAGoodTwoLineNoteWithAnAttachmentIsSent_AndSheRejectsHerTeamsNoteWithAComment()
         {
             Environment.SetEnvironmentVariable("GARDARIA_PICK_FILE", Path.Combine(RepositoryRoot(), "036_GardariaEmployeeDroid", "Resources", "drawable", "airplane.png"));
-            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
-            await RunningProgramFixture.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
-            var list = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
-            await list.LoadMyExpensesTask.Task;
+            var (list, sending, note) = await NewNoteAsync("Comidas");
             var before = list.Expenses.Select(item => item.RequestNumber).ToList();
-            var sending = list.CreateNewExpenseCommand.ExecuteAsync();
-            var note = await RunningProgramFixture.ShownAsync<ExpenseEditViewModel>();
-            await (await Until(() => note.LoadMyExpensesLinesTask)).Task;
-            var typing = note.CmdDoSelectExpenseType.ExecuteAsync();
-            var types = await RunningProgramFixture.ShownAsync<SelectionViewModel>();
-            types.ItemTappedCommand.Execute(types.ItemList.First(type => type.Caption == "Comidas"));
-            await types.OkCommand.ExecuteAsync();
-            await typing;
 
             foreach (var reason in new[] { "Comida con cliente", "Cena con cliente" })
             {
@@ -203,22 +192,13 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task Expenses_AHotelLineSavedWithoutItsExpedient_IsRefused()
         {
-            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
-            await RunningProgramFixture.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
-            _ = (await RunningProgramFixture.ShownAsync<ExpensesListViewModel>()).CreateNewExpenseCommand.ExecuteAsync();
-            var note = await RunningProgramFixture.ShownAsync<ExpenseEditViewModel>();
-            await (await Until(() => note.LoadMyExpensesLinesTask)).Task;
-            var typing = note.CmdDoSelectExpenseType.ExecuteAsync();
-            var types = await RunningProgramFixture.ShownAsync<SelectionViewModel>();
-            types.ItemTappedCommand.Execute(types.ItemList.First(type => type.Caption == "Hotel"));
-            await types.OkCommand.ExecuteAsync();
-            await typing;
+            var (_, _, note) = await NewNoteAsync("Hotel");
             _ = note.CmdCreateNewExpenseLine.ExecuteAsync();
             var line = await RunningProgramFixture.ShownAsync<ExpensesLineViewModel>();
             var page = RunningProgramFixture.ShownPage();
             var reason = page.Descendants().OfType<BaseEntryWithErrorControl>().Single(entry => entry.PlaceholderText == StaffResources.Expenses_Concepts);
             _program.OnMainThread(() => (reason.Entry.Text, page.FindByName<DatePickerWithYellowLine>("Date").Date, page.FindByName<BaseEntryWithErrorControl>("Cost").Entry.Text) = ("Hotel en Madrid", DateTime.Today.AddDays(-1), "80"));
-            await line.CmdSaveLine.ExecuteAsync();
+            await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Dialog_AcceptButton);
 
             await Until(() => page.FindByName<BaseEntryWithErrorControl>("Expedient").ErrorText == StaffResources.Expenses_Line_Error_Empty);
             Assert.Same(line, RunningProgramFixture.Shown());
@@ -355,6 +335,27 @@ namespace Gardaria.Employee.Tests
             await RunningProgramFixture.ShownAsync<BookingDetailViewModel>();
             await StaffBackendJobTests.TapTextAsync(_program, "Barcelona (BCN)", tapped: false);
             await StaffBackendJobTests.TapTextAsync(_program, "Madrid (MAD)", tapped: false);
+        }
+
+        /// <summary>
+        /// Her new expense note, opened from her home's expenses tile, of the type she picks in
+        /// its types' list; with the list and the task that ends once the note is sent.
+        /// </summary>
+        private async Task<(ExpensesListViewModel List, Task Sending, ExpenseEditViewModel Note)> NewNoteAsync(string type)
+        {
+            var home = await _program.SignedInAsync<StaffHomeViewModel>(StaffEmail);
+            await RunningProgramFixture.TapTileAsync(home, StaffResources.Employee_Portal_Expenses);
+            var list = await RunningProgramFixture.ShownAsync<ExpensesListViewModel>();
+            await list.LoadMyExpensesTask.Task;
+            var sending = list.CreateNewExpenseCommand.ExecuteAsync();
+            var note = await RunningProgramFixture.ShownAsync<ExpenseEditViewModel>();
+            await (await Until(() => note.LoadMyExpensesLinesTask)).Task;
+            var typing = note.CmdDoSelectExpenseType.ExecuteAsync();
+            var types = await RunningProgramFixture.ShownAsync<SelectionViewModel>();
+            types.ItemTappedCommand.Execute(types.ItemList.First(item => item.Caption == type));
+            await types.OkCommand.ExecuteAsync();
+            await typing;
+            return (list, sending, note);
         }
 
         /// <summary>
