@@ -23,6 +23,10 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Calendar.Activiti
 
         #endregion Constants
 
+        // Registration style each view had before any row styled it, so recycled rows can restore it.
+        private readonly System.Runtime.CompilerServices.ConditionalWeakTable<Android.Widget.TextView, Tuple<Typeface, Android.Content.Res.ColorStateList>> _registrationDefaults =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<Android.Widget.TextView, Tuple<Typeface, Android.Content.Res.ColorStateList>>();
+
         #region Public Properties
 
         public IMvxCommand<ActivityFlightModel> NavigateToCrewsCommand { get; set; }
@@ -81,13 +85,20 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Calendar.Activiti
             // position 11 shows "#12"; from 100 on it simply grows to three digits.
             viewHolder.FlightSummarySection.Text = $"#{position + 1:D2} - {model.Entity}";
             
-            // The bold orange style is only ever applied here and never reset, and holders are
-            // recycled between rows.
+            // The bold orange style is applied here and the original style restored otherwise, since
+            // holders are recycled between rows.
+            var registrationDefaults = _registrationDefaults.GetValue(viewHolder.RegistrationValue,
+                                        view => Tuple.Create(view.Typeface, view.TextColors));
             if (model.HasAircraftChanged)
             {
                 viewHolder.RegistrationValue.Typeface = Typeface.DefaultBold;
                 viewHolder.RegistrationValue.SetTextColor(ColorExtensions.ToColor("#fa6000"));
                
+            }
+            else
+            {
+                viewHolder.RegistrationValue.Typeface = registrationDefaults.Item1;
+                viewHolder.RegistrationValue.SetTextColor(registrationDefaults.Item2);
             }
         }
 
