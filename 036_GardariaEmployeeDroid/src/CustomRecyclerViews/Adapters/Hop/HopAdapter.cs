@@ -65,8 +65,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Hop
 
         private void OnCollectionItemsChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // Only Remove and Reset are handled; additions, moves and replacements are not
-            // mirrored into the copy.
+            // Remove is mirrored into the copy; any other change takes a fresh copy.
             if (e.Action == NotifyCollectionChangedAction.Remove)
             {
                 // Removes from the copy at the same index and then tells the RecyclerView, so the
@@ -74,9 +73,9 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Hop
                 ItemSourceList.RemoveAt(e.OldStartingIndex);
                 NotifyItemRemoved(e.OldStartingIndex);
             }
-            else if (e.Action == NotifyCollectionChangedAction.Reset)
+            else
             {
-                // Reset takes a fresh copy of the whole collection.
+                // Reset, additions, moves and replacements take a fresh copy of the whole collection.
                 ItemsSource = _customItemSource.ToList();
             }
         }
