@@ -165,8 +165,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.Calendar.Activ
 
         /// <summary>
         /// Setting this to true replaces the text with the "requested" message and recolours the
-        /// frame. Setting it back to false stores the flag but leaves the text and colours as they
-        /// were until IsReaInTime is set again.
+        /// frame. Setting it back to false restores the availability text and the normal colours.
         /// </summary>
         public bool ReaRequested
         {
@@ -174,8 +173,15 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.Calendar.Activ
             set
             {
                 _reaRequested = value;
-                if (!_reaRequested || !_isReaVisible)
+                if (!_isReaVisible)
                     return;
+
+                if (!_reaRequested)
+                {
+                    IsReaInTime = _isReaInTime;
+                    SetReaFrameColors();
+                    return;
+                }
 
 
                 // SetReaFrameColors reads ReaRequested, so the field has to be assigned first, as
@@ -395,8 +401,8 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.Calendar.Activ
         }
 
         /// <summary>
-        /// Only reached from ReaRequested when it is true, so in practice the requested colour is
-        /// always the one applied. The alpha is set on the drawable, so the container background is
+        /// Called from ReaRequested, which picks the requested or normal colours from its current
+        /// value. The alpha is set on the drawable, so the container background is
         /// almost fully transparent.
         /// </summary>
         private void SetReaFrameColors()
