@@ -100,7 +100,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.Hop
             else
                 color = ColorClass.Rgb(255, 204, 0);
 
-            (CircleView.Background as GradientDrawable)?.SetColor((int)color);
+            (CircleView.Background?.Mutate() as GradientDrawable)?.SetColor((int)color);
         }
     }
 }
