@@ -48,7 +48,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.MoreOptions
             int i = startIndex;
             foreach (Point size in sizes)
             {
-                sizeMap.Insert(i++, size);
+                sizeMap[i++] = size;
             }
             refreshLineMap();
         }
@@ -77,7 +77,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.MoreOptions
             int actualCount = ActualCount(index, count);
             for (int i = 0; i < actualCount; i++)
             {
-                sizeMap.RemoveAt(index + i);
+                sizeMap[index + i] = null;
             }
             refreshLineMap();
         }
@@ -92,13 +92,17 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.MoreOptions
             int actualCount = ActualCount(index, count);
             for (int i = 0; i < actualCount; i++)
             {
-                sizeMap.RemoveAt(index + i);
+                sizeMap[index + i] = null;
             }
-            for (int i = index + actualCount; i < sizeMap.Count + actualCount; i++)
+            for (int i = index + actualCount; i < sizeMap.Count; i++)
             {
                 Point p = sizeMap.ElementAt(i);
                 sizeMap.RemoveAt(i);
                 sizeMap.Insert(i - actualCount, p);
+            }
+            for (int i = 0; i < actualCount; i++)
+            {
+                sizeMap.RemoveAt(sizeMap.Count - 1);
             }
             refreshLineMap();
         }
@@ -118,14 +122,21 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.MoreOptions
                 if (!curSize.Equals(newSize))
                 {
                     invalidateLineMapAfter(index);
-                    sizeMap.Insert(index, newSize);
+                    sizeMap[index] = newSize;
                     refreshLineMap();
                 }
             }
             else
             {
                 invalidateLineMapAfter(index);
-                sizeMap.Insert(index, newSize);
+                if (index < sizeMap.Count)
+                {
+                    sizeMap[index] = newSize;
+                }
+                else
+                {
+                    sizeMap.Insert(index, newSize);
+                }
                 refreshLineMap();
             }
         }
@@ -154,7 +165,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.MoreOptions
             int directionInt = movingUp ? -1 : 1;
             for (int i = 0; i < listMoveCount; i++)
             {
-                sizeMap.Insert(moveItemAt - directionInt * count, sizeMap.ElementAt(moveItemAt));
+                sizeMap[moveItemAt - directionInt * count] = sizeMap.ElementAt(moveItemAt);
                 moveItemAt += directionInt;
             }
 
@@ -165,7 +176,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.MoreOptions
             }
             foreach (Point p in points)
             {
-                sizeMap.Insert(insertPointsAt++, p);
+                sizeMap[insertPointsAt++] = p;
             }
             refreshLineMap();
         }
@@ -342,14 +353,14 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.MoreOptions
 
         private void makeSpace(int startIndex, int count)
         {
-            for (int i = sizeMap.Count - 1; i >= startIndex; i--)
+            for (int i = 0; i < count; i++)
             {
-                sizeMap.Insert(i + count, sizeMap.ElementAt(i));
+                sizeMap.Insert(startIndex, null);
             }
             //remove old entry
             for (int i = startIndex; i < startIndex + count; i++)
             {
-                sizeMap.RemoveAt(i);
+                sizeMap[i] = null;
             }
         }
 
@@ -480,7 +491,6 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.MoreOptions
             while (curLine != null)
             {
                 lineMap.RemoveAt(lineIndex);
-                lineIndex++;
                 curLine = lineMap.ElementAtOrDefault(lineIndex);
             }
         }
