@@ -33,7 +33,7 @@ namespace Gardaria.Employee.Droid.CustomRenderers
             base.OnElementPropertyChanged(sender, e);
 
             if (Control == null) return;
-            // Every property change, not just a text change, rewrites the native text.
+            // Every property change, not just a text change, rewrites the plain native text.
             UpdateLabel();
         }
 
@@ -41,7 +41,8 @@ namespace Gardaria.Employee.Droid.CustomRenderers
         {
             // Font padding is turned off so the text sits tight to the label bounds.
             Control?.SetIncludeFontPadding(false);
-            Control.Text = Element.Text;
+            if (Element.FormattedText == null)
+                Control.Text = Element.Text;
 
         }
     }
