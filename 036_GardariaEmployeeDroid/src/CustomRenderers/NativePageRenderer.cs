@@ -50,6 +50,9 @@ namespace Gardaria.Employee.Droid.CustomRenderers
         {
             base.OnElementChanged(e);
 
+            if (e.NewElement == null)
+                return;
+
             var mvxFragment = GetFragment();
 
             // Set before OnCreateView so the fragment's view is built with this page's data.
