@@ -23,9 +23,12 @@ namespace Gardaria.Employee.Droid.CustomRenderers
 
 
             var myElement = (SearchBarCustom)Element;
-            // Handlers are added on every element change and never removed.
-            myElement.Focused += SearchBarCustom_Focused;
-            myElement.Unfocused += SearchBarCustom_Unfocused;
+            // Handlers are added on every change to a non-null element and never removed.
+            if (myElement != null)
+            {
+                myElement.Focused += SearchBarCustom_Focused;
+                myElement.Unfocused += SearchBarCustom_Unfocused;
+            }
             var search = Control;
 
             if (e.NewElement != null)
