@@ -26,8 +26,8 @@ namespace Gardaria.Employee.Droid.CustomRenderers
 
         void TimePickerDialog.IOnTimeSetListener.OnTimeSet(Android.Widget.TimePicker view, int hourOfDay, int minute)
         {
-            // Minutes are not zero-padded here, so 9:05 shows as "9:5".
-            Control.Text = string.Format("{0}:{1}", hourOfDay, minute);
+            // Minutes are zero-padded here, so 9:05 shows as "9:05".
+            Control.Text = string.Format("{0}:{1:00}", hourOfDay, minute);
 
             // Only a grandparent that is a TimePickerView gets the time; any other layout skips
             // this.
