@@ -37,12 +37,12 @@ namespace Gardaria.Employee.Droid.Dialogs
             {
                 // DatePicker bounds are milliseconds since 1970-01-01; only the date part is used,
                 // so 2024-03-05 18:00 limits to midnight of 5 March.
-                datePickerDialog.DatePicker.MaxDate = (long)(MaxDateTime.Value.Date - new DateTime(1970, 1, 1)).TotalMilliseconds;
+                datePickerDialog.DatePicker.MaxDate = new DateTimeOffset(DateTime.SpecifyKind(MaxDateTime.Value.Date, DateTimeKind.Local)).ToUnixTimeMilliseconds();
             }
 
             if(MinDateTime.HasValue)
             {
-                datePickerDialog.DatePicker.MinDate = (long)(MinDateTime.Value.Date - new DateTime(1970, 1, 1)).TotalMilliseconds;
+                datePickerDialog.DatePicker.MinDate = new DateTimeOffset(DateTime.SpecifyKind(MinDateTime.Value.Date, DateTimeKind.Local)).ToUnixTimeMilliseconds();
             }
 
             return datePickerDialog;
