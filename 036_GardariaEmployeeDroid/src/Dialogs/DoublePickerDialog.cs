@@ -19,6 +19,7 @@ namespace Gardaria.Employee.Droid.Dialogs
         private readonly Action<DoublePickerDialog> _onCancel;
         private readonly Action<DoublePickerDialog> _onConfirm;
         private readonly bool _isCancelable;
+        private bool _closedByButton;
 
         public NumberPicker FirstPicker { get; }
         public NumberPicker SecondPicker { get; }
@@ -84,6 +85,7 @@ namespace Gardaria.Employee.Droid.Dialogs
         /// <param name="e">Event args</param>
         private void CancelClick(object sender, EventArgs e)
         {
+            _closedByButton = true;
             Dismiss();
             _onCancel(this);
         }
@@ -95,6 +97,7 @@ namespace Gardaria.Employee.Droid.Dialogs
         /// <param name="e">Event args</param>
         private void ConfirmClick(object sender, EventArgs e)
         {
+            _closedByButton = true;
             // Dismiss runs before the callback, so the callback sees the pickers still holding the
             // chosen values.
             Dismiss();
@@ -106,12 +109,13 @@ namespace Gardaria.Employee.Droid.Dialogs
         {
             base.OnDetachedFromWindow();
 
-            // For a cancelable dialog this fires on every detach, including after confirm or the
-            // cancel button, so _onCancel can run after _onConfirm or twice.
-            if (_isCancelable)
+            // For a cancelable dialog this reports a cancel only when no button closed it.
+            if (_isCancelable && !_closedByButton)
             {
                 _onCancel(this);
             }
+
+            _closedByButton = false;
         }
     }
 }
