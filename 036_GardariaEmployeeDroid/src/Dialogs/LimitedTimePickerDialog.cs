@@ -103,6 +103,8 @@ namespace Gardaria.Employee.Droid.Dialogs
                 MinsPicker.Value = control.TimeSelected.Value.Minutes;
             }
 
+            OnValueChange(HoursPicker, HoursPicker.Value, HoursPicker.Value);
+
             var confirmText = view.FindViewById<TextView>(Resource.Id.titleTxtView);
             confirmText.Text = "OK";
 
