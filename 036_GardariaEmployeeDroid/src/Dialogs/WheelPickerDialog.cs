@@ -17,6 +17,7 @@ namespace Gardaria.Employee.Droid.Dialogs
         private readonly Action<WheelPickerDialog> _onCancel;
         private readonly Action<WheelPickerDialog> _onConfirm;
         private readonly bool _isCancelable;
+        private bool _closedByButton;
 
         public NumberPicker Picker { get; }
         public IEnumerable<object> ItemSource { get; set; }
@@ -72,6 +73,7 @@ namespace Gardaria.Employee.Droid.Dialogs
         /// <param name="e">Event args</param>
         private void CancelClick(object sender, EventArgs e)
         {
+            _closedByButton = true;
             Dismiss();
             _onCancel(this);
         }
@@ -85,6 +87,7 @@ namespace Gardaria.Employee.Droid.Dialogs
         {
             // Dismiss runs before the callback, so the picker still holds the chosen index when
             // the callback reads it.
+            _closedByButton = true;
             Dismiss();
 
             _onConfirm(this);
@@ -94,12 +97,13 @@ namespace Gardaria.Employee.Droid.Dialogs
         {
             base.OnDetachedFromWindow();
 
-            // Runs on every detach of a cancelable dialog, so after a confirm or button cancel
-            // _onCancel also fires.
-            if (_isCancelable)
+            // Reports a cancel only when a cancelable dialog closes without a confirm or button
+            // cancel, such as a back press or outside tap.
+            if (_isCancelable && !_closedByButton)
             {
                 _onCancel(this);
             }
+            _closedByButton = false;
         }
     }
 }
