@@ -66,13 +66,17 @@ namespace Gardaria.Employee.Droid.Fragments.Calendar.Activities.Flight
     }
 
     /// <summary>
-    /// Called from a header tap; the command is executed directly here and again by the scroll
-    /// handler when the page settles.
+    /// Called from a header tap; the command is executed directly here only when the page is
+    /// already shown, otherwise by the scroll handler when the page settles.
     /// </summary>
     private void ChangePage(int page)
     {
+      bool alreadyShown = _viewPager.CurrentItem == page;
       _viewPager.SetCurrentItem(page, true);
-      ExecuteRememberServiceFlowCommand(page);
+      if (alreadyShown)
+      {
+        ExecuteRememberServiceFlowCommand(page);
+      }
     }
 
     /// <summary>
