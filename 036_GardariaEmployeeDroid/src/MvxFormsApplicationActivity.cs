@@ -375,7 +375,10 @@ namespace Gardaria.Employee.Droid
         private static void NotificationLinkBehavior(Intent intent)
         {
             var outerLink = intent.Extras.GetString(OuterLinkConst);
-            Launcher.OpenAsync(new System.Uri(outerLink));
+            if (!System.Uri.TryCreate(outerLink, UriKind.Absolute, out var outerUri)
+                || (outerUri.Scheme != System.Uri.UriSchemeHttps && outerUri.Scheme != System.Uri.UriSchemeHttp))
+                return;
+            Launcher.OpenAsync(outerUri);
         }
 
         #endregion
@@ -391,17 +394,17 @@ namespace Gardaria.Employee.Droid
             var modal = Xamarin.Forms.Application.Current?.MainPage?.Navigation.ModalStack.LastOrDefault();
             var page = ((modal as NavigationPage)?.CurrentPage ?? modal ?? NavigationHelper.CurrentFormsPage()) as MvxBasePage;
 
-            if (PopupNavigation.Instance.PopupStack.Count > 0 && Rg.Plugins.Popup.Popup.SendBackPressed(() => page?.BackButtonAction?.Execute(null)))
+            if (PopupNavigation.Instance.PopupStack.Count > 0)
             {
-                if (PopupNavigation.Instance.PopupStack.FirstOrDefault() is LoadingDialog)
+                if (PopupNavigation.Instance.PopupStack.LastOrDefault() is LoadingDialog)
                     return;
 
-                var popup = PopupNavigation.Instance.PopupStack.FirstOrDefault();
+                var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
 
                 if (popup is TitleAlert titleAlert && titleAlert.IsBackButtonDisabled)
                     return;
 
-                PopupNavigation.Instance.PopAsync();
+                Rg.Plugins.Popup.Popup.SendBackPressed(() => page?.BackButtonAction?.Execute(null));
             }
             else if (page?.BackButtonAction != null)
             {

@@ -21,15 +21,20 @@ namespace Rg.Plugins.Popup
         }
 
         /// <summary>
-        /// Gives the back key to the topmost popup and returns true when there is one (the caller
-        /// then closes it); with no popup shown the handler runs and false is returned.
+        /// Gives the back key to the topmost popup and returns true when there is one; the popup is
+        /// closed unless it handles the key itself. With no popup shown the handler runs and false
+        /// is returned.
         /// </summary>
         public static bool SendBackPressed(Action backPressedHandler = null)
         {
             var top = PopupNavigation.Instance.PopupStack.LastOrDefault();
             if (top != null)
             {
-                top.SendBackButtonPressed();
+                if (!top.SendBackButtonPressed())
+                {
+                    PopupNavigation.Instance.PopAsync();
+                }
+
                 return true;
             }
 

@@ -77,5 +77,13 @@ namespace Rg.Plugins.Popup.Pages
         {
             return CloseWhenBackgroundIsClicked;
         }
+
+        /// <summary>
+        /// The back key closes the page unless a subclass handles it and returns true.
+        /// </summary>
+        protected override bool OnBackButtonPressed()
+        {
+            return false;
+        }
     }
 }
