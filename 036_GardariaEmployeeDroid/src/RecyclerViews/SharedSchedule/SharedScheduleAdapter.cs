@@ -40,8 +40,8 @@ namespace Gardaria.Employee.Droid.RecyclerViews.SharedSchedule
             var viewHolder = holder as SharedScheduleViewHolder;
             viewHolder.Item = item;
 
-            // Rows without a photo skip loading, so a recycled view may still show the previous
-            // row's image.
+            // Rows without a photo skip loading and clear the image, so a recycled view does not
+            // keep the previous row's image.
             if (item.Photo != null)
             {
                 // The photo comes as base64; a malformed string throws FormatException here during
@@ -53,6 +53,10 @@ namespace Gardaria.Employee.Droid.RecyclerViews.SharedSchedule
                     return new MemoryStream(image);
                 })
                 .Transform(new CircleTransformation()).Into(viewHolder.Photo);
+            }
+            else
+            {
+                viewHolder.Photo.SetImageDrawable(null);
             }
             viewHolder.Name.Text = item.FullName;
             // Expansion state lives on the item itself, so it persists across rebinds and source
@@ -129,6 +133,10 @@ namespace Gardaria.Employee.Droid.RecyclerViews.SharedSchedule
                     return new MemoryStream(image);
                 })
                 .Transform(new CircleTransformation()).Into(_headerViewHolder.Photo);
+            }
+            else
+            {
+                _headerViewHolder.Photo.SetImageDrawable(null);
             }
             
             _headerViewHolder.Name.Text = item.FullName;
