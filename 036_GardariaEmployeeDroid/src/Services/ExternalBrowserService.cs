@@ -115,6 +115,7 @@ namespace Gardaria.Employee.Droid.Services
                 }
                 catch (Exception ex)
                 {
+                    doneSource.TrySetResult(false);
                     _toastService.ShortAlert(ex.Message);
                 }
             });
