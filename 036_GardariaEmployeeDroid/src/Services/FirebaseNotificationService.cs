@@ -93,7 +93,7 @@ namespace Gardaria.Employee.Droid.Services
             string body = message.Data.ContainsKey("Body") ? message.Data["Body"] : notification.Body;
             int badgeCounter = message.Data.ContainsKey("Badge") ? Convert.ToInt32(message.Data["Badge"]) : 0;
 
-            var resultPendingIntent = PendingIntent.GetActivity(this, 0, intent, PendingIntentFlags.UpdateCurrent);
+            var resultPendingIntent = PendingIntent.GetActivity(this, unchecked((int)DateTime.UtcNow.Ticks), intent, PendingIntentFlags.UpdateCurrent);
 
             var notificationBuilder = new NotificationCompat.Builder(this, UrgentChannel)
                 .SetSmallIcon(Resource.Drawable.ic_stat_gardaria_navbrand)
