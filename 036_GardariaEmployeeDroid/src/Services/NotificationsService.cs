@@ -29,6 +29,8 @@ namespace Gardaria.Employee.Droid.Services
         private const string _notificationType = "Notification_type";
         private const string _deeplink = "Deep_Link";
         private const string _deeplinkQueryStringData = "Deep_Link_QueryString_Data";
+
+        private static int _pendingIntentRequestCode = System.Environment.TickCount;
         #endregion
 
         #region Standard notification handling
@@ -126,7 +128,8 @@ namespace Gardaria.Employee.Droid.Services
                 intent.PutExtras(bundle);
             }
 
-            var resultPendingIntent = PendingIntent.GetActivity(Platform.CurrentActivity, 0, intent, PendingIntentFlags.UpdateCurrent);
+            var requestCode = System.Threading.Interlocked.Increment(ref _pendingIntentRequestCode);
+            var resultPendingIntent = PendingIntent.GetActivity(Platform.CurrentActivity, requestCode, intent, PendingIntentFlags.UpdateCurrent);
 
             var notificationBadge = await GetNotificationsBadge();
 
