@@ -130,7 +130,7 @@ namespace Gardaria.Employee.Droid.Services
             _snackbar.Show();
             if (hasPopUp)
             {
-                Task.Run(async () =>
+                Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
                 {
                     // The flag blocks further calls until the out-animation ends and clears it.
                     _isSnackbarShowingInDialog = true;
