@@ -46,7 +46,7 @@ namespace WelsaLin.Domain.Calendar.ValueObject.Activities
 
                 // Skips adding when an "End" entry already exists, so setting the list again, for
                 // example after reloading, adds no second one.
-                if (IsValid && _planifications.All(p => p.Title != EndPlanificationTitle))
+                if (_planifications != null && IsValid && _planifications.All(p => p.Title != EndPlanificationTitle))
                 {
                     // Zero-length entry at the last UTC end. It is read before the add, and the
                     // new item becomes the last one.
