@@ -30,9 +30,9 @@ namespace WelsaLin.Domain.Calendar.ValueObject.Base
         public TimeSpan OffSet { get; set; }
 
         /// <summary>
-        /// Begin minus End, so it is negative whenever End is after Begin.
+        /// End minus Begin, so it is positive whenever End is after Begin.
         /// </summary>
-        public TimeSpan Duration => Begin - End;
+        public TimeSpan Duration => End - Begin;
 
         public virtual DateTime BeginBySettings => Begin.ToSettingsDateTime(OffSet);
 
