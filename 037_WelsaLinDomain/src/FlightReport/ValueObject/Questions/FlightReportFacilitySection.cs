@@ -58,6 +58,6 @@ namespace WelsaLin.Domain.FlightReport.ValueObject.Questions
         /// <summary>
         /// Returns true if the section is empty
         /// </summary>
-        public bool IsEmpty => !SubSections.Any() || !Questions.Any();
+        public bool IsEmpty => !SubSections.Any() && !Questions.Any();
     }
 }
