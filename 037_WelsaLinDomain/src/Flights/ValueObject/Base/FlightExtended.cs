@@ -360,7 +360,7 @@ namespace WelsaLin.Domain.Flights.ValueObject.Base
         /// </summary>
         public string FormattedDepartureTimeLimit => DepartureTimeLimit == null
                                                          ? "-"
-                                                         : $"{CalendarSettings.ToSettingsDateTime(DepartureTimeLimit, ArrivalAirport.TimeZoneOffset):HH:mm}";
+                                                         : $"{CalendarSettings.ToSettingsDateTime(DepartureTimeLimit, DepartureAirport.TimeZoneOffset):HH:mm}";
 
         /// <summary>
         /// Gets the Formated TurnAroundTime, format hh:mm or - if is null
