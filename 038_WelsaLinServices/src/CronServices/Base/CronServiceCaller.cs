@@ -19,7 +19,10 @@ namespace WelsaLin.Services.CronServices.Base
             var notifyCrons = typeof(CronManagement).Assembly.GetTypes().Where(type => type.IsSubclassOf(typeof(CronManagement)));
             foreach (var type in notifyCrons)
             {
-                (Mvx.IoCProvider.Resolve(type.GetInterfaces().FirstOrDefault(tpe => tpe.Name.Contains(type.Name))) as CronManagement)
+                var cronInterface = type.GetInterfaces().FirstOrDefault(tpe => tpe.Name.Contains(type.Name));
+                if (cronInterface == null)
+                    continue;
+                (Mvx.IoCProvider.Resolve(cronInterface) as CronManagement)
                     ?.StartCronIfNeededAndForget();
             }
 
