@@ -109,10 +109,9 @@ namespace WelsaLin.Services.Repositories.Calendar
             }
             var calendarFromRepo = result.Data;
 
-            // Only the first stored roster is searched, and days match on day of month alone, so
-            // the same day number in another month also matches. With no stored roster, Days ends
-            // up null rather than empty.
-            var calendarDays = calendarFromRepo.Select(x => x.Days.Where(y => y.Day.Day == dateTime.Day)).FirstOrDefault();
+            // Only the first stored roster is searched, and days match on their full calendar date.
+            // With no stored roster, Days ends up null rather than empty.
+            var calendarDays = calendarFromRepo.Select(x => x.Days.Where(y => y.Day.Date == dateTime.Date)).FirstOrDefault();
 
             var calendar = new CalendarEntity
             {
