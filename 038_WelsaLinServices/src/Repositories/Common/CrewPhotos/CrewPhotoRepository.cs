@@ -73,8 +73,11 @@ namespace WelsaLin.Services.Repositories.Common.CrewPhotos
                     return OperationResult<List<PhotoCrew>>.Error(ex);
                 }
 
-                // The local result starts empty and takes only the data, so the errors held by the
-                // call result are not copied into it.
+                // A failed call result is returned with its own errors; otherwise the local result
+                // starts empty and takes only the data.
+                if (result.IsSuccess == false)
+                    return OperationResult<List<PhotoCrew>>.Error(result.Errors);
+
                 res.Data = result.Data.ToArray();
 
                 return res.IsSuccess == false
