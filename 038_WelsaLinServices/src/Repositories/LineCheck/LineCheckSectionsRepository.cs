@@ -67,24 +67,27 @@ namespace WelsaLin.Services.Repositories.LineCheck
                  JsonConvert.SerializeObject(
                      sections.LineCheckSectionList.LastOrDefault(c => c.Questions.Any(q => q.Qualifications.Count > 2))));
 
-            // The "-1" values mark the copied section as the global-rating entry so it does not
-            // clash with a real section's code or id.
-            lastGroup.Code = "-1";
-            lastGroup.Id = "-1";
-            lastGroup.Sector = "-1";
-
-            // Only the first question with more than two qualifications is renamed; other
-            // questions in the copy keep their text.
-            LineCheckQuestion question = lastGroup.Questions
-                .FirstOrDefault(q => q.Qualifications.Count > 2);
-            if (question != null)
+            if (lastGroup != null)
             {
-                question.QuestionText = "Global valoration";
-            }
+                // The "-1" values mark the copied section as the global-rating entry so it does not
+                // clash with a real section's code or id.
+                lastGroup.Code = "-1";
+                lastGroup.Id = "-1";
+                lastGroup.Sector = "-1";
 
-            // The copy is added to the caller's list, so the passed-in sections object is changed
-            // by saving.
-            sections.LineCheckSectionList.Add(lastGroup);
+                // Only the first question with more than two qualifications is renamed; other
+                // questions in the copy keep their text.
+                LineCheckQuestion question = lastGroup.Questions
+                    .FirstOrDefault(q => q.Qualifications.Count > 2);
+                if (question != null)
+                {
+                    question.QuestionText = "Global valoration";
+                }
+
+                // The copy is added to the caller's list, so the passed-in sections object is changed
+                // by saving.
+                sections.LineCheckSectionList.Add(lastGroup);
+            }
             sections.LastUpdateUtc = DateTime.UtcNow;
 
             // A failed delete stops the save before inserting, so the previous sections remain.
