@@ -101,10 +101,11 @@ namespace WelsaLin.UseCases.CabinAnnualRouteCheck
                 //String.join reduces list into simple string
                 var body = String.Join(Environment.NewLine + Environment.NewLine, jsonEvaluations.ToArray());
 
-                // Success wraps whatever the mail service returns, so a false value from it is
-                // still a successful result.
-                return OperationResult<bool>.Success(
-                    await _emailService.ForceSendMailAsync("failed-reports@mail.example", subject, body));
+                // A false value from the mail service is returned as an error result.
+                var mailSent = await _emailService.ForceSendMailAsync("failed-reports@mail.example", subject, body);
+                return mailSent
+                    ? OperationResult<bool>.Success(true)
+                    : OperationResult<bool>.Error(new InvalidOperationException("The mail could not be sent."));
 
             }
             catch (Exception e)
