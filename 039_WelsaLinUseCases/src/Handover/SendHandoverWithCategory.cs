@@ -27,7 +27,11 @@ namespace WelsaLin.UseCases.Handover
             }
 
             var categoryFound =
-                getCategoriesResult.Data.First(c => c.Code == category.GetDescription());
+                getCategoriesResult.Data.FirstOrDefault(c => c.Code == category.GetDescription());
+            if (categoryFound == null)
+            {
+                return OperationResult<bool>.Error(new InvalidOperationException($"No handover category with code {category.GetDescription()}."));
+            }
             handover.CategoryId = categoryFound.Id;
 
             return await _handoverRepository.SendHandover(handover);
