@@ -92,7 +92,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.AdditionalCrew
             // The status colour string is turned into an Android colour and painted on the
             // circle's GradientDrawable background.
             var color = (Android.Graphics.Color)this._additionalCrewStateToColorConverter.Convert(element.Status.Color, typeof(Android.Graphics.Color), null, System.Globalization.CultureInfo.CurrentCulture);
-            ((GradientDrawable)requestViewHolder.Circle.Background)?.SetColor(color);
+            ((GradientDrawable)requestViewHolder.Circle.Background?.Mutate())?.SetColor(color);
 
             requestViewHolder.FlightNumberLegCodeText.Text = element.FlightNumberLegCode;
             requestViewHolder.FlightNumberLegCodeHeader.Text = AppResources.AdditionalCrewList_FlightNumber_LegCode;
