@@ -75,7 +75,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.AdditionalCrew.Ba
             // Status colour string is converted and painted on the circle drawable, as in the crew
             // list.
             var color = (Android.Graphics.Color)this.AdditionalCrewStateToColorConverter.Convert(item.Status.Color, typeof(Android.Graphics.Color), null, System.Globalization.CultureInfo.CurrentCulture);
-            ((Android.Graphics.Drawables.GradientDrawable)viewHolder.Circle.Background)?.SetColor(color);
+            ((Android.Graphics.Drawables.GradientDrawable)viewHolder.Circle.Background?.Mutate())?.SetColor(color);
         }
     }
 }
