@@ -80,7 +80,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Calendar.Activiti
             // marker.
             var color = (Color)_colorConverter.Convert(model.Color, typeof(Color), null, CultureInfo.CurrentCulture);
 
-            var drawable = (GradientDrawable)viewHolder.FrameTime.Background;
+            var drawable = (GradientDrawable)viewHolder.FrameTime.Background?.Mutate();
             drawable?.SetColor(color);
         }
 
