@@ -78,7 +78,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Calendar.Activiti
 
             // The frame background must be a GradientDrawable; any other drawable type makes the
             // cast throw. A null background skips the tint.
-            var drawable = (GradientDrawable)viewHolder.FrameLegend.Background;
+            var drawable = (GradientDrawable)viewHolder.FrameLegend.Background?.Mutate();
             drawable?.SetColor(color);
         }
 
