@@ -97,10 +97,11 @@ namespace WelsaLin.UseCases.CabinCrewImprovementCheck
                 //String.join reduces list into simple string
                 var body = String.Join(Environment.NewLine + Environment.NewLine, jsonEvaluations.ToArray());
 
-                // The mail service's return value is wrapped as success, so a false return does
-                // not make this an error.
-                return OperationResult<bool>.Success(
-                    await _emailService.ForceSendMailAsync("failed-reports@mail.example", subject, body));
+                // A false value from the mail service is returned as an error result.
+                var mailSent = await _emailService.ForceSendMailAsync("failed-reports@mail.example", subject, body);
+                return mailSent
+                    ? OperationResult<bool>.Success(true)
+                    : OperationResult<bool>.Error(new InvalidOperationException("The mail could not be sent."));
 
             }
             catch (Exception e)
