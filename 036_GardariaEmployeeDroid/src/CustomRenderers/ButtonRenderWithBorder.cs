@@ -26,7 +26,7 @@ namespace Gardaria.Employee.Droid.CustomRenderers
         protected override void OnElementChanged(ElementChangedEventArgs<Xamarin.Forms.Button> e)
         {
             base.OnElementChanged(e);
-            if (Control == null) { return; }
+            if (Control == null || e.NewElement == null) { return; }
 
             var xfControl = e.NewElement;
             var outValue = new TypedValue();
