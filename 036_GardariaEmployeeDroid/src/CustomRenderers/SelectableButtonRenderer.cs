@@ -20,7 +20,7 @@ namespace Gardaria.Employee.Droid.CustomRenderers
         {
             base.OnElementChanged(e);
 
-            if (Control == null)
+            if (Control == null || e.NewElement == null)
             {
                 return;
             }
