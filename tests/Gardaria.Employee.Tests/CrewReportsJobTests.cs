@@ -130,6 +130,35 @@ namespace Gardaria.Employee.Tests
         }
 
         [Fact]
+        public async Task ExcessActivity_AnOverDutyTimeAtItsLastHour_TakesNoMinutesInItsPicker()
+        {
+            await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
+            {
+                // He picks 3 h, the over-duty field's last hour, then opens its picker again and
+                // turns the minutes wheel, which stays at 00, so he confirms 3:00.
+                await _program.OpenProcedureAsync(procedures, "ExcessActivity");
+                var report = await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.LastOrDefault()?.BindingContext as ExcessActivityReportViewModel);
+                var page = tab.Navigation.NavigationStack.Last();
+                var field = await RunningProgramFixture.Until(() => page.Descendants().OfType<MaterialTimePicker>().Where(shown => shown.LastHourHasNoMinutes).Select(Platform.GetRenderer)
+                    .OfType<MaterialTimePickerRenderer>().FirstOrDefault());
+                LimitedTimePickerDialog clock = null;
+                foreach (var (wheel, value) in new[] { ("hours", 3), ("minutes", 30) })
+                {
+                    _program.OnMainThread(() => field.Control.EditText.PerformClick());
+                    clock = await RunningProgramFixture.Until(() => Android.App.Dialog.Showing.OfType<LimitedTimePickerDialog>().LastOrDefault());
+                    _program.OnMainThread(() =>
+                    {
+                        (wheel == "hours" ? clock.HoursPicker : clock.MinsPicker).Pick(value);
+                        clock.FindViewById<Android.Views.View>(Resource.Id.titleTxtView).PerformClick();
+                    });
+                    await RunningProgramFixture.Until(() => clock.IsShowing ? null : clock);
+                }
+
+                Assert.Equal(new TimeSpan(3, 0, 0), report.DutyTimeExceedance.OverDutyTime.Value);
+            });
+        }
+
+        [Fact]
         public async Task OfflineSwitch_AReportSentOffline_IsSentWhenTheConnectionReturns()
         {
             await InTabAsync(tabs => tabs.ProceduresViewModel, async (ProceduresViewModel procedures, Page tab) =>
