@@ -299,6 +299,18 @@ namespace Gardaria.Employee.Tests
             }, null));
             var push = await Until(() => NotificationManager.FromContext(Android.App.Application.Context).GetActiveNotifications()
                                                              .FirstOrDefault(posted => posted.Notification.ContentIntent?.Intent?.Extras?.GetString("Notification_Id") == "204"));
+            // A newer push, about a team member's expense note, comes before she taps the first.
+            firebase.OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
+            {
+                ["Title"] = "Nota de gastos por aprobar",
+                ["Body"] = "La nota de gastos NG-00011 de Pablo Ruiz espera tu aprobación.",
+                ["Owner"] = "Staff",
+                ["Notification_Id"] = "205",
+                ["Notification_type"] = ((int)Entities.Enums.NotificationType.StaffOnboardingFlight).ToString(),
+                ["Deep_Link"] = "gardariapeople://staff/expenses/tasks/details/",
+                ["Deep_Link_QueryString_Data"] = "?id=3f1b6a2e-0c41-4d8e-9a51-000000001001&number=NG-00011"
+            }, null));
+            await Until(() => NotificationManager.FromContext(Android.App.Application.Context).GetActiveNotifications().FirstOrDefault(posted => posted.Notification.Title == "Nota de gastos por aprobar"));
             _program.OnMainThread(push.Notification.ContentIntent.Send);
 
             var detail = await RunningProgramFixture.ShownAsync<HolidaysDetailViewModel>();

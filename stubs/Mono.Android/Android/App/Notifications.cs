@@ -178,11 +178,36 @@ namespace Android.App
 
         public Context Context { get; }
 
-        public Intent Intent { get; }
+        public Intent Intent { get; private set; }
 
         public int RequestCode { get; }
 
-        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, new Intent(intent), requestCode);
+        private static readonly List<PendingIntent> Made = new List<PendingIntent>();
+
+        /// <summary>
+        /// As Android does, asking again for the same pending intent (<see cref="IsSameAs"/>) gives
+        /// the one made before, whose extras <see cref="PendingIntentFlags.UpdateCurrent"/> replaces.
+        /// </summary>
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
+        {
+            var made = new PendingIntent(context, new Intent(intent), requestCode);
+            lock (Made)
+            {
+                var same = Made.FirstOrDefault(made.IsSameAs);
+                if (same == null)
+                {
+                    Made.Add(made);
+                    return made;
+                }
+
+                if (flags.HasFlag(PendingIntentFlags.UpdateCurrent))
+                {
+                    same.Intent = made.Intent;
+                }
+
+                return same;
+            }
+        }
 
         /// <summary>
         /// A pending broadcast to the receiver class the intent names.
