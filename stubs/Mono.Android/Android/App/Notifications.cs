@@ -166,6 +166,8 @@ namespace Android.App
     /// </summary>
     public sealed class PendingIntent : Java.Lang.Object
     {
+        private static readonly List<PendingIntent> _made = new List<PendingIntent>();
+
         private readonly bool _isBroadcast;
 
         private PendingIntent(Context context, Intent intent, int requestCode = 0, bool isBroadcast = false)
@@ -182,8 +184,6 @@ namespace Android.App
 
         public int RequestCode { get; }
 
-        private static readonly List<PendingIntent> Made = new List<PendingIntent>();
-
         /// <summary>
         /// As Android does, asking again for the same pending intent (<see cref="IsSameAs"/>) gives
         /// the one made before, whose extras <see cref="PendingIntentFlags.UpdateCurrent"/> replaces.
@@ -191,12 +191,12 @@ namespace Android.App
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
         {
             var made = new PendingIntent(context, new Intent(intent), requestCode);
-            lock (Made)
+            lock (_made)
             {
-                var same = Made.FirstOrDefault(made.IsSameAs);
+                var same = _made.FirstOrDefault(made.IsSameAs);
                 if (same == null)
                 {
-                    Made.Add(made);
+                    _made.Add(made);
                     return made;
                 }
 
