@@ -6,8 +6,8 @@ using Xunit;
 namespace Gardaria.Employee.Tests
 {
     /// <summary>
-    /// The string sets the code reads: the crew area's (018), the employee core's (041) and the staff
-    /// area's (042). Their neutral resources are the fallback of every language, so each key a
+    /// The string sets the code reads: the crew area's, the employee core's and the staff area's.
+    /// Their neutral resources are the fallback of every language, so each key a
     /// resource class offers the code must have a text there.
     /// </summary>
     public class ResourceTextsTests

@@ -123,7 +123,7 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task Expenses_LinesDatedFourMonthsAgoOrCostingNothingAreRefused_AndAGoodTwoLineNoteWithAnAttachmentIsSent_AndSheRejectsHerTeamsNoteWithAComment()
         {
-            Environment.SetEnvironmentVariable("GARDARIA_PICK_FILE", Path.Combine(RepositoryRoot(), "036_GardariaEmployeeDroid", "Resources", "drawable", "airplane.png"));
+            Environment.SetEnvironmentVariable("GARDARIA_PICK_FILE", Path.Combine(RepositoryRoot(), "Gardaria.Employee.Droid", "Resources", "drawable", "airplane.png"));
             var (list, sending, note) = await NewNoteAsync("Comidas");
             var before = list.Expenses.Select(item => item.RequestNumber).ToList();
 
