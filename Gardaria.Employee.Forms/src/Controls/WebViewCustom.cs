@@ -141,13 +141,13 @@ namespace Gardaria.Employee.Forms.Controls
 
         private static void OnWebViewSourceHtmlPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var uwv = (WebViewCustom)bindable;
+            var webView = (WebViewCustom)bindable;
 
             // The value equals the current one here, so SetValue raises no second change and the
             // callback does not recurse.
-            uwv.WebViewSourceHtml = (string)newValue;
+            webView.WebViewSourceHtml = (string)newValue;
 
-            uwv.AddHtml((string)newValue);
+            webView.AddHtml((string)newValue);
         }
 
         private void AddHtml(string html)

@@ -94,20 +94,20 @@ namespace Gardaria.Employee.Forms.Converters
 				return null;
 			}
 
-			string pink = null;
+			string imageFile = null;
 			switch (activity)
 			{
 				case FlightActivity _:
-					pink = "airplane.png";
+					imageFile = "airplane.png";
 					break;
 				case ElearningActivity _:
-					pink = "elearning.png";
+					imageFile = "elearning.png";
 					break;
 				case SimulatorActivity _:
-					pink = "simulador.png";
+					imageFile = "simulador.png";
 					break;
 				case GroundActivity _:
-					pink = "ground_activity.png";
+					imageFile = "ground_activity.png";
 					break;
 				case OtherActivity s:
 					// Titles whose first word is "SBY" get a standby icon chosen by TypeActivity.
@@ -115,20 +115,20 @@ namespace Gardaria.Employee.Forms.Converters
 					// the group is empty.
 					if (activity.Title.Split(' ')[0] == "SBY")
 					{
-						pink = s.TypeActivity == "6"
+						imageFile = s.TypeActivity == "6"
 							   ? "undo2.png" : "phone.png";
 					}
 					else if (!string.IsNullOrEmpty(s.Group))
 					{
-						pink = $"{s.Group}.png";
+						imageFile = $"{s.Group}.png";
 					}
 
 					break;
 			}
 
-			if (!string.IsNullOrEmpty(pink))
+			if (!string.IsNullOrEmpty(imageFile))
 			{
-				return ImageSource.FromFile(pink) as FileImageSource;
+				return ImageSource.FromFile(imageFile) as FileImageSource;
 			}
 
 			return null;
