@@ -594,7 +594,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Sections
             {
                 if(child is IDisposable disposable)
                 {
-                    (disposable as IDisposable).Dispose();
+                    disposable.Dispose();
                 }
             }
 

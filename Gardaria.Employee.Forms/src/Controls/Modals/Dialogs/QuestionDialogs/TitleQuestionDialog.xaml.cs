@@ -22,13 +22,13 @@ namespace Gardaria.Employee.Forms.Controls.Modals.Dialogs.QuestionDialogs
         public string Title
         {
             get => (string) this.GetValue(TitleQuestionDialog.TitleTextProperty);
-            set => this.SetValue(TitleQuestionDialog.TitleTextProperty, (object) value);
+            set => this.SetValue(TitleQuestionDialog.TitleTextProperty, value);
         }
 
         public TextAlignment HorizontalTextAlignment
         {
             get => (TextAlignment) this.GetValue(TitleQuestionDialog.HorizontalTextAlignmentProperty);
-            set => this.SetValue(TitleQuestionDialog.HorizontalTextAlignmentProperty, (object) value);
+            set => this.SetValue(TitleQuestionDialog.HorizontalTextAlignmentProperty, value);
         }
 
         private static void OnTitlePropertyChanged(
