@@ -115,7 +115,6 @@ namespace Gardaria.Employee.Forms.Services
                         return null;
                     }
                 });
-                var example = ImageSource.FromStream(() => stream);
                 return await Task.FromResult<AttachmentFile>(Info);
             }
             else
@@ -159,7 +158,6 @@ namespace Gardaria.Employee.Forms.Services
                     // overflow the count.
                     imageBytes = reader.ReadBytes((int)stream.Length);
                 }
-                var _test = System.Text.Encoding.UTF8.GetString(imageBytes);
                 Info = AttachmentFile.FromByteArray(fileName, imageBytes);
                 return await Task.FromResult<AttachmentFile>(Info);
             }
@@ -244,7 +242,6 @@ namespace Gardaria.Employee.Forms.Services
                             return null;
                         }
                     });
-                    var example = ImageSource.FromStream(() => stream);
                     return await Task.FromResult<AttachmentFile>(Info);
                 }
                 else

@@ -324,8 +324,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting
         {
             try
             {
-                var anonimousObject = JsonConvert.DeserializeAnonymousType(optionValues, objetToSerialize);
-                return anonimousObject;
+                return JsonConvert.DeserializeAnonymousType(optionValues, objetToSerialize);
             }
             catch (Exception ex)
             {
@@ -342,8 +341,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting
         {
             try
             {
-                var anonimousObject = JsonConvert.DeserializeObject(optionValues);
-                return anonimousObject;
+                return JsonConvert.DeserializeObject(optionValues);
             }
             catch (Exception ex)
             {
