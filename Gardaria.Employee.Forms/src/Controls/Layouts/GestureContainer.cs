@@ -78,7 +78,7 @@ namespace Gardaria.Employee.Forms.Controls.Layouts
             {
                 // Calculate the scale factor to be applied.
                 currentScale += (e.Scale - 1) * startScale;
-                currentScale = Math.Max(1, currentScale);
+                currentScale = Math.Max(MIN_SCALE, currentScale);
                
 
                
