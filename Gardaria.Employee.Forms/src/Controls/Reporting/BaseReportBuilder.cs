@@ -215,11 +215,11 @@ namespace Gardaria.Employee.Forms.Controls.Reporting
         {
             bool bOk = double.TryParse(data.DefaultValue, out var value);
             Value proporties = new Value();
-            var blankIfZero = false;
+            var iniToBlank = false;
 
             if(data.InitToblank)
             {
-                blankIfZero = true;
+                iniToBlank = true;
             }
 
             if (!bOk)
@@ -272,7 +272,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting
                         result?.Invoke(num.ToString(), data.Id);
                     }
                 },
-                    data.HasHelp, data.HelpDescription, proporties.DefaultValue != null ? (int)(proporties.DefaultValue ?? 0) : 0, proporties.DefaultValue != null ? blankIfZero : true, "");
+                    data.HasHelp, data.HelpDescription, proporties.DefaultValue != null ? (int)(proporties.DefaultValue ?? 0) : 0, proporties.DefaultValue != null ? iniToBlank : true, "");
             }
 
             return NumericTextView<double>.CreateElement(data.Id, data.Question, minMax.MinValue, minMax.MaxValue, markAsMandatory, num =>
@@ -289,7 +289,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting
                     result?.Invoke(num.ToString(), data.Id);
                 }
             },
-                data.HasHelp, data.HelpDescription, proporties.DefaultValue ?? 0, proporties.DefaultValue != null ? blankIfZero : true, data.DecimalValidation);
+                data.HasHelp, data.HelpDescription, proporties.DefaultValue ?? 0, proporties.DefaultValue != null ? iniToBlank : true, data.DecimalValidation);
         }
 
         /// <summary>
