@@ -70,12 +70,12 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
             var numericText = new NumericTextView<T>(minValue, maxValue, defaultValue, typeOfValue.IsNumberWithFractionalPart(), iniToBlank, decimalValidation, false);
             //Keyboard.Numeric on Android does not show decimal separator.
             Keyboard keyboard = typeof(T) == typeof(double) && Device.RuntimePlatform == Device.Android ? Keyboard.Text : Keyboard.Numeric;
-            var label = GetBaseControl(numericText, numericText, null, questionId, question, numericText.GetDefaultValue(), isMandatory, null, keyboard, hasHelp, help);
-            numericText.BaseControl = label;
+            var baseControl = GetBaseControl(numericText, numericText, null, questionId, question, numericText.GetDefaultValue(), isMandatory, null, keyboard, hasHelp, help);
+            numericText.BaseControl = baseControl;
             numericText.InitializeWithValue();
             numericText.AssignResult(result);
-            numericText.AssignError(label.SetError);
-            return label;
+            numericText.AssignError(baseControl.SetError);
+            return baseControl;
         }
 
         /// <summary>

@@ -68,7 +68,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
 
             // Row 0 holds the title label and the entry in the same cell, so the title can sit
             // over the entry and slide above it. Row 1 sizes to the optional help label.
-            var g = new Grid
+            var grid = new Grid
             {
                 ColumnDefinitions = new ColumnDefinitionCollection()
                                 {
@@ -119,7 +119,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
                 lineControl.lblHelp.VerticalOptions = LayoutOptions.Start;
                 lineControl.lblHelp.Margin = new Thickness(0, 3, 0, 0);
 
-                g.Children.Add(lineControl.lblHelp, 0, 1);
+                grid.Children.Add(lineControl.lblHelp, 0, 1);
             }
 
             // Border colours: yellow while focused, light grey when left empty, darker grey when
@@ -156,10 +156,10 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
             lineControl.TextColor = UserDataColor;
             lineControl.VerticalOptions = LayoutOptions.End;
 
-            var tgr = new TapGestureRecognizer();
+            var focusGesture = new TapGestureRecognizer();
             // The title shares the entry's grid cell, so taps on it are passed on as focus to the
             // entry.
-            tgr.Tapped += (object sender, EventArgs e) =>
+            focusGesture.Tapped += (object sender, EventArgs e) =>
             {
                 lineControl.Unfocus();
                 lineControl.Focus();
@@ -191,7 +191,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
                 bottomPadding = 5;
             }
 
-            title.GestureRecognizers.Add(tgr);
+            title.GestureRecognizers.Add(focusGesture);
 
             // These locals are captured by the handlers below and are kept per control.
             // doLabelTranslation is true while the title is raised.
@@ -272,19 +272,19 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
                 }
             };
 
-            g.Children.Add(title, 0, 0);
+            grid.Children.Add(title, 0, 0);
 
             // A container given by the caller takes the entry's place in the cell.
             if (container != null)
             {
-                g.Children.Add(container, 0, 0);
+                grid.Children.Add(container, 0, 0);
             }
             else
             {
-                g.Children.Add(lineControl, 0, 0);
+                grid.Children.Add(lineControl, 0, 0);
             }
 
-            baseControl.Container.Children.Add(g);
+            baseControl.Container.Children.Add(grid);
 
             // The default value is set after the handlers are attached, so a non-empty default
             // raises the title and is reported like typed text.
@@ -307,15 +307,15 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
         /// </summary>
         public static FieldControlBase CreateElement(string questionId, string question, string defaultValue, bool isMandatory, Action<string, string> result, Keyboard keyboard, bool hasHelp = false, string help = null, bool isVisible = true, int _maxLenght = 0, ReportFieldFontSize font = ReportFieldFontSize.Normal)
         {
-            var rv = new ReportLineEntry();
+            var lineControl = new ReportLineEntry();
 
-            var vm = GetBaseControl(rv, rv, null, questionId, question, defaultValue, isMandatory, result, keyboard, hasHelp, help, isVisible, _maxLenght, font);
+            var baseControl = GetBaseControl(lineControl, lineControl, null, questionId, question, defaultValue, isMandatory, result, keyboard, hasHelp, help, isVisible, _maxLenght, font);
             // These are kept so that pending-question errors from the view model can reach this
             // field.
-            rv._baseControl = vm;
-            rv._questionId = questionId;
+            lineControl._baseControl = baseControl;
+            lineControl._questionId = questionId;
 
-            return vm;
+            return baseControl;
         }
 
         protected override void OnBindingContextChanged()
