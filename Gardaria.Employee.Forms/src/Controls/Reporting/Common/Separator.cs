@@ -8,21 +8,21 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
         public static FieldControlBase CreateElement()
         {
             // The line is inset 10 units on the left and right.
-            var vm = new FieldControlBase
+            var baseControl = new FieldControlBase
             {
                 Padding = new Thickness(10, 0),
             };
 
             // A 1-unit-high light grey box forms the divider.
-            var v = new Separator()
+            var separator = new Separator()
             {
                 HeightRequest = 1,
                 BackgroundColor = Color.FromHex("#e7e7e7"),
             };
 
-            vm.Container.Children.Add(v);
+            baseControl.Container.Children.Add(separator);
 
-            return vm;
+            return baseControl;
         }
     }
 }
