@@ -140,7 +140,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Base
                 {
                     if (StackContainer.Children[0] is Grid)
                     {
-                        var OK = (StackContainer.Children[0] as Grid).Children.Where(o => o.IsFocused).Count();
+                        var focusedCount = (StackContainer.Children[0] as Grid).Children.Where(o => o.IsFocused).Count();
                     }
                 }
             }
