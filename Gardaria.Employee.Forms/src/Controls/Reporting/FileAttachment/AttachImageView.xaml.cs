@@ -128,7 +128,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.FileAttachment
                         // width. For example, a 1200×800 image in a 300-wide view gives a ratio of
                         // 4 and a height of 200.
                         var ratio = e.ImageInformation.CurrentWidth / (float)ImageView.Width;
-                        ImageView.HeightRequest = e.ImageInformation.CurrentHeight / (float)ratio;
+                        ImageView.HeightRequest = e.ImageInformation.CurrentHeight / ratio;
                     };
 
                     ImageView.Source = source;
@@ -243,7 +243,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.FileAttachment
                         // The height follows the image's width-to-height ratio at the view's
                         // current width.
                         var ratio = e.ImageInformation.CurrentWidth / (float)ImageView.Width;
-                        ImageView.HeightRequest = e.ImageInformation.CurrentHeight / (float)ratio;
+                        ImageView.HeightRequest = e.ImageInformation.CurrentHeight / ratio;
                     };
 
                     ContentLayout.IsVisible = false;
