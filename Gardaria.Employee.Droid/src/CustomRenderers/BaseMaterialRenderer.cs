@@ -107,11 +107,11 @@ namespace Gardaria.Employee.Droid.CustomRenderers
                 Control.Errors = Element.Errors?.ToList();
             }
             else if (e.PropertyName == "Placeholder")
-                ((TextInputLayout)this.Control).Hint = Element.Placeholder;
+                this.Control.Hint = Element.Placeholder;
             else if (e.PropertyName == "IsFocus")
                 this.Control.EditText.RequestFocus();
             else if (e.PropertyName == "HelpText")
-                ((TextInputLayout)this.Control).HelperText = Element.HelpText;
+                this.Control.HelperText = Element.HelpText;
             else if (e.PropertyName == "IsEnabled")
                 this.Control.Enabled = this.Element.IsEnabled;
 

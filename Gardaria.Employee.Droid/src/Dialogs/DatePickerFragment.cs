@@ -31,7 +31,7 @@ namespace Gardaria.Employee.Droid.Dialogs
             var day = DateTimeSelected?.Day ?? DateTime.UtcNow.Day;
 
             // Android months are zero-based, hence month - 1.
-            var datePickerDialog = new Android.App.DatePickerDialog((Context)Activity, OnDateSelected, year, month - 1, day);
+            var datePickerDialog = new Android.App.DatePickerDialog(Activity, OnDateSelected, year, month - 1, day);
 
             if (MaxDateTime.HasValue)
             {

@@ -30,7 +30,7 @@ namespace Gardaria.Employee.Droid.Helpers
                 case OrderedListTag:
                     if (opening)
                     {
-                        _lists.Push(tag == OrderedListTag ? 0 : (int?)null);
+                        _lists.Push(tag == OrderedListTag ? 0 : null);
                     }
                     else if (_lists.Count > 0)
                     {

@@ -106,7 +106,7 @@ namespace Gardaria.Employee.Droid.Services
             // kept as given.
             if (!hasPopUp)
             {
-                ((ViewGroup.MarginLayoutParams) (snackbarParams as FrameLayout.LayoutParams)).SetMargins(
+                (snackbarParams as FrameLayout.LayoutParams).SetMargins(
                     (int) snackbarMarginLeft,
                     0,
                     (int) snackbarMarginRight,

@@ -40,7 +40,7 @@ namespace Gardaria.Employee.Droid.Controls.Widgets
                 }
 
                 _rating = value;
-                _ratingBar.Rating = (float)value;
+                _ratingBar.Rating = value;
                 RatingChanged?.Invoke(this, value);
             }
         }

@@ -53,7 +53,7 @@ namespace Gardaria.Employee.Droid.Fragments.Login
             _mainLayout = layout.FindViewById<ConstraintLayout>(Resource.Id.mainLayout);
             _logoAnimation = layout.FindViewById<LottieAnimationView>(Resource.Id.logoAnimation);
             _text = layout.FindViewById<EmailMaterialTextField>(Resource.Id.typeUser);
-            ((TextView)_button).Text = AppResources.Login_Button;
+            _button.Text = AppResources.Login_Button;
             _text.Hint = AppResources.Login_Email_Hint;
             
             _mainLayout.ViewTreeObserver.GlobalLayout += OnGlobalLayout;

@@ -36,7 +36,7 @@ namespace Gardaria.Employee.Droid.Fragments.MoreOptions
 
             var adapter = new ApplicationDirectoryAdapter();
             applicationsList.Adapter = adapter;
-            ((RecyclerView)applicationsList).SetLayoutManager(new LinearLayoutManager(Context));
+            applicationsList.SetLayoutManager(new LinearLayoutManager(Context));
 
             var set = this.CreateBindingSet<ApplicationDirectoryFragment, ApplicationDirectoryViewModel>();
             // Two-way, so typing filters the list.

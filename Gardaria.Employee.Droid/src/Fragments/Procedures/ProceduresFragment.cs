@@ -26,7 +26,7 @@ namespace Gardaria.Employee.Droid.Fragments.Procedures
 
             MvxRecyclerView proceduresList = layout.FindViewById<MvxRecyclerView>(Resource.Id.proceduresList);
             
-            ((SwipeRefreshLayout)refresh).SetColorSchemeResources(Resource.Color.colorPrimary);
+            refresh.SetColorSchemeResources(Resource.Color.colorPrimary);
             
             // The adapter and the decorator share this one callback, which is how section headers
             // follow the adapter's items.
@@ -41,8 +41,8 @@ namespace Gardaria.Employee.Droid.Fragments.Procedures
             // The same decorator instance goes to the adapter and to the list so headers stay in
             // step with item changes.
             proceduresList.Adapter = adapter;
-            ((RecyclerView)proceduresList).AddItemDecoration(_sectionItemDecorator);
-            ((RecyclerView)proceduresList).SetLayoutManager(new LinearLayoutManager(Context));
+            proceduresList.AddItemDecoration(_sectionItemDecorator);
+            proceduresList.SetLayoutManager(new LinearLayoutManager(Context));
             
             MvxFluentBindingDescriptionSet<ProceduresFragment, ProceduresViewModel> set = this.CreateBindingSet<ProceduresFragment, ProceduresViewModel>();
             // Binds the raw procedure list; the adapter is left to derive the sections it shows.

@@ -123,7 +123,7 @@ namespace Gardaria.Employee.Droid.Controls.Calendar.Activities
             ActivitiesRecyclerView.Adapter = Adapter;
             // Only the two top corners are rounded, by 30dp, so the card sits flush against
             // whatever lies below it.
-            ShapeAppearanceModel shapeAppearance = new ShapeAppearanceModel().ToBuilder().SetTopLeftCorner(0, ((float)30.DpToPixels())).SetTopRightCorner(0, ((float)30.DpToPixels())).Build();
+            ShapeAppearanceModel shapeAppearance = new ShapeAppearanceModel().ToBuilder().SetTopLeftCorner(0, 30.DpToPixels()).SetTopRightCorner(0, 30.DpToPixels()).Build();
             int[][] states = { new int[] { Android.Resource.Attribute.Enabled } };
             int[] colors = new int[] { Android.Graphics.Color.White };
             MaterialShapeDrawable fillDrawable = new MaterialShapeDrawable(shapeAppearance);

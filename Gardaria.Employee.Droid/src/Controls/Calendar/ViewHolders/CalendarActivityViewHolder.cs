@@ -176,7 +176,7 @@ namespace Gardaria.Employee.Droid.Controls.Calendar.ViewHolders
         /// </summary>
         private void SetColor()
         {
-            var shapeAppearance = new ShapeAppearanceModel().ToBuilder().SetAllCorners(0, ((float)2.DpToPixels())).Build();
+            var shapeAppearance = new ShapeAppearanceModel().ToBuilder().SetAllCorners(0, 2.DpToPixels()).Build();
             int[][] states = { new int[] { Android.Resource.Attribute.Enabled } };
             int[] colors = new int[] { Android.Graphics.Color.ParseColor(_color) };
 

@@ -173,7 +173,7 @@ namespace Gardaria.Employee.Droid.Controls.Media.Files
                 return;
             }
             ((MvxObservableCollection<AttachmentFile>)_adapter.ItemsSource).Remove(attachmentFile);
-            ((RecyclerView.Adapter)(_adapter)).NotifyDataSetChanged();
+            _adapter.NotifyDataSetChanged();
             // The strip width follows the item count, so it is recomputed after every removal.
             RefrehsRecyclcerViewWidth();
         }
@@ -186,7 +186,7 @@ namespace Gardaria.Employee.Droid.Controls.Media.Files
                 return;
             }
             ((MvxObservableCollection<AttachmentFile>)_adapter.ItemsSource).Add(resFile.Data);
-            ((RecyclerView.Adapter)(_adapter)).NotifyDataSetChanged();
+            _adapter.NotifyDataSetChanged();
             RefrehsRecyclcerViewWidth();
         }
         /// <summary>
