@@ -45,7 +45,7 @@ namespace Gardaria.Employee.Droid.CustomRenderers
             Control.Background = border;
 
             // View.Foreground exists only from API 24, so older devices get no ripple.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 24)
+            if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.N)
             {
                 Control.Foreground = Context.GetDrawable(rippleTypedValue.ResourceId);
             }

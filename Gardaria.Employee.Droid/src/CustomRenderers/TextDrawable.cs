@@ -50,17 +50,17 @@ namespace Gardaria.Employee.Droid.CustomRenderers
                                                             _context.Resources.DisplayMetrics);
                 // At 320 dpi and below, the scaled size is replaced by a fixed 7, 8 or 9 px, and
                 // PlusX is reset. Above 320 dpi the sp size and the caller's PlusX stay.
-                if ((int)_context.Resources.DisplayMetrics.DensityDpi < 120)
+                if (_context.Resources.DisplayMetrics.DensityDpi < DisplayMetricsDensity.Low)
                 {
                     _paint.TextSize = 7f;
                     PlusX = 6;
                 }
-                else if ((int)_context.Resources.DisplayMetrics.DensityDpi <= 160)
+                else if (_context.Resources.DisplayMetrics.DensityDpi <= DisplayMetricsDensity.Medium)
                 {
                     _paint.TextSize = 8f;
                     PlusX = 8;
                 }
-                else if ((int)_context.Resources.DisplayMetrics.DensityDpi <= 320)
+                else if (_context.Resources.DisplayMetrics.DensityDpi <= DisplayMetricsDensity.Xhigh)
                 {
                     _paint.TextSize = 9f;
                     PlusX = 10;

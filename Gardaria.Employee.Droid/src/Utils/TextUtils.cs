@@ -21,7 +21,7 @@ namespace Gardaria.Employee.Droid.Utils
             {
                 ICharSequence Temp;
                 // API 24 is Nougat, the first level with the flags overload of FromHtml.
-                if ((int)Build.VERSION.SdkInt >= 24)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
                 {
                     Temp = Html.FromHtml(htmlText.ParseCodeTags(), FromHtmlOptions.ModeLegacy, null, new HtmlTagHandler());
                 }
