@@ -89,7 +89,7 @@ namespace Gardaria.Employee.Droid.CustomRenderers
 
             // The month is turned back to zero-based for Android, so a stored month of 3 opens on
             // March.
-            datePickerDialog = new DatePickerDialog(Context, 2131820781, this, element.NullableDate?.Year ?? DateTime.Now.Year, (element.NullableDate?.Month - 1 ) ?? DateTime.Now.Month - 1, element.NullableDate?.Day ?? DateTime.Now.Day);
+            datePickerDialog = new DatePickerDialog(Context, Resource.Style.DatePickerDialogTheme, this, element.NullableDate?.Year ?? DateTime.Now.Year, (element.NullableDate?.Month - 1 ) ?? DateTime.Now.Month - 1, element.NullableDate?.Day ?? DateTime.Now.Day);
             return datePickerDialog;
         }
 

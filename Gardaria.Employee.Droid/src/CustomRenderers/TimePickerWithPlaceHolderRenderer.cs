@@ -77,7 +77,7 @@ namespace Gardaria.Employee.Droid.CustomRenderers
             var element = Element as TimePickerCustom;
             
             // The dialog is always 24-hour, whatever the device's clock setting.
-            datePickerDialog = new global::Android.App.TimePickerDialog(Context, 2131820781, this, hours, minutes, is24HourView: true);
+            datePickerDialog = new global::Android.App.TimePickerDialog(Context, Resource.Style.DatePickerDialogTheme, this, hours, minutes, is24HourView: true);
 
             return datePickerDialog;
         }

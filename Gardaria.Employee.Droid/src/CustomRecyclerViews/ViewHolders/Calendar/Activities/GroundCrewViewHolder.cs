@@ -32,7 +32,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.Calendar.Activ
 	        _crewBaseLiteral = itemView.FindViewById<TextView>(Resource.Id.crew_base_literal);
 			_crewBaseLiteral.Text = AppResources.Calendar_Activity_Ground_BaseLabel;
 			CrewAvatar = itemView.FindViewById<PhotoImageView>(Resource.Id.group_planning_header_crew_photo);
-			CrewCategory = itemView.FindViewById<TextView>(2131296611);
+			CrewCategory = itemView.FindViewById<TextView>(Resource.Id.crew_category);
 			CrewCategoryChip = itemView.FindViewById<LinearLayout>(Resource.Id.crew_category_chip);
 			CrewName = itemView.FindViewById<TextView>(Resource.Id.group_planning_header_crew_name);
 			CrewId = itemView.FindViewById<TextView>(Resource.Id.crew_id);

@@ -30,8 +30,7 @@ namespace Gardaria.Employee.Droid.Fragments.Calendar.Activities.Ground
             courseTitleTextView.Text = AppResources.Calendar_Activity_Ground_CourseLabel;
 
             var componentTextView = view.FindViewById<TextView>(Resource.Id.ComponentTextView);
-            // The device value view is found by a literal id, so the layout must keep that id.
-            var deviceTextView = view.FindViewById<TextView>(2131296791);
+            var deviceTextView = view.FindViewById<TextView>(Resource.Id.DeviceTextView);
             var courseTextView = view.FindViewById<TextView>(Resource.Id.CourseTextView);
 
             var set = this.CreateBindingSet<GroundTrainingActivityGeneralFragment, GroundTrainingActivityViewModel>();

@@ -14,7 +14,7 @@ namespace Gardaria.Employee.Droid.Fragments.Calendar.Activities.Simulator
     {
         protected override View CreateCrewView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var view = CreateView(inflater, container, savedInstanceState, 2131492894);
+            var view = CreateView(inflater, container, savedInstanceState, Resource.Layout.fragment_activity_crew);
 
             var set = this.CreateBindingSet<SimulatorActivityCrewFragment, SimulatorActivityViewModel>();
 

@@ -26,9 +26,7 @@ namespace Gardaria.Employee.Droid.Fragments.Calendar.Activities.Simulator
             var locationTitleTextTextView = view.FindViewById<TextView>(Resource.Id.LocationTitleTextView);
             locationTitleTextTextView.Text = AppResources.Calendar_Activity_Simulator_Page_LocationLabel;
 
-            // The device caption is looked up by a literal id, so it must stay in step with the
-            // layout resource.
-            var deviceTextView = view.FindViewById<TextView>(2131296363);
+            var deviceTextView = view.FindViewById<TextView>(Resource.Id.DeviceTitleTextView);
             deviceTextView.Text = AppResources.Calendar_Activity_Simulator_Page_DeviceLabel;
 
             var infoButton = view.FindViewById<Controls.Buttons.MaterialButton>(Resource.Id.InfoSimulatorButton);
