@@ -56,8 +56,7 @@ namespace Gardaria.Employee.Droid.CustomRenderers
             container.SetMinimumWidth(pixelsWidth);
             container.SetMinimumHeight(pixelsHeignt);
 
-            GridViewAdapter.GridViewCell res = new GridViewCell(container);
-            return res;
+            return new GridViewCell(container);
         }
     }
 }

@@ -73,14 +73,12 @@ namespace Gardaria.Employee.Droid.Services
                     InstallApplication(_error);
                     doneSource.SetResult(true);
 
-                    var resultOpenApp = await doneSource.Task;
-                    return resultOpenApp;
+                    return await doneSource.Task;
                 }
             }
 
             DownloadFile(url, checkSumFile);
-            var resultDownload = await doneSource.Task;
-            return resultDownload;
+            return await doneSource.Task;
         }
 
         int oldPerc = -1;

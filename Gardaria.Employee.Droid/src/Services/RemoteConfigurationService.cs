@@ -46,8 +46,7 @@ namespace Gardaria.Employee.Droid.Services
         public async Task<TInput> GetAsync<TInput>(string key)
         {
             var jsonStr = FirebaseRemoteConfig.Instance.GetString(key);
-            var item = await Task.FromResult(JsonConvert.DeserializeObject<TInput>(jsonStr));
-            return item;
+            return await Task.FromResult(JsonConvert.DeserializeObject<TInput>(jsonStr));
         }
     }
 }

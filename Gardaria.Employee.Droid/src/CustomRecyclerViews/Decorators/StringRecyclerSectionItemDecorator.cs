@@ -26,8 +26,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Decorators
         {
             // Inflated with attachToRoot false. The header is never added to the list; it is only
             // drawn onto its canvas.
-            var headerView = LayoutInflater.From(parent.Context)?.Inflate(_layoutId, parent, false);
-            return headerView;
+            return LayoutInflater.From(parent.Context)?.Inflate(_layoutId, parent, false);
         }
 
         public override void BindHeader(string itemHeader, View view)

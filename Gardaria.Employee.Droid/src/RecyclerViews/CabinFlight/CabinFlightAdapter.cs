@@ -101,8 +101,7 @@ namespace Gardaria.Employee.Droid.RecyclerViews.CabinFlight
         {
             var inflater = LayoutInflater.From(parent.Context);
             Android.Views.View itemView = inflater.Inflate(Resource.Layout.view_cabin_flight_cell, parent, false);
-            CabinFlightViewHolder vh = new CabinFlightViewHolder(itemView, _translation, this);
-            return vh;
+            return new CabinFlightViewHolder(itemView, _translation, this);
         }
 
         public override void SetSource(IEnumerable<object> source)

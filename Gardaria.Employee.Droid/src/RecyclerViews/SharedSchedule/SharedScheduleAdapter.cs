@@ -101,8 +101,7 @@ namespace Gardaria.Employee.Droid.RecyclerViews.SharedSchedule
         {
             var inflater = LayoutInflater.From(parent.Context);
             View itemView = inflater.Inflate(Resource.Layout.view_shared_schedule_cell, parent, false);
-            SharedScheduleViewHolder vh = new SharedScheduleViewHolder(itemView, this);
-            return vh;
+            return new SharedScheduleViewHolder(itemView, this);
         }
 
         /// <summary>

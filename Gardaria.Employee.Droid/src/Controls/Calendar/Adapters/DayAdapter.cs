@@ -62,8 +62,7 @@ namespace Gardaria.Employee.Droid.Controls.Calendar.Adapters
         {
             var bindingContext = new MvxAndroidBindingContext(parent.Context, BindingContext?.LayoutInflaterHolder);
             var itemBindingContext = InflateViewForHolder(parent, Resource.Layout.item_month_day, bindingContext);
-            var viewHolder = new DayViewHolder(itemBindingContext, bindingContext, this);
-            return viewHolder;
+            return new DayViewHolder(itemBindingContext, bindingContext, this);
         }
 
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)

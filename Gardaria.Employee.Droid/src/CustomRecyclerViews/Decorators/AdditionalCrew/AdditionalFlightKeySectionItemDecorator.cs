@@ -54,8 +54,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Decorators.AdditionalCrew
 
         public sealed override View InflateHeaderView(ViewGroup parent)
         {
-            var headerView = LayoutInflater.From(parent.Context)?.Inflate(Resource.Layout.new_classification_group_card_header, parent, false);
-            return headerView;
+            return LayoutInflater.From(parent.Context)?.Inflate(Resource.Layout.new_classification_group_card_header, parent, false);
         }
     }
 }

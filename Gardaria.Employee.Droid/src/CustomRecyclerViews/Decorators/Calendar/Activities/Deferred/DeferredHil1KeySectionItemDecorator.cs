@@ -26,8 +26,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Decorators.Calendar.Activi
 
         public sealed override View InflateHeaderView(ViewGroup parent)
         {
-            var headerView = LayoutInflater.From(parent.Context)?.Inflate(Resource.Layout.reassign_hil_1_group_card_header, parent, false);
-            return headerView;
+            return LayoutInflater.From(parent.Context)?.Inflate(Resource.Layout.reassign_hil_1_group_card_header, parent, false);
         }
     }
 }
