@@ -57,10 +57,10 @@ namespace Gardaria.Employee.Droid.Controls
             SvgHeight = typedArray.GetLayoutDimension(1, 0);
 
             var arr = context.ObtainStyledAttributes(set, Resource.Styleable.svg_image_button);
-            SvgName = arr.GetString(1);
+            SvgName = arr.GetString(Resource.Styleable.svg_image_button_svg_name);
             // Attribute index 0 must hold a ResourceAssembly member name; a missing or unknown
             // name throws.
-            SvgAssembly = (ResourceAssembly)Enum.Parse(typeof(ResourceAssembly), arr.GetString(0));
+            SvgAssembly = (ResourceAssembly)Enum.Parse(typeof(ResourceAssembly), arr.GetString(Resource.Styleable.svg_image_button_svg_assembly));
 
             // Image setup runs before the typed arrays are recycled; they must not be read after
             // Recycle.

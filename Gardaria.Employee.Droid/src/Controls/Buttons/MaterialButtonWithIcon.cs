@@ -21,8 +21,8 @@ namespace Gardaria.Employee.Droid.Controls.Buttons
         protected MaterialButtonWithIcon(Context context, IAttributeSet attrs, string defaultIconName) : base(context, attrs)
         {
             var svg = context.ObtainStyledAttributes(attrs, Resource.Styleable.svg_image_button);
-            var iconAssembly = svg.GetString(0);
-            var iconName = svg.GetString(1);
+            var iconAssembly = svg.GetString(Resource.Styleable.svg_image_button_svg_assembly);
+            var iconName = svg.GetString(Resource.Styleable.svg_image_button_svg_name);
             svg.Recycle();
 
             IconAssembly = string.IsNullOrEmpty(iconAssembly)

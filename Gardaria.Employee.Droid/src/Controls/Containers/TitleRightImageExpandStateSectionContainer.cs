@@ -74,8 +74,8 @@ namespace Gardaria.Employee.Droid.Controls.Containers
             var a = context.ObtainStyledAttributes(attrs, Resource.Styleable.section_container_right_image_state);
             // Index 1 is the image name and 0 its assembly, following the order of the styleable's
             // attributes.
-            NotExpandedImage = a.GetString(1);
-            NotExpandedImageAssembly = a.GetString(0);
+            NotExpandedImage = a.GetString(Resource.Styleable.section_container_right_image_state_not_expanded_image_name);
+            NotExpandedImageAssembly = a.GetString(Resource.Styleable.section_container_right_image_state_not_expanded_image_assembly);
             // TypedArray is pooled and must be recycled after reading.
             a.Recycle();
         }

@@ -88,8 +88,8 @@ namespace Gardaria.Employee.Droid.Controls.Images
             sizes.Recycle();
 
             var svg = context.ObtainStyledAttributes(attrs, Resource.Styleable.svg_image_button);
-            _svgAssembly = svg.GetString(0);
-            _svgName = svg.GetString(1);
+            _svgAssembly = svg.GetString(Resource.Styleable.svg_image_button_svg_assembly);
+            _svgName = svg.GetString(Resource.Styleable.svg_image_button_svg_name);
             svg.Recycle();
 
             LoadSvg();

@@ -100,8 +100,8 @@ namespace Gardaria.Employee.Droid.Controls.MaterialEditTexts
             // Styleable indices are read by position: 1 is the icon name and 0 is its resource
             // assembly.
             var typedArray = context.ObtainStyledAttributes(attrs, Resource.Styleable.wheel_material_picker);
-            RightImageSvgName = typedArray.GetString(1);
-            RightImageSvgAssembly = typedArray.GetString(0);
+            RightImageSvgName = typedArray.GetString(Resource.Styleable.wheel_material_picker_right_image_svg_name);
+            RightImageSvgAssembly = typedArray.GetString(Resource.Styleable.wheel_material_picker_right_image_svg_assembly);
             typedArray.Recycle();
             LoadImage();
         }

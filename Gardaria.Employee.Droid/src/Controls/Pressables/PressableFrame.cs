@@ -61,15 +61,13 @@ namespace Gardaria.Employee.Droid.Controls.Pressables
         public string Title { get => _textView.Text; set => _textView.Text = value; }
         private void InitControl(IAttributeSet attrs)
         {
-            // Styleable indices are fixed positions in the pressable_frame attribute array;
-            // reordering that array silently swaps these colors.
             var typedArray = Context.ObtainStyledAttributes(attrs, Resource.Styleable.pressable_frame);
-            SelectedColor = typedArray.GetColor(1, Color.White);
-            UnSelectedColor = typedArray.GetColor(4, Color.White);
-            SelectedTextColor = typedArray.GetColor(3, Color.White);
-            UnSelectedTextColor = typedArray.GetColor(6, Color.White);
-            SelectedBorderColor = typedArray.GetColor(2, Color.White);
-            UnSelectedBorderColor = typedArray.GetColor(5, Color.White);
+            SelectedColor = typedArray.GetColor(Resource.Styleable.pressable_frame_selected_background_color, Color.White);
+            UnSelectedColor = typedArray.GetColor(Resource.Styleable.pressable_frame_unselected_background_color, Color.White);
+            SelectedTextColor = typedArray.GetColor(Resource.Styleable.pressable_frame_selected_text_color, Color.White);
+            UnSelectedTextColor = typedArray.GetColor(Resource.Styleable.pressable_frame_unselected_text_color, Color.White);
+            SelectedBorderColor = typedArray.GetColor(Resource.Styleable.pressable_frame_selected_border_color, Color.White);
+            UnSelectedBorderColor = typedArray.GetColor(Resource.Styleable.pressable_frame_unselected_border_color, Color.White);
 
             var drawableContainer = (LayerDrawable)Context.GetDrawable(Resource.Drawable.pressable_frame).Mutate();
             _background = (GradientDrawable)drawableContainer.FindDrawableByLayerId(Resource.Id.pressable_background);

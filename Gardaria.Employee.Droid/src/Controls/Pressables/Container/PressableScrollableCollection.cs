@@ -95,16 +95,14 @@ namespace Gardaria.Employee.Droid.Controls.Pressables.Container
 
         public void InitControl(IAttributeSet attrs)
         {
-            // Attribute indices must match the order in the pressable_scrollable_collection
-            // styleable.
             var typedArray = Context.ObtainStyledAttributes(attrs, Resource.Styleable.pressable_scrollable_collection);
-            var isScrollable = typedArray.GetBoolean(0, true);
-            LayoutTemplate = typedArray.GetResourceId(5, 0);
-            var itemHeight = typedArray.GetDimensionPixelOffset(1, 0);
-            var itemWidth = typedArray.GetDimensionPixelOffset(4, 0);
-            var rightSpacing = typedArray.GetDimensionPixelOffset(2, 0);
-            var leftSpacing = typedArray.GetDimensionPixelOffset(3, 0);
-            var separator = typedArray.GetDimensionPixelOffset(6, 0);
+            var isScrollable = typedArray.GetBoolean(Resource.Styleable.pressable_scrollable_collection_collection_scrollable, true);
+            LayoutTemplate = typedArray.GetResourceId(Resource.Styleable.pressable_scrollable_collection_layout_template, 0);
+            var itemHeight = typedArray.GetDimensionPixelOffset(Resource.Styleable.pressable_scrollable_collection_item_height, 0);
+            var itemWidth = typedArray.GetDimensionPixelOffset(Resource.Styleable.pressable_scrollable_collection_item_width, 0);
+            var rightSpacing = typedArray.GetDimensionPixelOffset(Resource.Styleable.pressable_scrollable_collection_item_margin_end, 0);
+            var leftSpacing = typedArray.GetDimensionPixelOffset(Resource.Styleable.pressable_scrollable_collection_item_margin_start, 0);
+            var separator = typedArray.GetDimensionPixelOffset(Resource.Styleable.pressable_scrollable_collection_separator_spacing, 0);
 
             _adapter = new PressableAdapter(LayoutTemplate, itemWidth, itemHeight, isScrollable, this);
             // ItemsSource is usually still empty here, so the grid starts with one column and the
