@@ -50,13 +50,13 @@ namespace Gardaria.Employee.Droid.CustomRenderers
             var myRect = new Rect();
             GetDrawingRect(myRect);
 
-            var myoRect = new RectF(myRect);
+            var ovalBounds = new RectF(myRect);
 
             // Fill is drawn before stroke so the outline stays on top. The stroke is centred on
             // the oval's edge, so half its width falls outside the rect.
             _paint.SetStyle(Paint.Style.Fill);
             _paint.Color = (Xamarin.Forms.Color.FromRgba(Element.FillColor.R, Element.FillColor.G,Element.FillColor.B, Element.FillColor.A)).ToAndroid();
-            canvas.DrawOval(myoRect, _paint);
+            canvas.DrawOval(ovalBounds, _paint);
 
             _paint.SetStyle(Paint.Style.Stroke);
             // Thickness is rounded to a whole dp first; Convert.ToInt32 rounds halves to even, so
@@ -64,7 +64,7 @@ namespace Gardaria.Employee.Droid.CustomRenderers
             _paint.StrokeWidth = Utils.Utils.ConvertDpToPixels(Convert.ToInt32(Element.StrokeThickness));
             _paint.Color = (Xamarin.Forms.Color.FromRgba(Element.StrokeColor.R,Element.StrokeColor.G,Element.StrokeColor.B,Element.StrokeColor.A)).ToAndroid();
 
-            canvas.DrawOval(myoRect, _paint);
+            canvas.DrawOval(ovalBounds, _paint);
         }
     }
 }

@@ -179,10 +179,10 @@ namespace Gardaria.Employee.Droid.CustomRenderers
                         // read, otherwise it may still be 0 or too small.
                         await System.Threading.Tasks.Task.Delay(100);
                         var val = await _webViewCustom.EvaluateJavaScriptAsync("(function(){return document.body.scrollHeight;})()");
-                        var hg = System.Convert.ToDouble(val);
+                        var scrollHeight = System.Convert.ToDouble(val);
                         // The page's scrollHeight becomes the new height request, so the view
                         // grows to show all of its content without scrolling.
-                        _webViewCustom.HeightRequest = hg;
+                        _webViewCustom.HeightRequest = scrollHeight;
                     }
                     // The handler script is injected on every finished page, because each new page
                     // load drops previously injected scripts.

@@ -19,21 +19,21 @@ namespace Gardaria.Employee.Droid.Utils
         {
             try
             {
-                ICharSequence Temp;
+                ICharSequence formattedText;
                 // API 24 is Nougat, the first level with the flags overload of FromHtml.
                 if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
                 {
-                    Temp = Html.FromHtml(htmlText.ParseCodeTags(), FromHtmlOptions.ModeLegacy, null, new HtmlTagHandler());
+                    formattedText = Html.FromHtml(htmlText.ParseCodeTags(), FromHtmlOptions.ModeLegacy, null, new HtmlTagHandler());
                 }
                 else
                 {
-                    Temp = Html.FromHtml(htmlText.ParseCodeTags(), null, new HtmlTagHandler());
+                    formattedText = Html.FromHtml(htmlText.ParseCodeTags(), null, new HtmlTagHandler());
                 }
                 // Strips trailing newlines that FromHtml adds after block tags; an empty result
                 // makes CharAt(-1) throw, and the catch then returns null.
-                while (Temp.CharAt(Temp.Length() - 1) == '\n')
-                    Temp = Temp.SubSequenceFormatted(0, Temp.Length() - 1);
-                return Temp;
+                while (formattedText.CharAt(formattedText.Length() - 1) == '\n')
+                    formattedText = formattedText.SubSequenceFormatted(0, formattedText.Length() - 1);
+                return formattedText;
             }
             catch
             {

@@ -71,13 +71,13 @@ namespace Gardaria.Employee.Droid.Controls.Containers
             // shows the closed icon.
             base.Initialize(context, attrs);
 
-            var a = context.ObtainStyledAttributes(attrs, Resource.Styleable.section_container_right_image_state);
+            var styledAttributes = context.ObtainStyledAttributes(attrs, Resource.Styleable.section_container_right_image_state);
             // Index 1 is the image name and 0 its assembly, following the order of the styleable's
             // attributes.
-            NotExpandedImage = a.GetString(Resource.Styleable.section_container_right_image_state_not_expanded_image_name);
-            NotExpandedImageAssembly = a.GetString(Resource.Styleable.section_container_right_image_state_not_expanded_image_assembly);
+            NotExpandedImage = styledAttributes.GetString(Resource.Styleable.section_container_right_image_state_not_expanded_image_name);
+            NotExpandedImageAssembly = styledAttributes.GetString(Resource.Styleable.section_container_right_image_state_not_expanded_image_assembly);
             // TypedArray is pooled and must be recycled after reading.
-            a.Recycle();
+            styledAttributes.Recycle();
         }
 
         protected override void OnExpandedChange(bool isExpanded)

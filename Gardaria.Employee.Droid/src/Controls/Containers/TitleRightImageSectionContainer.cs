@@ -83,11 +83,11 @@ namespace Gardaria.Employee.Droid.Controls.Containers
             AddRightView(ImageView);
 
             // Index 1 is the image name and 0 its assembly; a missing attribute yields null.
-            var a = context.ObtainStyledAttributes(attrs, Resource.Styleable.section_container_right_image);
-            Image = a.GetString(Resource.Styleable.section_container_right_image_image_name);
-            ImageAssembly = a.GetString(Resource.Styleable.section_container_right_image_image_assembly);
+            var styledAttributes = context.ObtainStyledAttributes(attrs, Resource.Styleable.section_container_right_image);
+            Image = styledAttributes.GetString(Resource.Styleable.section_container_right_image_image_name);
+            ImageAssembly = styledAttributes.GetString(Resource.Styleable.section_container_right_image_image_assembly);
             // Recycle returns the pooled TypedArray; it must come after all reads.
-            a.Recycle();
+            styledAttributes.Recycle();
         }
     }
 }
