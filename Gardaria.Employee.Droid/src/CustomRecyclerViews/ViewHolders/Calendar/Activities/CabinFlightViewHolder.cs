@@ -95,7 +95,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.Calendar.Activ
         }
 
         /// <summary>
-        /// Gets or sets the color state list of the tcot value.
+        /// Gets or sets the color state list of the ctot value.
         /// </summary>
         public ColorStateList CtotColor
         {
