@@ -27,7 +27,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.Adapters.Common
             // An answer picked in a cell runs the command once the cell's binding has stored it in
             // its sub-question (the collection runs its command after its change event).
             holder.Answers.OnSelectedChangedCommand = new MvxCommand(() => OnSelectedValueCommand?.Execute());
-            return (object)holder as RecyclerView.ViewHolder;
+            return holder as RecyclerView.ViewHolder;
         }
     }
 }
