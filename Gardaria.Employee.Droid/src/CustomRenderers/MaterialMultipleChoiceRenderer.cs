@@ -21,9 +21,7 @@ namespace Gardaria.Employee.Droid.CustomRenderers
 
         protected override Controls.MaterialEditTexts.MultipleChoice.MaterialMultipleChoiceField CreateNativeControl()
         {
-            var field = new Controls.MaterialEditTexts.MultipleChoice.MaterialMultipleChoiceField(Context);
-
-            return field;
+            return new Controls.MaterialEditTexts.MultipleChoice.MaterialMultipleChoiceField(Context);
         }
 
         protected override void OnElementChanged(ElementChangedEventArgs<Gardaria.Employee.Forms.Controls.Material.MaterialMultipleChoiceField> e)

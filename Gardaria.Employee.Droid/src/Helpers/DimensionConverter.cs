@@ -20,18 +20,14 @@ namespace Gardaria.Employee.Droid.Helpers
             var densityFactor = GetDensityFactor();
 
             // Rounds up, so 10 dp at density 2.625 gives 26.25, which becomes 27 px.
-            int px = (int)Math.Ceiling(dp * densityFactor);
-
-            return px;
+            return (int)Math.Ceiling(dp * densityFactor);
         }
 
         public static float ConvertPxToDp(int px)
         {
             var densityFactor = GetDensityFactor();
 
-            int dp = (int)Math.Ceiling(px / densityFactor);
-
-            return dp;
+            return (int)Math.Ceiling(px / densityFactor);
         }
 
         public static float GetDensityFactor()
@@ -40,9 +36,7 @@ namespace Gardaria.Employee.Droid.Helpers
             var metrics = new DisplayMetrics();
             windowManager.DefaultDisplay.GetMetrics(metrics);
 
-            var densityFactor = metrics.Density;
-
-            return densityFactor;
+            return metrics.Density;
         }
 
 

@@ -46,9 +46,7 @@ namespace Gardaria.Employee.Droid.Services
 
             dialog.Show();
 
-            var selection = await tcs.Task;
-
-            return selection;
+            return await tcs.Task;
         }
     }
 }

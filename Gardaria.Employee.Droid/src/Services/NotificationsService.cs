@@ -82,9 +82,7 @@ namespace Gardaria.Employee.Droid.Services
                 source.TrySetResult(notificationManager.GetActiveNotifications().Length);
             });
 
-            int result = await source.Task;
-
-            return result;
+            return await source.Task;
         }
 
         public void SetNotificationsBadge(int number)
