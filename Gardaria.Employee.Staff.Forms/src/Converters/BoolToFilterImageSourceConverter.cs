@@ -26,22 +26,22 @@ namespace Gardaria.Employee.Staff.Forms.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // A value that is not a bool yields null instead of an exception.
-            if (!(value is bool b))
+            if (!(value is bool isFilterOn))
             {
                 return null;
             }
             try
             {
                 var imageName = "toolbar_filter_on";
-                var imageName2 = "toolbar_filter_off";
+                var offImageName = "toolbar_filter_off";
 
                 // Stored before the image name is picked, so ConvertBack returns the state that
                 // was last shown.
-                lastValue = b;
+                lastValue = isFilterOn;
 
-                if (!b)
+                if (!isFilterOn)
                 {
-                    imageName = imageName2;
+                    imageName = offImageName;
                 }
 
                     // Returns the bare resource name, not an ImageSource, so the bound property

@@ -12,9 +12,9 @@ namespace Gardaria.Employee.Staff.Forms.Converters
             var imageName = "expenses_calendar_icon.svg";
 
             // The cast throws on null or on a non-bool value.
-            var b = (bool)value;
+            var isSelected = (bool)value;
 
-            if (b)
+            if (isSelected)
             {
                 imageName = "expenses_calendar_icon_selected.svg";
             }

@@ -23,9 +23,9 @@ namespace Gardaria.Employee.Staff.Forms.Converters
                 
             } 
 
-            var font2 = "Roboto";
+            var unselectedFont = "Roboto";
                
-            formatString.Spans.Add(new Span { Text = parameter.ToString(), FontFamily = font2, ForegroundColor = Color.FromHex("#666666"), FontSize = 15 });
+            formatString.Spans.Add(new Span { Text = parameter.ToString(), FontFamily = unselectedFont, ForegroundColor = Color.FromHex("#666666"), FontSize = 15 });
 
             return formatString;
         }

@@ -196,10 +196,10 @@ namespace Gardaria.Employee.Staff.Forms.Controls.Calendar
             // separator and day row pairs are always defined.
             if (!ShowWeekSeparator)
             {
-                var tmp = new RowDefinitionCollection();
+                var rowDefinitions = new RowDefinitionCollection();
                 for (var i = 0; i < lastWeek; i++)
-                    tmp.Add(columnFill);
-                calendar.RowDefinitions = tmp;
+                    rowDefinitions.Add(columnFill);
+                calendar.RowDefinitions = rowDefinitions;
             }
             else
                 calendar.RowDefinitions = new RowDefinitionCollection
@@ -561,13 +561,13 @@ namespace Gardaria.Employee.Staff.Forms.Controls.Calendar
             {
                 try
                 {
-                    foreach (CalendarButton tmpButton in buttons)
+                    foreach (CalendarButton calendarButton in buttons)
                     {
-                        StaffCalendarButton staffCalendarButton = (StaffCalendarButton) tmpButton;
+                        StaffCalendarButton staffCalendarButton = (StaffCalendarButton) calendarButton;
                         
                         if (staffCalendarButton.Date != null)
                         {
-                            if (tmpButton.Date.Value.Date == DateTime.Today.Date)
+                            if (calendarButton.Date.Value.Date == DateTime.Today.Date)
                             {
                                 
                                 var resourcePath = ResourcesAssembly.GetManifestResourceNames().FirstOrDefault(o =>
@@ -599,9 +599,9 @@ namespace Gardaria.Employee.Staff.Forms.Controls.Calendar
                     var today = DateTime.Today;
                     var maxDate = MaxDateAvalaible ? DateTime.Today.AddMonths(2).Date : DateTime.MaxValue;
                     
-                    foreach (CalendarButton tmpButton in buttons)
+                    foreach (CalendarButton calendarButton in buttons)
                     {
-                        StaffCalendarButton staffCalendarButton = (StaffCalendarButton) tmpButton;
+                        StaffCalendarButton staffCalendarButton = (StaffCalendarButton) calendarButton;
                         if(staffCalendarButton.Date != null)
                         {
                             // Every day inside the pickable window is re-enabled. Weekends get the
@@ -725,9 +725,9 @@ namespace Gardaria.Employee.Staff.Forms.Controls.Calendar
             {
                 try
                 {
-                    foreach (CalendarButton tmpButton in buttons)
+                    foreach (CalendarButton calendarButton in buttons)
                     {
-                        StaffCalendarButton staffCalendarButton = (StaffCalendarButton) tmpButton;
+                        StaffCalendarButton staffCalendarButton = (StaffCalendarButton) calendarButton;
                         if(staffCalendarButton.Date != null)
                         {
                             // Festive weekdays are disabled and flagged unless they are the

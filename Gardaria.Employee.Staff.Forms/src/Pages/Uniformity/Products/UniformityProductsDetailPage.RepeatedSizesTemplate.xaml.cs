@@ -20,7 +20,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity.Products
 {
     public partial class UniformityProductsDetailPage : BaseStaffPage
     {
-        private sealed partial class ar
+        private sealed partial class SizeTileTemplate
         {
             /// <summary>
             /// Builds one size tile for the size list; each call returns a new cell, so tiles never
