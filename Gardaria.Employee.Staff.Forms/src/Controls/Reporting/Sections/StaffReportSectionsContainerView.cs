@@ -11,8 +11,7 @@ namespace Gardaria.Employee.Staff.Forms.Controls.Reporting.Sections
         /// </summary>
         protected override SectionView GetReportSectionContainer(ReportSection rs)
         {
-            var sectionView = new StaffSectionView(rs, this);
-            return sectionView;
+            return new StaffSectionView(rs, this);
         }
     }
 }
