@@ -485,7 +485,7 @@ namespace Gardaria.Employee.Staff.Forms.Controls.Calendar
         {
             // Regular selection styling is queued first. The one-day image queued below runs after
             // it and replaces its image.
-            SetButtonSelected((CalendarButton)button, special);
+            SetButtonSelected(button, special);
             SvgImageSource bluredButtonSouce = null;
 
             try
