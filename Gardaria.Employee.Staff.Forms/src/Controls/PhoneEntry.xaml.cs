@@ -146,7 +146,7 @@ namespace Gardaria.Employee.Staff.Forms.Controls
             PhoneEntry phone = bindable as PhoneEntry;
 
             phone.InternationalCodes = ((List<CountryCode>)newValue);
-            phone.ICodePicker.ItemsSource = (System.Collections.IList)phone.InternationalCodes;
+            phone.ICodePicker.ItemsSource = phone.InternationalCodes;
             // The picker lists each entry by its dialling code, not by its country.
             phone.ICodePicker.ItemDisplayBinding = new Binding("Code");
             // Setting the selection fires OnPickerPropertyChanged, which sets the flag, prefix and

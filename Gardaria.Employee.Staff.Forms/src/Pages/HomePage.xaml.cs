@@ -62,7 +62,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages
             // Decimal division keeps the rounding up, so a half-filled last row still gets space:
             // with ItemHeight 60 and ColumnCount 2, five modules give ceil(5/2)=3 rows,
             // 3*60+40=220.
-            ModulesList.HeightRequest = ModulesList.ItemHeight * (int)Math.Ceiling((decimal)_vm.Modules.Count / (decimal)ModulesList.ColumnCount) + 40;
+            ModulesList.HeightRequest = ModulesList.ItemHeight * (int)Math.Ceiling((decimal)_vm.Modules.Count / ModulesList.ColumnCount) + 40;
         }
     }
 }

@@ -115,7 +115,7 @@ namespace Gardaria.Employee.Staff.Forms.Controls.HorizontalListView
 
                 // A bound SelectedCommand takes over taps; otherwise a tap raises ItemSelected
                 // with the item and its index.
-                var cmd = (ICommand) SelectedCommand ?? new Command(obj =>
+                var cmd = SelectedCommand ?? new Command(obj =>
                 {
                     var tappedEventArgs = new ItemTappedEventArgs(ItemsSource, item, indexOf);
 

@@ -41,13 +41,13 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Holidays
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
-            (((IMvxDataConsumer)base.BindingContext).DataContext as HolidaysDetailViewModel).PropertyChanged += ViewModel_PropertyChanged;
+            (base.BindingContext.DataContext as HolidaysDetailViewModel).PropertyChanged += ViewModel_PropertyChanged;
         }
 
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            var viewModel = ((IMvxDataConsumer)base.BindingContext).DataContext as HolidaysDetailViewModel;
+            var viewModel = base.BindingContext.DataContext as HolidaysDetailViewModel;
             viewModel.PropertyChanged -= ViewModel_PropertyChanged;
             viewModel.PropertyChanged += ViewModel_PropertyChanged;
         }
@@ -55,14 +55,13 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Holidays
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
-            (((IMvxDataConsumer)base.BindingContext).DataContext as HolidaysDetailViewModel).PropertyChanged -= ViewModel_PropertyChanged;
+            (base.BindingContext.DataContext as HolidaysDetailViewModel).PropertyChanged -= ViewModel_PropertyChanged;
         }
 
         void ViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
-            // The cast throws if the binding context is not an IMvxDataConsumer, and VM is null if
-            // its data context is another view model type.
-            var VM = ((IMvxDataConsumer)base.BindingContext).DataContext as HolidaysDetailViewModel;
+            // VM is null if the binding context's data context is another view model type.
+            var VM = base.BindingContext.DataContext as HolidaysDetailViewModel;
             if (e.PropertyName == nameof(HolidaysDetailViewModel.AddedToCalendar))
             {
                 if (VM.AddedToCalendar)

@@ -118,7 +118,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Uniformity
 
             // The page reads the view model through the MvvmCross data consumer, so a missing or
             // different view model leaves vm unset.
-            if (((IMvxDataConsumer)BindingContext).DataContext is UniformityShoppingCartViewModel shoppingCartVm && shoppingCartVm != null)
+            if (BindingContext.DataContext is UniformityShoppingCartViewModel shoppingCartVm && shoppingCartVm != null)
             {
                 vm = shoppingCartVm;
                 // The handler is added on every appearing and removed on disappearing, so the two

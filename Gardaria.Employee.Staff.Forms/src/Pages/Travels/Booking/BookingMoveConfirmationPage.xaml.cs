@@ -27,7 +27,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.Booking
 
             base.OnAppearing();
             // Pasenger list height calculation
-            if (((IMvxDataConsumer)BindingContext).DataContext is BookingMoveConfirmationViewModel viewModel)
+            if (BindingContext.DataContext is BookingMoveConfirmationViewModel viewModel)
             {
                 vm = viewModel;
                 // Subscribed on every appearance and removed on disappearing, so returning to the

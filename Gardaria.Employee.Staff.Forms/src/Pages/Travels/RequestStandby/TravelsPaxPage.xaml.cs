@@ -45,7 +45,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby
         {
             base.OnAppearing();
 
-            if (((IMvxDataConsumer)BindingContext).DataContext is TravelsPaxViewModel viewModel && viewModel is TravelsPaxViewModel)
+            if (BindingContext.DataContext is TravelsPaxViewModel viewModel && viewModel is TravelsPaxViewModel)
             {
                 vm = viewModel;
 
@@ -108,7 +108,7 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Travels.RequestStandby
 
             // Scroll only when the error dialog becomes visible, not when it is hidden.
             if (e.PropertyName == nameof(vm.IsErrorDialogVisible)
-                && (((IMvxDataConsumer)BindingContext).DataContext as TravelsPaxViewModel).IsErrorDialogVisible)
+                && (BindingContext.DataContext as TravelsPaxViewModel).IsErrorDialogVisible)
             {
                 ScrollViewVertical.ScrollToAsync(StackMargin, Xamarin.Forms.ScrollToPosition.End, true);
             }
