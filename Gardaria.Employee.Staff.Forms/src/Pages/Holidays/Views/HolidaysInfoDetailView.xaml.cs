@@ -129,82 +129,82 @@ namespace Gardaria.Employee.Staff.Forms.Pages.Holidays.Views
         {
             ((HolidaysInfoDetailView)bindable).oneTitleLabel.Text = (string)newValue;
 
-            var v = (HolidaysInfoDetailView)bindable;
+            var view = (HolidaysInfoDetailView)bindable;
             // Grid.Children.Add(view, left, right, top, bottom) takes exclusive ends, so 1,4,0,1
             // spans columns 1 to 3 of row 0 and covers the unused second column pair.
             if (((HolidaysInfoDetailView)bindable).OneColumns)
-                v.grid.Children.Add(v.oneTitleLabel, 1,4, 0, 1);
+                view.grid.Children.Add(view.oneTitleLabel, 1,4, 0, 1);
             else
-                v.grid.Children.Add(v.oneTitleLabel, 1, 0);
+                view.grid.Children.Add(view.oneTitleLabel, 1, 0);
         }
         private static void SecondTitleLabelValueChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var v = (HolidaysInfoDetailView)bindable;
+            var view = (HolidaysInfoDetailView)bindable;
             // In single-column mode the label is hidden and its text is left unset. A change
             // handler runs only when the new value differs from the old one, so a property left at
             // its empty default never reaches this hide.
             if (((HolidaysInfoDetailView)bindable).OneColumns)
             {
-                v.secondTitleLabel.IsVisible = false;
+                view.secondTitleLabel.IsVisible = false;
                 return;
             }
-            v.secondTitleLabel.Text = (string)newValue;
+            view.secondTitleLabel.Text = (string)newValue;
             // Column 3 is the star column to the right of the second icon's Auto column 2.
-            v.grid.Children.Add(v.secondTitleLabel,3, 0);
+            view.grid.Children.Add(view.secondTitleLabel,3, 0);
         }
         private static void OneSvgImageValueChanged(BindableObject bindable, object oldValue, object newValue)
         {
             ((HolidaysInfoDetailView)bindable).oneSvgImage.Source =(ImageSource) newValue;
 
-            var v = (HolidaysInfoDetailView)bindable;
+            var view = (HolidaysInfoDetailView)bindable;
             // The first icon goes in column 0, row 1 in both modes, beside the value rather than
             // the title.
-            v.grid.Children.Add(v.oneSvgImage, 0, 1);
+            view.grid.Children.Add(view.oneSvgImage, 0, 1);
         }
         private static void SecondSvgImageValueChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var v = (HolidaysInfoDetailView)bindable;
+            var view = (HolidaysInfoDetailView)bindable;
             // If this is hidden in single-column mode, the source is never applied, so a later
             // switch to two columns shows no icon.
             if (((HolidaysInfoDetailView)bindable).OneColumns)
             {
-                v.secondSvgImage.IsVisible = false;
+                view.secondSvgImage.IsVisible = false;
                 return;
             }
-            v.secondSvgImage.Source = (ImageSource)newValue;
+            view.secondSvgImage.Source = (ImageSource)newValue;
             // Column 2, row 1 mirrors the first icon's place, beside the second value.
-            v.grid.Children.Add(v.secondSvgImage, 2, 1);
+            view.grid.Children.Add(view.secondSvgImage, 2, 1);
         }
 
         private static void DashLineVisibilityValueChanged(BindableObject bindable, object oldValue, object newValue)
         {
             ((HolidaysInfoDetailView)bindable).DashLineVisibility = (bool)newValue;
-            var v = (HolidaysInfoDetailView)bindable;
-            v.dashedLine.IsVisible = (bool)newValue;
+            var view = (HolidaysInfoDetailView)bindable;
+            view.dashedLine.IsVisible = (bool)newValue;
         }
 
         private static void OneInfoLabelValueChanged(BindableObject bindable, object oldValue, object newValue)
         {
             ((HolidaysInfoDetailView)bindable).oneInfoLabel.Text = (string)newValue;
 
-            var v = (HolidaysInfoDetailView)bindable;
+            var view = (HolidaysInfoDetailView)bindable;
             // In single-column mode this uses the same span as the title, columns 1 to 3, but in
             // row 1.
             if (((HolidaysInfoDetailView)bindable).OneColumns)
-                v.grid.Children.Add(v.oneInfoLabel, 1,4, 1, 2);
+                view.grid.Children.Add(view.oneInfoLabel, 1,4, 1, 2);
             else
-                v.grid.Children.Add(v.oneInfoLabel, 1, 1);
+                view.grid.Children.Add(view.oneInfoLabel, 1, 1);
         }
         private static void SecondInfoLabelValueChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var v = (HolidaysInfoDetailView)bindable;
+            var view = (HolidaysInfoDetailView)bindable;
             if (((HolidaysInfoDetailView)bindable).OneColumns)
             {
-                v.secondInfoLabel.IsVisible = false;
+                view.secondInfoLabel.IsVisible = false;
                 return;
             }
-            v.secondInfoLabel.Text = (string)newValue;
-            v.grid.Children.Add(v.secondInfoLabel, 3, 1);
+            view.secondInfoLabel.Text = (string)newValue;
+            view.grid.Children.Add(view.secondInfoLabel, 3, 1);
         }
         private static void OneColumnsValueChanged(BindableObject bindable, object oldValue, object newValue)
         {
