@@ -9,7 +9,7 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Flights
 {
     public partial class FlightListCrewPage : BaseNotifyPage
     {
-        private sealed partial class eg
+        private sealed partial class CrewCellTemplate
         {
             /// <summary>
             /// Each call builds a fresh ViewCell, so list items never share controls.

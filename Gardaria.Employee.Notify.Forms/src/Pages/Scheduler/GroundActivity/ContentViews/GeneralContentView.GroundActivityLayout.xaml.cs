@@ -32,21 +32,21 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.GroundActivity.ContentV
 
             Resources = resources;
 
-            ((IDataTemplate)firstElementTemplate).LoadTemplate = new bg
+            ((IDataTemplate)firstElementTemplate).LoadTemplate = new FirstStepTemplate
             {
                 parentValues = new object[] { firstElementTemplate, resources, this },
                 root = this
             }.LoadDataTemplate;
             resources.Add("FirstElementTemplate", firstElementTemplate);
 
-            ((IDataTemplate)otherOnesTemplate).LoadTemplate = new bh
+            ((IDataTemplate)otherOnesTemplate).LoadTemplate = new OtherStepsTemplate
             {
                 parentValues = new object[] { otherOnesTemplate, resources, this },
                 root = this
             }.LoadDataTemplate;
             resources.Add("OtherOnesTemplate", otherOnesTemplate);
 
-            ((IDataTemplate)lastElementTemplate).LoadTemplate = new bi
+            ((IDataTemplate)lastElementTemplate).LoadTemplate = new LastStepTemplate
             {
                 parentValues = new object[] { lastElementTemplate, resources, this },
                 root = this

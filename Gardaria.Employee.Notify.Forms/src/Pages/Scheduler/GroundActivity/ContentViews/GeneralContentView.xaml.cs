@@ -19,7 +19,7 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.GroundActivity.ContentV
         /// <summary>
         /// The first planning step.
         /// </summary>
-        private sealed class bg
+        private sealed class FirstStepTemplate
         {
             internal object[] parentValues;
             internal GeneralContentView root;
@@ -30,7 +30,7 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.GroundActivity.ContentV
         /// <summary>
         /// A planning step between the first and the last.
         /// </summary>
-        private sealed class bh
+        private sealed class OtherStepsTemplate
         {
             internal object[] parentValues;
             internal GeneralContentView root;
@@ -41,7 +41,7 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.GroundActivity.ContentV
         /// <summary>
         /// The last planning step.
         /// </summary>
-        private sealed class bi
+        private sealed class LastStepTemplate
         {
             internal object[] parentValues;
             internal GeneralContentView root;

@@ -6,12 +6,12 @@ using Xamarin.Forms;
 
 namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.SimulatorActivity.ContentViews {
 	public partial class GeneralContentView : global::Xamarin.Forms.ContentView {
-		sealed class av
+		sealed class FirstStepTemplate
 		{
 			internal object[] parentValues;
 			internal GeneralContentView root;
 
-			public av ()
+			public FirstStepTemplate ()
 			{
 			}
 

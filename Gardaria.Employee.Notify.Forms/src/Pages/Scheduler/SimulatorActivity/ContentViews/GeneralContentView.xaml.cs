@@ -15,7 +15,7 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.SimulatorActivity.Conte
         /// <summary>
         /// The first planning step: the simulator icon before its start time.
         /// </summary>
-        private object CreateFirstElementTemplate() => new av { parentValues = new object[] { this }, root = this }.LoadDataTemplate();
+        private object CreateFirstElementTemplate() => new FirstStepTemplate { parentValues = new object[] { this }, root = this }.LoadDataTemplate();
 
         /// <summary>
         /// A planning step between the first and the last, hanging from the time line.
