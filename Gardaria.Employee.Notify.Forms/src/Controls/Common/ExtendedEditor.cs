@@ -49,7 +49,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Common
             }            
         }
 
-        private void _viewModel_PropertyChanged(object sender1, PropertyChangedEventArgs e1)
+        private void _viewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             try
             {
@@ -60,7 +60,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Common
                     return;
                 }
 
-                if (e1.PropertyName.Equals(nameof(_viewModel.PendingQuestionsIds)))
+                if (e.PropertyName.Equals(nameof(_viewModel.PendingQuestionsIds)))
                 {
                     if (_viewModel.PendingQuestionsIds.ContainsKey(_questionId))
                     {

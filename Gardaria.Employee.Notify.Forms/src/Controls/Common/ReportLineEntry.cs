@@ -276,12 +276,12 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Common
         /// Shows the pending message mapped to this question id, or clears it when the id is no
         /// longer pending. Does nothing until a question id has been assigned.
         /// </summary>
-        private void _viewModel_PropertyChanged(object sender1, PropertyChangedEventArgs e1)
+        private void _viewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             try
             {
                 if (_viewModel == null || string.IsNullOrEmpty(_questionId)) return;
-                if (e1.PropertyName.Equals(nameof(GenericFormViewModel.PendingQuestionsIds)))
+                if (e.PropertyName.Equals(nameof(GenericFormViewModel.PendingQuestionsIds)))
                 {
                     if (_viewModel.PendingQuestionsIds.ContainsKey(_questionId))
                         _baseControl.SetError(_viewModel.PendingQuestionsIds[_questionId], 0);

@@ -196,7 +196,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Reporting
             }
         }
 
-        private void _viewModel_PropertyChanged(object sender1, PropertyChangedEventArgs e1)
+        private void _viewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             try
             {
@@ -205,7 +205,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Reporting
                 if (_viewModel == null || string.IsNullOrEmpty(_questionId))
                     return;
 
-                if (!e1.PropertyName.Equals("PendingQuestionsIds"))
+                if (!e.PropertyName.Equals("PendingQuestionsIds"))
                     return;
 
                 if (_viewModel.PendingQuestionsIds.ContainsKey(_questionId))
