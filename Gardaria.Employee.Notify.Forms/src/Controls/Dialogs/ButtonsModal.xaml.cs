@@ -57,14 +57,14 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Dialogs
 
         private static void OnItemsSourcePropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            var _this = (ButtonsModal)bindable;
+            var modal = (ButtonsModal)bindable;
             // On null, no buttons are added or removed.
             if (newValue == null)
                 return;
             // Collection order becomes the top-to-bottom order of the buttons.
             foreach (var element in (ICollection<Element>)newValue)
             {
-                _this.ButtonsContainer.Children.Add(element as View);
+                modal.ButtonsContainer.Children.Add(element as View);
             }
         }
 

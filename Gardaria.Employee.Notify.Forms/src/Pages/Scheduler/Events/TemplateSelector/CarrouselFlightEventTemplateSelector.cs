@@ -21,26 +21,26 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.Events.TemplateSelector
         /// </summary>
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
         {
-            var avatarType = (CarrouselPagesEnum) item;
-            if (avatarType == CarrouselPagesEnum.SummaryView)
+            var carrouselPage = (CarrouselPagesEnum) item;
+            if (carrouselPage == CarrouselPagesEnum.SummaryView)
             {
                 // Each branch returns the matching property as set, which is null if it was never
                 // assigned.
                 return FirstPage;
             }
-            else if (avatarType == CarrouselPagesEnum.TechnicalFlights)
+            else if (carrouselPage == CarrouselPagesEnum.TechnicalFlights)
             {
                 return SecondTechnicalPage;
             }
-            else if (avatarType == CarrouselPagesEnum.CabinFlights)
+            else if (carrouselPage == CarrouselPagesEnum.CabinFlights)
             {
                 return SecondCabinPage;
             }
-            else if (avatarType == CarrouselPagesEnum.CrewListView)
+            else if (carrouselPage == CarrouselPagesEnum.CrewListView)
             {
                 return ThirdPage;
             }
-            else if (avatarType == CarrouselPagesEnum.DeferredsListView)
+            else if (carrouselPage == CarrouselPagesEnum.DeferredsListView)
             {
                 return FourthPage;
             }

@@ -19,13 +19,13 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.GroundActivity.Template
             // The cast throws InvalidCastException when the item is not a boxed
             // CarrouselPagesEnum, and a null item throws NullReferenceException, so the carousel
             // source must hold only these enum values.
-            var each = (CarrouselPagesEnum)item;
+            var carrouselPage = (CarrouselPagesEnum)item;
 
-            if (each == CarrouselPagesEnum.GeneralSimulator)
+            if (carrouselPage == CarrouselPagesEnum.GeneralSimulator)
             {
                 return FirstPage;
             }
-            else if (each == CarrouselPagesEnum.CrewListSimulator)
+            else if (carrouselPage == CarrouselPagesEnum.CrewListSimulator)
             {
                 return SecondPage;
             }
