@@ -101,7 +101,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.SharedScheduler
                     //Necesitamos restarle 1 ya que el enum del dotnet cuenta con el domingo como comienzo de la semana. 
                     //Por tanto, no lo necesitariamos, pero como estamos en Europa, si debemos calcularlo.
                    view.WeekWorkSheet.Children.Add(label, 
-                       (Convert.ToInt32(eventGroupByDays[i].FirstOrDefault().StartTime.DayOfWeek) + 6) % 7, //Convertimos la lista 0->Lunes, 1-> Martes ... 6->Domingo
+                       (Convert.ToInt32(eventGroupByDays[i].FirstOrDefault().StartTime.DayOfWeek) + 6) % DaysInWeek, //Convertimos la lista 0->Lunes, 1-> Martes ... 6->Domingo
                        0);
                 }
             }
