@@ -29,9 +29,7 @@ namespace Gardaria.Employee.Notify.Forms.Converters.Reports.Moc
             var mocStatus = value != null ? value.ToString() : null;
 
             // A null status is treated as empty and so is never visible.
-            var isValidId = validValues.Contains(mocStatus?.ToLower() ?? string.Empty);
-
-            return isValidId;
+            return validValues.Contains(mocStatus?.ToLower() ?? string.Empty);
         }
 
         /// <summary>
