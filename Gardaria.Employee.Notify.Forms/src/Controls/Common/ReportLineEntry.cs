@@ -69,18 +69,18 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Common
             // A limit of zero or less means no length check.
             if (_maxLenght > 0)
             {
-                MaxLengthValidatorBehavior mvb = new MaxLengthValidatorBehavior();
-                mvb.MaxLength = _maxLenght;
-                lineControl.Behaviors.Add(mvb);
+                MaxLengthValidatorBehavior maxLengthBehavior = new MaxLengthValidatorBehavior();
+                maxLengthBehavior.MaxLength = _maxLenght;
+                lineControl.Behaviors.Add(maxLengthBehavior);
             }
 
             // The comparison runs after the mandatory marking above, so both the plain resource
             // text and the text with a trailing asterisk turn on the plate check.
             if (question.Equals(AppResources.MOCK_FIELD_PLATE) || question.Equals($"{AppResources.MOCK_FIELD_PLATE}*"))
             {
-                LicensePlateValidationBehavior lpvb = new LicensePlateValidationBehavior();
-                lpvb.CheckLicensePlate = true;
-                lineControl.Behaviors.Add(lpvb);
+                LicensePlateValidationBehavior licensePlateBehavior = new LicensePlateValidationBehavior();
+                licensePlateBehavior.CheckLicensePlate = true;
+                lineControl.Behaviors.Add(licensePlateBehavior);
             }
 
             if (hasHelp)

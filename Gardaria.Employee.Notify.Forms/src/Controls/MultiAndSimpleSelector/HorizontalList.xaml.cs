@@ -97,7 +97,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector
                 textValue.FontSize = 14;
             }
 
-            var item2 = new Frame
+            var optionFrame = new Frame
             {
                 OutlineColor = Color.FromHex("#dddddd"),
                 CornerRadius = 10,
@@ -118,11 +118,11 @@ namespace Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector
             {
                 if (this.questionId.Equals(LineCheckRoleSelector))
                 {
-                    this.PaintAsSelectedLineCheckRoleSelector(item2, textValue);
+                    this.PaintAsSelectedLineCheckRoleSelector(optionFrame, textValue);
                 }
                 else
                 {
-                    this.PaintAsSelected(item2, textValue);
+                    this.PaintAsSelected(optionFrame, textValue);
                 }
 
                 if (!this.selectedValues.Contains(item)) this.selectedValues.Add(item);
@@ -130,7 +130,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector
 
             // Shadows are switched on only on Android, after the frame has been created without
             // one.
-            if (Device.RuntimePlatform.Equals("Android")) item2.HasShadow = true;
+            if (Device.RuntimePlatform.Equals("Android")) optionFrame.HasShadow = true;
 
             var tapGestureRecognizer = new TapGestureRecognizer();
 
@@ -152,8 +152,8 @@ namespace Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector
                 tapGestureRecognizer.Tapped += this.ClickedAsMulti;
             }
 
-            item2.GestureRecognizers.Add(tapGestureRecognizer);
-            return item2;
+            optionFrame.GestureRecognizers.Add(tapGestureRecognizer);
+            return optionFrame;
         }
 
         /// <summary>
