@@ -61,8 +61,7 @@ namespace Gardaria.Employee.BL.Management
 
 		public async Task<List<EventTrace>> GetAllExceptions()
 		{
-			var allExceptions = await _errorRepository.GetAll().ConfigureAwait(false);
-			return allExceptions;
+			return await _errorRepository.GetAll().ConfigureAwait(false);
 		}
 
 		public async Task RemoveAll()

@@ -50,15 +50,13 @@ namespace Gardaria.Employee.DL.Repository
         public async Task<T> GetAsync(string id)
         {
             var conn = _factory.GetAsyncConnection();
-            var data = await conn.FindAsync<T>(id);
-            return data;
+            return await conn.FindAsync<T>(id);
         }
 
         public async Task<T> GetWithChildrenAsync(string id)
         {
             var conn = _factory.GetAsyncConnection();
-            var data = await conn.FindWithChildrenAsync<T>(id);
-            return data;
+            return await conn.FindWithChildrenAsync<T>(id);
         }
 
         public async Task<List<T>> GetAllWithChildrenAsync()
@@ -70,8 +68,7 @@ namespace Gardaria.Employee.DL.Repository
             bool recursive = false)
         {
             var conn = _factory.GetAsyncConnection();
-            var data = await conn.GetAllWithChildrenAsync(filter, recursive);
-            return data;
+            return await conn.GetAllWithChildrenAsync(filter, recursive);
         }
 
         public async Task InsertOrUpdateWithChildrenAsync(T item)
@@ -187,15 +184,13 @@ namespace Gardaria.Employee.DL.Repository
         {
             var conn = _factory.GetAsyncConnection();
             // The scalar is read as T, the entity type itself, not as a number or string.
-            var result = await conn.ExecuteScalarAsync<T>(sql, args);
-            return result;
+            return await conn.ExecuteScalarAsync<T>(sql, args);
         }
 
         public async Task<int> ExecuteAsync(string sql, params object[] args)
         {
             var conn = _factory.GetAsyncConnection();
-            var result = await conn.ExecuteAsync(sql, args);
-            return result;
+            return await conn.ExecuteAsync(sql, args);
         }
 
         public async Task InsertOrUpdateAllWithChildrenAsync(IEnumerable<T> items)
@@ -215,8 +210,7 @@ namespace Gardaria.Employee.DL.Repository
 
         public async Task<int> GetItemsCount()
         {
-            var total = await _factory.GetAsyncConnection().Table<T>().CountAsync();
-            return total;
+            return await _factory.GetAsyncConnection().Table<T>().CountAsync();
         }
     }
 }

@@ -29,8 +29,7 @@ namespace WelsaLin.UseCases.HopOn
             // throws.
             var user = (await _managementUser.GetAll()).FirstOrDefault();
 
-            var hopOnRoutes = await _hopOnRouteRepository.GetAsync(user.CrewData.CrewId);
-            return hopOnRoutes;
+            return await _hopOnRouteRepository.GetAsync(user.CrewData.CrewId);
         }
     }
 }

@@ -26,9 +26,7 @@ namespace WelsaLin.UseCases.Permissions
         {
             var safePermissions = (await _appPermissionsRepository.GetActivePermissionsFromLocalAsync()).Data;
             // Entries typed Both appear here as well as in the external list.
-            var directoryPermissions = safePermissions.Where(f => f.FunctionalityType == KnownFunctionalityType.Both || f.FunctionalityType == KnownFunctionalityType.Directory).OrderBy(f => f.Order);
-
-            return directoryPermissions;
+            return safePermissions.Where(f => f.FunctionalityType == KnownFunctionalityType.Both || f.FunctionalityType == KnownFunctionalityType.Directory).OrderBy(f => f.Order);
         }
     }
 }

@@ -26,9 +26,7 @@ namespace WelsaLin.UseCases.Permissions
         {
             var safePermissions = (await _appPermissionsRepository.GetActivePermissionsFromLocalAsync()).Data;
             // Entries typed Both appear here as well as in the directory list.
-            var permissions = safePermissions.Where(f => f.FunctionalityType == KnownFunctionalityType.External || f.FunctionalityType == KnownFunctionalityType.Both).OrderBy(f => f.Order);
-
-            return permissions;
+            return safePermissions.Where(f => f.FunctionalityType == KnownFunctionalityType.External || f.FunctionalityType == KnownFunctionalityType.Both).OrderBy(f => f.Order);
         }
     }
 }

@@ -25,9 +25,7 @@ namespace WelsaLin.UseCases.Permissions
         {
             var safePermissions = (await _appPermissionsRepository.GetActivePermissionsFromLocalAsync()).Data;
             // Entries typed Both are not included here, unlike the directory and external lists.
-            var viewPermissions = safePermissions.Where(f => f.FunctionalityType == KnownFunctionalityType.View).OrderBy(f => f.Order);
-
-            return viewPermissions;
+            return safePermissions.Where(f => f.FunctionalityType == KnownFunctionalityType.View).OrderBy(f => f.Order);
         }
     }
 }

@@ -45,8 +45,7 @@ namespace Gardaria.Employee.BL.Management.Base
                         _refresh++;
                         // The nested call reports and rethrows on its own failure. That exception
                         // leaves this catch block without being reported a second time.
-                        var result = await ExecuteAsync(func);
-                        return result;
+                        return await ExecuteAsync(func);
                     }
 
                     _exceptionHandlerService.ApiExceptionHandler(ex);

@@ -19,9 +19,7 @@ namespace Gardaria.Employee.MVVM.Validation.FilePickerValidation
 
             // Returns false only when the count equals the maximum exactly; a non-collection value
             // gives null, which differs from the int, so it passes.
-            var canAdd = (value as ObservableCollection<AttachmentFile>)?.Count != MaxItemsCount;
-
-            return canAdd;
+            return (value as ObservableCollection<AttachmentFile>)?.Count != MaxItemsCount;
         }
     }
 }

@@ -19,9 +19,7 @@ namespace Gardaria.Employee.MVVM.Validation.FilePickerValidation
 
             // Passes when the collection has at least the minimum; a non-collection value compares
             // null and fails.
-            var canAdd = (value as ObservableCollection<AttachmentFile>)?.Count >= MinItemsCount;
-
-            return canAdd;
+            return (value as ObservableCollection<AttachmentFile>)?.Count >= MinItemsCount;
         }
     }
 }

@@ -184,9 +184,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.Base
                 rows += $"<tr>{cells}</tr>";
             }
 
-            var tableTag = $"<{htmlVariable.Tag}>{rows}</{htmlVariable.Tag}>";
-
-            return tableTag;
+            return $"<{htmlVariable.Tag}>{rows}</{htmlVariable.Tag}>";
         }
 
         private static string GetImageVariable(Dictionary<string, object> values, HtmlVariable htmlVariable)

@@ -721,8 +721,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.Base
                     return;
                 }
 
-                Calendar _calendar = await _calendarService.AddOrUpdateCalendarAsync(new Calendar { Name = _gardariaPeopleCalendar, Color = "#FFCC00" });
-                Calendar = _calendar;
+                Calendar = await _calendarService.AddOrUpdateCalendarAsync(new Calendar { Name = _gardariaPeopleCalendar, Color = "#FFCC00" });
             }
             catch (Exception exception)
             {

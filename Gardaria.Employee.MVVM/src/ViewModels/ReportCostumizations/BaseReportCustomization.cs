@@ -222,8 +222,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.ReportCostumizations
         // Returning Null, will really cancel the form.
         public virtual CloseReportDialogInfo GetCloseReportDialogInfo()
         {
-            CloseReportDialogInfo closeReportDialogInfo = new CloseReportDialogInfo() { Title = AppResources.GenericReport_Popup_Exit_Title, Message = AppResources.GenericReport_Popup_Exit_Description };
-            return closeReportDialogInfo;
+            return new CloseReportDialogInfo() { Title = AppResources.GenericReport_Popup_Exit_Title, Message = AppResources.GenericReport_Popup_Exit_Description };
         }
 
         // Determines if reset button is visible on menu

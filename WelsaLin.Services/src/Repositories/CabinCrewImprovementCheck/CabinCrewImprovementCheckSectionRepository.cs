@@ -30,8 +30,7 @@ namespace WelsaLin.Services.Repositories.CabinCrewImprovementCheck
             // domain sections.
             return await _caller.ExecuteAsync(async token =>
             {
-                var response = await _api.GetCabinCrewImprovementCheckSectionsAsync(token);
-                return response;
+                return await _api.GetCabinCrewImprovementCheckSectionsAsync(token);
             });
         }
 

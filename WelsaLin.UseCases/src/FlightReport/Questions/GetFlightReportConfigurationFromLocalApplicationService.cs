@@ -17,9 +17,7 @@ namespace WelsaLin.UseCases.FlightReport.Questions
 
         public async Task<OperationResult<FlightReportConfiguration>> ExecuteAsync()
         {
-            var configurationResult = await _configurationRepository.GetConfigurationFromLocalAsync();
-
-            return configurationResult;
+            return await _configurationRepository.GetConfigurationFromLocalAsync();
         }
     }
 }

@@ -16,9 +16,7 @@ namespace WelsaLin.UseCases.FlightReport.Questions
 
         public async Task<OperationResult<FlightReportQuestions>> ExecuteAsync()
         {
-            var questionsResult = await _questionsRepository.GetQuestionsFromLocalAsync();
-
-            return questionsResult;
+            return await _questionsRepository.GetQuestionsFromLocalAsync();
         }
     }
 }
