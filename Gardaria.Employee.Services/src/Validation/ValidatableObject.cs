@@ -145,7 +145,7 @@ namespace Gardaria.Employee.Services.Validation
             {
                 // Setting Value on the copy triggers its on-change validation with the source's
                 // rule list, before the list is replaced below.
-                copy.Value = (T)(object)cloneableValue.Clone();
+                copy.Value = (T)cloneableValue.Clone();
             }
 
             copy.Validations = new List<IValidationRule<T>>();

@@ -20,7 +20,7 @@ namespace Gardaria.Employee.MVVM.Validation.Rules
 			}
 
 			// A non-string T gives null here.
-			string email = (object) value as string;
+			string email = value as string;
             Regex regex = new Regex(@"^([\w\.\-]+)@([\w\.\-]+)((\.(\w){2,})+)$");
 
             return (regex.Match(email).Success);

@@ -20,7 +20,7 @@ namespace Gardaria.Employee.MVVM.Validation.Rules
             }
 
             // The as-cast gives null when T is not a FieldModel.
-            var field = (object)value as FieldModel;
+            var field = value as FieldModel;
 
             if (field.FieldType == FieldTypes.cani)
             {

@@ -20,7 +20,7 @@ namespace Gardaria.Employee.MVVM.Validation.Rules
                 return false;
             }
 
-            FormModel form = (object)value as FormModel;
+            FormModel form = value as FormModel;
 
             if (form.Sections.Count > 0)
             {

@@ -21,7 +21,7 @@ namespace Gardaria.Employee.MVVM.Validation.Rules
                 return false;
             }
 
-            var section = (object)value as SectionModel;
+            var section = value as SectionModel;
 
             List<bool> results = new List<bool>();
 

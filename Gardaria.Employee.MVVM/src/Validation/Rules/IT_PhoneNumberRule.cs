@@ -19,7 +19,7 @@ namespace Gardaria.Employee.MVVM.Validation.Rules
                 return false;
             }
 
-            string phoneNumber = (object)value as string;
+            string phoneNumber = value as string;
             Regex regex = new Regex(_IT);
 
             return (regex.Match(phoneNumber).Success);

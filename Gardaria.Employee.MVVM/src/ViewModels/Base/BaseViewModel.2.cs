@@ -298,7 +298,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.Base
                 // tracked instead of the generic one. A name containing these words must belong to
                 // a GenericFormViewModel, or the cast throws.
                 classActivityNameToTrack =
-                    ((GenericFormViewModel)(object)this).GetReportCostumization().GetCustomTypeName();
+                    ((GenericFormViewModel)this).GetReportCostumization().GetCustomTypeName();
             }
             _managementAnalytics.TrackScreenEvent(classActivityNameToTrack);
         }
