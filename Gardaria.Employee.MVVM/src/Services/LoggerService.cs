@@ -36,7 +36,7 @@ namespace Gardaria.Employee.MVVM.Services
         public async Task TraceDiagnostic(TraceType specificActionTrace, string mainReason, string description,
             string userId = null)
         {
-            if ((int) specificActionTrace < 100 || (int) specificActionTrace >= 200)
+            if ((int) specificActionTrace < (int) TraceType.Diagnostic || (int) specificActionTrace >= (int) TraceType.Warning)
             {
                 _logProvider.Trace("A diagnostic trace can only be a TraceType of 1XX");
                 return;
@@ -68,7 +68,7 @@ namespace Gardaria.Employee.MVVM.Services
         public async Task SaveWarning(TraceType specificActionTrace, string mainReason, string description,
             string userId = null)
         {
-            if ((int) specificActionTrace < 200 || (int) specificActionTrace >= 300)
+            if ((int) specificActionTrace < (int) TraceType.Warning || (int) specificActionTrace >= (int) TraceType.Error)
             {
                 _logProvider.Trace("A warning trace can only be a TraceType of 2XX");
                 return;
