@@ -83,7 +83,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.Base
 
         private CurrentApplicationEnum _currentApplication;
 
-        private bool _loaded;
+        private bool _isLoading;
         private string _isBusyText;
         private bool _isBusy;
         private bool _isRefreshing;
@@ -111,8 +111,8 @@ namespace Gardaria.Employee.MVVM.ViewModels.Base
         }
         public bool IsLoading
         {
-            get => _loaded;
-            set => SetProperty(ref _loaded, value);
+            get => _isLoading;
+            set => SetProperty(ref _isLoading, value);
         }
         public string IsBusyText
         {
