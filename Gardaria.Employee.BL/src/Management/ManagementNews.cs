@@ -42,7 +42,7 @@ namespace Gardaria.Employee.BL.Management
                 // Same unbounded query: the whole cache is loaded to decide whether the API must
                 // be called.
                 var repositoryNews = (await _repository.GetNews(long.MaxValue, int.MaxValue)).ToList();
-                var firstNewry = repositoryNews.Take(1).ToList();
+                var firstCachedNews = repositoryNews.Take(1).ToList();
 
                 var lastNewsId = repositoryNews.LastOrDefault()?.NewsId;
                 // True when the last item the caller showed is the last cached one, meaning the
@@ -55,9 +55,9 @@ namespace Gardaria.Employee.BL.Management
                 // non-empty cache.
                 var mustCallApi =
                     forceFromApi ||
-                    (firstNewry != null &&
-                    (firstNewry.Count == 0 ||
-                    firstNewry[0].LastUpdateUtc.Value.AddHours(1) <= DateTime.UtcNow ||
+                    (firstCachedNews != null &&
+                    (firstCachedNews.Count == 0 ||
+                    firstCachedNews[0].LastUpdateUtc.Value.AddHours(1) <= DateTime.UtcNow ||
                     repositoryContainsLastIdShown)) ||
                     repositoryNews.Count < pageSize;
 
