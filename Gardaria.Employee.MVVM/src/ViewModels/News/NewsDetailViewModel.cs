@@ -18,7 +18,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.News
     {
         #region Constants
 
-        private const string _twoPoints = "&#58;";
+        private const string _encodedColon = "&#58;";
         private const string _quotationMarks = "\"";
         private const string _languageRegex = @"[*][*][*]SPANISH FOLLOWS[*][*][*]|[*][*][*]SPANISH VERSION[*][*][*]|[*][*][*]SPANISH FOLLOWS[*][*][*]|[*][*][*]SPANISH VERSION[*][*][*]|[*][*][*]ENGLISH FOLLOWS[*][*][*]|[*][*][*]ENGLISH VERSION[*][*][*]";
         /// <summary>
@@ -29,7 +29,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.News
         private const string _pattern = @"style=\\?[""'][^>]*\\?[""']";
         private const string _srcpattern = @"src=[""'](.+?)[""']";
         private const string _imgpattern = @"<img (.+?) src=[""'](.+?)[""'] />";
-        private const string _apattern = @"<a (.*?)>(.*?)</a>";
+        private const string _anchorPattern = @"<a (.*?)>(.*?)</a>";
         private const string _hrefpattern = @"href=[""'](.+?)[""']";
         private const string _componentidpattern = @"<div data-sp-componentid=[""'][""']>(.+?)</div>";
 
@@ -127,7 +127,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.News
                     body = await FetchImage(body, match);
                 }
 
-                MatchCollection links = Regex.Matches(body, _apattern);
+                MatchCollection links = Regex.Matches(body, _anchorPattern);
 
                 foreach (Match match in links)
                 {
@@ -165,7 +165,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.News
         {
             // Turns the HTML entity &#58; back into ':' and drops the quotes so the href is a
             // plain URL.
-            string link = Regex.Match(match.Value, _hrefpattern).Value.Split(new char[] { '=' }, 2)[1].Replace(_twoPoints, ":").Replace(_quotationMarks, "");
+            string link = Regex.Match(match.Value, _hrefpattern).Value.Split(new char[] { '=' }, 2)[1].Replace(_encodedColon, ":").Replace(_quotationMarks, "");
             if (match.Groups.Count > 0)
             {
                 if (match.Groups[match.Groups.Count - 1].Value != string.Empty)
