@@ -90,7 +90,7 @@ namespace Gardaria.Employee.StartUp.Services
 			await managementLogin.CloseSessionAsync();
 			await dropDbService.ResetDBTables();
 			_messaging.Unsubscribe<ExceptionHandlerService>(this, "ForceLogout");
-			((IMvxApplication) Mvx.IoCProvider.Resolve<IMvxApplication>()).Initialize();
+			Mvx.IoCProvider.Resolve<IMvxApplication>().Initialize();
 			await navigationService.Navigate(Mvx.IoCProvider.Resolve<ILoginViewModel>());
 		}
 
