@@ -14,9 +14,9 @@ namespace Gardaria.Employee.Converter.DtoConverter
         /// enumerates, not when this is called. Each enumeration builds fresh entities with a new
         /// timestamp.
         /// </summary>
-        public IEnumerable<NewsEntity> GetNewsFromDto(ResponseCompleteGetNews[] expenses)
+        public IEnumerable<NewsEntity> GetNewsFromDto(ResponseCompleteGetNews[] news)
         {
-            foreach (var n in expenses)
+            foreach (var n in news)
             {
                 yield return new NewsEntity
                 {

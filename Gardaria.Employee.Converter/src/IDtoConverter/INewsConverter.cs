@@ -10,6 +10,6 @@ namespace Gardaria.Employee.Converter.IDtoConverter
     /// </summary>
     public interface INewsConverter
     {
-        IEnumerable<NewsEntity> GetNewsFromDto(ResponseCompleteGetNews[] expenses);
+        IEnumerable<NewsEntity> GetNewsFromDto(ResponseCompleteGetNews[] news);
     }
 }
