@@ -172,13 +172,13 @@ namespace Gardaria.Employee.MVVM.ViewModels.Base
             string rows = string.Empty;
             var tableValues = values[htmlVariable.Name] as System.Collections.IEnumerable;
 
-            foreach (var test in tableValues)
+            foreach (var rowItem in tableValues)
             {
                 string cells = string.Empty;
 
                 foreach (var variable in htmlVariable.Format.Split(','))
                 {
-                    cells += $"<th>{WebUtility.HtmlEncode(test.GetType().GetProperty(variable).GetValue(test, null)?.ToString())}</th>";
+                    cells += $"<th>{WebUtility.HtmlEncode(rowItem.GetType().GetProperty(variable).GetValue(rowItem, null)?.ToString())}</th>";
                 }
 
                 rows += $"<tr>{cells}</tr>";
