@@ -100,10 +100,10 @@ namespace Gardaria.Employee.Services.Models
                     }
 
 
-                    var result2 = new Authentication(await acquire
+                    var interactiveAuthentication = new Authentication(await acquire
                         .ExecuteAsync());
-                    Xamarin.Essentials.Preferences.Set("Authentication", JsonConvert.SerializeObject(result2));
-                    return result2;
+                    Xamarin.Essentials.Preferences.Set("Authentication", JsonConvert.SerializeObject(interactiveAuthentication));
+                    return interactiveAuthentication;
                 }
                 catch (Exception)
                 {
