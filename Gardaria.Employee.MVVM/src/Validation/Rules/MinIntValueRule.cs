@@ -21,10 +21,10 @@ namespace Gardaria.Employee.MVVM.Validation.Rules
 		{
 			if (string.IsNullOrEmpty(value?.ToString())) { return true; }
 
-			var valid = int.TryParse(value.ToString(), out var valueLevel);
-			var valid2 = int.TryParse(_minValue.ToString(), out var minValueLevel);
+			var valueParsed = int.TryParse(value.ToString(), out var valueLevel);
+			var minValueParsed = int.TryParse(_minValue.ToString(), out var minValueLevel);
 
-			if (!(valid && valid2))
+			if (!(valueParsed && minValueParsed))
 			{
 				return false;
 			}
