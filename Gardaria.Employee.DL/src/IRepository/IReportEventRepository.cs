@@ -8,6 +8,6 @@ namespace Gardaria.Employee.DL.IRepository
         /// <summary>
         /// Inserts one event, assigning a Guid if it has no Id.
         /// </summary>
-        Task Insert(ReportsEvent user);
+        Task Insert(ReportsEvent reportsEvent);
     }
 }

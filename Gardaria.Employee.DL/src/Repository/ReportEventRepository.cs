@@ -6,10 +6,10 @@ namespace Gardaria.Employee.DL.Repository
 {
     public class ReportEventRepository : BaseRepository<ReportsEvent>, IReportEventRepository
     {
-        public Task Insert(ReportsEvent user)
+        public Task Insert(ReportsEvent reportsEvent)
         {
             // A null or empty Id gets a fresh Guid before insert.
-            return InsertAsync(user);
+            return InsertAsync(reportsEvent);
         }
     }
 }
