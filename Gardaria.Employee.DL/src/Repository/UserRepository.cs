@@ -33,9 +33,9 @@ namespace Gardaria.Employee.DL.Repository
         {
             // The current user is simply the first row returned; order is not specified, so this
             // relies on only one user being stored.
-            var user = await GetAllWithChildrenAsync();
+            var users = await GetAllWithChildrenAsync();
             // The null check guards the list; an empty table gives null.
-            return user?.FirstOrDefault();
+            return users?.FirstOrDefault();
         }
     }
 }
