@@ -15,8 +15,8 @@ namespace Gardaria.Employee.Services.Helpers
         {
             using (MD5 md5 = MD5.Create())
             {
-                var hex = md5.ComputeHash(fileStream);
-                return BitConverter.ToString(hex).Replace("-", "").ToLowerInvariant();
+                var hash = md5.ComputeHash(fileStream);
+                return BitConverter.ToString(hash).Replace("-", "").ToLowerInvariant();
 
             }
         }
