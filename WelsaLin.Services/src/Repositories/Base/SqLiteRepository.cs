@@ -51,13 +51,13 @@ namespace WelsaLin.Services.Repositories.Base
         {
             // The rows are loaded with their children (recursive) only to hand them back to
             // DeleteAllAsync; an empty table returns success with false and no delete is issued.
-            var action = await GetAllWithChildrenAsync();
-            if (!action.IsSuccess)
+            var loadResult = await GetAllWithChildrenAsync();
+            if (!loadResult.IsSuccess)
             {
-                return OperationResult<bool>.Error(errors: action.Errors);
+                return OperationResult<bool>.Error(errors: loadResult.Errors);
             }
 
-            var entities = action.Data;
+            var entities = loadResult.Data;
             if (!entities.Any())
             {
                 return OperationResult<bool>.Success(false);
