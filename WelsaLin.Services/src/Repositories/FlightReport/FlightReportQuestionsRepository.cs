@@ -48,8 +48,8 @@ namespace WelsaLin.Services.Repositories.FlightReport
             {
                 return OperationResult<FlightReportQuestions>.Error(result.Errors);
             }
-            var configuration = result.Data.FirstOrDefault();
-            return OperationResult<FlightReportQuestions>.Success(configuration ?? FlightReportQuestions.Empty);
+            var questions = result.Data.FirstOrDefault();
+            return OperationResult<FlightReportQuestions>.Success(questions ?? FlightReportQuestions.Empty);
         }
 
         /// <summary>
