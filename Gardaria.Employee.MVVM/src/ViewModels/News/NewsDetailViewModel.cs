@@ -25,8 +25,8 @@ namespace Gardaria.Employee.MVVM.ViewModels.News
         /// Removes paragraphs or spans whose only content is a zero-width space, which would
         /// otherwise leave blank gaps.
         /// </summary>
-        private const string _empty = "<(p|span)[^>]*>\u200B</(p|span)>";
-        private const string _pattern = @"style=\\?[""'][^>]*\\?[""']";
+        private const string _emptyElementPattern = "<(p|span)[^>]*>\u200B</(p|span)>";
+        private const string _stylePattern = @"style=\\?[""'][^>]*\\?[""']";
         private const string _srcpattern = @"src=[""'](.+?)[""']";
         private const string _imgpattern = @"<img (.+?) src=[""'](.+?)[""'] />";
         private const string _anchorPattern = @"<a (.*?)>(.*?)</a>";
@@ -88,7 +88,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.News
             {
                 string header = @"<!DOCTYPE HTML><html><head><meta name=""viewport"" content=""width=device-width; target-densitydpi=medium-dpi; initial-scale=1.0; minimum-scale=1.0; maximum-scale=10.0;""><link href=""https://cdn.jsdelivr.net/npm/bootstrap@5.1.3/dist/css/bootstrap.min.css"" rel=""stylesheet"" integrity=""sha384-1BmE4kWBq78iYhFldvKuhfTAU6auU8tT94WrHftjDbrCEXSU1oBoqyl2QvZ6jIW3"" crossorigin=""anonymous""></head><body id=""body"" style =""font-family:-apple-system,BlinkMacSystemFont,Roboto; padding:0pt; text-align:justify;""><main id=""main"" role=""main"" class=""container"" style=""padding: 0px;""><div class=""card""><img class=""img-fluid"" src=""data:image/png;base64, {0}"" alt=""Responsive image""><div class=""card-body"" style=""-webkit-box-shadow: 0 0 15px 5px #00000052; border: 1px; border-radius: 20px 20px 0px 0px; margin-top: -35px;background-color: white""><h4 class=""card-title"">{1}</h4><div class=""row""><div class=""col-6 text-uppercase"" style=""color: {2};"">{3}</div><div class=""col-6 text-end"" style=""color: darkgray;"">{4}</div></div><div class=""row mt-3"">{5}</div></div></div></main></body></html>";
 
-                string body = Regex.Replace(NewsItem.Body, _empty, string.Empty);
+                string body = Regex.Replace(NewsItem.Body, _emptyElementPattern, string.Empty);
 
                 // Splitting on the language markers leaves one chunk per language block; empty
                 // chunks from markers at the ends are dropped.
@@ -114,7 +114,7 @@ namespace Gardaria.Employee.MVVM.ViewModels.News
                 }
 
                 // Inline style attributes are removed so the page's own styling applies.
-                body = Regex.Replace(body, _pattern, string.Empty);
+                body = Regex.Replace(body, _stylePattern, string.Empty);
 
                 body = Regex.Replace(body, _componentidpattern, string.Empty);
 
