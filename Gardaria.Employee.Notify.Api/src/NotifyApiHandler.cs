@@ -686,8 +686,8 @@ namespace Gardaria.Employee.Notify.Api
             var response = await HttpClientHelper
                 .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version1), string.Format(Conf.ReportVisibilityEndPoint, crewId), null, null, MediaContentType).ConfigureAwait(false);
 
-            var point = await response.Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<Entities.Response.Permissions.ResponsePermissions>(point);
+            var responseString = await response.Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<Entities.Response.Permissions.ResponsePermissions>(responseString);
         }
 
         public async Task<List<QuestionSimRequest>> GetSimQuestionsAsync(string token)
@@ -811,8 +811,8 @@ namespace Gardaria.Employee.Notify.Api
             var response = await HttpClientHelper
                 .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version1), string.Format(Conf.GetMocEstimatedWaitingTime, station), null, null, contentType: "text/xml").ConfigureAwait(false);
 
-            var point = await response.Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<Notify.Entities.DataModel.MocEstimatedWaitingTime>(point);
+            var responseString = await response.Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<Notify.Entities.DataModel.MocEstimatedWaitingTime>(responseString);
         }
 
         public async Task SendMocReportAsync(Notify.Entities.DataModel.MocReport report, string token) {
@@ -828,8 +828,8 @@ namespace Gardaria.Employee.Notify.Api
             var headerDic = new Dictionary<string, string> { { "Authorization", $"Bearer {token}" } };
             var response = await HttpClientHelper
                 .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version1), string.Format(Conf.GetMocData, crewId), null, null, contentType: "text/xml").ConfigureAwait(false);
-            var point = await response.Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<ResponseMocData>(point);
+            var responseString = await response.Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<ResponseMocData>(responseString);
         }
 
         public async Task<ResponseMocList> GetMocListAsync(string token, int crewId)
@@ -838,8 +838,8 @@ namespace Gardaria.Employee.Notify.Api
             var response = await HttpClientHelper
                 .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version1), string.Format(Conf.GetMocList, crewId), null, null, contentType: "text/xml").ConfigureAwait(false);
 
-            var point = await response.Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<ResponseMocList>(point);
+            var responseString = await response.Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<ResponseMocList>(responseString);
         }
 
         public async Task UpdateMocReportAsync(string token, string mocCaseId, MocUpdateRequest request)
@@ -857,8 +857,8 @@ namespace Gardaria.Employee.Notify.Api
             var response = await HttpClientHelper
                 .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version1), string.Format(Conf.MocReportDetail, mocCaseId), null, null, contentType: "text/xml").ConfigureAwait(false);
 
-            var point = await response.Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<MocCaseResponse>(point);
+            var responseString = await response.Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<MocCaseResponse>(responseString);
         }
 
         public async Task MocMarkTechnicalArrivalAsync(string token, string mocCaseId)
@@ -878,8 +878,8 @@ namespace Gardaria.Employee.Notify.Api
             var response = await HttpClientHelper
                 .HttpPostRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version1), Conf.GetMocFiles, JsonConvert.SerializeObject(filesIds), MediaContentType).ConfigureAwait(false);
 
-            var point = await response.Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<List<MocDetailFileResponse>>(point);
+            var responseString = await response.Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<List<MocDetailFileResponse>>(responseString);
         }
 
         public async Task<List<AdditionalCrewRequest>> SendAdditionalCrewReportAsync(string token, int crewId, AdditionalCrewRequest request)
@@ -890,8 +890,8 @@ namespace Gardaria.Employee.Notify.Api
             var response = await HttpClientHelper
                 .HttpPostRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version1), string.Format(Conf.AdditionalCrewReport, crewId), JsonConvert.SerializeObject(request), MediaContentType).ConfigureAwait(false);
 
-            var point = await response.Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<List<AdditionalCrewRequest>>(point);
+            var responseString = await response.Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<List<AdditionalCrewRequest>>(responseString);
         }
 
         public async Task<List<AdditionalCrewRequest>> GetAdditionalCrewRequestAsync(string token, int crewId)
@@ -900,8 +900,8 @@ namespace Gardaria.Employee.Notify.Api
             var response = await HttpClientHelper
                 .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version1), string.Format(Conf.GetAdditionalCrewRequest, crewId), null, null, contentType: "text/xml").ConfigureAwait(false);
 
-            var point = await response.Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<List<AdditionalCrewRequest>>(point);
+            var responseString = await response.Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<List<AdditionalCrewRequest>>(responseString);
         }
 
         /// <summary>
@@ -914,8 +914,8 @@ namespace Gardaria.Employee.Notify.Api
             var response = await HttpClientHelper
                 .HttpPostRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version1), string.Format(Conf.UpdateAndGetAdditionalCrewRequest, crewId), JsonConvert.SerializeObject(request), MediaContentType).ConfigureAwait(false);
 
-            var point = await response.Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<List<AdditionalCrewRequest>>(point);
+            var responseString = await response.Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<List<AdditionalCrewRequest>>(responseString);
         }
 
         public async Task<List<AdditionalCrewRequest>> GetAdditionalCrewManagementAsync(string token, int crewId)
@@ -924,8 +924,8 @@ namespace Gardaria.Employee.Notify.Api
             var response = await HttpClientHelper
                 .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version1), string.Format(Conf.GetAdditionalCrewManagementRequest, crewId), null, null, contentType: "text/xml").ConfigureAwait(false);
 
-            var point = await response.Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<List<AdditionalCrewRequest>>(point);
+            var responseString = await response.Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<List<AdditionalCrewRequest>>(responseString);
         }
 
         public async Task<List<AdditionalCrewRequest>> UpdateAndGetAdditionalCrewManagementAsync(string token, int crewId, AdditionalCrewRequest request)
@@ -934,8 +934,8 @@ namespace Gardaria.Employee.Notify.Api
             var response = await HttpClientHelper
                 .HttpPostRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version1), string.Format(Conf.UpdateAndGetAdditionalCrewManagementRequest, crewId), JsonConvert.SerializeObject(request), MediaContentType).ConfigureAwait(false);
 
-            var point = await response.Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<List<AdditionalCrewRequest>>(point);
+            var responseString = await response.Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<List<AdditionalCrewRequest>>(responseString);
         }
 
         public async Task<OperationResult<WelsaLin.Domain.AdditionalCrew.Seats.ValueObject.Seats>> GetSeatsRequestAsync(string token)
@@ -948,8 +948,8 @@ namespace Gardaria.Employee.Notify.Api
                 var response = await HttpClientHelper
                     .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version2), Conf.SeatsRequest, contentType: "text/xml")
                     .ConfigureAwait(false);
-                var point = await response.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<OperationResult<WelsaLin.Domain.AdditionalCrew.Seats.ValueObject.Seats>>(point);
+                var responseString = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<OperationResult<WelsaLin.Domain.AdditionalCrew.Seats.ValueObject.Seats>>(responseString);
             }
             catch (Exception ex)
             {
@@ -966,8 +966,8 @@ namespace Gardaria.Employee.Notify.Api
                 // There is no ConfigureAwait(false) here.
                 var response = await HttpClientHelper
                     .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewReportingRequestUri, Version1), string.Format(Conf.GetFlightReports, crewId), contentType: "text/xml");
-                var point = await response.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<OperationResult<IEnumerable<Entities.Request.FlightReport.FlightReportAggregateDto>>>(point);
+                var responseString = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<OperationResult<IEnumerable<Entities.Request.FlightReport.FlightReportAggregateDto>>>(responseString);
             }
             catch (Exception ex)
             {
@@ -989,8 +989,8 @@ namespace Gardaria.Employee.Notify.Api
                 var response = await HttpClientHelper
                     .HttpPostRequestAsync(headerDic, string.Format(Conf.ApiCrewReportingRequestUri, Version1), string.Format(Conf.SendFlightReport, crewId), requestJson, MediaContentType)
                     .ConfigureAwait(false);
-                var point = await response.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<OperationResult<Entities.Request.FlightReport.FlightReportAggregateDto>>(point);
+                var responseString = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<OperationResult<Entities.Request.FlightReport.FlightReportAggregateDto>>(responseString);
             }
             catch (Exception ex)
             {
@@ -1009,8 +1009,8 @@ namespace Gardaria.Employee.Notify.Api
                 var response = await HttpClientHelper
                     .HttpPostRequestAsync(headerDic, string.Format(Conf.ApiCrewReportingRequestUri, Version1), string.Format(Conf.GetFlightReport), requestJson, MediaContentType)
                     .ConfigureAwait(false);
-                var point = await response.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<OperationResult<Entities.Request.FlightReport.FlightReportAggregateDto>>(point);
+                var responseString = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<OperationResult<Entities.Request.FlightReport.FlightReportAggregateDto>>(responseString);
             }
             catch (Exception ex)
             {
@@ -1028,8 +1028,8 @@ namespace Gardaria.Employee.Notify.Api
                 var response = await HttpClientHelper
                     .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewReportingRequestUri, Version1), string.Format(Conf.GetFlightReportConfiguration), contentType: "text/xml")
                     .ConfigureAwait(false);
-                var point = await response.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<OperationResult<Entities.Response.FlightReportConfigurationDto>>(point);
+                var responseString = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<OperationResult<Entities.Response.FlightReportConfigurationDto>>(responseString);
             }
             catch (Exception ex)
             {
@@ -1045,8 +1045,8 @@ namespace Gardaria.Employee.Notify.Api
                 var response = await HttpClientHelper
                     .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewReportingRequestUri, Version1), Conf.FlightReportQuestions, contentType: "text/xml")
                     .ConfigureAwait(false);
-                var point = await response.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<OperationResult<Entities.Request.FlightReport.FlightReportQuestionsDto>>(point);
+                var responseString = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<OperationResult<Entities.Request.FlightReport.FlightReportQuestionsDto>>(responseString);
             }
             catch (Exception ex)
             {
@@ -1067,8 +1067,8 @@ namespace Gardaria.Employee.Notify.Api
                 var response = await HttpClientHelper
                 .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version2), string.Format(Conf.GetAdditionalCrewConfiguration), contentType: "text/xml")
                     .ConfigureAwait(false);
-                var point = await response.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<OperationResult<WelsaLin.Domain.AdditionalCrew.ValueObject.AdditionalCrewConfiguration>>(point);
+                var responseString = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<OperationResult<WelsaLin.Domain.AdditionalCrew.ValueObject.AdditionalCrewConfiguration>>(responseString);
             }
             catch (Exception ex)
             {
@@ -1087,8 +1087,8 @@ namespace Gardaria.Employee.Notify.Api
             var response = await HttpClientHelper
             .HttpPostRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version1), Conf.SendCheckInDelay, requestJson, MediaContentType).ConfigureAwait(false);
 
-            var point = await response.Content.ReadAsStringAsync();
-            return JsonConvert.DeserializeObject<CheckInDelayDto>(point);
+            var responseString = await response.Content.ReadAsStringAsync();
+            return JsonConvert.DeserializeObject<CheckInDelayDto>(responseString);
         }
 
         /// <summary>
@@ -1107,8 +1107,8 @@ namespace Gardaria.Employee.Notify.Api
                 var response = await HttpClientHelper
                     .HttpPostRequestAsync(headerDic, string.Format(Conf.ApiCrewReportingRequestUri, Version1), Conf.SendSimulatorReport, requestJson, MediaContentType);
 
-                var point = await response.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<OperationResult<SimulatorReportDto>>(point);
+                var responseString = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<OperationResult<SimulatorReportDto>>(responseString);
             }
             catch (Exception ex)
             {
@@ -1132,8 +1132,8 @@ namespace Gardaria.Employee.Notify.Api
                 var response = await HttpClientHelper
                     .HttpPostRequestAsync(headerDic, string.Format(Conf.ApiCrewReportingRequestUri, Version1), Conf.GetSimulatorReportSectionsByTrainee, traineeAsString, MediaContentType);
 
-                var point = await response.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<OperationResult<IEnumerable<SimulatorReportSectionDto>>>(point);
+                var responseString = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<OperationResult<IEnumerable<SimulatorReportSectionDto>>>(responseString);
             }
             catch (Exception ex)
             {
@@ -1157,8 +1157,8 @@ namespace Gardaria.Employee.Notify.Api
                 var response = await HttpClientHelper
                     .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewReportingRequestUri, Version1), string.Format(Conf.GetSimulatorTrainees, crewId, date.ToString("yyyy-MM-dd")), null, null, MediaContentType);
 
-                var point = await response.Content.ReadAsStringAsync();
-                return JsonConvert.DeserializeObject<OperationResult<IEnumerable<TraineeDto>>>(point);
+                var responseString = await response.Content.ReadAsStringAsync();
+                return JsonConvert.DeserializeObject<OperationResult<IEnumerable<TraineeDto>>>(responseString);
             }
             catch (Exception ex)
             {
@@ -1225,8 +1225,8 @@ namespace Gardaria.Employee.Notify.Api
                 var requestJson = JsonConvert.SerializeObject(request);
                 var response = await HttpClientHelper
                     .HttpPostRequestAsync(headerDic, string.Format(Conf.ApiCrewControlUri, Version2), Conf.SendHandover, requestJson, MediaContentType).ConfigureAwait(false);
-                var point = await response.Content.ReadAsStringAsync();
-                var savedHandover = JsonConvert.DeserializeObject<Entities.Response.Handover.HandoverResponse>(point);
+                var responseString = await response.Content.ReadAsStringAsync();
+                var savedHandover = JsonConvert.DeserializeObject<Entities.Response.Handover.HandoverResponse>(responseString);
                 // This reply is a bare object, not an OperationResult, so it is wrapped as Success
                 // here. Any successful HTTP call, including one whose body is the JSON literal
                 // null, counts as success.
@@ -1246,9 +1246,9 @@ namespace Gardaria.Employee.Notify.Api
                 var headerDic = new Dictionary<string, string> { { "Authorization", $"Bearer {token}" } };
                 var response = await HttpClientHelper
                     .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewControlUri, Version1), Conf.GetHandoverCategories, null, null, MediaContentType).ConfigureAwait(false);
-                var point = await response.Content.ReadAsStringAsync();
+                var responseString = await response.Content.ReadAsStringAsync();
                 // The categories come back as a bare array and are wrapped as Success.
-                var categories = JsonConvert.DeserializeObject<IEnumerable<WelsaLin.Domain.Handover.ValueObject.Category>>(point);
+                var categories = JsonConvert.DeserializeObject<IEnumerable<WelsaLin.Domain.Handover.ValueObject.Category>>(responseString);
                 return OperationResult<IEnumerable<WelsaLin.Domain.Handover.ValueObject.Category>>.Success(categories);
             }
             catch (Exception ex)
@@ -1268,8 +1268,8 @@ namespace Gardaria.Employee.Notify.Api
                 // categoryId is a short filled into the path.
                 var response = await HttpClientHelper
                     .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCrewControlUri, Version1), string.Format(Conf.GetHandoverTaskByCategory, categoryId), null, null, MediaContentType).ConfigureAwait(false);
-                var point = await response.Content.ReadAsStringAsync();
-                var handovers = JsonConvert.DeserializeObject<IEnumerable<Entities.Response.Handover.HandoverResponse>>(point);
+                var responseString = await response.Content.ReadAsStringAsync();
+                var handovers = JsonConvert.DeserializeObject<IEnumerable<Entities.Response.Handover.HandoverResponse>>(responseString);
                 return OperationResult<IEnumerable<Entities.Response.Handover.HandoverResponse>>.Success(handovers);
             }
             catch (Exception ex)
@@ -1288,9 +1288,9 @@ namespace Gardaria.Employee.Notify.Api
                 var response = await HttpClientHelper
                     .HttpPostRequestAsync(headerDic, string.Format(Conf.ApiCrewControlUri, Version1), string.Format(Conf.GetHandoverTaskByFilter), filterAsString, MediaContentType)
                     .ConfigureAwait(false);
-                var point = await response.Content
+                var responseString = await response.Content
                     .ReadAsStringAsync();
-                var handovers = JsonConvert.DeserializeObject<IEnumerable<Entities.Response.Handover.HandoverResponse>>(point);
+                var handovers = JsonConvert.DeserializeObject<IEnumerable<Entities.Response.Handover.HandoverResponse>>(responseString);
                 return OperationResult<IEnumerable<Entities.Response.Handover.HandoverResponse>>.Success(handovers);
             }
             catch (Exception ex)
@@ -1308,11 +1308,11 @@ namespace Gardaria.Employee.Notify.Api
                 var response = await HttpClientHelper
                     .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiPermissionsRequestUri, Version1), string.Format(Conf.FunctionalitiesPermissionsEndPoint, crewId), null, null, MediaContentType).ConfigureAwait(false);
 
-                var point = await response.Content.ReadAsStringAsync();
+                var responseString = await response.Content.ReadAsStringAsync();
                 // This service uses the VY.Ops.Mobile OperationResult wire format, which
                 // ToFrameworkModel converts to the app's OperationResult. Deserializing straight
                 // into the app's type could lose the values in that format.
-                var permissions = JsonConvert.DeserializeObject<DRADAZO.Ops.Mobile.OperationResult.Client.OperationResult<IEnumerable<WelsaLin.Domain.Permissions.ValueObject.Functionality>>>(point);
+                var permissions = JsonConvert.DeserializeObject<DRADAZO.Ops.Mobile.OperationResult.Client.OperationResult<IEnumerable<WelsaLin.Domain.Permissions.ValueObject.Functionality>>>(responseString);
                 // If the body is the JSON literal null, permissions is null and this call throws
                 // NullReferenceException, which the catch turns into an error result.
                 return permissions.ToFrameworkModel();
@@ -1380,9 +1380,9 @@ namespace Gardaria.Employee.Notify.Api
                 // dates as "yyyy-MM-dd".
                 var response = await HttpClientHelper
                     .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCalendarRequestUri, Version1), string.Format(Conf.PersonalCrewSchedule, crewId, begin.ToString("yyyy-MM-dd"), end.ToString("yyyy-MM-dd")), null, null, MediaContentType).ConfigureAwait(false);
-                var point = await response.Content
+                var responseString = await response.Content
                     .ReadAsStringAsync();
-                var calendarHtml = JsonConvert.DeserializeObject<OperationResult<WelsaLin.Domain.Calendar.ValueObject.CalendarHtml>>(point);
+                var calendarHtml = JsonConvert.DeserializeObject<OperationResult<WelsaLin.Domain.Calendar.ValueObject.CalendarHtml>>(responseString);
                 return calendarHtml;
             }
             catch (Exception ex)
