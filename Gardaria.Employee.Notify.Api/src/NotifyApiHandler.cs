@@ -305,8 +305,7 @@ namespace Gardaria.Employee.Notify.Api
                 .HttpPostRequestAsync(headerDic, string.Format(Conf.ApiCrewCoreRequestUri, Version1), string.Format(Conf.CrewPhotoEndPoint), JsonCrew, MediaContentType).ConfigureAwait(false);
             var responseString = await response.Content
                                             .ReadAsStringAsync();
-            var responseCrewPhotos = JsonConvert.DeserializeObject<ResponseCrewPhotosDto[]>(responseString);
-            return responseCrewPhotos;
+            return JsonConvert.DeserializeObject<ResponseCrewPhotosDto[]>(responseString);
         }
 
         /// <summary>
@@ -787,8 +786,7 @@ namespace Gardaria.Employee.Notify.Api
                     .ConfigureAwait(false);
                 // The server replies with a JSON string, which is deserialized and returned as the
                 // stored file's id.
-                var guid = JsonConvert.DeserializeObject<string>(responseString);
-                return guid;
+                return JsonConvert.DeserializeObject<string>(responseString);
             }
         }
 
@@ -1382,8 +1380,7 @@ namespace Gardaria.Employee.Notify.Api
                     .HttpGetRequestAsync(headerDic, string.Format(Conf.ApiCalendarRequestUri, Version1), string.Format(Conf.PersonalCrewSchedule, crewId, begin.ToString("yyyy-MM-dd"), end.ToString("yyyy-MM-dd")), null, null, MediaContentType).ConfigureAwait(false);
                 var responseString = await response.Content
                     .ReadAsStringAsync();
-                var calendarHtml = JsonConvert.DeserializeObject<OperationResult<WelsaLin.Domain.Calendar.ValueObject.CalendarHtml>>(responseString);
-                return calendarHtml;
+                return JsonConvert.DeserializeObject<OperationResult<WelsaLin.Domain.Calendar.ValueObject.CalendarHtml>>(responseString);
             }
             catch (Exception ex)
             {

@@ -60,8 +60,7 @@ namespace Gardaria.Employee.Notify.BL.Management
                             FilterName = filter.Get_filterName()
                         }, token));
 
-                var flights = _flightListConverter.GetFlightsFromFilterDto(responseFlights);
-                return flights;
+                return _flightListConverter.GetFlightsFromFilterDto(responseFlights);
             }
             catch (Exception e)
             {
@@ -85,8 +84,7 @@ namespace Gardaria.Employee.Notify.BL.Management
                 var responseFlights = await _apiCaller.ExecuteAsync<ResponseOldFlight[]>(
                     token => _apiNotify.GetFightInformationAsync(date, token));
 
-                var flights = _flightListConverter.GetFlightsFromDto(responseFlights);
-                return flights;
+                return _flightListConverter.GetFlightsFromDto(responseFlights);
             }
             catch (Exception e)
             {
@@ -121,9 +119,7 @@ namespace Gardaria.Employee.Notify.BL.Management
                     token => _apiNotify.GetCabinFlightsAsync(flights, token));
 
                 }
-                var flightsResponse = _flightListConverter.GetExtendedFlightsFromDto(responseFlights);
-
-                return flightsResponse;
+                return _flightListConverter.GetExtendedFlightsFromDto(responseFlights);
             }
             catch (Exception e)
             {

@@ -95,9 +95,7 @@ namespace Gardaria.Employee.Notify.BL.Management
                         {
                             await _apiCaller.ExecuteAsync(async token =>
                             {
-                                var result = await _managementImages.SaveImage(file.File, token, file.Key);
-
-                                return result;
+                                return await _managementImages.SaveImage(file.File, token, file.Key);
                             }).ConfigureAwait(false);
                             // Marked only after a successful upload, so a retry skips images that
                             // already went through and resends the rest.

@@ -142,9 +142,7 @@ namespace Gardaria.Employee.Notify.BL.Management
 
         public async Task<IEnumerable<ReportInstance>> GetAllReportsAsync()
         {
-            var reports = (await _reportInstanceRepository.GetAllPendingReports().ConfigureAwait(false)).ToList();
-
-            return reports;
+            return (await _reportInstanceRepository.GetAllPendingReports().ConfigureAwait(false)).ToList();
         }
 
         public async Task<ReportInstance> GetNotCompletedByIdAsync(string id)

@@ -30,9 +30,7 @@ namespace Gardaria.Employee.Notify.BL.Management
 
         public async Task<CheckIn> DoCheckInAsync(int crewId)
         {
-            var response = await SignAsync(crewId);
-
-            return response;
+            return await SignAsync(crewId);
         }
 
         /// <summary>
