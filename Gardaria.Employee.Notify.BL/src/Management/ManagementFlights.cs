@@ -140,7 +140,7 @@ namespace Gardaria.Employee.Notify.BL.Management
                 // The flight is identified by number, departure, scheduled departure time and
                 // carrier index. The number and carrier are converted to the string and int forms
                 // the request expects.
-                var f = await _apiCaller.ExecuteAsync<ResponseFlightDetailInformationDto>(token =>
+                var flightDetail = await _apiCaller.ExecuteAsync<ResponseFlightDetailInformationDto>(token =>
                     _apiNotify.GetFlightDetailInformationAsync(new FlightDetailInformationRequest
                     {
                         FlightNumber = flight.FlightNumber.ToString(),
@@ -151,7 +151,7 @@ namespace Gardaria.Employee.Notify.BL.Management
 
                 // A null response gives a null result instead of an exception, so callers must
                 // handle null.
-                return f == null ? null : _flightListConverter.GetCrewsFromFlightDto(f);
+                return flightDetail == null ? null : _flightListConverter.GetCrewsFromFlightDto(flightDetail);
             }
             catch (Exception e)
             {

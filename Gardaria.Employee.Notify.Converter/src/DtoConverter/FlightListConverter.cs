@@ -244,24 +244,24 @@ namespace Gardaria.Employee.Notify.Converter.DtoConverter
         /// <summary>
         /// Convert a DTO sent by an api FromAPI to a domain Crew
         /// </summary>
-        /// <param name="rfdic">DTO FromAPI</param>
+        /// <param name="flightDetail">DTO FromAPI</param>
         /// <returns>Dome FlightCrew</returns>
-        public FlightCrew GetCrewsFromFlightDto(ResponseFlightDetailInformationDto rfdic)
+        public FlightCrew GetCrewsFromFlightDto(ResponseFlightDetailInformationDto flightDetail)
         {
             var flightCrews = new FlightCrew
             {
-                FlightDate = ConvertIsoToDate(rfdic.FlightDate),
-                FlightNumber = rfdic.FlightNumber,
-                Departure = rfdic.Departure.Trim(),
-                LegCode = rfdic.LegCode,
-                Carrier = rfdic.Carrier,
-                PilotInCommand = rfdic.PilotInCommand,
-                PilotPhoneNumber = rfdic.PilotPhoneNumber,
-                PilotEmail = rfdic.PilotEmail
+                FlightDate = ConvertIsoToDate(flightDetail.FlightDate),
+                FlightNumber = flightDetail.FlightNumber,
+                Departure = flightDetail.Departure.Trim(),
+                LegCode = flightDetail.LegCode,
+                Carrier = flightDetail.Carrier,
+                PilotInCommand = flightDetail.PilotInCommand,
+                PilotPhoneNumber = flightDetail.PilotPhoneNumber,
+                PilotEmail = flightDetail.PilotEmail
             };
 
             // CrewMembers must not be null. An empty list gives a FlightCrew with no crews.
-            var crews = rfdic.CrewMembers.Select(item => new Crew
+            var crews = flightDetail.CrewMembers.Select(item => new Crew
             {
                 CrewId = item.CrewId.ToString(),
                 Base = item.Base,

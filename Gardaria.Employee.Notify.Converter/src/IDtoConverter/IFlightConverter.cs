@@ -33,7 +33,7 @@ namespace Gardaria.Employee.Notify.Converter.IDtoConverter
 
         FlightExtended GetExtendedFlightFromDto(ResponseFlightExtended responseFlight);
 
-        FlightCrew GetCrewsFromFlightDto(ResponseFlightDetailInformationDto rfdic);
+        FlightCrew GetCrewsFromFlightDto(ResponseFlightDetailInformationDto flightDetail);
 
         List<Crew> GetCrewDetailsDto(ResponseCrewDetailDto responseCrewDetailDtoCrewsInformation);
 
