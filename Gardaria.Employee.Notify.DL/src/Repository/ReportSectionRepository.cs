@@ -83,20 +83,20 @@ namespace Gardaria.Employee.Notify.DL.Repository
             return result;
         }
         /// <summary>
-        /// The properties of obj1 are copied onto obj2 by name through reflection. Both arguments
+        /// The properties of source are copied onto target by name through reflection. Both arguments
         /// must be non-null.
         /// </summary>
-        private static void CloneObject(Object obj1, Object obj2)
+        private static void CloneObject(Object source, Object target)
         {
             // This is a shallow, property-by-property copy, skipping IsNull. Reference-typed
             // values are shared between the source and the copy. A property missing on the target,
             // or one with no setter, is either skipped or throws from SetValue.
-            var properties = obj1.GetType().GetProperties().Where(p => p.Name != "IsNull");
+            var properties = source.GetType().GetProperties().Where(p => p.Name != "IsNull");
             foreach (PropertyInfo prop in properties)
             {
                 // GetProperty returns null when the target type has no property with that name,
                 // and the null-conditional operator then skips the assignment.
-                obj2.GetType().GetProperty(prop.Name)?.SetValue(obj2, prop.GetValue(obj1, null), null);
+                target.GetType().GetProperty(prop.Name)?.SetValue(target, prop.GetValue(source, null), null);
             }
         }
         private static void CreateReportSections()
