@@ -246,7 +246,7 @@ namespace Gardaria.Employee.Notify.BL.Management
 
             // DataType 3 holds a JSON Value object in DefaultValue; older rows may hold a bare
             // number instead.
-            if (reportField.DataType.Equals(3))
+            if (reportField.DataType.Equals(ReportFieldDataType.NumericText))
             {
                 //Compatibility previous version
                 Value value = null;
@@ -303,9 +303,9 @@ namespace Gardaria.Employee.Notify.BL.Management
                 if (field != null)
                 {
                     // DataType 19 fields never take a default from the results.
-                    if(field.DataType != 19)
+                    if(field.DataType != ReportFieldDataType.Subsection)
                     {
-						if (field.DataType == 3)
+						if (field.DataType == ReportFieldDataType.NumericText)
 						{
 							// An empty or null Value fails the parse and leaves sameValue at 0, so
 							// the default becomes "0".
