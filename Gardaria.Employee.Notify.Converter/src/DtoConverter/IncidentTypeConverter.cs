@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Gardaria.Employee.Entities.DataModel.Base;
 using Gardaria.Employee.Notify.Api.Entities.Response;
 using Gardaria.Employee.Notify.Converter.IDtoConverter;
 using Gardaria.Employee.Notify.Entities.DataModel;
@@ -30,7 +29,7 @@ namespace Gardaria.Employee.Notify.Converter.DtoConverter
                         Deprecated = c.Deprecated,
                         DisplayOrder = c.DisplayOrder
                     };
-                    ((BaseEntity)incident).Id = c.Id.ToString();
+                    incident.Id = c.Id.ToString();
                     // The parent type's id links each incident back to its type, in the same
                     // string form as the type's Id.
                     incident.IncidentTypeId = t.Id.ToString();
