@@ -129,8 +129,8 @@ namespace Gardaria.Employee.Notify.Converter.DtoConverter
             flight.EstimatedTimeOfDeparture = responseFlight.EstimatedTimeOfDeparture;
             flight.ActualTimeOfDeparture = responseFlight.ActualTimeOfDeparture;
             flight.LegCode = responseFlight.LegCode;
-            flight.CarrierIndex = Convert.ToInt16(responseFlight.CarrierIndex);
-            flight.FlightNumber = Convert.ToInt16(responseFlight.FlightNumber);
+            flight.CarrierIndex = responseFlight.CarrierIndex;
+            flight.FlightNumber = responseFlight.FlightNumber;
             flight.LastUpdateUtc =DateTime.UtcNow;
 
             // Passenger counts are always present on the result, with any missing figure set to 0.
