@@ -32,19 +32,19 @@ namespace Gardaria.Employee.Notify.BL.Management
         {
             var finalPhotos = new List<CrewPhoto>();
             var notUpdatedPhotos = new List<ManagementCrewPhotoRequest>();
-            foreach (var cr in crewIds)
+            foreach (var photoRequest in crewIds)
             {
-                var p = await _crewPhotoRepository.Get(cr.CrewId);
+                var cachedPhoto = await _crewPhotoRepository.Get(photoRequest.CrewId);
                 // A cached photo is stale when both timestamps exist and the edit is newer; if
                 // either is null the cached copy is kept. Example: cached 10:00 UTC, edited 10:05
                 // means refetch.
-                if (p == null || (p.LastUpdateUtc is DateTime dt1 && cr.LastTimeEdited is DateTime dt2 && dt2 > dt1))
+                if (cachedPhoto == null || (cachedPhoto.LastUpdateUtc is DateTime cachedAt && photoRequest.LastTimeEdited is DateTime editedAt && editedAt > cachedAt))
                 {
-                    notUpdatedPhotos.Add(cr);
+                    notUpdatedPhotos.Add(photoRequest);
                 }
                 else
                 {
-                    finalPhotos.Add(p);
+                    finalPhotos.Add(cachedPhoto);
                 }
             }
 
@@ -70,14 +70,14 @@ namespace Gardaria.Employee.Notify.BL.Management
 
                         // Photos are stamped with the current UTC time on save, so the next
                         // freshness check compares the edit time against when they were fetched.
-                        foreach (var cp in photos)
+                        foreach (var photo in photos)
                         {
-                            cp.LastUpdateUtc = DateTime.UtcNow;
+                            photo.LastUpdateUtc = DateTime.UtcNow;
                             // The repository key is the crew id as text, so saving again
                             // overwrites the earlier copy of that crew member's photo.
-                            cp.Id = cp.CrewId.ToString();
-                            await _crewPhotoRepository.Save(cp);
-                            finalPhotos.Add(cp);
+                            photo.Id = photo.CrewId.ToString();
+                            await _crewPhotoRepository.Save(photo);
+                            finalPhotos.Add(photo);
                         }
                     }
                     catch (Exception e)
