@@ -33,8 +33,8 @@ namespace Gardaria.Employee.Notify.BL.Management
                 // The signature is moved into a pending file and the request keeps only that
                 // file's key, so the serialized report stays small and the file is sent on its
                 // own.
-                var ps = new PendingFile { File = request.CaptainSignature };
-                request.CaptainSignature = ps.Key;
+                var signatureFile = new PendingFile { File = request.CaptainSignature };
+                request.CaptainSignature = signatureFile.Key;
 
                 var pReport = new PendingReport()
                 {
@@ -43,7 +43,7 @@ namespace Gardaria.Employee.Notify.BL.Management
                     ReportType = ReportEnum.DutyCrewActivityTimeExceedance,
                     ReportTitle = AppResources.Report_ExcessActivity_Title
                 };
-                pReport.FilesPendingToSend.Add(ps);
+                pReport.FilesPendingToSend.Add(signatureFile);
 
                 // Exceptions are passed to ProcessException and then rethrown, so callers still
                 // see the failure.

@@ -284,9 +284,9 @@ namespace Gardaria.Employee.Notify.Converter.DtoConverter
         public List<RotationFlight> GetFlightTripDetail(ResponseTripDetailDto[] responseTripDetail)
         {
             var flightTrip = new List<RotationFlight>();
-            foreach (var rt in responseTripDetail)
+            foreach (var tripDetail in responseTripDetail)
             {
-                flightTrip.AddRange(this.TripDetailConverterObj(rt.RotationFlights));
+                flightTrip.AddRange(this.TripDetailConverterObj(tripDetail.RotationFlights));
             }
             return flightTrip;
         }

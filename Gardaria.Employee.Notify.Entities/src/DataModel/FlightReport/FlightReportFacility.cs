@@ -112,15 +112,15 @@ namespace Gardaria.Employee.Notify.Entities.DataModel.FlightReport
             var newAnswers = new List<FacilityAnswer>();
             if (Answers != null && Answers.Any())
             {
-                foreach (var a in Answers)
-                    newAnswers.Add(a.Clone());
+                foreach (var answer in Answers)
+                    newAnswers.Add(answer.Clone());
             }
 
             var newFreeAnswers = new List<FacilityFreeAnswer>();
             if (FreeAnswers != null && FreeAnswers.Any())
             {
-                foreach (var a in FreeAnswers)
-                    newFreeAnswers.Add(a.Clone());
+                foreach (var freeAnswer in FreeAnswers)
+                    newFreeAnswers.Add(freeAnswer.Clone());
             }
 
             return new FlightReportFacility()
