@@ -48,11 +48,11 @@ namespace Gardaria.Employee.Notify.DL.Repository
                     c.Id.Split(';').Intersect(filter.ReportsAbleToGet, StringComparer.OrdinalIgnoreCase).Any()).
                     ToList();
             if (!filter.IncludeSections) { return result; }
-            foreach (Report c in result)
+            foreach (Report report in result)
             {
                 // Sections are set on the cached Report objects themselves, so they stay attached
                 // for later callers, including those that asked for no sections.
-                c.Sections = await _reportSectionsRepository.Get(c.Id);
+                report.Sections = await _reportSectionsRepository.Get(report.Id);
             }
             return result;
         }
@@ -80,16 +80,16 @@ namespace Gardaria.Employee.Notify.DL.Repository
             CreateReports();
             List<Report> result = _reports.Where(predicate).ToList();
             if (!includeSections) { return result; }
-            foreach (Report c in result)
+            foreach (Report report in result)
             {
                 if (isMedicalReport)
                 {
-                    c.Sections = await _reportSectionsRepository.Get(c.Id);
+                    report.Sections = await _reportSectionsRepository.Get(report.Id);
                 }
                 else
                 {
                     // Non-medical children get sections through GetSimilars instead of Get.
-                    c.Sections = await _reportSectionsRepository.GetSimilars(c.Id);
+                    report.Sections = await _reportSectionsRepository.GetSimilars(report.Id);
                 }
             }
             return result;
