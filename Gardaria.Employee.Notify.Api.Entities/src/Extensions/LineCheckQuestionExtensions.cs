@@ -28,7 +28,7 @@ namespace Gardaria.Employee.Notify.Api.Entities.Extensions
         /// </summary>
         private static LineCheckSection MapSection(this ResponseLineCheckSections section, List<ResponseLineCheckQuestion> questions)
         {
-            var response = new LineCheckSection
+            return new LineCheckSection
             {
                 Id = section.Id.ToString(),
                 DisplayOrder = section.DisplayOrder,
@@ -40,8 +40,6 @@ namespace Gardaria.Employee.Notify.Api.Entities.Extensions
                     .Select(MapQuestion)
                     .ToList(),
             };
-
-            return response;
         }
 
         /// <summary>
@@ -73,7 +71,7 @@ namespace Gardaria.Employee.Notify.Api.Entities.Extensions
 
         private static LineCheckQualification MapQualifications(ResponseLineCheckQualification responseLineCheckQualification)
         {
-            var qualification = new LineCheckQualification
+            return new LineCheckQualification
             {
                 Order = responseLineCheckQualification.Order,
                 Id = responseLineCheckQualification.Id.ToString(),
@@ -81,8 +79,6 @@ namespace Gardaria.Employee.Notify.Api.Entities.Extensions
                 Color = responseLineCheckQualification.Color,
                 Name = responseLineCheckQualification.Name
             };
-
-            return qualification;
         }
     }
 }

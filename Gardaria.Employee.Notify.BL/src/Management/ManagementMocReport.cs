@@ -27,9 +27,8 @@ namespace Gardaria.Employee.Notify.BL.Management
 
         public async Task<MocEstimatedWaitingTime> GetMocEstimatedWaitingTimeAsync(string station)
         {
-            var mocEst = await _apiCaller.ExecuteAsync<MocEstimatedWaitingTime>(token =>
+            return await _apiCaller.ExecuteAsync<MocEstimatedWaitingTime>(token =>
                 _apiNotify.GetMocEstimatedWaitingTimeAsync(station, token));
-            return mocEst;
         }
 
         public async Task SendMocReportAsync(MocReport report)

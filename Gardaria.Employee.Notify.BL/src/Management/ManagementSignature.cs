@@ -69,7 +69,7 @@ namespace Gardaria.Employee.Notify.BL.Management
 
                 // The response is copied field by field; only errorExplanationField is changed, to
                 // flatten its line breaks.
-                var result = new CheckIn
+                return new CheckIn
                 {
                     errorExplanationField = DeserializeTextCheckinResponse(response.errorExplanationField),
                     statusField = response.statusField,
@@ -88,8 +88,6 @@ namespace Gardaria.Employee.Notify.BL.Management
                     flightStaField = response.flightStaField
                 };
 
-                return result;
-
             }
             catch (Exception exception)
             {
@@ -105,10 +103,8 @@ namespace Gardaria.Employee.Notify.BL.Management
         /// </summary>
         private static string DeserializeTextCheckinResponse(string origin)
         {
-            var result = origin.Replace("<br>", " ")
+            return origin.Replace("<br>", " ")
                 .Replace("/n", " ");
-
-            return result;
         }
 
         public async Task<bool> SendCheckInDelayAsync(CheckInDelay checkInDelay)

@@ -11,14 +11,12 @@ namespace Gardaria.Employee.Notify.Converter.RequestConverter
             // A null entity or an empty seat both produce no seat in the request.
             if (entity == null) return null;
             if (entity.IsEmptySeat) return null;
-            AdditionalCrewSeatRequest request = new AdditionalCrewSeatRequest()
+            return new AdditionalCrewSeatRequest()
             {
                 Transportin = entity.Transportin,
                 Letter = entity.Letter,
                 Number = entity.Number
             };
-
-            return request;
         }
 
         /// <summary>

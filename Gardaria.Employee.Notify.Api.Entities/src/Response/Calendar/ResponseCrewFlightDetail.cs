@@ -46,7 +46,7 @@ namespace Gardaria.Employee.Notify.Api.Entities.Response.Calendar
         {
             // Categories is mapped through an extension not shown here; its handling of a null
             // list depends on that helper.
-            var detail = new CrewFlightDetail
+            return new CrewFlightDetail
             {
                 CrewId = context.CrewId,
                 FullName = context.FullName,
@@ -60,8 +60,6 @@ namespace Gardaria.Employee.Notify.Api.Entities.Response.Calendar
                 CheckIn = context.CheckIn,
                 Base = context.Base
             };
-
-            return detail;
         }
     }
 }

@@ -37,7 +37,7 @@ namespace Gardaria.Employee.Notify.Api.Entities.Response.Calendar
       /// </summary>
       public static CalendarDay ToEntity(this ResponseDay context)
       {
-         var calendarDay = new CalendarDay
+         return new CalendarDay
          {
             Day = context.Day,
             Activities = context.Activities
@@ -47,8 +47,6 @@ namespace Gardaria.Employee.Notify.Api.Entities.Response.Calendar
                .ToEntities()
                .ToList()
          };
-
-         return calendarDay;
       }
    }
 }

@@ -21,13 +21,11 @@ namespace Gardaria.Employee.Notify.Api.Entities.Response.Flight
         /// </summary>
         public static FlightExtendedTechnical ToTechnicalFlight(this ResponseFlightExtendedTechnical context)
         {
-            var flight = new FlightExtendedTechnical
+            return new FlightExtendedTechnical
             {
                 FlightDelays = context.FlightDelays.ToEntities(),
                 Parking = context.Parking.ToEntity()
             };
-
-            return flight;
         }
     }
 }

@@ -177,7 +177,7 @@ namespace Gardaria.Employee.Notify.Entities.DataModel.FlightReport {
                 }
             }
 
-            var newDelay = new FlightReportDelay ( this.ScheduledDateTimeOfDeparture, this.ActualTimeOfDeparture ) {
+            return new FlightReportDelay ( this.ScheduledDateTimeOfDeparture, this.ActualTimeOfDeparture ) {
                 Id = this.Id,
                 DelayAnswers = newDelayAnswers,
                 SavedIncompleted = this.SavedIncompleted,
@@ -190,8 +190,6 @@ namespace Gardaria.Employee.Notify.Entities.DataModel.FlightReport {
                 ConflictWithCrew = this.ConflictWithCrew,
                 CrewId = this.CrewId
             };
-
-            return newDelay;
         }
 
         /// <summary>
