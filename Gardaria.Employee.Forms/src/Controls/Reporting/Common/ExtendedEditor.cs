@@ -61,7 +61,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
         /// Reacts only to PendingQuestionsIds. The entry stored under this question's id becomes
         /// the error text, and a missing entry clears the error, both with code 0.
         /// </summary>
-        private void _viewModel_PropertyChanged(object sender1, PropertyChangedEventArgs e1)
+        private void _viewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             try
             {
@@ -72,7 +72,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
                     return;
                 }
 
-                if (e1.PropertyName.Equals(nameof(_viewModel.PendingQuestionsIds)))
+                if (e.PropertyName.Equals(nameof(_viewModel.PendingQuestionsIds)))
                 {
                     if (_viewModel.PendingQuestionsIds.ContainsKey(_questionId))
                     {

@@ -343,7 +343,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
             }
         }
 
-        private void _viewModel_PropertyChanged(object sender1, PropertyChangedEventArgs e1)
+        private void _viewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             try
             {
@@ -353,7 +353,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Common
                     return;
                 }
 
-                if (e1.PropertyName.Equals(nameof(GenericFormViewModel.PendingQuestionsIds)))
+                if (e.PropertyName.Equals(nameof(GenericFormViewModel.PendingQuestionsIds)))
                 {
                     // PendingQuestionsIds is keyed by question id. A present key shows its message
                     // as the pending error, and an absent key clears that error.

@@ -91,7 +91,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Selectors
                 textValue.FontSize = 14;
             }
 
-            Frame item1 = new Frame()
+            Frame optionFrame = new Frame()
             {
                 BorderColor = Color.FromHex("#f4f4f4"),
                 BackgroundColor = Color.FromHex("#f4f4f4"),
@@ -113,10 +113,10 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Selectors
             {
                 if (questionId.Equals(LineCheckRoleSelector))
                 {
-                    PaintAsSelectedLineCheckRoleSelector(item1, textValue);
+                    PaintAsSelectedLineCheckRoleSelector(optionFrame, textValue);
                 } else
                 {
-                    PaintAsSelected(item1, textValue);
+                    PaintAsSelected(optionFrame, textValue);
                 }
                 
                 // The default is recorded during the build so later taps and repaints treat it as
@@ -125,7 +125,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Selectors
             }
 
             //Bullshit of android. Elevation is not working when "false";
-            if (Device.RuntimePlatform.Equals("Android")) item1.HasShadow = true;
+            if (Device.RuntimePlatform.Equals("Android")) optionFrame.HasShadow = true;
 
             var clic = new TapGestureRecognizer();
 
@@ -149,9 +149,9 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Selectors
                 clic.Tapped += ClickedAsMulti;
             }
 
-            item1.GestureRecognizers.Add(clic);
+            optionFrame.GestureRecognizers.Add(clic);
 
-            return item1;
+            return optionFrame;
         }
 
         private void ClickedAsSingle(object obj, EventArgs e)

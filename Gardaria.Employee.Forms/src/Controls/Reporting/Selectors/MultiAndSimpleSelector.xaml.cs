@@ -296,7 +296,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Selectors
 
         #region PendingQuestionsEvents
 
-        private void _viewModel_PropertyChanged(object sender1, PropertyChangedEventArgs e1)
+        private void _viewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             try
             {
@@ -305,7 +305,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Selectors
                     return;
                 }
 
-                if (e1.PropertyName.Equals(nameof(_viewModel.PendingQuestionsIds)))
+                if (e.PropertyName.Equals(nameof(_viewModel.PendingQuestionsIds)))
                 {
                     if (_viewModel.PendingQuestionsIds.ContainsKey(_questionId))
                     {
