@@ -10,9 +10,9 @@ namespace Gardaria.Employee.Staff.Resources.Helpers
             var type = typeof(AppResources);
             // Base name is the full type name of AppResources, so the embedded resources must be
             // named after that type in its own assembly.
-            var rexources = new ResourceManager(type.ToString(), type.Assembly);
+            var resourceManager = new ResourceManager(type.ToString(), type.Assembly);
             CultureInfo defaultCulture = CultureInfo.CurrentUICulture;
-            string result = rexources.GetString(key, defaultCulture);
+            string result = resourceManager.GetString(key, defaultCulture);
             // A missing key yields null from GetString; null and empty both become an empty
             // string.
             if (!string.IsNullOrEmpty(result))

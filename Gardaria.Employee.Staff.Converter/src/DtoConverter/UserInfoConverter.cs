@@ -92,67 +92,67 @@ namespace Gardaria.Employee.Staff.Converter.DtoConverter
         /// </summary>
         private CollectiveModel GetCollective(CollectiveExpenseTypeDto ce)
         {
-            var c = ce.Collective;
-            if (c is null)
+            var collective = ce.Collective;
+            if (collective is null)
             {
                 return null;
             }
 
             return new CollectiveModel
             {
-                Active = c.Active,
-                Id = c.Id,
-                Name = c.Name,
-                Code = c.Code
+                Active = collective.Active,
+                Id = collective.Id,
+                Name = collective.Name,
+                Code = collective.Code
             };
         }
 
         private ApproverTypeModel GetApproverType(CollectiveExpenseTypeDto ce)
         {
-            var d = ce.ApproverType;
-            if (d is null)
+            var approverType = ce.ApproverType;
+            if (approverType is null)
             {
                 return null;
             }
 
             return new ApproverTypeModel
             {
-                Active = d.Active,
-                Id = d.Id,
-                Code = d.Code,
-                Name = d.Name
+                Active = approverType.Active,
+                Id = approverType.Id,
+                Code = approverType.Code,
+                Name = approverType.Name
             };
         }
 
         private AccountBookModel GetAccountBook(CollectiveExpenseTypeDto ce)
         {
-            var ab = ce.AccountBook;
-            if (ab is null)
+            var accountBook = ce.AccountBook;
+            if (accountBook is null)
             {
                 return null;
             }
             return new AccountBookModel
             {
-                Active = ab.Active,
-                Id = ab.Id,
-                Code = ab.Code
+                Active = accountBook.Active,
+                Id = accountBook.Id,
+                Code = accountBook.Code
             };
         }
 
         private ExpenseSubTypeModel GetExpenseSubtype(CollectiveExpenseTypeDto ce)
         {
-            var est = ce.ExpenseSubType;
-            if (est is null)
+            var expenseSubType = ce.ExpenseSubType;
+            if (expenseSubType is null)
             {
                 return null;
             }
 
             return new ExpenseSubTypeModel
             {
-                Active = est.Active,
-                Id = est.Id,
-                Name = est.Name,
-                Code = est.Code
+                Active = expenseSubType.Active,
+                Id = expenseSubType.Id,
+                Name = expenseSubType.Name,
+                Code = expenseSubType.Code
             };
         }
 

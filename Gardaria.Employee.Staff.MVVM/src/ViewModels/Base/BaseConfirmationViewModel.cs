@@ -93,12 +93,12 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
         {
             string day = date.ToString("ddd").Replace(".", "");
             day = day[0].ToString().ToUpper() + day.Substring(1);
-            int date1 = date.Day;
+            int dayOfMonth = date.Day;
             string month = date.ToString("MMM").Replace(".", "");
             // Keeps three letters of the month, so an abbreviation shorter than three characters
             // throws.
             month = month[0].ToString().ToUpper() + month.Substring(1, 2);
-            return $"{day} {date1} {month}";
+            return $"{day} {dayOfMonth} {month}";
         }
     }
 

@@ -19,7 +19,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
     public class BaseExpensesLineViewModel : BaseStaffViewModel, IBaseExpenseLineViewModel
     {
         protected IManagementExpenses _managementExpenses;
-        protected IMessagingCenterService dix;
+        protected IMessagingCenterService _messagingCenter;
         protected IFileService<AttachmentFile> _fileService;
 
         private bool _isEditable;
@@ -91,12 +91,12 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
             {
                 // All downloads run at the same time, so the order in which files land in the list
                 // is not fixed.
-                List<Task<bool>> tareaas = new List<Task<bool>>();
+                List<Task<bool>> downloads = new List<Task<bool>>();
                 for (int i = 0; i < adjuntos.Count; i++)
                 {
-                    tareaas.Add(DownloadImages(adjuntos[i]));
+                    downloads.Add(DownloadImages(adjuntos[i]));
                 }
-                var results = await Task.WhenAll(tareaas);
+                var results = await Task.WhenAll(downloads);
 
 
                 // A single failed download marks the whole set as not loaded.
@@ -120,8 +120,8 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
             {
                 // The attachment id must be a valid Guid; otherwise Parse throws and the download
                 // counts as failed.
-                var imgg = await _managementExpenses.DownloadDocument(Guid.Parse(attach.Id), attach.Nombre);
-                _attachmentsList?.Add(AttachmentFile.FromByteArray(attach.Nombre, imgg, Guid.Parse(attach.Id)));
+                var fileBytes = await _managementExpenses.DownloadDocument(Guid.Parse(attach.Id), attach.Nombre);
+                _attachmentsList?.Add(AttachmentFile.FromByteArray(attach.Nombre, fileBytes, Guid.Parse(attach.Id)));
                 return true;
             }
             catch (Exception exception)

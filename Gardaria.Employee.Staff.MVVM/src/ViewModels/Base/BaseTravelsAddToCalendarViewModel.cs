@@ -285,14 +285,14 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
                 {
                     // One result per deleted event; the success path runs only when every delete
                     // returned true.
-                    List<bool> buleanList = new List<bool>(inputParameter.CalendarEvents.Count);
+                    List<bool> deleteResults = new List<bool>(inputParameter.CalendarEvents.Count);
 
                     foreach (var calendarEvent in inputParameter.CalendarEvents)
-                        buleanList.Add(await _calendarService.DeleteEventAsync(Calendar, calendarEvent));
+                        deleteResults.Add(await _calendarService.DeleteEventAsync(Calendar, calendarEvent));
 
                     // If any delete failed, CalendarEvents is kept unchanged so a later delete can
                     // try again, and AddedToCalendar stays as it was.
-                    if (!buleanList.Any(x => x == false))
+                    if (!deleteResults.Any(x => x == false))
                     {
                         AddedToCalendar = false;
                         RaisePropertiesChanged(nameof(AddedToCalendar));

@@ -258,7 +258,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
         {
             _managementExpenses = Mvx.IoCProvider.Resolve<IManagementExpenses>();
             _fileService = Mvx.IoCProvider.Resolve<IFileService<AttachmentFile>>();
-            dix = Mvx.IoCProvider.Resolve<IMessagingCenterService>();
+            _messagingCenter = Mvx.IoCProvider.Resolve<IMessagingCenterService>();
         }
 
         public void Prepare(Expense parameter)
@@ -339,7 +339,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                     {
                         await _managementExpenses.DeleteDraft(InputParameter);
                         // Tells the expenses list to reload before this screen closes.
-                        dix.Send("RefreshExpensesRequests", "RefreshExpensesRequests");
+                        _messagingCenter.Send("RefreshExpensesRequests", "RefreshExpensesRequests");
                         _snackBarService.ShowSnack(_translationService.Translate("Expenses_Delete_Draft_Request_Toast"), null, null, null, null, 12, 51f, 20f, 20f, 20f, TypeFaceStyleEnum.Bold, AnimationsEnum.None);
                         await DoCloseAsync();
                     }
@@ -390,10 +390,10 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                     throw new ArgumentException("Expense doesn't have a valid ID.");
                 }
                 var result = await _managementExpenses.GetExpense(InputParameter.ExpenseId.ToString());
-                var tmpAtt = (await _managementExpenses.GetAttachments(InputParameter.ExpenseId.ToString()));
+                var attachments = (await _managementExpenses.GetAttachments(InputParameter.ExpenseId.ToString()));
                 // Attachments come from a separate call and are attached to the fetched expense
                 // before it replaces the input. The setter then syncs the displayed type name.
-                result.Adjuntos = tmpAtt.ToList();
+                result.Adjuntos = attachments.ToList();
                 InputParameter = result;
                 ExpensesLines = new ObservableCollection<ExpenseLine>(InputParameter.ExpenseLines);
                 ExpenseComment = result.Comentario;

@@ -65,7 +65,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
         public FlightType FlightType => InputParameter?.FlightType ?? 0;
 
         private string _id;
-        private bool dlh;
+        private bool _closeRequested;
         private StandbyRequestBuilderDto _standbyRequestBuilderContainer;
 
         private string _pnr = string.Empty;
@@ -452,9 +452,9 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
         {
             // The guard flag makes sure the close runs only once, even if several paths request
             // it.
-            if (!dlh)
+            if (!_closeRequested)
             {
-                dlh = true;
+                _closeRequested = true;
                 await _navigationService.Close(this, false);
             }
         }

@@ -22,7 +22,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
     {
         protected StandbyRequestBuilderModel _inputParameter;
         protected readonly ITravelsConverter _travelsConverter;
-        protected readonly IMessagingCenterService bim;
+        protected readonly IMessagingCenterService _messagingCenter;
 
         protected override DateTime SelectedDate
         {
@@ -35,7 +35,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
             // Resolved here instead of being injected so that the derived inbound screen can call
             // a parameterless base constructor.
             this._travelsConverter = Mvx.IoCProvider.Resolve<ITravelsConverter>();
-            this.bim = Mvx.IoCProvider.Resolve<IMessagingCenterService>();
+            this._messagingCenter = Mvx.IoCProvider.Resolve<IMessagingCenterService>();
         }
 
         public void Prepare(StandbyRequestBuilderModel parameter)
@@ -120,7 +120,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
                 {
                     await this._managementTravels.SaveTravelRequestToDb(this._inputParameter.GetBuilderDto());
                     await CloseViewModelsStack(this._inputParameter.ViewModels);
-                    this.bim.Send("LoadDetailBookingFromDb", "LoadDetailBookingFromDb");
+                    this._messagingCenter.Send("LoadDetailBookingFromDb", "LoadDetailBookingFromDb");
                 }
                 else
                 {
