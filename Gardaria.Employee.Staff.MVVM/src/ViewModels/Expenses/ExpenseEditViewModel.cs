@@ -739,7 +739,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
             // the picker state are refreshed.
             if (item.Value is ExpenseTypeModel expenseType && expenseType != null)
             {
-                _inputParameter.ExpenseType = (ExpenseTypeModel)item.Value;
+                _inputParameter.ExpenseType = expenseType;
                 ExpenseType = item.Caption;
                 CmdCreateNewExpenseLine.RaiseCanExecuteChanged();
                 CheckExpenseCommand();

@@ -171,7 +171,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                     }
                 };
 
-                var holidays = await _managementHolidays.GetAllHolidaysByUser((BaseHolidaysFilterRequest)filters);
+                var holidays = await _managementHolidays.GetAllHolidaysByUser(filters);
 
                 var convertedHolidays = _holidaysConverter.GetHolidaysFromDto(holidays.CurrentPage.ToArray());
 

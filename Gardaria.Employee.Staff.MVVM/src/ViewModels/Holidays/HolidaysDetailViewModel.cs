@@ -141,7 +141,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
         /// </summary>
         public void Prepare(HolidaysListItem holidaysListItem)
         {
-            _id = ((BaseEntity)holidaysListItem.Holiday).Id;
+            _id = holidaysListItem.Holiday.Id;
             HolidayTitle = holidaysListItem.Holiday.Number;
             _deeplinking = false;
             InitializeDefaultCalendarReminders();
@@ -243,7 +243,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                     var changeStatusRequest = new ChangeStatusRequest()
                     {
                         comments = model.Comments,
-                        requestId = new Guid(((BaseEntity)HolidaysListItem.Holiday).Id),
+                        requestId = new Guid(HolidaysListItem.Holiday.Id),
                         status = (int)HolidaysStatus.Cancelled
                     };
 
@@ -314,7 +314,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
 
                 await _staffMessageService.ShowAddHolidayToCalendarDialogConfirmation(model, isEdit ? AppResources.Edit_Event_Title : AppResources.Create_Event_Title, AppResources.Cancel, null, isEdit ? AppResources.Update_Event_Button : AppResources.Create_Event_Button, async () =>
                 {
-                    ((BaseDialogParams)model).IsBusy = true;
+                    model.IsBusy = true;
                     // The CalendarEvent instance is changed in place, so an edit updates the same
                     // event the dialog was seeded from.
                     CalendarEvent.Name = _eventName;
@@ -339,7 +339,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                         nameof(Reminder1),
                         nameof(Reminder2)
                     );
-                    ((BaseDialogParams)model).IsBusy = false;
+                    model.IsBusy = false;
                 });
             }, false, true);
         }

@@ -81,7 +81,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
             {
                 this.InvokeOnMainThread(() =>
                 {
-                    ((IAlertDialogService)this._messageService).ShowAlert(AppResources.Travels_SelectFlight_Error_EarlierThanOutboundFlightArrival);
+                    this._messageService.ShowAlert(AppResources.Travels_SelectFlight_Error_EarlierThanOutboundFlightArrival);
                 }, true);
                 return;
             }
