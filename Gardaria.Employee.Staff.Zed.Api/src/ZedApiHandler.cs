@@ -24,9 +24,7 @@ namespace Gardaria.Employee.Staff.Zed.Api
 
             var dataResponse = response.Content;
             // The body text goes back to the caller as is, unparsed.
-            var content = await dataResponse.ReadAsStringAsync();
-
-            return content;
+            return await dataResponse.ReadAsStringAsync();
         }
     }
 }

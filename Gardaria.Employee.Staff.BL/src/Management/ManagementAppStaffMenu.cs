@@ -38,9 +38,7 @@ namespace Gardaria.Employee.Staff.BL.Management
 				throw new ArgumentException("Id is mandatory", nameof(id));
 			}
 
-			var appStaffMenu = await _appStaffRepository.GetById(id);
-
-			return appStaffMenu;
+			return await _appStaffRepository.GetById(id);
 		}
 
 		private AppStaffFilter GetReportOptions()

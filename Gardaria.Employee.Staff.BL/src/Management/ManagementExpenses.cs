@@ -31,9 +31,7 @@ namespace Gardaria.Employee.Staff.BL.Management
 
 		public async Task<Gardaria.Employee.Staff.Expenses.Api.Entities.Response.ExpensesSummaryDto> GetExpensesSummary()
 		{
-			var summary = await _apiCaller.ExecuteAsync(async token => await _apiExpense.GetExpensesSummary(token));
-			
-			return summary;
+			return await _apiCaller.ExecuteAsync(async token => await _apiExpense.GetExpensesSummary(token));
 		}
 
 		public async Task<UserInfoModel> GetUserInfo()
@@ -90,9 +88,7 @@ namespace Gardaria.Employee.Staff.BL.Management
 
 		public async Task<IEnumerable<Gardaria.Employee.Staff.Expenses.Api.Entities.Response.ExpenseDto>> GetMyTasks(ExpensesFilterRequest expensesFilter)
 		{
-			var result = await _apiCaller.ExecuteAsync(async token => await _apiExpense.GetMyTasks(expensesFilter, token));
-
-			return result;
+			return await _apiCaller.ExecuteAsync(async token => await _apiExpense.GetMyTasks(expensesFilter, token));
 		}
 
 		public async Task ChangeStatusExpenseNote(string expenseId, int status, string comment)

@@ -30,9 +30,8 @@ namespace Gardaria.Employee.Staff.BL.Management
 		/// </summary>
 		public async Task<HolidaysSummaryDto> GetUserHolidaysSummary()
 		{
-			var result = 
+			return
 				await _apiCaller.ExecuteAsync(async token => await _apiHolidays.GetUserHolidaysSummary(token));
-			return result;
 		}
 
 		/// <summary>
@@ -41,9 +40,8 @@ namespace Gardaria.Employee.Staff.BL.Management
 		/// </summary>
 		public async Task<ResponsePaginated<ResponseHolidaysDto>> GetHolidayTasks(HolidaysFilterRequest holidaysRequest)
 		{
-			var result = 
+			return
 				await _apiCaller.ExecuteAsync(async token => await _apiHolidays.GetHolidayTasks(token, holidaysRequest));
-			return result;
 		}
 
 		/// <summary>
@@ -95,15 +93,13 @@ namespace Gardaria.Employee.Staff.BL.Management
 		/// </summary>
 		public async Task<ResponseHolidaysByMonthDto> GetAllHolidaysByMonth(int year,int month)
 		{
-			var result = 
+			return
 				await _apiCaller.ExecuteAsync(async token => await _apiHolidays.GetAllHolidaysByMonth(token,year,month));
-			return result;
 		}
 		
 		public async Task<ResponsePaginated<ResponseHolidaysDto>> GetAllHolidaysByUser(BaseHolidaysFilterRequest holidaysRequest)
 		{
-			var result = await _apiCaller.ExecuteAsync(async token => await _apiHolidays.GetAllHolidaysByUser(token, holidaysRequest));
-			return result;
+			return await _apiCaller.ExecuteAsync(async token => await _apiHolidays.GetAllHolidaysByUser(token, holidaysRequest));
 		}
 
 		public async Task<ResponseFestiveCalendarDto[]> GetFestiveCalendarFromCurrentYear()

@@ -19,7 +19,7 @@ namespace Gardaria.Employee.Staff.Converter.DtoConverter
         /// </summary>
         public ExpenseDto GetExpenseLinesToDto(Expense e)
         {
-            var expenseDto = new ExpenseDto
+            return new ExpenseDto
             {
                 Approver = e.Aprobador,
                 ApproverName = e.AprobadorName,
@@ -36,8 +36,6 @@ namespace Gardaria.Employee.Staff.Converter.DtoConverter
                 ExpenseLines = e.ExpenseLines.Select(ExpenseLineToDto).ToList(),
                 Attachments = e.Adjuntos?.Select(GetAttachmentToDto).ToList() ?? Enumerable.Empty<ExpenseAttachmentDto>().ToList()
             };
-
-            return expenseDto;
         }
 
         /// <summary>
@@ -128,7 +126,7 @@ namespace Gardaria.Employee.Staff.Converter.DtoConverter
         /// </summary>
         public Expense GetExpenseFromDto(ExpenseDto e)
         {
-            var expense = new Expense
+            return new Expense
             {
                 Aprobador = e.Approver,
                 AprobadorName = e.ApproverName,
@@ -157,8 +155,6 @@ namespace Gardaria.Employee.Staff.Converter.DtoConverter
                 Comments = e.Comments?.Select(CommentsFromDto).ToList() ?? Enumerable.Empty<ExpenseComment>().ToList()
 
             };
-
-            return expense;
         }
 
         private ExpenseComment CommentsFromDto(ExpenseCommentDto dto)

@@ -489,7 +489,7 @@ namespace Gardaria.Employee.Staff.Converter.DtoConverter
 				// becomes a new list, or stays null when the container has none. OriginDisplayText
 				// and DestinationDisplayText are read from the same airport objects that are
 				// assigned to Origin and Destination.
-				var travelsModel = new ResponseTravelModel
+				return new ResponseTravelModel
 				{
 					// Request data
 					Origin = standbyRequestBuilderContainer.OriginAirport,
@@ -526,8 +526,6 @@ namespace Gardaria.Employee.Staff.Converter.DtoConverter
 					OriginDisplayText = standbyRequestBuilderContainer?.OriginAirport?.DisplayText,
 					DestinationDisplayText = standbyRequestBuilderContainer?.DestinationAirport?.DisplayText
 				};
-
-				return travelsModel;
 			}
 
 			return null;

@@ -45,9 +45,8 @@ namespace Gardaria.Employee.Staff.DL.Repository
 
         List<AppStaffMenu> GetMenu()
         {
-            List<AppStaffMenu> menu = new List<AppStaffMenu>() {
+            return new List<AppStaffMenu>() {
             };
-            return menu;
         }
     }
 }

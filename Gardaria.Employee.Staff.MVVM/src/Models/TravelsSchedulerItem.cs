@@ -62,9 +62,7 @@ namespace Gardaria.Employee.Staff.MVVM.Models
             var lastWeek = cal.GetWeekOfYear(lastDayOfMonth, CalendarWeekRule.FirstDay, DayOfWeek.Monday);
 
             // Both weeks fall in the same year, so the difference never wraps past the new year.
-            int weeks = lastWeek - firstWeek + 1;
-
-            return weeks;
+            return lastWeek - firstWeek + 1;
         }
 
         /// <summary>

@@ -41,15 +41,13 @@ namespace Gardaria.Employee.Staff.MVVM.Models.Expenses
         {
             // Status is shared by reference, not copied, so both filters see later edits to the
             // list.
-            var filter = new ExpensesListFilter(IsApproverUser)
+            return new ExpensesListFilter(IsApproverUser)
             {
                 Status = Status,
                 FromDate = FromDate,
                 ToDate = ToDate,
                 Name = Name
             };
-
-            return filter;
         }
 
         /// <summary>

@@ -338,8 +338,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
                 Origin = flightsRequest.Origin,
                 TravelType = flightsRequest.TravelType
             };
-            var response = await _managementTravels.GetFlights(requestWithStringDate);
-            return response;
+            return await _managementTravels.GetFlights(requestWithStringDate);
         }
 
         #endregion Common libre

@@ -101,8 +101,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
         {
             get
             {
-                var tmp = ExpensesLines;
-                return tmp?.Any() == false;
+                return ExpensesLines?.Any() == false;
             }
         }
 
@@ -767,8 +766,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
         private async Task<bool> ReturnExpenseCreatedOrUpdated(Expense expense)
         {
             // The close result is the saved expense, or null when nothing was saved.
-            var closed = await _navigationService.Close(this, expense);
-            return closed;
+            return await _navigationService.Close(this, expense);
         }
     }
 }

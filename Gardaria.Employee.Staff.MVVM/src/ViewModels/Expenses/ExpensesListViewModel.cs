@@ -382,7 +382,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
 
         private GetOwnRequest GetExpensesParams()
         {
-            var expensesParams =  new GetOwnRequest
+            return new GetOwnRequest
             {
                 From = _expensesFilter?.From?.Date ?? DateTime.MinValue,
                 To = _expensesFilter?.To?.Date ?? DateTime.MaxValue,
@@ -395,8 +395,6 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
                 SortBy = _expensesFilter.SortBy.Value.GetApiValue(),
                 SortDirection = Convert.ToInt32(_expensesFilter.SortDirection.Value.GetApiValue())
             };
-
-            return expensesParams;
         }
     }
 }

@@ -334,7 +334,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
             var bussinesDaysText = lastYearsDaysRequested == 0
                 ? $"{BussinesDays} {bussinesDaysLineText}"
                 : $"{BussinesDays} {bussinesDaysLineText} ({lastYearsDaysRequested} {AppResources.of} {DateTime.Now.AddYears(-1).Year})";
-            var model = new HolidaysRequestDialogParams
+            return new HolidaysRequestDialogParams
             {
                 InitialDate = (DateTime)InitialDate,
                 EndDate = (DateTime)EndDate,
@@ -355,8 +355,6 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                     }
                 }
             };
-
-            return model;
         }
 
         private int CalculateLastYearsDaysRequested()

@@ -154,8 +154,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
         [ExcludeFromCodeCoverage]
         public async Task<bool> Close(BeneficiaryExtended result)
         {
-            var ans = await _navigationService.Close(this, result);
-            return ans;
+            return await _navigationService.Close(this, result);
         }
 
         [ExcludeFromCodeCoverage]
@@ -227,8 +226,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
             }
             var daysOffset = flightDate.Subtract(monthsOffset.AddMonths(months)).Days;
 
-            var ageFormatted = GetCorrectAgeStringFormat(years, months, daysOffset);
-            return ageFormatted;
+            return GetCorrectAgeStringFormat(years, months, daysOffset);
         }
 
         private string GetCorrectAgeStringFormat(int years, int months, int days)
@@ -243,8 +241,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
             monthsString += months == 1 ? months.ToString() + Resources.AppResources.Month : months.ToString() + Resources.AppResources.Months;
             daysString += days == 1 ? days.ToString() + Resources.AppResources.Day : days.ToString() + Resources.AppResources.Days;
 
-            var stringToReturn = yearsString + monthsString + daysString;
-            return stringToReturn;
+            return yearsString + monthsString + daysString;
         }
 
         #endregion

@@ -212,8 +212,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
 
         public async Task<bool> Close(TravelsCalendarViewModelResponse result)
         {
-            var ans = await _navigationService.Close(this, result);
-            return ans;
+            return await _navigationService.Close(this, result);
         }
 
         public IMvxAsyncCommand CmdAccept => new MvxAsyncCommand(CallClose);

@@ -185,8 +185,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
             {
                 totalPax = _inputParameter.Passengers.Count(b => BeneficiaryExtended.ConvertAgeToBeneficiaryTypeEnum(b.Birthday, _inputParameter.OutboundFlight.Departure) != BeneficiaryType.Baby);
             }
-            double totalPrice = pricePerPax * totalPax;
-            return totalPrice;
+            return pricePerPax * totalPax;
         }
 
         protected override double GetPricePerPax()

@@ -493,7 +493,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
             // Month "7" and Year 2029.
             var parsedExpiration = DateTime.ParseExact(CardExpiration, "MM'/'yy", cultureInfo);
 
-            var paymentCard = new PaymentCard
+            return new PaymentCard
             {
                 Number = CardNumber,
                 Type = ((CardType)SelectedCardType.EnumType).ToString(),
@@ -501,8 +501,6 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
                 Year = parsedExpiration.Year,
                 ControlNumber = CardControlCode
             };
-
-            return paymentCard;
         }
 
         private string CalculateInKindRetributionPerPax()

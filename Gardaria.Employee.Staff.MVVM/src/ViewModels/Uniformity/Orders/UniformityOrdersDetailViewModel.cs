@@ -316,8 +316,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                 foreach (ProductRequest item in Order.Products)
                 {
                     // Product names are shown in upper case, and quantities as text.
-                    var item2 = new RatePaxPrice(item.Name.ToUpper(), item.Quantity.ToString(), item.Points);
-                    productList.Add(item2);
+                    productList.Add(new RatePaxPrice(item.Name.ToUpper(), item.Quantity.ToString(), item.Points));
                 }
 
                 RatePaxPrices = new MvxObservableCollection<RatePaxPrice>(productList);

@@ -475,8 +475,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                 await ResetFilters();
             }
 
-            var success = await _navigationService.Close(this, result);
-            return success;
+            return await _navigationService.Close(this, result);
         }
 
         private async Task DoApplyFilter()

@@ -443,7 +443,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
 
         private OrdersFilterRequest GetOrdersParams()
         {
-            var orderParams = new OrdersFilterRequest()
+            return new OrdersFilterRequest()
             {
                 From = _ordersFilter?.FromDate?.Date.ToString("yyyy-MM-dd") ?? null,
                 To = _ordersFilter?.ToDate?.Date.ToString("yyyy-MM-dd") ?? null,
@@ -453,7 +453,6 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                 SortBy = _ordersFilter?.SortBy?.Value.GetApiValue(),
                 SortDirection = Convert.ToInt32(_ordersFilter?.SortDirection?.Value.GetApiValue())
             };
-            return orderParams;
         }
         #endregion
 
