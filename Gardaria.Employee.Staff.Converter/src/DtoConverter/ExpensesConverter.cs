@@ -143,8 +143,8 @@ namespace Gardaria.Employee.Staff.Converter.DtoConverter
                 ExpenseId = new Guid(e.Id.ToString()),
                 Fecha = e.Date,
                 Numero = e.Number,
-                Comentario = e.Comments?.OrderBy(c => c.CommentDate).LastOrDefault(comment => comment.CommentType == 1)?.Comment,
-                ComentarioRechazo = e.Comments?.OrderBy(c => c.CommentDate).LastOrDefault(comment => comment.CommentType == 2)?.Comment,
+                Comentario = e.Comments?.OrderBy(c => c.CommentDate).LastOrDefault(comment => comment.CommentType == (int)CommentType.Comment)?.Comment,
+                ComentarioRechazo = e.Comments?.OrderBy(c => c.CommentDate).LastOrDefault(comment => comment.CommentType == (int)CommentType.Refused)?.Comment,
                 User = new UserDto
                 {
                     UserName = e.User,

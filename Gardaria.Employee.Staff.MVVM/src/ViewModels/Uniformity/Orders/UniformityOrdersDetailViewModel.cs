@@ -12,6 +12,7 @@ using Gardaria.Employee.Services.Models;
 using Gardaria.Employee.Staff.BL.IManagement;
 using Gardaria.Employee.Staff.Converter.IDtoConverter;
 using Gardaria.Employee.Staff.Entities.DataModel.Uniformity;
+using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.MVVM.IViewModels.Uniformity;
 using Gardaria.Employee.Staff.MVVM.Models.Uniformity;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Base;
@@ -96,12 +97,12 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
         /// Status 2 or 7 allows delivery confirmation. IsDeliveryConfirmationButtonVisible applies
         /// the same rule.
         /// </summary>
-        public bool IsDeliveryConfirmationVisible => Order?.Status == 2 || Order?.Status == 7;
+        public bool IsDeliveryConfirmationVisible => Order?.Status == (int)OrderStatus.InProgress || Order?.Status == (int)OrderStatus.PickUp;
 
         /// <summary>
         /// Only status 1 allows cancellation. IsCancelButtonVisible applies the same rule.
         /// </summary>
-        public bool IsCancelOrderVisible => Order?.Status == 1;
+        public bool IsCancelOrderVisible => Order?.Status == (int)OrderStatus.Created;
 
         /// <summary>
         /// The title has no space between the label and the number, unlike RefNumber below. A null
@@ -116,16 +117,16 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
         /// <summary>
         /// The status subtitle is shown only for status 5.
         /// </summary>
-        public bool IsStatusSubtitleVisible => Order?.Status == 5;
+        public bool IsStatusSubtitleVisible => Order?.Status == (int)OrderStatus.Expired;
 
         /// <summary>
         /// With Points = 120 this gives "120 ptos.", and with no order it gives "0 ptos.".
         /// </summary>
         public string Total => string.Format("{0} ptos.", Order?.Points ?? 0) ?? string.Empty;
 
-        public bool IsCancelButtonVisible => Order?.Status == 1;
+        public bool IsCancelButtonVisible => Order?.Status == (int)OrderStatus.Created;
 
-        public bool IsDeliveryConfirmationButtonVisible => Order?.Status == 2 || Order?.Status == 7;
+        public bool IsDeliveryConfirmationButtonVisible => Order?.Status == (int)OrderStatus.InProgress || Order?.Status == (int)OrderStatus.PickUp;
 
         /// <summary>
         /// The bottom control area is shown when at least one of its three actions applies.
@@ -183,7 +184,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
             {
                 if (this.IsPilot)
                 {
-                    if (Order?.Status == 2)
+                    if (Order?.Status == (int)OrderStatus.InProgress)
                     {
                         // Both sides are lower-cased, so "Florencia" and "FLORENCIA" match.
                         return !_pilotsBasesDontShowPdf.Any(b => b.ToLowerInvariant() == Order?.CollectionBase?.ToLowerInvariant());
@@ -200,7 +201,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
         /// This is the non-pilot reminder. The pilot variant is the stored
         /// IsReminderCardPilotsVisible.
         /// </summary>
-        public bool IsReminderCardVisible => this.IsPilot == false && Order?.Status == 2;
+        public bool IsReminderCardVisible => this.IsPilot == false && Order?.Status == (int)OrderStatus.InProgress;
 
         private bool _isReminderCardPilotsVisible;
 
@@ -218,7 +219,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
         {
             get
             {
-                if (IsPilot && (Order?.Status == 2 || Order?.Status == 6))
+                if (IsPilot && (Order?.Status == (int)OrderStatus.InProgress || Order?.Status == (int)OrderStatus.PendingShipping))
                 {
                     return true;
                 }
@@ -226,7 +227,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                 {
                     if (!IsPilot)
                     {
-                        return Order?.Status == 1;
+                        return Order?.Status == (int)OrderStatus.Created;
                     }
 
                     return false;
@@ -337,7 +338,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
 
                 // This is stored rather than computed, so it has to be refreshed after every load.
                 // It is true only for pilots whose order has status 2.
-                IsReminderCardPilotsVisible = IsPilot && !string.IsNullOrEmpty(PilotsReminderMessage) && Order?.Status == 2;
+                IsReminderCardPilotsVisible = IsPilot && !string.IsNullOrEmpty(PilotsReminderMessage) && Order?.Status == (int)OrderStatus.InProgress;
 
                 // Order's getter-only properties all derive from Order, and setting Order notifies
                 // only Order itself. Every derived property the view binds to has to be raised
@@ -571,27 +572,27 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
             {
                 switch (state)
                 {
-                    case 4:
+                    case (int)OrderStatus.Cancelled:
                         iconState = "icon_alert_cancel.svg";
                         break;
-                    case 2:
+                    case (int)OrderStatus.InProgress:
                         iconState = "pending-gasto.svg";
                         break;
-                    case 3:
+                    case (int)OrderStatus.Delivered:
                         iconState = "icon_ok_gasto_copy.svg";
                         break;
-                    case 5:
+                    case (int)OrderStatus.Expired:
                         iconState = "ko-gasto.svg";
                         break;
-                    case 1:
+                    case (int)OrderStatus.Created:
                         iconState = "ok-gasto.svg";
                         break;
-                    case 6:
+                    case (int)OrderStatus.PendingShipping:
                        iconState = "proceso_de_envio.svg"; break;
-                    case 7:
+                    case (int)OrderStatus.PickUp:
                         iconState = "pendiente_recoger_en_base.svg"; 
                         break;
-                    case 8:
+                    case (int)OrderStatus.DeliveredHome:
                         iconState = "pendiente_recoger.svg";
                         break;
                 }

@@ -8,6 +8,7 @@ using Gardaria.Employee.Api.Entities.Response;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Staff.Entities.DataModel.Base;
 using Gardaria.Employee.Staff.Entities.DataModel.Uniformity;
+using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.Entities.Extensions;
 using Gardaria.Employee.Staff.MVVM.IViewModels.Uniformity;
 using Gardaria.Employee.Staff.MVVM.Models.Uniformity;
@@ -379,7 +380,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Orders
                 ShoppingCartContainer.Products = new List<ProductInBasket>();
                 ShoppingCartContainer.UniformityContainer.Points = 0;
                 ShoppingCartContainer.UniformityContainer.OrderIdToEdit = string.Empty;
-                ShoppingCartContainer.UniformityContainer.OrderStatusToEdit = 0;
+                ShoppingCartContainer.UniformityContainer.OrderStatusToEdit = (int)OrderStatus.None;
                 await _managementUniformity.SaveShoppingCartContainer(ShoppingCartContainer);
                 RaisePropertiesChanged(new[] { "ShoppingCartBadge", "BadgeIsVisible", "CanGoToShoppingCart" });
             };
