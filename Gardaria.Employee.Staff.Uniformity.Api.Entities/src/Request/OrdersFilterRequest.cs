@@ -25,5 +25,5 @@ public class OrdersFilterRequest
 
     public string SortBy { get; set; } = "Date";
 
-    public int SortDirection { get; set; } = 1;
+    public int SortDirection { get; set; } = (int)Enumerations.SortDirection.DESC;
 }

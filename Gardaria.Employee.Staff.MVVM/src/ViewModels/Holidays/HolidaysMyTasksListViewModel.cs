@@ -10,6 +10,7 @@ using Gardaria.Employee.Api.Entities.Response;
 using Gardaria.Employee.Staff.BL.IManagement;
 using Gardaria.Employee.Staff.Converter.IDtoConverter;
 using Gardaria.Employee.Staff.Entities.Extensions;
+using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.Holidays.Entities.Request;
 using Gardaria.Employee.Staff.Holidays.Entities.Response;
 using Gardaria.Employee.Staff.MVVM.IViewModels.Holidays;
@@ -127,7 +128,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
             _holidaysFilter = new HolidaysFilterPageModel
             {
                 IsApproverUser = true,
-                Status = new List<int> { 1, 4 }
+                Status = new List<int> { (int)HolidaysStatus.Pending, (int)HolidaysStatus.PendingCancellation }
             };
 
             LoadMyHolidaysTasks = MvxNotifyTask.Create(async () =>

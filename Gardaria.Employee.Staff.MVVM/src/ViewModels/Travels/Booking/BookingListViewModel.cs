@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using Gardaria.Employee.Services.IServices;
 using Gardaria.Employee.Api.Entities.Response;
 using Gardaria.Employee.Staff.BL.IManagement;
+using Gardaria.Employee.Staff.Entities.Enums;
 using Gardaria.Employee.Staff.Entities.Extensions;
 using Gardaria.Employee.Staff.MVVM.IViewModels.Travels.Booking;
 using Gardaria.Employee.Staff.MVVM.Models.MyBookings;
@@ -321,7 +322,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
                 PageSize = _bookingItemsPerPage,
                 PageIndex = _bookingCurrentPage,
                 SortBy = _bookingFilter.Sort.IsBlank() ? string.Empty : _bookingFilter.Sort.Value.GetApiValue(),
-                SortDirection =_bookingFilter.SortDirection.IsBlank()? 1: Convert.ToInt32(_bookingFilter.SortDirection.Value.GetApiValue())
+                SortDirection =_bookingFilter.SortDirection.IsBlank()? (int)SortDirection.Descending: Convert.ToInt32(_bookingFilter.SortDirection.Value.GetApiValue())
             };
         }
     }
