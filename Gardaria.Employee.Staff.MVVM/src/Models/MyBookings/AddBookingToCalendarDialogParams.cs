@@ -135,15 +135,15 @@ namespace Gardaria.Employee.Staff.MVVM.Models.MyBookings
             var timetableSplit = timetable.Split('-');
             if (timetableSplit != null)
             {
-                var t1 = TimeSpan.Parse(timetableSplit[0].Trim());
-                var t2 = TimeSpan.Parse(timetableSplit[1].Trim());
-                var time = t2 - t1;
+                var departureTime = TimeSpan.Parse(timetableSplit[0].Trim());
+                var arrivalTime = TimeSpan.Parse(timetableSplit[1].Trim());
+                var time = arrivalTime - departureTime;
 
                 // A negative result means the arrival falls on a later day, so the whole days
                 // between the arrival and departure dates are added; 23:00 - 01:30 one day apart
                 // gives 2h 30m.
                 if (time.Hours < 0)
-                    time = (t2 + new TimeSpan((arrival - departure).Days, 0, 0, 0)) - t1;
+                    time = (arrivalTime + new TimeSpan((arrival - departure).Days, 0, 0, 0)) - departureTime;
 
                 return time.ToString(@"h\h\ m\m");
             }

@@ -622,8 +622,8 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
             // A passenger counts as favourite only when name, surname and document all match a
             // stored beneficiary; non-matches are passed as true to the constructor's second
             // argument.
-            var iseFavorite = User.StaffData.Beneficiaries.Any(x => x.Name == beneficiaryModel.Name && x.Surname == beneficiaryModel.Surname && x.Document == beneficiaryModel.Document);
-            return new BeneficiaryExtended(_travelsConverter.ConvertBeneficiaryModelToBeneficiary(beneficiaryModel), !iseFavorite, Models.Enums.PassengerCellType.BeneficiaryPassengerExtended) { IsBeneficiarySelected = true };
+            var isFavorite = User.StaffData.Beneficiaries.Any(x => x.Name == beneficiaryModel.Name && x.Surname == beneficiaryModel.Surname && x.Document == beneficiaryModel.Document);
+            return new BeneficiaryExtended(_travelsConverter.ConvertBeneficiaryModelToBeneficiary(beneficiaryModel), !isFavorite, Models.Enums.PassengerCellType.BeneficiaryPassengerExtended) { IsBeneficiarySelected = true };
         }
 
         private async Task DoEditPassengers()
