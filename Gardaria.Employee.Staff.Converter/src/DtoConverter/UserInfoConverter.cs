@@ -70,7 +70,7 @@ namespace Gardaria.Employee.Staff.Converter.DtoConverter
 
             foreach (var et in filtered)
             {
-                var x = new CollectiveExpenseTypeModel
+                var collectiveExpenseType = new CollectiveExpenseTypeModel
                 {
                     Id = et.Id,
                     AccountBook = this.GetAccountBook(et),
@@ -80,7 +80,7 @@ namespace Gardaria.Employee.Staff.Converter.DtoConverter
                     ExpenseSubType = this.GetExpenseSubtype(et),
                 };
 
-                result.Add(x);
+                result.Add(collectiveExpenseType);
             }
 
             return result;

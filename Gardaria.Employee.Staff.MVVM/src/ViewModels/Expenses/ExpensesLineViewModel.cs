@@ -430,9 +430,9 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Expenses
 
             List<ListItem> items = new List<ListItem>();
             InputParameter inputParameter;
-            foreach (var r in InputParameter.ExpenseType.Reasons)
+            foreach (var reason in InputParameter.ExpenseType.Reasons)
             {
-                items.Add(new ListItem { Value = r, Caption = r.Value });
+                items.Add(new ListItem { Value = reason, Caption = reason.Value });
             }
 
             inputParameter = new InputParameter

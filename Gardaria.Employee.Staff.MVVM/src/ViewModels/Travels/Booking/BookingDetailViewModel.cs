@@ -251,8 +251,8 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
                 {
                     // Duration must parse as a TimeSpan, or this throws. For example, "02:35" is
                     // formatted as "2h 35m".
-                    var p = TimeSpan.Parse(InputParameter?.OutboundFlight?.Duration);
-                    return p.ToString(@"%h\h\ %m\m");
+                    var duration = TimeSpan.Parse(InputParameter?.OutboundFlight?.Duration);
+                    return duration.ToString(@"%h\h\ %m\m");
                 }
                 return string.Empty;
             }            
@@ -358,8 +358,8 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
             {
                 if ((InputParameter?.InboundFlight) != null && !string.IsNullOrEmpty(InputParameter?.InboundFlight?.Duration))
                 {
-                    var p = TimeSpan.Parse(InputParameter?.InboundFlight?.Duration);
-                    return p.ToString(@"%h\h\ %m\m");
+                    var duration = TimeSpan.Parse(InputParameter?.InboundFlight?.Duration);
+                    return duration.ToString(@"%h\h\ %m\m");
                 }
                 return string.Empty;
             }

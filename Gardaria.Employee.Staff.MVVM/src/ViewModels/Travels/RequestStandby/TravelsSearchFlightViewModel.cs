@@ -321,27 +321,27 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
 
             // Returns null when the picker is closed without a choice; the current selection is
             // then kept.
-            var r = await _navigationService.Navigate<TravelsSelectOriginAirportViewModel, List<ResponseAirportsDto>, TravelsSelectAirportResponse>(_originAirports);
-            if (r == null)
+            var selectedAirports = await _navigationService.Navigate<TravelsSelectOriginAirportViewModel, List<ResponseAirportsDto>, TravelsSelectAirportResponse>(_originAirports);
+            if (selectedAirports == null)
             {
                 return;
             }
 
             // The result of the origin flow carries both airports, because picking an origin goes
             // straight on to picking a destination.
-            SelectedOriginAirport = r.OriginAirport;
-            SelectedDestinationAirport = r.DestinationAirport;
+            SelectedOriginAirport = selectedAirports.OriginAirport;
+            SelectedDestinationAirport = selectedAirports.DestinationAirport;
         }
 
         private async Task GoSelectDestination()
         {
-            var r = await _navigationService.Navigate<TravelsSelectDestinationAirportViewModel, ResponseAirportsDto, TravelsSelectAirportResponse>(SelectedOriginAirport);
-            if (r == null)
+            var selectedAirports = await _navigationService.Navigate<TravelsSelectDestinationAirportViewModel, ResponseAirportsDto, TravelsSelectAirportResponse>(SelectedOriginAirport);
+            if (selectedAirports == null)
             {
                 return;
             }
 
-            SelectedDestinationAirport = r.DestinationAirport;
+            SelectedDestinationAirport = selectedAirports.DestinationAirport;
         }
 
         private async Task SwitchOriginAndDestination()

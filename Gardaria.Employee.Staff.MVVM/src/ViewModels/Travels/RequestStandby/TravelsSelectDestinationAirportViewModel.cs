@@ -63,13 +63,13 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
                 return;
             }
 
-            var r = new TravelsSelectAirportResponse
+            var selectedAirports = new TravelsSelectAirportResponse
             {
                 OriginAirport = _inputParameter,
                 DestinationAirport = result
             };
 
-            await CloseViewModelsStack(OriginDestinationModel.NavigationStack, r);
+            await CloseViewModelsStack(OriginDestinationModel.NavigationStack, selectedAirports);
         }
 
         protected override async System.Threading.Tasks.Task OnSelectedAirport()
