@@ -81,54 +81,54 @@ namespace Gardaria.Employee.Staff.Entities.Models
             {
                 return false;
             }
-            NotaGastoLineasDto aux = obj as NotaGastoLineasDto;
+            NotaGastoLineasDto other = obj as NotaGastoLineasDto;
             // Throws if Id was set to null after construction.
-            if (!this.Id.Equals(aux.Id))
+            if (!this.Id.Equals(other.Id))
             {
                 return false;
             }
-            if (!this.NotaId.Equals(aux.NotaId))
+            if (!this.NotaId.Equals(other.NotaId))
             {
                 return false;
             }
             // Nullable Equals, so two null dates count as equal.
-            if (!this.Fecha.Equals(aux.Fecha))
+            if (!this.Fecha.Equals(other.Fecha))
             {
                 return false;
             }
-            if (this.FechaHTML != aux.FechaHTML)
+            if (this.FechaHTML != other.FechaHTML)
             {
                 return false;
             }
-            if (this.Motivo != aux.Motivo)
+            if (this.Motivo != other.Motivo)
             {
                 return false;
             }
-            if (this.Categoria != aux.Categoria)
+            if (this.Categoria != other.Categoria)
             {
                 return false;
             }
-            if (this.CategoriaId != aux.CategoriaId)
+            if (this.CategoriaId != other.CategoriaId)
             {
                 return false;
             }
-            if (!this.Km.Equals(aux.Km))
+            if (!this.Km.Equals(other.Km))
             {
                 return false;
             }
-            if (!this.Coste.Equals(aux.Coste))
+            if (!this.Coste.Equals(other.Coste))
             {
                 return false;
             }
-            if (this.File != aux.File)
+            if (this.File != other.File)
             {
                 return false;
             }
-            if (this.Vuelo != aux.Vuelo)
+            if (this.Vuelo != other.Vuelo)
             {
                 return false;
             }
-            if (this.FileStream != aux.FileStream)
+            if (this.FileStream != other.FileStream)
                 return false;
 
             return true;

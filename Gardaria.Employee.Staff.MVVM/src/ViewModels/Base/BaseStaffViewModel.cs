@@ -104,8 +104,8 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Base
                     await _navigationService.Close(viewModel);
             }
 
-            if (OriginDestinationModel.NavigationStack is List<IMvxViewModel> tmpList)
-                tmpList.Clear();
+            if (OriginDestinationModel.NavigationStack is List<IMvxViewModel> navigationStack)
+                navigationStack.Clear();
         }
 
         /// <summary>
