@@ -192,8 +192,8 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 date = epochStart.ToString("yyyyMMdd") + date;
             }
 
-            var dateasd = date.ParseToDateTime(null, isOnlyTime);
-            var dateInMiliSeconds = ((dateasd.Ticks - epochStart.Ticks) / TimeSpan.TicksPerMillisecond).ToString();
+            var parsedDate = date.ParseToDateTime(null, isOnlyTime);
+            var dateInMiliSeconds = ((parsedDate.Ticks - epochStart.Ticks) / TimeSpan.TicksPerMillisecond).ToString();
             // The sign written is the opposite of the local UTC offset's sign, and "hhmm" prints
             // the offset's magnitude only. A local offset of -05:00 gives "+0500"; +02:00 gives
             // "-0200".
