@@ -461,11 +461,11 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 // SharedSchedule.Base.
                 var baseRanks = _customIdsRankType.Where(o => filters.Contains(o.Value.Id))
                     .Select(o => o.Key).ToList();
-                var aux = _rankTypes.Where(r => filters.Contains(r.Id))
+                var selectedNames = _rankTypes.Where(r => filters.Contains(r.Id))
                     .Select(r => r.RankCode).ToList();
-                aux.AddRange(_bases.Where(r => filters.Contains(r.Id))
+                selectedNames.AddRange(_bases.Where(r => filters.Contains(r.Id))
                     .Select(r => r.BaseName));
-                var shortsDescription = string.Join(",", aux);
+                var shortsDescription = string.Join(",", selectedNames);
                 if (_allSchedule != null && User.CrewData.CrewId > 0)
                 {
                     _ownSchedule = _allSchedule.FirstOrDefault(s =>
