@@ -205,15 +205,15 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.FlightReport
 					.Where(todayReport => !Reports.Any(r => r.IsSameFlight(todayReport)))
 					.ToList();
 
-				var auxReports = new List<Gardaria.Employee.Notify.Entities.DataModel.FlightReport.FlightReport>();
-				auxReports.AddRange(Reports);
-				auxReports.AddRange(todayReports);
+				var mergedReports = new List<Gardaria.Employee.Notify.Entities.DataModel.FlightReport.FlightReport>();
+				mergedReports.AddRange(Reports);
+				mergedReports.AddRange(todayReports);
 
 				// Sorts by operation date, then by scheduled departure within a day. A report with
 				// no scheduled departure sorts as the day's last second: for operation date 10
 				// March it counts as 10 March 23:59:59, so it lands above that day's timed
 				// flights.
-				Reports = auxReports.OrderByDescending(r => r.OperationDate)
+				Reports = mergedReports.OrderByDescending(r => r.OperationDate)
 					.ThenByDescending(r => r.ScheduledDateTimeOfDeparture == default
 						? r.OperationDate.AddDays(1).Date.AddSeconds(-1)
 						: r.ScheduledDateTimeOfDeparture)
