@@ -27,7 +27,7 @@ public class SubDelayExistsRule<T> : IValidationRule<T>
         if (value == null) 
             return false;
 
-        var valueAsInt = value as SubDelay;
+        var valueAsSubDelay = value as SubDelay;
         var count = 0;
 
         // Every row is compared against the value, including the row the value came from. A single
@@ -36,8 +36,8 @@ public class SubDelayExistsRule<T> : IValidationRule<T>
         {
             if (delay.SelectedDelay.Value == null) continue;
             
-            if (delay.SelectedDelay.Value.Id == valueAsInt!.DelayId &&
-                delay.SelectedSubDelay?.Value?.CodeId == valueAsInt.CodeId)
+            if (delay.SelectedDelay.Value.Id == valueAsSubDelay!.DelayId &&
+                delay.SelectedSubDelay?.Value?.CodeId == valueAsSubDelay.CodeId)
                 count++;
             
             if (count == 2)
