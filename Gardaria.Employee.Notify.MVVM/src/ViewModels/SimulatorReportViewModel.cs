@@ -498,10 +498,10 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
         private void SetSessionResult()
         {
             // The SessionResult question is left out of both counts because it is derived here
-            // rather than answered. With 6 graded questions and 6 answered, ok == okAnswered and
+            // rather than answered. With 6 graded questions and 6 answered, gradedCount == answeredCount and
             // answer 0 is selected; with 5 of 6 answered it is cleared.
-            int ok = Report.CompetencesSection.Questions.Count(c => c.Value.Code != "SessionResult");
-            int okAnswered = Report.CompetencesSection.Questions.Count(question => question.Value.PossibleAnswers.Count(answer => answer.IsSelected) == 1 && question.Value.Code != "SessionResult");
+            int gradedCount = Report.CompetencesSection.Questions.Count(c => c.Value.Code != "SessionResult");
+            int answeredCount = Report.CompetencesSection.Questions.Count(question => question.Value.PossibleAnswers.Count(answer => answer.IsSelected) == 1 && question.Value.Code != "SessionResult");
             var sessionResult = Report.CompetencesSection.Questions.FirstOrDefault(q => q.Value.Code == "SessionResult");
             // One "Poor" grade anywhere fails the session. Answer 1 is then selected and the
             // question is disabled. Answer 0 is left as it was, because the assignment below is
@@ -512,7 +512,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             {
                 // Assumes the SessionResult question exists and has at least two possible answers,
                 // with index 0 as the pass outcome and index 1 as the fail outcome.
-                sessionResult.Value.PossibleAnswers[0].IsSelected = ok == okAnswered;
+                sessionResult.Value.PossibleAnswers[0].IsSelected = gradedCount == answeredCount;
             }
 
             sessionResult.Value.PossibleAnswers[1].IsSelected = TaskFailed;
