@@ -325,7 +325,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             if (!sectionResult.IsSuccess || sectionResult.Data?.LineCheckSectionList == null)
             {
                 IsBusy = false;
-                await ((IAlertDialogService)MessageService).ShowImageAlert(AppResources.Reports_Error_Message_Generic, null);
+                await MessageService.ShowImageAlert(AppResources.Reports_Error_Message_Generic, null);
                 await NavigationService.PopToViewModel<ProceduresViewModel>();
                 return;
             }
@@ -476,7 +476,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 return;
             }
                 
-            ((IAlertDialogService)MessageService).ShowConfirmation(
+            MessageService.ShowConfirmation(
                 string.Format(AppResources.Report_LC_FirstSectorChanged,
                 selectedSector, Report.PreviousFirstSector),
                 string.Empty, 
@@ -658,14 +658,14 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    await ((IAlertDialogService)MessageService).ShowAlert(ex);
+                    await MessageService.ShowAlert(ex);
                     IsBusy = false;
                     return;
                 }
             }
             else
             {
-                await ((IAlertDialogService)MessageService).ShowImageAlert(AppResources.Reports_Error_Message_Generic, null);
+                await MessageService.ShowImageAlert(AppResources.Reports_Error_Message_Generic, null);
             }
             
             // Reached only when the save succeeds or validation fails. The catch block clears
@@ -709,7 +709,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    await ((IAlertDialogService) MessageService).ShowAlert(ex);
+                    await MessageService.ShowAlert(ex);
                     IsBusy = false;
                 }
 
@@ -719,7 +719,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             }
             else
             {
-                await ((IAlertDialogService)MessageService).ShowImageAlert(AppResources.Reports_Error_Message_Generic, null);
+                await MessageService.ShowImageAlert(AppResources.Reports_Error_Message_Generic, null);
             }
 
             IsBusy = false;
@@ -998,7 +998,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 })
             };
             
-            await ((IAlertDialogService)MessageService).ShowButtonsConfirmation(
+            await MessageService.ShowButtonsConfirmation(
                 new ButtonsQuestionDialogParams(options, commands),
                 AppResources.Report_LC_SaveOrDiscardDialog_Title,
                 AppResources.Cancel,

@@ -258,7 +258,7 @@ public class CabinCrewImprovementCheckEvaluationViewModel : BaseViewModel, IMvxV
             })
         };
         var answerButtonsQuestionDialogParams = new ButtonsQuestionDialogParams(optionsList, functionsList);
-        ((IAlertDialogService)this.MessageService).ShowButtonsConfirmation((IButtonsQuestionDialogParams)answerButtonsQuestionDialogParams, AppResources.Report_LC_SaveOrDiscardDialog_Title, AppResources.Cancel, AppResources.Confirm);
+        this.MessageService.ShowButtonsConfirmation(answerButtonsQuestionDialogParams, AppResources.Report_LC_SaveOrDiscardDialog_Title, AppResources.Cancel, AppResources.Confirm);
     }
 
     private async Task SaveCurrentReport()

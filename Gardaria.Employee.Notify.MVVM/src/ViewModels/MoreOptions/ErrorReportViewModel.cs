@@ -93,14 +93,14 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.MoreOptions
                     }
 
                     await _managementNotifyErrors.SendErrorsAsync(ScreenName, UserDescription, dbPath);
-                    await ((IAlertDialogService)MessageService).ShowAlert(string.Empty, AppResources.ErrorReport_Msg_SentSuccesfully,
+                    await MessageService.ShowAlert(string.Empty, AppResources.ErrorReport_Msg_SentSuccesfully,
                         "Aceptar", null, false, Xamarin.Forms.TextAlignment.Center);
                     // Resets the form only after a successful send, so a failed send keeps what
                     // the user typed.
                     InitializeFields();
                 }
                 else
-                    await ((IAlertDialogService)MessageService).ShowAlert(AppResources.ErrorReport_Msg_AllFieldsAreMandatory);
+                    await MessageService.ShowAlert(AppResources.ErrorReport_Msg_AllFieldsAreMandatory);
             }
             catch (Exception ex)
             {
