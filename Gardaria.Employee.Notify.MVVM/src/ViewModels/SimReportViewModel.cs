@@ -1026,7 +1026,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 QuestionTitle = AppResources.Report_Sim_Others_Title
             };
 
-            ((ValidatableObject<ObservableCollection<AttachmentFile>>)LicensePhotos).Value = new ObservableCollection<AttachmentFile>();
+            LicensePhotos.Value = new ObservableCollection<AttachmentFile>();
 
             // The order of these additions is the order in which the telematic sub-questions are
             // listed.
@@ -1124,7 +1124,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 q.Value.Questions.ForEach(sq => sq.Value.Answers.ForEach(a => a.IsSelected = false));
             });
 
-            ((ValidatableObject<ObservableCollection<AttachmentFile>>)LicensePhotos).Value.Clear();
+            LicensePhotos.Value.Clear();
             // License, rank and crew id come from the selected pilot. They become null when no
             // pilot is selected, which leaves those required fields empty.
             LicenseQuestion.Value = SelectedPilot?.Value?.License;
@@ -1482,7 +1482,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             // becomes a JSON string holding its name and Base64 content.
             if (_isLicensePhotosVisible)
             {
-                licensePhotosBase64 = ((ValidatableObject<ObservableCollection<AttachmentFile>>)LicensePhotos)
+                licensePhotosBase64 = LicensePhotos
                     .Value.Select(a => JsonConvert.SerializeObject( new FileImage
                     {
                         Path = a.Name,
@@ -1808,7 +1808,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 ValidationMessage = AppResources.Report_Sim_License_Max_Photos
             };
 
-            ((ValidatableObject<ObservableCollection<AttachmentFile>>)_licensePhotos).Validations.Add(new MinItemsFilePickerRule<ObservableCollection<AttachmentFile>>
+            _licensePhotos.Validations.Add(new MinItemsFilePickerRule<ObservableCollection<AttachmentFile>>
             {
                 MinItemsCount = 2,
                 ValidationMessage = AppResources.Report_Sim_License_Photos
@@ -1968,7 +1968,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             rankQuestion = _rankQuestion.Validate();
             // Photos are validated only when the photos section is visible, because the count rule
             // would fail on an empty list.
-            if (_isLicensePhotosVisible) licensePhotos = ((ValidatableObject<ObservableCollection<AttachmentFile>>)_licensePhotos).Validate();
+            if (_isLicensePhotosVisible) licensePhotos = _licensePhotos.Validate();
             licenseQuestion = _licenseQuestion.Validate();
             crewIdQuestion = _crewIdQuestion.Validate();
             sessionTypeQuestion = _sessionTypeQuestion.Validate();
