@@ -182,10 +182,9 @@ namespace Gardaria.Employee.Notify.MVVM.Models.Calendar
         public bool CanShowSpecialRegistrationIcon { get; internal set; }
 
         /// <summary>
-        /// Throws if Entity is null or not a BaseFlight, since the cast yields null and Departure
-        /// is then read.
+        /// Throws if Entity is null, since Departure is then read.
         /// </summary>
-        public bool IsREAVisible => CanShowREA && (Entity as BaseFlight).Departure == BCN;
+        public bool IsREAVisible => CanShowREA && Entity.Departure == BCN;
 
         Timer _timer;
         /// <summary>

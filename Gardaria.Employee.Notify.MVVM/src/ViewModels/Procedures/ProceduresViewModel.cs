@@ -1084,7 +1084,7 @@ public class ProceduresViewModel : BaseDropDownViewModel, IProceduresViewModel,
                     switch (response)
                     {
                         case DrafDialogResponse.Continue:
-                            await NavigationService.Navigate<CabinCrewImprovementCheckEvaluationViewModel, IEnumerable<CabinCrewImprovementCheckEvaluationModel>>((IEnumerable<CabinCrewImprovementCheckEvaluationModel>)draft.Data);
+                            await NavigationService.Navigate<CabinCrewImprovementCheckEvaluationViewModel, IEnumerable<CabinCrewImprovementCheckEvaluationModel>>(draft.Data);
                             break;
                         case DrafDialogResponse.Delete:
                             await NavigationService.Navigate<CabinCrewImprovementCheckViewModel>();
