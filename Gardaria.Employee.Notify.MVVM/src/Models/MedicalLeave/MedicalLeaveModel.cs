@@ -140,7 +140,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.MedicalLeave
         /// </summary>
         public MedicalLeave ToEntity(Gardaria.Employee.Entities.DataModel.Users.EmployeeUser user, bool sendHandover = false)
         {
-            var entity = new MedicalLeave
+            return new MedicalLeave
             {
                 Id = MedicalLeaveId,
                 CrewId = user.CrewData.CrewId,
@@ -151,8 +151,6 @@ namespace Gardaria.Employee.Notify.MVVM.Models.MedicalLeave
                 Files = _files.Value.Where(f => !f.IsBlocked).Select(f => new MedicalLeaveFile { Name = f.Name, Content = f.GetBase64Image() }).ToList(),
                 NotifyToCrewControl = sendHandover
             };
-
-            return entity;
         }
 
         /// <summary>
@@ -161,14 +159,12 @@ namespace Gardaria.Employee.Notify.MVVM.Models.MedicalLeave
         /// </summary>
         public Handover ToHandover(Gardaria.Employee.Entities.DataModel.Users.EmployeeUser user)
         {
-            var handover = new Handover
+            return new Handover
             {
                 Title = $"SICK - {user.CrewData.Rank} {user.CrewData.Check} ({user.CrewData.CrewId}) ({user.CrewData.Base})",
                 Description = $"BEGIN DATE: {BeginDate.Value.Value:d}, END DATE: {EndDate.Value.Value:d}",
                 CrewId = user.CrewData.CrewId
             };
-
-            return handover;
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Gardaria.Employee.Notify.MVVM.Mappers.Reports.LineCheck {
         public static MvxLineCheckQuestion Convert(DomainLineCheckQuestion question) {
             if (question == null)
                 return null;
-            var mvxQuestion = new MvxLineCheckQuestion {
+            return new MvxLineCheckQuestion {
                 DisplayOrder = question.DisplayOrder,
                 Id = int.Parse(question.Id),
                 QuestionTitle = question.QuestionText,
@@ -38,7 +38,6 @@ namespace Gardaria.Employee.Notify.MVVM.Mappers.Reports.LineCheck {
                 Section = LineCheckSectionMapper.Convert(question.Section),
                 Questions = question.Questions != null ? Convert(question.Questions).ToObservableCollection() : null
             };
-            return mvxQuestion;
         }
 
         /// <summary>
@@ -54,7 +53,7 @@ namespace Gardaria.Employee.Notify.MVVM.Mappers.Reports.LineCheck {
         public static DomainLineCheckQuestion Convert(MvxLineCheckQuestion question) {
             if (question == null)
                 return null;
-            var domainQuestion = new DomainLineCheckQuestion {
+            return new DomainLineCheckQuestion {
                 DisplayOrder = question.DisplayOrder,
                 Id = question.Id.ToString(),
                 QuestionText = question.QuestionTitle,
@@ -62,7 +61,6 @@ namespace Gardaria.Employee.Notify.MVVM.Mappers.Reports.LineCheck {
                 Section = LineCheckSectionMapper.Convert(question.Section),
                 Questions = question.Questions != null ? Convert(question.Questions).ToList() : null
             };
-            return domainQuestion;
         }
 
 
@@ -86,7 +84,7 @@ namespace Gardaria.Employee.Notify.MVVM.Mappers.Reports.LineCheck {
             // PreviousSelected is the first copied qualification with IsSelected set, or null when
             // none is selected or there are no qualifications.
             var qualifications = LineCheckQualificationMapper.Clone(question.Qualifications)?.ToObservableCollection();
-            var mvxQuestion = new MvxLineCheckQuestion {
+            return new MvxLineCheckQuestion {
                 DisplayOrder = question.DisplayOrder,
                 Id = question.Id,
                 QuestionTitle = question.QuestionTitle,
@@ -97,7 +95,6 @@ namespace Gardaria.Employee.Notify.MVVM.Mappers.Reports.LineCheck {
                         : null,
                 PreviousSelected = qualifications?.FirstOrDefault(qua => qua.IsSelected)
             };
-            return mvxQuestion;
         }
     }
 }

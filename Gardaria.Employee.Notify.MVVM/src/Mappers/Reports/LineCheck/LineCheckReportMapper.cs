@@ -172,7 +172,7 @@ namespace Gardaria.Employee.Notify.MVVM.Mappers.Reports.LineCheck {
                 return null;
             // FirstSector.Value is nullable. Calling ToString on an empty nullable gives the empty
             // string, which reading back turns into a null sector again.
-            var lineCheckReport = new DomainLineCheckReport {
+            return new DomainLineCheckReport {
                 ReportRole = report.ReportRole.ToString(),
                 CurrentSection = report.CurrentSection.ToString(),
                 ReportDate = report.ReportDate.Value,
@@ -212,7 +212,6 @@ namespace Gardaria.Employee.Notify.MVVM.Mappers.Reports.LineCheck {
                 Agree = report.Agree.Value,
                 RemarksAndRecommendations = report.RemarksAndRecommendations.Value
             };
-            return lineCheckReport;
         }
 
         /// <summary>
@@ -225,7 +224,7 @@ namespace Gardaria.Employee.Notify.MVVM.Mappers.Reports.LineCheck {
                 return null;
             // The screen flag IsEventsSectionValid is written into the stored
             // IsHotTopicsSectionValid flag, mirroring the read mapping.
-            var newLineCheckReport = new DomainNewLineCheckReport
+            return new DomainNewLineCheckReport
             {
                 ReportRole = report.ReportRole.ToString(),
                 CurrentSection = report.CurrentSection.ToString(),
@@ -266,7 +265,6 @@ namespace Gardaria.Employee.Notify.MVVM.Mappers.Reports.LineCheck {
                 IsDoubleReport = report.IsDoubleReport,
                 IsReportFinished = report.IsReportFinished
             };
-            return newLineCheckReport;
         }
     }
 }

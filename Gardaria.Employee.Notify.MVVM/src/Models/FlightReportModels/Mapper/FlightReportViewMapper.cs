@@ -39,7 +39,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.Mapper
         }
         public static FlightReportFacilityQuestion GetQuestionFromEntity(WelsaLin.Domain.FlightReport.ValueObject.Questions.FlightReportFacilityQuestion entity)
         {
-            var question = new FlightReportFacilityQuestion()
+            return new FlightReportFacilityQuestion()
             {
                 QuestionId = entity.QuestionId,
                 Order = entity.Order,
@@ -50,8 +50,6 @@ namespace Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.Mapper
                 PossibleAnswers = entity.PossibleAnswers?.Select(answer => GetAnswerFromEntity(answer, entity.DefaultAnswer)).ToList(),
                 IsSubQuestionVisible = entity.DefaultAnswer == null ? false : entity.DefaultAnswer.Code == "Y"
             };
-
-            return question;
         }
         public static FlightReportFacilityFreeQuestion GetFreeQuestionFromEntity(WelsaLin.Domain.FlightReport.ValueObject.Questions.FlightReportFacilityFreeQuestion entity)
         {
@@ -76,7 +74,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.Mapper
         static FlightReportFacilityAnswer GetAnswerFromEntity(WelsaLin.Domain.FlightReport.ValueObject.Questions.FlightReportFacilityAnswer entity, WelsaLin.Domain.FlightReport.ValueObject.Questions.FlightReportFacilityAnswer defaultAnswer)
         {
 
-            var answer = new FlightReportFacilityAnswer()
+            return new FlightReportFacilityAnswer()
             {
                 AnswerId = entity.Id,
                 Order = entity.Order,
@@ -85,8 +83,6 @@ namespace Gardaria.Employee.Notify.MVVM.Models.FlightReportModels.Mapper
                 Title = entity.Title,
                 IsSelected = defaultAnswer == null ? false : (defaultAnswer.Id == entity.Id)
             };
-
-            return answer;
         }
 
         #endregion
