@@ -317,12 +317,12 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities
 
         private void RememberServiceFlow()
         {
-            var lastFlight = _flights.FirstOrDefault();
+            var firstFlight = _flights.FirstOrDefault();
 
             // Only the first flight is checked. The reminder shows only when its scheduled
             // departure is on the local date today and the user is not technical crew. A missing
             // flight or departure time also returns early.
-            if ((lastFlight?.Entity.ScheduledTimeOfDeparture?.Date ?? null) != DateTime.Today || User.CrewData.IsTechnical)
+            if ((firstFlight?.Entity.ScheduledTimeOfDeparture?.Date ?? null) != DateTime.Today || User.CrewData.IsTechnical)
             {
                 return;
             }
