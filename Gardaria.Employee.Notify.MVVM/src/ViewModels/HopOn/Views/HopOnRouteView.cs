@@ -24,8 +24,8 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.HopOn.Views
         {
             get
             {
-                var endDate = StartRouteDate.Subtract(DateTime.UtcNow);
-                return endDate > TimeSpan.Zero ? endDate : TimeSpan.Zero;
+                var timeLeft = StartRouteDate.Subtract(DateTime.UtcNow);
+                return timeLeft > TimeSpan.Zero ? timeLeft : TimeSpan.Zero;
             }
         }
 
