@@ -267,8 +267,8 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 var airports = airportsResponse.IsSuccess ? airportsResponse.Data.ToList() : Enumerable.Empty<Airport>().ToList();
                 AirportsSuggestions = airports.ToObservableCollection();
 
-                var getAirportBasesFromLocalApplicationService = await _getAirportBasesFromLocalApplicationService.ExecuteAsync();
-                var airportBases = !getAirportBasesFromLocalApplicationService.IsSuccess ? Enumerable.Empty<AirportBase>() : getAirportBasesFromLocalApplicationService?.Data?.AirportBaseList;
+                var airportBasesResponse = await _getAirportBasesFromLocalApplicationService.ExecuteAsync();
+                var airportBases = !airportBasesResponse.IsSuccess ? Enumerable.Empty<AirportBase>() : airportBasesResponse?.Data?.AirportBaseList;
                 AirportBaseSuggestions = airportBases.ToObservableCollection();
 
                 var aircraftsResponse = await _aircraftsFromLocalService.ExecuteAsync();
