@@ -454,12 +454,12 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 _lastSearch = string.Empty;
                 IsBusy = true;
                 var filters = searchText.Split(';');
-                var baseBases = _customIdsBases.Where(o => filters.Contains(o.Value.Id))
+                var selectedBaseNames = _customIdsBases.Where(o => filters.Contains(o.Value.Id))
                     .Select(o => o.Value.BaseName).ToList();
                 // Ranks are matched on the key (the Id before the GUID swap) against
                 // SharedSchedule.Rank, while bases are matched on BaseName against
                 // SharedSchedule.Base.
-                var baseRanks = _customIdsRankType.Where(o => filters.Contains(o.Value.Id))
+                var selectedRankCodes = _customIdsRankType.Where(o => filters.Contains(o.Value.Id))
                     .Select(o => o.Key).ToList();
                 var selectedNames = _rankTypes.Where(r => filters.Contains(r.Id))
                     .Select(r => r.RankCode).ToList();
@@ -475,10 +475,10 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                     // nothing chosen, every colleague is listed.
                     var listData = _allSchedule.Where(
                         s =>
-                            (baseBases.Count == 0 ||
-                             baseBases.Contains(s.Base)) &&
-                            (baseRanks.Count == 0 ||
-                             baseRanks.Contains(s.Rank))).ToList();
+                            (selectedBaseNames.Count == 0 ||
+                             selectedBaseNames.Contains(s.Base)) &&
+                            (selectedRankCodes.Count == 0 ||
+                             selectedRankCodes.Contains(s.Rank))).ToList();
                     listData.Remove(_ownSchedule);
                     Schedule = listData.ToObservableCollection();
                 }
