@@ -32,10 +32,10 @@ namespace Gardaria.Employee.Notify.MVVM.Converters
         }
 
         /// <summary>
-        /// The parseTime flag works in reverse to ParseToDateTime here: false requires date plus
+        /// Unlike ParseToDateTime, false for dateOnly requires date plus
         /// time, and true tries the date-only formats.
         /// </summary>
-        public static DateTime ParseToDateTimeISO(this string dateAsString, CultureInfo cultrure = null, bool parseTime = false)
+        public static DateTime ParseToDateTimeISO(this string dateAsString, CultureInfo cultrure = null, bool dateOnly = false)
         {
             if (string.IsNullOrWhiteSpace(dateAsString))
                 throw new ArgumentException("Pass a string to be parsed to datetime", nameof(dateAsString));
@@ -45,7 +45,7 @@ namespace Gardaria.Employee.Notify.MVVM.Converters
 
             DateTime parsedDatetime;
 
-            if (!parseTime)
+            if (!dateOnly)
                 DateTime.TryParseExact(dateAsString, AppResources.DateTimeDefaultFormat + AppResources.TimeDefaultFormat, cultrure, DateTimeStyles.None, out parsedDatetime);
             else if (!DateTime.TryParseExact(dateAsString, AppResources.DateTimeDefaultFormat, cultrure, DateTimeStyles.None, out parsedDatetime))
                 DateTime.TryParseExact(dateAsString, AppResources.DateTimeCustomLabelFormat, cultrure, DateTimeStyles.None, out parsedDatetime);
