@@ -95,13 +95,13 @@ namespace Gardaria.Employee.Notify.MVVM.Extensions
             // are converted to the group's key and item types before the typed constructor is called.
             var surrogate = serializer.Deserialize<ObservableGroupCollectionSurrogate>(reader);
 
-            var t1 = objectType.GetTypeInfo().GenericTypeArguments[0];
-            var t2 = objectType.GetTypeInfo().GenericTypeArguments[1];
-            var key = surrogate.Key == null ? null : JToken.FromObject(surrogate.Key, serializer).ToObject(t1, serializer);
-            var items = surrogate.Collection == null ? null : JToken.FromObject(surrogate.Collection, serializer).ToObject(typeof(List<>).MakeGenericType(t2), serializer);
+            var keyType = objectType.GetTypeInfo().GenericTypeArguments[0];
+            var itemType = objectType.GetTypeInfo().GenericTypeArguments[1];
+            var key = surrogate.Key == null ? null : JToken.FromObject(surrogate.Key, serializer).ToObject(keyType, serializer);
+            var items = surrogate.Collection == null ? null : JToken.FromObject(surrogate.Collection, serializer).ToObject(typeof(List<>).MakeGenericType(itemType), serializer);
 
             return Activator.CreateInstance(
-                typeof(ObservableGroupCollection<,>).MakeGenericType(t1, t2),
+                typeof(ObservableGroupCollection<,>).MakeGenericType(keyType, itemType),
                 key,
                 items);
         }
@@ -111,10 +111,10 @@ namespace Gardaria.Employee.Notify.MVVM.Extensions
             var items = (IEnumerable)value;
             var key = value.GetType().GetProperty("Key").GetValue(value);
 
-            var t = value.GetType().GetTypeInfo().GenericTypeArguments[1];
+            var itemType = value.GetType().GetTypeInfo().GenericTypeArguments[1];
             // The items are copied into a plain MvxObservableCollection so they are written as an
             // array instead of coming back through this converter.
-            var col = Activator.CreateInstance(typeof(MvxObservableCollection<>).MakeGenericType(t), items);
+            var col = Activator.CreateInstance(typeof(MvxObservableCollection<>).MakeGenericType(itemType), items);
 
             var surrogate = new ObservableGroupCollectionSurrogate()
             {
