@@ -64,10 +64,10 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities
             // Begin comes from the first item and End from the last, so the caller's list order
             // decides the span. An empty list leaves both unchanged.
             var first = parameter.FirstOrDefault();
-            if (first is {BeginActivity: var date}) Begin = first.BeginActivity;
+            if (first is {BeginActivity: var beginDate}) Begin = first.BeginActivity;
 
             var last = parameter.LastOrDefault();
-            if (last is {EndActivity: var date2}) End = last.EndActivity;
+            if (last is {EndActivity: var endDate}) End = last.EndActivity;
 
             Activities = parameter.ToObservableCollection();
         }
