@@ -61,7 +61,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
 
         #endregion Constructor
 
-        #region Moth
+        #region Public Methods
 
         public override async Task InitializeAsync()
         {
