@@ -21,11 +21,11 @@ namespace Gardaria.Employee.Notify.MVVM.Services
             IPermissionsService permissionService = MvvmCross.Mvx.IoCProvider.Resolve<IPermissionsService>();
 
             bool calendarReadPermission = await permissionService.RequestPermission(new Permissions.CalendarRead());
-            bool hasPermission = await permissionService.RequestPermission(new Permissions.CalendarWrite());
+            bool calendarWritePermission = await permissionService.RequestPermission(new Permissions.CalendarWrite());
 
             // The callback runs before the throw so the caller can close any progress UI. It does
             // not run when creating the calendar fails or when the calendar calls throw.
-            if (!calendarReadPermission || !hasPermission)
+            if (!calendarReadPermission || !calendarWritePermission)
             {
                 whenFinish?.Invoke();
                 throw new Exception(Notify.Resources.AppResources.Scheduler_Export_Native_NoPermissions);
@@ -99,9 +99,9 @@ namespace Gardaria.Employee.Notify.MVVM.Services
         IPermissionsService permissionService = MvvmCross.Mvx.IoCProvider.Resolve<IPermissionsService>();
 
         bool calendarReadPermission = await permissionService.RequestPermission(new Permissions.CalendarRead());
-        bool hasPermission = await permissionService.RequestPermission(new Permissions.CalendarWrite());
+        bool calendarWritePermission = await permissionService.RequestPermission(new Permissions.CalendarWrite());
 
-        if (!calendarReadPermission || !hasPermission)
+        if (!calendarReadPermission || !calendarWritePermission)
         {
             whenFinish?.Invoke();
             throw new Exception(Notify.Resources.AppResources.Scheduler_Export_Native_NoPermissions);
