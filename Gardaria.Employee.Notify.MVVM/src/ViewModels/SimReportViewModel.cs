@@ -1044,11 +1044,11 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
             foreach (var minRequired in OpcFormQuestions.Select(q => q.Value.MinRequired).Distinct())
             {
                 if (!minRequired.HasValue) continue;
-                var miniMumRequired = OpcFormQuestions
+                var firstOfGroup = OpcFormQuestions
                     .FirstOrDefault(q => q.Value.MinRequired == minRequired);
-                if(miniMumRequired != null) 
+                if(firstOfGroup != null) 
                 { 
-                    miniMumRequired.Value.IsFirstOfMinRequiredGroup = true;
+                    firstOfGroup.Value.IsFirstOfMinRequiredGroup = true;
                 }
             }
 
@@ -1303,25 +1303,25 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
         {
             // Question 17 is an aggregate row. It is never graded directly: its two answers are
             // derived from the other competences each time a grade changes.
-            var selectedPilot = CompetencesResultQuestions.FirstOrDefault(q => q.Value.QuestionId == 17.ToString());
+            var aggregateQuestion = CompetencesResultQuestions.FirstOrDefault(q => q.Value.QuestionId == 17.ToString());
 
             // Any competence graded "P" forces the aggregate to its second answer and locks it, so
             // the instructor cannot override it.
-            var oneIsSelected = CompetencesResultQuestions.Any(question => question.Value.Answers.Any(answer => answer.Title.Equals("P") && answer.IsSelected));
+            var anyPoorGrade = CompetencesResultQuestions.Any(question => question.Value.Answers.Any(answer => answer.Title.Equals("P") && answer.IsSelected));
 
-            var counterNonSelected = CompetencesResultQuestions.Count(c => c.Value.QuestionId != 17.ToString());
-            var counterSelected = CompetencesResultQuestions.Count(question => question.Value.Answers.Count(answer => answer.IsSelected) == 1 && question.Value.QuestionId != 17.ToString());
+            var otherCompetencesCount = CompetencesResultQuestions.Count(c => c.Value.QuestionId != 17.ToString());
+            var answeredCompetencesCount = CompetencesResultQuestions.Count(question => question.Value.Answers.Count(answer => answer.IsSelected) == 1 && question.Value.QuestionId != 17.ToString());
 
-            if (!oneIsSelected)
+            if (!anyPoorGrade)
             {
                 // With no "P" anywhere, the first aggregate answer is selected only once every
                 // other competence has exactly one answer. For example, with 8 other competences
                 // and 8 answered it becomes true; with 7 of 8 answered it stays false.
-                selectedPilot.Value.Answers[0].IsSelected = counterNonSelected == counterSelected;
+                aggregateQuestion.Value.Answers[0].IsSelected = otherCompetencesCount == answeredCompetencesCount;
             }
 
-            selectedPilot.Value.Answers[1].IsSelected = oneIsSelected;
-            selectedPilot.Value.IsEnabled = !oneIsSelected;
+            aggregateQuestion.Value.Answers[1].IsSelected = anyPoorGrade;
+            aggregateQuestion.Value.IsEnabled = !anyPoorGrade;
         }
 
         #endregion Dialogs
