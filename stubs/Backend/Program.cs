@@ -162,10 +162,10 @@ namespace Backend
         /// its result is written (MapPost would take it for a RequestDelegate and drop the result).
         /// </summary>
         public static RouteHandlerBuilder Post(this IEndpointRouteBuilder routes, string pattern, Func<HttpContext, Task<IResult>> handler) =>
-            routes.MapPost(pattern, (Delegate)handler);
+            routes.MapPost(pattern, handler);
 
         public static RouteHandlerBuilder Get(this IEndpointRouteBuilder routes, string pattern, Func<HttpContext, Task<IResult>> handler) =>
-            routes.MapGet(pattern, (Delegate)handler);
+            routes.MapGet(pattern, handler);
 
         public static Person Me(HttpContext context) => (Person)context.Items[PersonKey];
 

@@ -47,7 +47,7 @@ namespace Gardaria.Employee.Tests
                 // numbers and texts, taps an option shown side by side, or picks in the list a
                 // folded selector opens. The date starts on today.
                 var sections = await RunningProgramFixture.Until(() => Drawn(() => page.Descendants().OfType<SectionView>().ToList() is { } drawn && drawn.Count == report.Sections?.Count ? drawn : null));
-                foreach (var header in sections.Where(section => section.Section.IsCollapsed).Select(section => (View)section.Children[0]))
+                foreach (var header in sections.Where(section => section.Section.IsCollapsed).Select(section => section.Children[0]))
                 {
                     _program.OnMainThread(() => header.GestureRecognizers.OfType<TapGestureRecognizer>().Single().SendTapped(header));
                 }

@@ -127,7 +127,7 @@ namespace Gardaria.Employee.Tests
         /// </summary>
         public async Task<MaterialEditText> SignInAsync(string email)
         {
-            var login = (Page)await Until(() => ShownPage()?.BindingContext is LoginViewModel ? ShownPage() : null);
+            var login = await Until(() => ShownPage()?.BindingContext is LoginViewModel ? ShownPage() : null);
             var view = (await Until(() => login.Descendants().OfType<NativePage>().Select(Platform.GetRenderer).FirstOrDefault())).View;
             var emailView = view.FindViewById<MaterialEditText>(Resource.Id.typeUser);
             OnMainThread(() =>

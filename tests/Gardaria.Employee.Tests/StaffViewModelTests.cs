@@ -192,7 +192,7 @@ namespace Gardaria.Employee.Tests
             Assert.Equal("Ana", Assert.Single(stored.Passengers).Name);
             Assert.Contains(_messaging.Calls, c => c.Method.Name == nameof(IMessagingCenterService.Send) && (string)c.Args[1] == "LoadDetailBookingFromDb");
             Assert.DoesNotContain(_navigation.Calls, c => c.Method.Name == nameof(IMvxNavigationService.Navigate));
-            Assert.Contains(_navigation.Calls, c => c.Method.Name == nameof(IMvxNavigationService.Close) && c.Args[0] == (object)viewModel);
+            Assert.Contains(_navigation.Calls, c => c.Method.Name == nameof(IMvxNavigationService.Close) && c.Args[0] == viewModel);
         }
 
         [Fact]

@@ -126,7 +126,7 @@ namespace Android.Content
             ThemeResId = themeResId;
         }
 
-        protected ContextThemeWrapper() : base((Context)null)
+        protected ContextThemeWrapper() : base(null)
         {
         }
 

@@ -167,7 +167,7 @@ namespace Android.Views
         public void RequestDisallowInterceptTouchEvent(bool disallowIntercept)
         {
             DisallowIntercept = disallowIntercept;
-            (Parent as IViewParent)?.RequestDisallowInterceptTouchEvent(disallowIntercept);
+            Parent?.RequestDisallowInterceptTouchEvent(disallowIntercept);
         }
 
         /// <summary>
