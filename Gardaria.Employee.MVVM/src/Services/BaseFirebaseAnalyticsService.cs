@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Gardaria.Employee.Entities.DataModel.Base;
 using Gardaria.Employee.Entities.DataModel.Users;
 using WelsaLin.CrossCutting;
 using WelsaLin.CrossCutting.ComponentModel;
@@ -98,7 +97,7 @@ namespace Gardaria.Employee.MVVM.Services
             var properties = new Dictionary<string, object>();
 
             // An unset user contributes no properties at all.
-            if (((BaseEntity)_currentUser).IsNull)
+            if (_currentUser.IsNull)
                 return properties;
 
             properties.Add("IsCrew", _currentUser.IsCrew);

@@ -61,9 +61,7 @@ namespace Gardaria.Employee.Notify.DL.Repository
 
         public Task DeleteAllIdsAsync(List<ReportInstance> reports)
         {
-            // The cast picks the base method taking IEnumerable, so this call does not resolve
-            // back to this same method.
-            return base.DeleteAllIdsAsync((IEnumerable<ReportInstance>)reports);
+            return base.DeleteAllIdsAsync(reports);
         }
 
         public async Task<List<ReportInstance>> GetPendingReportsByGroupId(string groupId, SendingStateEnum state, bool completed = true)

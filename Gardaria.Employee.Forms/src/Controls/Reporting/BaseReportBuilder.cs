@@ -121,10 +121,10 @@ namespace Gardaria.Employee.Forms.Controls.Reporting
                 case (int)ReportDataTypes.TimeInterval:
                     break;
                 case (int)ReportDataTypes.ImageOrFile:
-                    element = AttachImageViewWithParameters.CreateElement(data.Id, data.Question, markAsMandatory, result, (Dictionary<string, object>)data.Parameters, data.HasHelp, data.HelpDescription);
+                    element = AttachImageViewWithParameters.CreateElement(data.Id, data.Question, markAsMandatory, result, data.Parameters, data.HasHelp, data.HelpDescription);
                     break;
                 case (int)ReportDataTypes.Entry_WithErrorControl:
-                    element = BaseEntryWithErrorControl.CreateElement(data.Id, data.Question, markAsMandatory, result, (Dictionary<string, object>)data.Parameters, data.HasHelp, data.HelpDescription);
+                    element = BaseEntryWithErrorControl.CreateElement(data.Id, data.Question, markAsMandatory, result, data.Parameters, data.HasHelp, data.HelpDescription);
                     break;
                 case (int)ReportDataTypes.Label:
                     // Any alignment other than Left, Center or Rigth falls back to centred text.

@@ -66,7 +66,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.Reporting
                     // OptionValues is the JSON list of pick options. HelpDescription is passed
                     // twice: once as the help text, and once as the grey label shown above the
                     // error text.
-                    fieldControl = NotifyEntryWithErrorControl.CreateElement(data.Id, data.Question, isMandatory, result: result, parameters: (Dictionary<string, object>)data.Parameters, hasHelp: data.HasHelp, help: data.HelpDescription, data.OptionValues, data.DefaultValue, helpDescription: data.HelpDescription);
+                    fieldControl = NotifyEntryWithErrorControl.CreateElement(data.Id, data.Question, isMandatory, result: result, parameters: data.Parameters, hasHelp: data.HasHelp, help: data.HelpDescription, data.OptionValues, data.DefaultValue, helpDescription: data.HelpDescription);
                     break;
                 case (int)ControlType.ButtonForSubReport:
                     // This button takes PopGenericView instead of the result callback, so it

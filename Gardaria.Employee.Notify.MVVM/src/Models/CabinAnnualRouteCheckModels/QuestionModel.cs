@@ -103,7 +103,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.CabinAnnualRouteCheckModels
 
             // Picks the highest grade whose minimum is at or below the result; it is null if none
             // qualifies.
-            CalculatedAnswer = PossibleAnswers.OrderBy(a => a.Entity.MinimumGrade).LastOrDefault(a => a.Entity.MinimumGrade <= (double?)result);
+            CalculatedAnswer = PossibleAnswers.OrderBy(a => a.Entity.MinimumGrade).LastOrDefault(a => a.Entity.MinimumGrade <= result);
 
             // The suggestion is still recorded, but the user's selection is kept.
             if (IsCalculatedAnswerAvoided)

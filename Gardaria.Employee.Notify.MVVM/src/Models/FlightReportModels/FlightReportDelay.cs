@@ -405,7 +405,7 @@ namespace Gardaria.Employee.Notify.MVVM.Models.FlightReportModels
                     {
                         Value = _categories.FirstOrDefault(c => c.Id == delay.CategoryId)?.Delays?.FirstOrDefault(c =>
                             c.Id == delay.DelayId)?.SubDelays?.FirstOrDefault(c =>
-                            c.CodeId == (int?) delay.SubDelayId)
+                            c.CodeId == delay.SubDelayId)
                     }
                 };
                 delayToAdd.CheckVisibilities();

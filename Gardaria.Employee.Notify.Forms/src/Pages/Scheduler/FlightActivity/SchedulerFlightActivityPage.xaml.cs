@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MvvmCross.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Gardaria.Employee.Notify.Forms.Pages.Base;
@@ -61,7 +60,7 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.FlightActivity
                     HorizontalScrollBarVisibility = ScrollBarVisibility.Never,
                     Loop = false,
                     ItemTemplate = templateSelector,
-                    BindingContext = ((IMvxDataConsumer)BindingContext).DataContext,
+                    BindingContext = BindingContext.DataContext,
                 };
             } else
             {
@@ -76,7 +75,7 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.FlightActivity
                     HorizontalScrollBarVisibility = ScrollBarVisibility.Never,
                     Loop = false,
                     ItemTemplate = templateSelector,
-                    BindingContext = ((IMvxDataConsumer)BindingContext).DataContext,
+                    BindingContext = BindingContext.DataContext,
                 };
             }
 
@@ -87,7 +86,7 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.FlightActivity
                         new Binding(
                             "CurrentFlightEventView",
                             BindingMode.TwoWay,
-                            source: ((IMvxDataConsumer)BindingContext).DataContext));
+                            source: BindingContext.DataContext));
 
             PageBindable.CarouselViewContainer.Content = carousel;
         }
@@ -96,10 +95,10 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.FlightActivity
         {
             base.OnBindingContextChanged();
             // Views held as resources do not inherit the page's context. They are given the view
-            // model here, and the cast assumes the context is an IMvxDataConsumer.
+            // model here.
             foreach (var resource in Resources.Values.OfType<ContentView>())
             {
-                resource.BindingContext = ((IMvxDataConsumer)BindingContext).DataContext;
+                resource.BindingContext = BindingContext.DataContext;
             }
         }
     }

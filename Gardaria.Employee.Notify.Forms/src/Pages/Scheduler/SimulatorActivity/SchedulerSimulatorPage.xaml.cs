@@ -1,5 +1,4 @@
 using System.Linq;
-using MvvmCross.Base;
 using Gardaria.Employee.Forms.Controls;
 using Gardaria.Employee.Forms.Converters;
 using Gardaria.Employee.Notify.Forms.Pages.Base;
@@ -26,10 +25,10 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.SimulatorActivity
             base.OnBindingContextChanged();
             // Views held in Resources are shared by the carousel templates and sit outside the
             // page tree, so they never inherit its binding context. A BindingContext that is null
-            // or not an IMvxDataConsumer throws here.
+            // throws here.
             foreach (var contentView in Resources.Values.OfType<ContentView>())
             {
-                contentView.BindingContext = ((IMvxDataConsumer)BindingContext).DataContext;
+                contentView.BindingContext = BindingContext.DataContext;
             }
         }
     }

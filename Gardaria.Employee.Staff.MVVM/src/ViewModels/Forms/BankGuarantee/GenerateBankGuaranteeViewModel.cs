@@ -81,9 +81,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Forms.BankGuarantee
             var formResult = _inputParameter;
             if (formResult != null)
             {
-                // The cast assumes FormResults is a Dictionary<string, object>; any other runtime
-                // type throws InvalidCastException here.
-                InsertValuesToHtml((Dictionary<string, object>)formResult.FormResults);
+                InsertValuesToHtml(formResult.FormResults);
             }
         }
     }

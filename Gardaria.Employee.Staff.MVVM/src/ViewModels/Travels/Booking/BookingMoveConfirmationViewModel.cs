@@ -62,7 +62,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
                     // 1.01:15, and minus 22:30 gives 2h 45m.
                     if (duration.Hours < 0 && this._inputParameter.OutboundFlight != null)
                     {
-                        duration = arrivalDate.Add(new TimeSpan((int)(this._inputParameter.OutboundFlight.Arrival - this._inputParameter.OutboundFlight.Departure).Days, 0, 0, 0)) - departureDate;
+                        duration = arrivalDate.Add(new TimeSpan((this._inputParameter.OutboundFlight.Arrival - this._inputParameter.OutboundFlight.Departure).Days, 0, 0, 0)) - departureDate;
                     }
 
                     // The format shows only the hours and minutes components, so any whole days in
@@ -97,7 +97,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.Booking
                     // inbound flight.
                     if (duration.Hours < 0 && this._inputParameter.InboundFlight != null)
                     {
-                        duration = arrivalDate.Add(new TimeSpan((int)(this._inputParameter.InboundFlight.Arrival - this._inputParameter.InboundFlight.Departure).Days, 0, 0, 0)) - departureDate;
+                        duration = arrivalDate.Add(new TimeSpan((this._inputParameter.InboundFlight.Arrival - this._inputParameter.InboundFlight.Departure).Days, 0, 0, 0)) - departureDate;
                     }
 
                     return duration.ToString("h\\h\\ m\\m");

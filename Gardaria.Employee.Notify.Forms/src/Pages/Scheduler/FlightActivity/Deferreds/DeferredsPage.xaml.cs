@@ -1,4 +1,3 @@
-using MvvmCross.Base;
 using Gardaria.Employee.Notify.Forms.Pages.Base;
 using MvvmCross.Forms.Views;
 using Gardaria.Employee.Notify.Forms.Converters;
@@ -17,10 +16,9 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Scheduler.FlightActivity.Deferred
         protected override void OnBindingContextChanged()
         {
             base.OnBindingContextChanged();
-            // Each list view in the carousel gets the page's DataContext directly; a
-            // BindingContext that isn't IMvxDataConsumer throws here.
+            // Each list view in the carousel gets the page's DataContext directly.
             foreach (var view in Carousel.ItemsSource)
-                if (view is View formsView) formsView.BindingContext = ((IMvxDataConsumer)BindingContext).DataContext;
+                if (view is View formsView) formsView.BindingContext = BindingContext.DataContext;
         }
     }
 }
