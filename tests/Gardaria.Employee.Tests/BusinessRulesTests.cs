@@ -9,9 +9,11 @@ using Gardaria.Employee.Api.Contracts;
 using Gardaria.Employee.BL.IManagement;
 using Gardaria.Employee.BL.Management;
 using Gardaria.Employee.BL.Management.Base;
+using Gardaria.Employee.Converter.IDtoConverter;
 using Gardaria.Employee.DL.IRepository;
 using Gardaria.Employee.DL.Platform;
 using Gardaria.Employee.DL.Repository;
+using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Entities.DataModel.Users;
 using Gardaria.Employee.Entities.Exceptions;
 using Gardaria.Employee.Entities.Models;
@@ -42,8 +44,8 @@ namespace Gardaria.Employee.Tests
 {
     /// <summary>
     /// The business rules the jobs rest on: the logout use case that sends pending evaluations, a
-    /// cron refresher's due/not-due decision and the crew manager's online/offline path. The code
-    /// under test runs for real, on a SQLite file, registered as the program registers it; only the
+    /// cron refresher's due/not-due decision, the queued read statuses and the crew manager's
+    /// online/offline path. The code under test runs for real, on a SQLite file, registered as the program registers it; only the
     /// outside boundaries (back end, token, connectivity, mail, device services) are fakes.
     /// </summary>
     public class BusinessRulesTests
@@ -208,6 +210,30 @@ namespace Gardaria.Employee.Tests
             Assert.All(refreshed, a => Assert.False(a.IsExpired));
             // Fresh data after the inline run: no timer is left running.
             Assert.False(Assert.Single(crons).Active);
+        }
+
+        [Fact]
+        public async Task QueuedReadStatuses_StayQueuedWhileTheBackEndFails_AndAreSentOnceItAnswers()
+        {
+            var failing = true;
+            var ioc = await StartAsync(Boundary.Of<INotifyApiHandler>());
+            var employeeApi = Boundary.Of<IEmployeeApiHandler>(("ChangeNotificationStatusAsync", _ => failing
+                ? throw new HttpClientApiException("down") { StatusCode = HttpStatusCode.InternalServerError }
+                : Task.CompletedTask));
+            ioc.RegisterSingleton(employeeApi);
+            ioc.RegisterSingleton(Boundary.Of<INotificationConverter>());
+            ioc.RegisterSingleton(Boundary.Of<INotificationsService>());
+            var notifications = ioc.Resolve<INotificationRepository>();
+            await notifications.InsertOrUpdate(new List<NotificationItem> { new NotificationItem { Id = "5", PendingToSend = true } });
+            var updater = (IBackgroundUpdateService)ioc.Resolve<IManagementNotification>();
+
+            await updater.UpdateAsync();
+            Assert.True(Assert.Single(await notifications.GetAll()).PendingToSend);
+
+            failing = false;
+            await updater.UpdateAsync();
+            Assert.Equal(2, Boundary.Calls(employeeApi, "ChangeNotificationStatusAsync"));
+            Assert.False(Assert.Single(await notifications.GetAll()).PendingToSend);
         }
 
         [Fact]

@@ -195,14 +195,14 @@ namespace Gardaria.Employee.BL.Management
 
             if (!pendingToSentNotifications.Any()) return;
 
-            // The flags are cleared even if the send failed, because the failure path flags and
-            // saves only the sent subset before this loop resets it. A failed send is not retried.
-            await SendNotificationStatusAsync(pendingToSentNotifications);
-
+            // The flags are cleared before the send, so a failed send flags the subset again and
+            // the full list is saved with them still pending, to be retried on the next update.
             foreach (NotificationItem notification in pendingToSentNotifications)
             {
                 notification.PendingToSend = false;
             }
+
+            await SendNotificationStatusAsync(pendingToSentNotifications);
 
             await _notificationRepository.Update(notifications);
         }
