@@ -1,10 +1,13 @@
+using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using Gardaria.Employee.BL.IManagement;
 using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Entities.Enums;
 using Gardaria.Employee.Forms;
+using Gardaria.Employee.Forms.Controls.Calendar;
 using Gardaria.Employee.Forms.Controls.Cells;
 using Gardaria.Employee.Forms.Controls.Pickers;
 using Gardaria.Employee.Forms.Controls.Reporting;
@@ -13,6 +16,8 @@ using Gardaria.Employee.Forms.Converters;
 using Gardaria.Employee.Forms.Pages.Base;
 using Gardaria.Employee.MVVM.ViewModels;
 using Gardaria.Employee.Notify.Api.Contracts;
+using Gardaria.Employee.Notify.Entities.DataModel.Scheduler.Activities;
+using Gardaria.Employee.Notify.Entities.DataModel.Scheduler.Base;
 using Gardaria.Employee.Notify.Services.IServices;
 using Gardaria.Employee.Resources;
 using Gardaria.Employee.Services.IServices;
@@ -108,6 +113,18 @@ namespace Gardaria.Employee.Tests
                              : AppResources.News_Video_Type;
             Assert.Equal(expectedName, name);
             Assert.Equal(Color.FromHex(color), tagColor);
+        }
+
+        [Fact]
+        public void ACalendarDay_WithTwoActivities_GetsOneMarkShowingBoth()
+        {
+            var day = new DateTime(2026, 3, 2);
+            Activity Ground(int hour) => new GroundActivity { TypeActivity = "", Planifications = new List<Planification> { new Planification { Begin = day.AddHours(hour), End = day.AddHours(hour + 1) } } };
+            var days = new ObservableCollection<CalendarDay> { new CalendarDay { Day = day, Activities = new List<Activity> { Ground(9), Ground(14) } } };
+
+            var marks = (List<SpecialDate>)new SchedulerEventToSpecialDateConverter().Convert(days, typeof(List<SpecialDate>), null, null);
+
+            Assert.Equal(2, Assert.Single(marks).BackgroundPattern.Pattern.Count);
         }
 
         [Fact]

@@ -60,10 +60,9 @@ namespace Gardaria.Employee.Forms.Converters
 							Image = GetImageForEvent(ev),
 							IsOverNight = CheckIfIsOverNight(ev)
 						});
-						// This runs inside the loop, so a day with two activities adds the same
-						// SpecialDate to the result twice.
-						result.Add(specialDate);
 					}
+
+					result.Add(specialDate);
 				}
 			}
 
