@@ -14,10 +14,13 @@ using Gardaria.Employee.DL.Repository;
 using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Entities.Enums;
 using Gardaria.Employee.Entities.Exceptions;
+using Gardaria.Employee.Notify.Api.Entities.Response.Calendar;
 using Gardaria.Employee.Staff.Converter.DtoConverter;
 using Expenses = Gardaria.Employee.Staff.Expenses.Api.Entities.Response;
 using MvvmCross;
+using Newtonsoft.Json;
 using SQLite;
+using WelsaLin.Domain.Calendar.ValueObject.Activities;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -101,6 +104,17 @@ namespace Gardaria.Employee.Tests
             var user = new UserInfoConverter().GetUserInfoFromDto(new Expenses.UserInfoDto { CollectiveExpenses = new[] { hotel, new Expenses.CollectiveExpenseTypeDto() } });
 
             Assert.Equal("Noche", Assert.Single(user.CollectiveExpenses.First().ExpenseType.SubTypesAvailables).Name);
+        }
+
+        [Fact]
+        public void CalendarDayMapsAFlightThatCameWithoutItsCrewList()
+        {
+            var day = JsonConvert.DeserializeObject<ResponseDay>("{\"Day\":\"2026-03-02T00:00:00\",\"Activities\":[{\"group\":\"Flight\",\"FlightDetails\":[{\"FlightNumber\":1234,\"Paxs\":{},\"DepartureAirport\":{}}]}]}");
+
+            var flight = Assert.Single(((FlightActivity)Assert.Single(day.ToEntity().Activities)).FlightDetails);
+
+            Assert.Equal((short)1234, flight.FlightNumber);
+            Assert.Empty(flight.CrewDetails);
         }
 
         [Fact]

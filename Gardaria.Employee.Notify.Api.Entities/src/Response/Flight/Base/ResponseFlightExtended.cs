@@ -100,8 +100,8 @@ namespace Gardaria.Employee.Notify.Api.Entities.Response.Flight.Base
 
         /// <summary>
         /// Mixed null handling: Aircraft, FlightServiceType, Languages, airports and Carrier
-        /// tolerate null, but Paxs, DepartureAirport and CrewDetails must be present or this
-        /// throws.
+        /// tolerate null, and a null CrewDetails gives an empty crew list, but Paxs and
+        /// DepartureAirport must be present or this throws.
         /// </summary>
         static void FillCommonInfo(ResponseFlightExtended context, FlightExtended flight)
         {
@@ -137,9 +137,9 @@ namespace Gardaria.Employee.Notify.Api.Entities.Response.Flight.Base
             // earlier assignment tolerates null. A null TrafficControlTime is fine because that
             // ToEntity is null-safe.
             flight.TrafficControlTime = context.TrafficControlTime.ToEntity(context.DepartureAirport.TimeZoneOffset);
-            // ToEntities returns null for a null CrewDetails, so ToList throws; callers must
-            // supply at least an empty list.
-            flight.CrewDetails = context.CrewDetails.ToEntities().ToList();
+            // ToEntities returns null for a null CrewDetails, so a flight sent without its crew
+            // list is mapped from an empty one and gets an empty crew list.
+            flight.CrewDetails = (context.CrewDetails ?? Enumerable.Empty<ResponseCrewFlightDetail>()).ToEntities().ToList();
             flight.BlockTime = context.BlockTime;
             flight.DepartureTimeLimit = context.DepartureTimeLimit;
             flight.TurnAroundTime = context.TurnAroundTime;
