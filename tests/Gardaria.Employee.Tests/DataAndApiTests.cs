@@ -15,6 +15,8 @@ using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Entities.Enums;
 using Gardaria.Employee.Entities.Exceptions;
 using Gardaria.Employee.Notify.Api.Entities.Response.Calendar;
+using Gardaria.Employee.Notify.DL.Repository;
+using Gardaria.Employee.Notify.Entities.DataModel;
 using Gardaria.Employee.Staff.Converter.DtoConverter;
 using Expenses = Gardaria.Employee.Staff.Expenses.Api.Entities.Response;
 using MvvmCross;
@@ -130,6 +132,18 @@ namespace Gardaria.Employee.Tests
             var stored = await repository.GetAll();
             Assert.Equal(2, stored.Count);
             Assert.Equal("changed", (await repository.Find(n => n.Id == "2"))[0].Title);
+        }
+
+        [Fact]
+        public async Task HelpImageRepositoryReadsTheImagesItWasJustResetWith()
+        {
+            var path = Path.Combine(Path.GetTempPath(), $"gardaria-{Guid.NewGuid():N}.db3");
+            Mvx.IoCProvider.RegisterSingleton<ISqliteConnectionFactory>(new FileConnectionFactory(path));
+            var repository = new HelpImageRepository();
+
+            await repository.Reset(new List<HelpImage> { new HelpImage { Id = "1", ImageName = "accident" } });
+
+            Assert.Equal("1", (await repository.GetImage("accident"))?.Id);
         }
 
         private static int FreePort()

@@ -5,14 +5,14 @@ using Gardaria.Employee.Notify.Entities.DataModel;
 namespace Gardaria.Employee.Notify.DL.IRepository
 {
     /// <summary>
-    /// SaveImage and Reset return void, so callers cannot await them.
+    /// SaveImage and Reset return tasks, so callers can await them.
     /// </summary>
     public interface IHelpImageRepository
     {
-        void SaveImage(HelpImage image);
+        Task SaveImage(HelpImage image);
 
         Task<HelpImage> GetImage(string name);
 
-        void Reset(List<HelpImage> list);
+        Task Reset(List<HelpImage> list);
     }
 }

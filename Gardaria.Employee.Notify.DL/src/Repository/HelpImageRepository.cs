@@ -18,19 +18,18 @@ namespace Gardaria.Employee.Notify.DL.Repository
         }
 
         /// <summary>
-        /// async void returns before the work finishes, so the caller cannot await it and its
-        /// exceptions are not surfaced to the caller.
+        /// The caller awaits the delete and the insert, and gets their exceptions.
         /// </summary>
-        public async void Reset(List<HelpImage> list)
+        public async Task Reset(List<HelpImage> list)
         {
             await DeleteAllAsync();
             await InsertOrUpdateAllAsync(list);
         }
 
         /// <summary>
-        /// Same as Reset: fire and forget, with a plain insert rather than insert-or-update.
+        /// Awaited like Reset, with a plain insert rather than insert-or-update.
         /// </summary>
-        public async void SaveImage(HelpImage image)
+        public async Task SaveImage(HelpImage image)
         {
             await InsertAsync(image);
         }
