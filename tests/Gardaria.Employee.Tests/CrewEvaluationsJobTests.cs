@@ -8,6 +8,7 @@ using Gardaria.Employee.Droid;
 using Gardaria.Employee.Droid.Controls.Views;
 using Gardaria.Employee.Forms.Controls;
 using Gardaria.Employee.Notify.Entities.DataModel.AdditionalCrew.Enum;
+using Gardaria.Employee.Notify.MVVM.Models.CabinCrewImprovementCheckModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
 using Gardaria.Employee.Notify.MVVM.ViewModels.CabinAnnualRouteCheck;
 using Gardaria.Employee.Notify.MVVM.ViewModels.CabinCrewImprovementCheck;
@@ -18,6 +19,7 @@ using MvvmCross.ViewModels;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using WelsaLin.Domain.CabinCrewImprovementCheck.ValueObject;
 using Xunit;
 using AndroidX.ViewPager.Widget;
 using Newtonsoft.Json.Linq;
@@ -174,6 +176,22 @@ namespace Gardaria.Employee.Tests
                 await RunningProgramFixture.Until(() => tab.Navigation.NavigationStack.Count == 1 ? tab : null);
             });
         }
+
+        [Fact]
+        public void Ccic_ACompetenceWhoseBehavioursScoreBelowEveryGrade_IsLeftUngraded() => _program.OnMainThread(() =>
+        {
+            // Its lowest grade asks for a score of 1; its one behaviour, answered No, scores 0.
+            var yesNo = new[] { new PossibleAnswer { Id = 1, Code = "YES" }, new PossibleAnswer { Id = 2, Code = "NO" } };
+            var question = new Question
+            {
+                SubQuestions = new[] { new Question { Score = 2, SubQuestions = new Question[0], PossibleAnswers = yesNo } },
+                PossibleAnswers = new[] { new PossibleAnswer { Id = 11, Code = "STANDARD_MINUS", MinimumScore = 1 }, new PossibleAnswer { Id = 12, Code = "STANDARD", MinimumScore = 2 } }
+            }.ToModel(AppResources.Report_Error_EmptySelect);
+            var behaviour = question.SubQuestions.Single();
+            behaviour.SelectedAnswer.Value = behaviour.PossibleAnswers.First(answer => answer.Entity.Code == "NO");
+            question.OnSubQuestionAnsweredCommand.Execute();
+            Assert.Null(question.SelectedAnswer.Value);
+        });
 
         [Fact]
         public async Task Moc_ANewCaseOnTheAircraftOfMyLastFlight_IsListedAsTodaysCase()

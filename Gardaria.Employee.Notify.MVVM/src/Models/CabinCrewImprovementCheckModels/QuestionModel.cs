@@ -108,12 +108,13 @@ namespace Gardaria.Employee.Notify.MVVM.Models.CabinCrewImprovementCheckModels
             CalculatedAnswer = PossibleAnswers.OrderBy(a => a.Entity.MinimumScore)
                 .LastOrDefault(a => a.Entity.MinimumScore <= totalScore);
 
-            if (IsCalculatedAnswerAvoided)
+            // If no minimum is at or below the total, CalculatedAnswer is null and the selection
+            // is left as it is.
+            if (IsCalculatedAnswerAvoided || CalculatedAnswer == null)
             {
                 return;
             }
 
-            // If no minimum is at or below the total, CalculatedAnswer is null and this throws.
             CalculatedAnswer.Pressed = true;
             SelectedAnswer.Value = CalculatedAnswer;
         }
