@@ -324,13 +324,13 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels
                 SetCollapsed();
                 SetSectionActive();
 
-                // IsBusy is cleared only on success. If any step above throws, the snackbar is
-                // shown and the screen stays busy, which keeps the commands guarded by !IsBusy
-                // disabled.
                 IsBusy = false;
             }
             catch (Exception)
             {
+                // If any step above throws, the snackbar is shown and the screen stops being busy,
+                // so the back button still leaves it.
+                IsBusy = false;
                 SnackBarService.ShowSnack(AppResources.SnackBar_Generic_Error, snackColor: Xamarin.Forms.Color.FromRgb(210, 70, 12));
             }
         }
