@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using Gardaria.Employee.BL.IManagement;
+using Gardaria.Employee.Forms.Controls.Reporting.Base;
 using Gardaria.Employee.Notify.Entities.DataModel;
 using Gardaria.Employee.Notify.Entities.Enums;
+using Gardaria.Employee.Notify.Forms.Controls.FileAttachment;
 using Gardaria.Employee.Notify.Forms.Converters.Reports.Simulator;
 using Gardaria.Employee.Notify.Forms.Pages.MoreOptions;
 using Gardaria.Employee.Notify.MVVM.Models;
@@ -51,6 +53,18 @@ namespace Gardaria.Employee.Tests
             Assert.Contains(labels, label => label.Text == "Versió 5.3.0");
             Assert.DoesNotContain(labels, label => label.Text == "Versió 5.2.1");
             Assert.True(endPointLabel.IsVisible);
+        });
+
+        [Fact]
+        public void AttachImageView_MadeForAMandatoryQuestion_ShowsTheQuestionMarked() => HeadlessForms.OnMainThread(() =>
+        {
+            Xamarin.Forms.Forms.Init(new Android.App.Activity(), null);
+            HeadlessForms.CreateContainer(new[] { typeof(IConnectionService) }, typeof(INotifyDialogService));
+
+            var field = AttachImageView.CreateElement("damage", "Photo of the damage", true, (file, id) => { });
+
+            var marked = FieldControlBase.MarkQuestionAsMandatory("Photo of the damage");
+            Assert.Contains(field.Descendants().OfType<Label>(), label => label.Text == marked);
         });
 
         [Fact]

@@ -56,6 +56,7 @@ namespace Gardaria.Employee.Notify.Forms.Controls.FileAttachment
                 question = FieldControlBase.MarkQuestionAsMandatory(question);
             }
 
+            control.Title.Text = question;
             return control;
         }
 

@@ -60,6 +60,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.FileAttachment
                 question = FieldControlBase.MarkQuestionAsMandatory(question);
             }
 
+            control.Title.Text = question;
             return control;
         }
         

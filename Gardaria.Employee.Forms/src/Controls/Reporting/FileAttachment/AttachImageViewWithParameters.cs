@@ -295,8 +295,7 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.FileAttachment
                 _questionId = questionId
             };
 
-            // Marks the question mandatory when required. The control itself is returned
-            // unchanged.
+            // Shows the question, marked mandatory when required.
             Initalize(control, question, isMandatory);
 
             // Parameters are applied after the XAML children exist, so they override values set in
@@ -312,9 +311,11 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.FileAttachment
         {
             if (isMandatory)
             {
-                FieldControlBase.MarkQuestionAsMandatory(question);
+                question = FieldControlBase.MarkQuestionAsMandatory(question);
             }
 
+            control.Title.Text = question;
+            control.Title.IsVisible = !string.IsNullOrWhiteSpace(question);
             return control;
         }
 
