@@ -113,7 +113,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.Calendar.Activ
             CategoryLiteral.Text = AppResources.Calendar_Activity_Flight_Deferred_Cell_Category_Literal;
 
             ExpiryDateLiteral = itemView.FindViewById<TextView>(Resource.Id.expiryDate_literal);
-            CategoryLiteral.Text = AppResources.Calendar_Activity_Flight_Deferred_Cell_Category_Literal;
+            ExpiryDateLiteral.Text = AppResources.Calendar_Activity_Flight_Deferred_Cell_Expiry_Date_Literal;
 
             MelItemValue = itemView.FindViewById<TextView>(Resource.Id.mel_item_Value);
             CdlItemValue = itemView.FindViewById<TextView>(Resource.Id.CDL_item_Value);
