@@ -78,14 +78,14 @@ namespace Gardaria.Employee.Tests
                 Assert.Equal(flightActivity.Planifications.Sum(day => day.Count), steps.Count);
                 Assert.All(steps, step => Assert.Equal(Android.Graphics.Color.ParseColor(flightActivity.Activity.Color), ((Android.Graphics.Drawables.GradientDrawable)step.Background).Color));
 
-                // He opens the aircraft's deferreds: the row captions its expiry date.
+                // He opens the aircraft's deferreds: the row of each tab captions its expiry date.
                 await NativeTouch.TouchAsync(await RunningProgramFixture.Until(() => Descendants(view).OfType<TextView>().FirstOrDefault(header => header.Text == AppResources.Calendar_Activity_Deferreds_Page_Title)));
                 await NativeTouch.TouchAsync(list.GetChildAt(1).FindViewById(Resource.Id.seeDeferred_btn));
                 var hils = await RunningProgramFixture.ShownAsync<DeferredHilsViewModel>();
                 var pager = (await NativeViewAsync(RunningProgramFixture.ShownPage())).FindViewById<ViewGroup>(Resource.Id.deferred_hils_viewPager);
-                var caption = await RunningProgramFixture.Until(() => pager.GetChildAt(0)?.FindViewById<TextView>(Resource.Id.expiryDate_literal));
+                var captions = await RunningProgramFixture.Until(() => new[] { pager.GetChildAt(0)?.FindViewById<TextView>(Resource.Id.expiryDate_literal), pager.GetChildAt(1)?.FindViewById<TextView>(Resource.Id.expiry_date_literal) } is var shown && shown.All(caption => caption != null) ? shown : null);
                 await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(hils);
-                Assert.Equal(AppResources.Calendar_Activity_Flight_Deferred_Cell_Expiry_Date_Literal, caption.Text);
+                Assert.All(captions, caption => Assert.Equal(AppResources.Calendar_Activity_Flight_Deferred_Cell_Expiry_Date_Literal, caption.Text));
             }
             finally
             {

@@ -56,9 +56,7 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.Calendar.Activ
             CategoryLiteral = itemView.FindViewById<TextView>(Resource.Id.category_literal);
             CategoryLiteral.Visibility = ViewStates.Gone;
             ExpiryDateLiteral = itemView.FindViewById<TextView>(Resource.Id.expiry_date_literal);
-            // The text is set although the label is hidden, so it only appears if the Gone
-            // visibility is removed.
-            CategoryLiteral.Text = AppResources.Calendar_Activity_Flight_Deferred_Cell_Category_Literal;
+            ExpiryDateLiteral.Text = AppResources.Calendar_Activity_Flight_Deferred_Cell_Expiry_Date_Literal;
             MelItemValue = itemView.FindViewById<TextView>(Resource.Id.mel_item_value);
             MelItemValue.Visibility = ViewStates.Gone;
             CdlItemValue = itemView.FindViewById<TextView>(Resource.Id.cdl_item_value);
