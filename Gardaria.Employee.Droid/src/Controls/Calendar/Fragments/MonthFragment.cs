@@ -51,11 +51,11 @@ namespace Gardaria.Employee.Droid.Controls.Calendar.Fragments
                 _days = value;
                 // A null assignment is stored but not passed on, so the adapter keeps the days it
                 // showed before.
-                if (_days == null)
+                // _dayAdapter is only created in OnCreateView; days set before it are kept and
+                // handed on there.
+                if (_days == null || _dayAdapter == null)
                     return;
 
-                // _dayAdapter is only created in OnCreateView, so Days must be set after the view
-                // exists.
                 _dayAdapter.Days = _days;
             }
         }
@@ -82,6 +82,7 @@ namespace Gardaria.Employee.Droid.Controls.Calendar.Fragments
             _custom = new DayGridLayoutManager(Context, 7, _monthRecyclerView); 
             _monthRecyclerView?.SetLayoutManager(_custom);
             _monthRecyclerView.Adapter = _dayAdapter;
+            Days = _days;
         }
     }
 }
