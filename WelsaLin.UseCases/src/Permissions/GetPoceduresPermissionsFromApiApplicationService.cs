@@ -29,14 +29,14 @@ namespace WelsaLin.UseCases.Permissions
         {
             var user = await _userRepository.GetCurrentUserAsync();
             var functionalities = await _appPermissionsRepository.GetPermissionsFromApiAsync(user.CrewData.CrewId);
-            // The cache is written before the success check, so the data of a failed call is also
-            // saved.
-            await _appPermissionsRepository.SaveInLocalAsync(functionalities.Data);
-
             if (!functionalities.IsSuccess)
             {
                 return functionalities;
             }
+
+            // Only a successful response replaces the cache, so a failed call leaves the earlier
+            // cached permissions in place; the full list is saved before the filtering below.
+            await _appPermissionsRepository.SaveInLocalAsync(functionalities.Data);
 
             // Sorting by the procedure type's order and then the entry's own order keeps entries
             // of one type together; a null procedure type would throw here.
