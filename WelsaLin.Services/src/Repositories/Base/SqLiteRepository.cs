@@ -397,13 +397,13 @@ namespace WelsaLin.Services.Repositories.Base
                 if (predicate == null)
                 throw new ArgumentNullException("predicate");
 
-                // The predicate's lambda body is compared with a property read from the predicate
-                // constant itself and rebuilt over a new parameter x; the result is only
-                // meaningful if that shape holds, and any failure comes back as an error result.
-                ParameterExpression param = Expression.Parameter(typeof(TEntity), "x");
+                // The predicate's lambda body is compared with true and rebuilt over the lambda's
+                // own parameter; a predicate that is not a lambda over TEntity comes back as an
+                // error result.
+                ParameterExpression param = (predicate as LambdaExpression).Parameters.Single();
                 Expression left = (predicate as LambdaExpression).Body;
 
-                var right = Expression.Property(Expression.Constant(predicate), "itm");
+                var right = Expression.Constant(true);
                 Expression predicateBody = Expression.Equal(left, right);
 
                 Expression<Func<TEntity, bool>> localPredicate = Expression.Lambda<Func<TEntity, bool>>(predicateBody, param);
