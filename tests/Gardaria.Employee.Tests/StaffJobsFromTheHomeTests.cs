@@ -275,7 +275,17 @@ namespace Gardaria.Employee.Tests
             Assert.True(task.IsNeedManagerAction);
             await _program.Tap(() => task.CmdApproveHolidayCommand.ExecuteAsync());
             TapSend(await ShownPopupAsync<HolidaysRequestDialog>());
-            await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>();
+            await (await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>()).CmdGoToMainHolidays.ExecuteAsync();
+
+            // She denies a colleague's cancellation; its confirmation also takes her back to her tasks.
+            Assert.Same(tasks, await RunningProgramFixture.ShownAsync<HolidaysMyTasksListViewModel>());
+            await tasks.CmdItemSelected.ExecuteAsync(await Until(() => tasks.HolidaysTasks.FirstOrDefault(item => item.Holiday.Number == "VAC-0027")));
+            task = await RunningProgramFixture.ShownAsync<HolidaysDetailTaskViewModel>();
+            await (await Until(() => task.LoadHolidayByIdTask)).Task;
+            await _program.Tap(() => task.CmdDeniedHolidayCommand.ExecuteAsync());
+            TapSend(await ShownPopupAsync<HolidaysRequestDialog>());
+            await (await RunningProgramFixture.ShownAsync<HolidaysConfirmationViewModel>()).CmdGoToMainHolidays.ExecuteAsync();
+            Assert.Same(tasks, await RunningProgramFixture.ShownAsync<HolidaysMyTasksListViewModel>());
         }
 
         [Fact]

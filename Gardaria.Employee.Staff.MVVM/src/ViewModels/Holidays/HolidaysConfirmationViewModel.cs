@@ -120,8 +120,8 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
 
         /// <summary>
         /// Sets IsFromManager as well as the text, so it must run before the back command is used.
-        /// Any status not listed, including CancellationRejected, falls to the default and is treated as an
-        /// employee submission.
+        /// Any status not listed falls to the default and is treated as an employee submission; a denied
+        /// cancellation reads as a denial.
         /// </summary>
         private void SetTitleAndSubtitleConfirmation(HolidaysStatus status)
         {
@@ -145,6 +145,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Holidays
                     this.SubTitleConfirmation = AppResources.Holidays_Confirmation_Manager_Subtitle;
                     break;
                 case HolidaysStatus.Denied:
+                case HolidaysStatus.CancellationRejected:
                     IsFromManager = true;
                     this.TitleConfirmation = string.Format("{0} {1}", AppResources.Holidays_SortPopup_SortByRequest, AppResources.Holidays_Denied.ToLower());
                     this.SubTitleConfirmation = AppResources.Holidays_Confirmation_Manager_Subtitle;
