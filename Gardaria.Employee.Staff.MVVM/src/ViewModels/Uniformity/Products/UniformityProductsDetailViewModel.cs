@@ -380,16 +380,17 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Products
             var isAnCategoryProductHeight = ShoppingCartContainer
                 .Products
                 .Any(p => p.Id == ProductListItem.Product.Id &&
+                p.Size == Sizes?.Where(s => s.IsSelected).Select(x => x.Size).FirstOrDefault() &&
                 p.Height == Heights?.Where(s => s.IsSelected).Select(x => x.Height).FirstOrDefault());
 
 
-            // A product counts as already in the cart only when both its size and, if heights
-            // exist, its height match; otherwise a separate cart entry is made.
+            // A product counts as already in the cart only when one entry matches both its size
+            // and, if heights exist, its height; otherwise a separate cart entry is made.
             if (isAnSizeType && (Heights == null || isAnCategoryProductHeight))
             {
-                // FindIndex takes the first entry with this id, which can differ from the entry
-                // whose size and height matched when several entries share the id.
-                var index = ShoppingCartContainer.Products.FindIndex(p => p.Id == ProductListItem.Product.Id);
+                var index = ShoppingCartContainer.Products.FindIndex(p => p.Id == ProductListItem.Product.Id &&
+                    p.Size == Sizes?.Where(s => s.IsSelected).Select(x => x.Size).FirstOrDefault() &&
+                    (Heights == null || p.Height == Heights.Where(s => s.IsSelected).Select(x => x.Height).FirstOrDefault()));
                 var quantity = ShoppingCartContainer.Products[index].Quantity;
                 // A limit of 0 means no limit. Example: MaxUnitsLimit 3 and quantity 3 blocks the
                 // add; quantity 2 becomes 3.
