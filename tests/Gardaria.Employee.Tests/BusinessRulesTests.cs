@@ -45,8 +45,9 @@ namespace Gardaria.Employee.Tests
     /// <summary>
     /// The business rules the jobs rest on: the logout use case that sends pending evaluations, a
     /// cron refresher's due/not-due decision, the queued read statuses and the crew manager's
-    /// online/offline path. The code under test runs for real, on a SQLite file, registered as the program registers it; only the
-    /// outside boundaries (back end, token, connectivity, mail, device services) are fakes.
+    /// online/offline path. The code under test runs for real, on a SQLite file, registered as the
+    /// program registers it; only the outside boundaries (back end, token, connectivity, mail,
+    /// device services) are fakes.
     /// </summary>
     public class BusinessRulesTests
     {
