@@ -20,6 +20,7 @@ using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.Activities.Flight;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Calendar.CheckInDelay;
 using Gardaria.Employee.Notify.MVVM.ViewModels.MedicalManagement;
+using Gardaria.Employee.Notify.MVVM.ViewModels.MoreOptions;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
 using Gardaria.Employee.Staff.MVVM.ViewModels.Forms.BankGuarantee;
 using MvvmCross;
@@ -51,6 +52,47 @@ namespace Gardaria.Employee.Tests
         public CrewCalendarJobTests(RunningProgramFixture program)
         {
             _program = program;
+        }
+
+        [Fact]
+        public async Task QualificationCard_PulledToRefresh_ShowsTheCardTheServerSendsThen()
+        {
+            var tabs = await _program.CrewTabsAsync();
+            var moreOptions = (MoreOptionsTabViewModel)tabs.MoreOptionsTabViewModel;
+
+            // He taps the More options tab, then its entry of his qualification card.
+            var tabbedPage = (TabbedPage)Application.Current.MainPage;
+            var firstTab = tabbedPage.CurrentPage;
+            var moreOptionsTab = tabbedPage.Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == moreOptions);
+            _program.OnMainThread(() => tabbedPage.CurrentPage = moreOptionsTab);
+            CrewQualificationCardViewModel card = null;
+            try
+            {
+                var entry = await RunningProgramFixture.Until(() => moreOptions.Options.FirstOrDefault(option => option.Title == AppResources.Qualification_Card));
+                _program.OnMainThread(() => entry.Command.Execute(null));
+                card = await RunningProgramFixture.Until(() => moreOptionsTab.Navigation.NavigationStack.Last().BindingContext as CrewQualificationCardViewModel);
+                var shown = await RunningProgramFixture.Until(() => card.IsBusy ? null : card.QualificationCard);
+                Assert.NotEmpty(shown.CourseList);
+
+                // A second on (the server stamps its card to the second), he pulls the list: the
+                // card shown is the one the server sends then, not the one kept on the phone.
+                while (DateTime.UtcNow < shown.LastUpdateUtc.AddSeconds(1.5))
+                    await Task.Delay(100);
+                var refresh = moreOptionsTab.Navigation.NavigationStack.Last().Descendants().OfType<RefreshView>().Single();
+                _program.OnMainThread(() => ((IElementController)refresh).SetValueFromRenderer(RefreshView.IsRefreshingProperty, true));
+                var refreshed = await RunningProgramFixture.Until(() => card.IsRefreshing ? null : card.QualificationCard);
+                Assert.True(refreshed.LastUpdateUtc > shown.LastUpdateUtc, $"The card refreshed is stamped {refreshed.LastUpdateUtc:O}, as the one shown before ({shown.LastUpdateUtc:O}).");
+                Assert.NotEmpty(refreshed.CourseList);
+            }
+            finally
+            {
+                if (card != null)
+                {
+                    await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(card);
+                }
+
+                _program.OnMainThread(() => tabbedPage.CurrentPage = firstTab);
+            }
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.MoreOptions
 {
     /// <summary>
     /// Shows a crew member's qualification card, preferring the locally cached copy and only asking
-    /// the server when the cache is missing or empty.
+    /// the server when the cache is missing or empty, or when the user refreshes.
     /// </summary>
     public class CrewQualificationCardViewModel : BaseDropDownViewModel
     {
@@ -180,7 +180,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.MoreOptions
             return ordered;
         }
 
-        private async Task LoadQualificationCardAsync()
+        private async Task LoadQualificationCardAsync(bool fromServer = false)
         {
             LoadingText = AppResources.Crew_Qualification_Card_Loading;
             // Set before loading so the view can pick its layout even when the card fails to load.
@@ -188,8 +188,8 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.MoreOptions
             OperationResult<QualificationCard> qualificationLocalResult = await _getQualificationCardFromLocalApplicationService.ExecuteAsync();
             QualificationCard localQualificationCard = qualificationLocalResult.Data;
             // An empty cached card is treated like a miss, so the server is tried rather than
-            // showing nothing.
-            if (qualificationLocalResult.IsSuccess && !localQualificationCard.IsEmpty)
+            // showing nothing; a refresh always asks the server.
+            if (!fromServer && qualificationLocalResult.IsSuccess && !localQualificationCard.IsEmpty)
             {
                 QualificationCard = localQualificationCard;
                 QualificationCardList = QualificationCard.CourseList.ToObservableCollection();
@@ -231,7 +231,7 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.MoreOptions
                 IsRefreshing = false;
                 return;
             }
-            await LoadQualificationCardAsync();
+            await LoadQualificationCardAsync(true);
             IsRefreshing = false;
         }
 
