@@ -126,14 +126,14 @@ namespace Gardaria.Employee.Tests
                 var suggestionView = await NativeViewAsync(RunningProgramFixture.ShownPage());
                 _program.OnMainThread(() =>
                 {
-                    suggestionView.FindViewById<MaterialEditText>(Resource.Id.suggestionTextField).EditText.Text = "Crew rest app";
+                    suggestionView.FindViewById<MaterialEditText>(Resource.Id.suggestionTextField).EditText.Text = "Crew rest app, with the roster offline";
                     suggestionView.FindViewById(Resource.Id.sendSuggestionButton).PerformClick();
                 });
 
-                // Sent: tracked, and the directory is back, its search cleared.
+                // Sent: tracked whole, as he wrote it, and the directory is back, its search cleared.
                 await RunningProgramFixture.Until(() => Application.Current.MainPage.Navigation.ModalStack.Count == 0 ? directory : null);
                 Assert.Same(directory, TabTop().BindingContext);
-                Assert.Contains(Firebase.Analytics.FirebaseAnalytics.GetInstance(Android.App.Application.Context).Events, e => e.Key == "directoryapp_suggestion_Crew_rest_app");
+                Assert.Contains(Firebase.Analytics.FirebaseAnalytics.GetInstance(Android.App.Application.Context).Events, e => e.Key == "directoryapp_suggestion" && e.Value.GetString("Suggestion") == "Crew rest app, with the roster offline");
                 Assert.Equal(string.Empty, directory.SearchText);
             }
             finally

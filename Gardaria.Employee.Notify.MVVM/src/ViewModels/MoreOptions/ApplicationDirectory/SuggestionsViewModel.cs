@@ -37,9 +37,9 @@ namespace Gardaria.Employee.Notify.MVVM.ViewModels.MoreOptions.ApplicationDirect
                 return;
             }
 
-            // The suggestion is sent as part of the event name, so its length and characters go
-            // straight into that name.
-            FirebaseAnalyticsService.TrackNotifySuccessEvent($"directoryapp_suggestion_{SuggestionText}");
+            // The suggestion is sent as a parameter value, since an event name is cut to 40
+            // letters, digits and underscores.
+            FirebaseAnalyticsService.TrackEvent("directoryapp_suggestion", "Suggestion", SuggestionText);
             NavigationService.Close(this, true);
         }
     }
