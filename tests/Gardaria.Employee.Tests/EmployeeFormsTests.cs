@@ -147,5 +147,18 @@ namespace Gardaria.Employee.Tests
                 CultureInfo.CurrentCulture = new CultureInfo(culture.Name);
             }
         });
+
+        [Theory]
+        [InlineData("")]
+        [InlineData("null")]
+        public void AReportsWholeNumber_WithNoRangeInItsOptions_IsBuiltAndAnsweredAsTyped(string options) => HeadlessForms.OnMainThread(() =>
+        {
+            var answers = new List<string>();
+            var field = new BaseReportBuilder().BuildControl(new ReportField { Id = "pax", Question = "Passengers", DataType = (int)ReportDataTypes.NumbericText, Format = "int", DefaultValue = "0", OptionValues = options }, (answer, id) => answers.Add(answer));
+
+            field.Descendants().OfType<Entry>().Single().Text = "180";
+
+            Assert.Equal("180", answers.Last());
+        });
     }
 }

@@ -238,9 +238,11 @@ namespace Gardaria.Employee.Forms.Controls.Reporting
                 proporties.DefaultValue = value;
             }
 
-            // OptionValues must hold a JSON Range with MinValue and MaxValue, which become the
-            // bounds of the numeric view.
-            var minMax = JsonConvert.DeserializeObject<Entities.DataModel.Range>(data.OptionValues);
+            // OptionValues holds a JSON Range with MinValue and MaxValue, which become the bounds
+            // of the numeric view. Empty or JSON null OptionValues give no range, and the view
+            // then takes any number an int holds.
+            var minMax = JsonConvert.DeserializeObject<Entities.DataModel.Range>(data.OptionValues)
+                ?? new Entities.DataModel.Range { MinValue = int.MinValue, MaxValue = int.MaxValue };
 
             // The comparison is exact and case-sensitive. Only "int", "byte" and "long" select the
             // integer view, and everything else, including "Int", gets the double view.
