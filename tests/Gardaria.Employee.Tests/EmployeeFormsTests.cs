@@ -21,6 +21,7 @@ using Gardaria.Employee.Notify.Entities.DataModel.Scheduler.Base;
 using Gardaria.Employee.Notify.Services.IServices;
 using Gardaria.Employee.Resources;
 using Gardaria.Employee.Services.IServices;
+using Gardaria.Employee.Services.Validation;
 using MvvmCross.Forms.Presenters;
 using MvvmCross.Forms.Presenters.Attributes;
 using MvvmCross.IoC;
@@ -160,5 +161,15 @@ namespace Gardaria.Employee.Tests
 
             Assert.Equal("180", answers.Last());
         });
+
+        [Theory]
+        [InlineData("")]
+        [InlineData("-")]
+        public void AWholeNumberEntry_EmptiedOrGivenNoNumber_StillGivesItsViewModelAWrapper(string typed)
+        {
+            var back = new ValidatableObjectValueToString().ConvertBack(typed, typeof(ValidatableObject<int>), null, CultureInfo.CurrentCulture);
+
+            Assert.Equal(0, Assert.IsType<ValidatableObject<int>>(back).Value);
+        }
     }
 }

@@ -23,10 +23,11 @@ namespace Gardaria.Employee.Forms.Converters
 		
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-			// An int that fails to parse falls through and ends with null, because no later branch
-			// matches the int target.
-			if (targetType == typeof(ValidatableObject<int>) && int.TryParse(value.ToString(), out var intValue))
+			// Text that is no whole number, such as "-" or an emptied entry, gives a wrapper of 0,
+			// as an int wrapper starts, so the bound wrapper is never replaced by null.
+			if (targetType == typeof(ValidatableObject<int>))
 			{
+				int.TryParse(value.ToString(), out var intValue);
 				return new ValidatableObject<int> { Value = intValue };
 			}
 
