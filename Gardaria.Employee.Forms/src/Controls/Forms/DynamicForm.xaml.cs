@@ -319,6 +319,9 @@ namespace Gardaria.Employee.Forms.Controls.Forms
             }
             catch (Exception)
             {
+                // A form that could not be built whole is not shown as if it were: the user is
+                // told that something went wrong.
+                _snackBarService.ShowSnack(message: AppResources.SnackBar_Generic_Error, duration: 5000, null, string.Empty, Color.FromRgb(210, 70, 12));
             }
         }
 
