@@ -85,6 +85,14 @@ namespace Gardaria.Employee.Tests
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Product_Detail_AddToShoppingCart_Message);
                 await Until(() => detail.ShoppingCartBadge > badge ? detail : null);
                 Assert.Equal("40", detail.ShoppingCartContainer.Products.Last().Size);
+                // A link to a product since withdrawn opens a detail that cannot load it; with his
+                // cart shown there, the device's back button leaves it for the shirt's.
+                Tap(() => Android.App.Application.Context.StartActivity(new Android.Content.Intent(Android.Content.Intent.ActionView,
+                    Android.Net.Uri.Parse("gardariapeople://crew/uniformity/products/details/?id=5d2c8e10-7b3a-4f21-b6c4-000000000199"))));
+                var withdrawn = await Until(() => RunningProgramFixture.Shown() is UniformityProductsDetailViewModel shown && shown != detail ? shown : null);
+                await Until(() => withdrawn.LoadProductByIdTask?.Task.IsCompleted == true && !withdrawn.IsBusy && withdrawn.ShoppingCartBadge > 0 ? withdrawn : null);
+                Back();
+                await Until(() => RunningProgramFixture.Shown() == detail ? detail : null);
                 // Back on the products, he opens his cart with the bar's cart button once its badge counts the shirt.
                 Back();
                 Assert.Same(products, await RunningProgramFixture.ShownAsync<UniformityProductsViewModel>());

@@ -192,18 +192,18 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Products
                 // cart or closing the view again.
                 var isAnSizeType = ShoppingCartContainer
                     .Products
-                    .Any(p => p.Id == ProductListItem.Product.Id &&
+                    .Any(p => p.Id == ProductListItem?.Product.Id &&
                     p.Size == Sizes?.Where(s => s.IsSelected).Select(x => x.Size).FirstOrDefault());
                 var isAnCategoryProductHeight = ShoppingCartContainer
                     .Products
-                    .Any(p => p.Id == ProductListItem.Product.Id &&
+                    .Any(p => p.Id == ProductListItem?.Product.Id &&
                     p.Height == Heights?.Where(s => s.IsSelected).Select(x => x.Height).FirstOrDefault());
 
-                if (!_productDetailResult.IsProductAdded)
+                if (!_productDetailResult.IsProductAdded && ProductListItem != null)
                 {
                     // Saves only when the selected size, or the selected height when heights
                     // exist, matches no cart entry with this product id, and nothing was added
-                    // from this screen.
+                    // from this screen; a product that never loaded has nothing to write back.
                     if (!isAnSizeType || (Heights != null && !isAnCategoryProductHeight))
                     {
                         // With the cart hidden the screen edits an item already in the cart, so
