@@ -140,9 +140,17 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity
                 fileName: fileName,
                 PDFHandleTaskOk: async (pdfData) =>
                 {
-                    await _managementUniformity.SavePilotPdfOrder(pdfData, fileName, userId, orderNumber);
+                    try
+                    {
+                        await _managementUniformity.SavePilotPdfOrder(pdfData, fileName, userId, orderNumber);
 
-                    _snackBarService.ShowSnack(AppResources.Uniformity_Order_Detail_Save_Pdf_Message);
+                        _snackBarService.ShowSnack(AppResources.Uniformity_Order_Detail_Save_Pdf_Message);
+                    }
+                    catch (Exception)
+                    {
+                        // A send that fails is told as a PDF not saved, as when printing fails.
+                        _snackBarService.ShowSnack(AppResources.Uniformity_Order_Detail_KO_Pdf_Message);
+                    }
                     IsSavingPdfBusy = false;
                 },
                 PDFHandleTaskCancel: async () =>
