@@ -216,10 +216,10 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity
         {
             PageResult<ProductInBacketListItem> pageResult = default;
 
-            // The counter starts at -1, so only the first two calls build items from
+            // The counter starts at -1, so only the first call builds items from
             // ShoppingCartContainer.Products. Any later call leaves the basket untouched and
             // returns a null page, while the price rows and flags below are still rebuilt.
-            if (_productsCurrentPage <= 0)
+            if (_productsCurrentPage < 0)
             {
                 _productsCurrentPage++;
                 var result = ShoppingCartContainer.Products;
