@@ -296,7 +296,7 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity
                 // The edited line is removed and its refreshed copy is appended, so it moves to
                 // the end of the list.
                 ProductsInBasket.Remove(productInBacketListItem);
-                ProductsInBasket.Add(ShoppingCartContainer.Products.Select(x => new ProductInBacketListItem(x)).FirstOrDefault(p => p.ProductInBasket.Id == productInBacketListItem.ProductInBasket.Id));
+                ProductsInBasket.Add(ShoppingCartContainer.Products.Select(x => new ProductInBacketListItem(x)).FirstOrDefault(p => p.ProductInBasket.Id == productInBacketListItem.ProductInBasket.Id && p.ProductInBasket.Size == response.Size && p.ProductInBasket.Height == response.Height));
 
                 RaisePropertiesChanged(nameof(ProductsInBasket), nameof(ShoppingCartContainer));
             }

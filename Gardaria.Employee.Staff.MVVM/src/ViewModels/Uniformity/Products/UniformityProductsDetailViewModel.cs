@@ -216,9 +216,10 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Uniformity.Products
                             // heights, matching what new cart entries get.
                             _productDetailResult.Height = Heights?.Where(h => h.IsSelected).Select(x => x.Height).FirstOrDefault() ?? string.Empty;
 
-                            // Updates the first cart entry with this product id; if none exists
-                            // the cart is still saved unchanged and reload is still broadcast.
-                            var actualProduct = ShoppingCartContainer.Products.FindIndex(p => p.Id == ProductListItem.Product.Id);
+                            // Updates the cart entry this screen was opened for (its product id,
+                            // size and height); if none exists the cart is still saved unchanged
+                            // and reload is still broadcast.
+                            var actualProduct = ShoppingCartContainer.Products.FindIndex(p => p.Id == ProductListItem.Product.Id && p.Size == _inputParameter.SelectedSize && p.Height == _inputParameter.SelectedHeight);
 
                             if(actualProduct >= 0)
                             {
