@@ -15,11 +15,14 @@ using Gardaria.Employee.Entities.DataModel;
 using Gardaria.Employee.Entities.Enums;
 using Gardaria.Employee.Entities.Exceptions;
 using Gardaria.Employee.Notify.Api.Entities.Response.Calendar;
+using Gardaria.Employee.Notify.Api.Entities.Response.Flight.Base;
+using Gardaria.Employee.Notify.Converter.IDtoConverter;
 using Gardaria.Employee.Notify.DL.Repository;
 using Gardaria.Employee.Notify.Entities.DataModel;
 using Gardaria.Employee.Staff.Converter.DtoConverter;
 using Expenses = Gardaria.Employee.Staff.Expenses.Api.Entities.Response;
 using MvvmCross;
+using MvvmCross.IoC;
 using Newtonsoft.Json;
 using SQLite;
 using WelsaLin.Domain.Calendar.ValueObject.Activities;
@@ -117,6 +120,17 @@ namespace Gardaria.Employee.Tests
 
             Assert.Equal((short)1234, flight.FlightNumber);
             Assert.Empty(flight.CrewDetails);
+        }
+
+        [Fact]
+        public void FlightConverterSendsBackAFlightWhoseAirportCameWithoutItsCountry()
+        {
+            var converter = (IFlightConverter)Activator.CreateInstance(typeof(IFlightConverter).Assembly.CreatableTypes().Single(typeof(IFlightConverter).IsAssignableFrom));
+            var flight = converter.GetExtendedFlightFromDto(JsonConvert.DeserializeObject<ResponseFlightExtended>("{\"FlightNumber\":1234,\"DepartureAirport\":{\"IataCode\":\"MAD\",\"Country\":{\"Id\":34}},\"ArrivalAirport\":{\"IataCode\":\"LPA\"}}"));
+
+            var sent = Assert.Single(converter.GetDtoFromFlights(new[] { flight }));
+
+            Assert.Equal(("MAD", 34, "LPA", 0), (sent.DepartureAirport.IataCode, sent.DepartureAirport.Country.Id, sent.ArrivalAirport.IataCode, sent.ArrivalAirport.Country.Id));
         }
 
         [Fact]

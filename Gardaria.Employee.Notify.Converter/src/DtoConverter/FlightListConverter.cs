@@ -441,7 +441,7 @@ namespace Gardaria.Employee.Notify.Converter.DtoConverter
 
         /// <summary>
         /// This reverses the extended flight mapping for the response side. Only identity, airport
-        /// and carrier fields are carried back.
+        /// and carrier fields are carried back; a country whose Id is null goes back with Id 0.
         /// </summary>
         public List<ResponseFlightExtended> GetDtoFromFlights(IEnumerable<FlightExtended> flightDetails) =>
             flightDetails.Select(GetDtoFromFlight).ToList();
@@ -461,7 +461,7 @@ namespace Gardaria.Employee.Notify.Converter.DtoConverter
                     Name = flight.DepartureAirport?.Name,
                     Country = new ResponseCountry()
                     {
-                        Id = int.Parse(flight.DepartureAirport?.Country?.Id),
+                        Id = int.Parse(flight.DepartureAirport?.Country?.Id ?? "0"),
                         CountryCode = flight.DepartureAirport?.Country?.CountryCode,
                         Name = flight.DepartureAirport?.Country?.Name,
                     }
@@ -472,7 +472,7 @@ namespace Gardaria.Employee.Notify.Converter.DtoConverter
                     Name = flight.ArrivalAirport?.Name,
                     Country = new ResponseCountry()
                     {
-                        Id = int.Parse(flight.ArrivalAirport?.Country?.Id),
+                        Id = int.Parse(flight.ArrivalAirport?.Country?.Id ?? "0"),
                         CountryCode = flight.ArrivalAirport?.Country?.CountryCode,
                         Name = flight.ArrivalAirport?.Country?.Name,
                     }
