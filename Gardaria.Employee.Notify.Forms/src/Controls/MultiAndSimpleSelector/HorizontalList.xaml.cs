@@ -302,8 +302,9 @@ namespace Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector
         }
 
         /// <summary>
-        /// This replaces the whole selection with one value, or with "" when rv is null. It
-        /// repaints the tiles but does not call the result callback.
+        /// This replaces the whole selection with one value, or with "" when rv is null. A "bool"
+        /// answer of True or False selects the first or the second option, as the taps report it.
+        /// It repaints the tiles but does not call the result callback.
         /// </summary>
         public void SetValue(ReportControlValue rv)
         {
@@ -312,6 +313,11 @@ namespace Gardaria.Employee.Notify.Forms.Controls.MultiAndSimpleSelector
             if (rv != null)
             {
                 value = rv.Value.ToString();
+            }
+
+            if (this.format != null && this.format.Equals("bool") && Boolean.TryParse(value, out bool booleanValue))
+            {
+                value = booleanValue ? this.optionsValues.FirstOrDefault() : this.optionsValues.ElementAtOrDefault(1);
             }
 
             this.selectedValues.Clear();

@@ -316,6 +316,13 @@ namespace Gardaria.Employee.Forms.Controls.Reporting.Selectors
                 output = rv.Value.ToString();
             }
 
+            // A "bool" answer of True or False stands for the first or the second option, as the
+            // taps report it.
+            if (format != null && format.Equals("bool") && bool.TryParse(output, out var parsedBoolValue))
+            {
+                output = parsedBoolValue ? optionsValues.FirstOrDefault() : optionsValues.ElementAtOrDefault(1);
+            }
+
             // The selection is replaced by exactly one value. A null rv gives an empty string,
             // which matches no option, so every option is painted unselected.
             selectedValues.Clear();
