@@ -74,10 +74,8 @@ namespace Gardaria.Employee.Droid.Controls.Calendar.Fragments
 
         private void SetMonthGrid(View view)
         {
-            // _monthRecyclerView is still unassigned at this point, so the adapter gets the value
-            // it holds now, which is null on first creation.
-            _dayAdapter = new DayAdapter(_monthDifference, Control){ ParentRecyclerView = _monthRecyclerView };
             _monthRecyclerView = view.FindViewById<MvxRecyclerView>(Resource.Id.month_recycler_view);
+            _dayAdapter = new DayAdapter(_monthDifference, Control){ ParentRecyclerView = _monthRecyclerView };
             // Seven spans give one column per weekday. Row height comes from DayGridLayoutManager.
             _custom = new DayGridLayoutManager(Context, 7, _monthRecyclerView); 
             _monthRecyclerView?.SetLayoutManager(_custom);
