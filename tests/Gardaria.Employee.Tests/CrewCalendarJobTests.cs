@@ -556,5 +556,30 @@ namespace Gardaria.Employee.Tests
 
             return RunningProgramFixture.Until(() => Texts(Xamarin.Essentials.Platform.CurrentActivity.Window.DecorView).FirstOrDefault(shown => shown.Text == text));
         }
+
+        [Fact]
+        public async Task FlightDuty_AFlightToAnAirportBehindUtc_ShowsItsOffsetWithItsSignAndMinutes()
+        {
+            // The seed's 1570 in two days flies him from BCN (UTC+1) to St. John's (UTC-3:30): he
+            // opens its duty and its flights tab, whose row shows both airports' offsets.
+            var calendar = (CalendarViewModel)(await _program.CrewTabsAsync()).CalendarViewModel;
+            var duty = await RunningProgramFixture.Until(() => calendar.Days?.SelectMany(day => day.Activities ?? Enumerable.Empty<CalendarActivity>())
+                .FirstOrDefault(activity => activity.Flights?.Any(flight => flight.FlightNumber == 1570) == true));
+            var calendarTab = ((TabbedPage)Application.Current.MainPage).Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == calendar);
+            _program.OnMainThread(() => calendar.SelectedActivityCommand.Execute(duty));
+            var flightActivity = await RunningProgramFixture.Until(() => calendarTab.Navigation.NavigationStack.LastOrDefault()?.BindingContext is FlightActivityViewModel { User: not null } shown ? shown : null);
+            try
+            {
+                var view = await NativeViewAsync(calendarTab.Navigation.NavigationStack.Last());
+                await NativeTouch.TouchAsync(await RunningProgramFixture.Until(() => Descendants(view).OfType<TextView>().FirstOrDefault(header => header.Text == AppResources.Calendar_Activity_Flights_Page_Title)));
+                var row = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.recyclerview_fragment_activity_flight_flights)?.GetChildAt(0));
+                var offsets = await RunningProgramFixture.Until(() => new[] { Resource.Id.flight_departure_value, Resource.Id.flight_arrival_value }.Select(id => row.FindViewById<TextView>(id).Text).ToArray() is var shown && shown.All(text => !string.IsNullOrEmpty(text)) ? shown : null);
+                Assert.Equal(new[] { "+1:00", "-3:30" }, offsets);
+            }
+            finally
+            {
+                await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(flightActivity);
+            }
+        }
     }
 }

@@ -9,8 +9,9 @@ namespace Gardaria.Employee.Forms.Converters
         protected override string Convert(TimeSpan value, Type targetType, object parameter, CultureInfo culture)
         {
             // The binding parameter is the composite format string, with the TimeSpan as argument
-            // {0}. A null parameter throws.
-            return string.Format(parameter.ToString(), value);
+            // {0} and its sign as {1}, which TimeSpan's custom formats do not show. A null
+            // parameter throws.
+            return string.Format(parameter.ToString(), value, value < TimeSpan.Zero ? "-" : "+");
         }
     }
 }

@@ -236,10 +236,10 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.Calendar.Activ
                 // the two resources would invert the Schengen flag shown.
                 set.Bind(_schengenYesOrNotValue).For(v => v.Text).To(vm => vm.Entity.IsSchengen).WithConversion<BoolToToggleParameterConverter>(new string[] { AppResources.Calendar_Activity_Flight_Page_Details_Schengen_True, AppResources.Calendar_Activity_Flight_Page_Details_Schengen_False });
                 set.Bind(_serviceTypeValue).For(v => v.Text).To(vm => vm.Entity.FormattedFlightServiceType);
-                // The offset is shown as whole hours after a plus sign; for example, an offset of
-                // three hours renders as "+3".
-                set.Bind(_departureValue).For(v => v.Text).To(vm => vm.Entity.DepartureAirport.TimeZoneOffset).WithConversion<TimespanToStringFormatConverter>("+{00:%h}");
-                set.Bind(_arrivalValue).For(v => v.Text).To(vm => vm.Entity.ArrivalAirport.TimeZoneOffset).WithConversion<TimespanToStringFormatConverter>("+{00:%h}");
+                // The offset is shown with its sign, hours and minutes; for example, an offset of
+                // three hours renders as "+3:00" and one of -3:30 as "-3:30".
+                set.Bind(_departureValue).For(v => v.Text).To(vm => vm.Entity.DepartureAirport.TimeZoneOffset).WithConversion<TimespanToStringFormatConverter>(@"{1}{0:h\:mm}");
+                set.Bind(_arrivalValue).For(v => v.Text).To(vm => vm.Entity.ArrivalAirport.TimeZoneOffset).WithConversion<TimespanToStringFormatConverter>(@"{1}{0:h\:mm}");
                 set.Bind(_depValue).For(v => v.Text).To(vm => vm.Entity.FormattedDepartureTimes);
                 set.Bind(_arrValue).For(v => v.Text).To(vm => vm.Entity.FormattedArrivalTimes);
                 set.Bind(_tsatValue).For(v => v.Text).To(vm => vm.FormatedTsat);

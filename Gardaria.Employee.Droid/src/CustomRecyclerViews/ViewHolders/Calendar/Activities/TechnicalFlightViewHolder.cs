@@ -239,10 +239,10 @@ namespace Gardaria.Employee.Droid.CustomRecyclerViews.ViewHolders.Calendar.Activ
                 bindingSet.Bind(_schengenYesOrNotValue).For(v => v.Text).To(vm => vm.Entity.IsSchengen).WithConversion<BoolToToggleParameterConverter>(new string[] { AppResources.Calendar_Activity_Flight_Page_Details_Schengen_True, AppResources.Calendar_Activity_Flight_Page_Details_Schengen_False });
                 bindingSet.Bind(_serviceTypeValue).For(v => v.Text).To(vm => vm.Entity.FormattedFlightServiceType);
 
-                // The format string renders the zone offset hours with a leading "+". For example,
-                // an offset of 2:00 shows as "+2".
-                bindingSet.Bind(_departureValue).For(v => v.Text).To(vm => vm.Entity.DepartureAirport.TimeZoneOffset).WithConversion<TimespanToStringFormatConverter>("+{00:%h}");
-                bindingSet.Bind(_arrivalValue).For(v => v.Text).To(vm => vm.Entity.ArrivalAirport.TimeZoneOffset).WithConversion<TimespanToStringFormatConverter>("+{00:%h}");
+                // The format string renders the zone offset's sign, hours and minutes. For example,
+                // an offset of 2:00 shows as "+2:00" and one of -3:30 as "-3:30".
+                bindingSet.Bind(_departureValue).For(v => v.Text).To(vm => vm.Entity.DepartureAirport.TimeZoneOffset).WithConversion<TimespanToStringFormatConverter>(@"{1}{0:h\:mm}");
+                bindingSet.Bind(_arrivalValue).For(v => v.Text).To(vm => vm.Entity.ArrivalAirport.TimeZoneOffset).WithConversion<TimespanToStringFormatConverter>(@"{1}{0:h\:mm}");
 
                 bindingSet.Bind(_depValue).For(v => v.Text).To(vm => vm.Entity.FormattedDepartureTimes);
                 bindingSet.Bind(_arrValue).For(v => v.Text).To(vm => vm.Entity.FormattedArrivalTimes);
