@@ -53,7 +53,7 @@ namespace Gardaria.Employee.Droid.CustomRenderers
             if (propertyName == "LastHourHasNoMinutes")
                 Control.LastHourHasNoMinutes = Element.LastHourHasNoMinutes;
 
-            if (propertyName == "TimeNowAsDefaultHourProperty")
+            if (propertyName == "TimeNowAsDefaultHour")
                 Control.TimeNowAsDefaultHour = Element.TimeNowAsDefaultHour;
         }
 
