@@ -26,6 +26,8 @@ using MvvmCross.IoC;
 using Newtonsoft.Json;
 using SQLite;
 using WelsaLin.Domain.Calendar.ValueObject.Activities;
+using Airport = WelsaLin.Domain.Common.ValueObject.Airport;
+using WelsaLin.Services.Repositories.Common.Airports;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -158,6 +160,20 @@ namespace Gardaria.Employee.Tests
             await repository.Reset(new List<HelpImage> { new HelpImage { Id = "1", ImageName = "accident" } });
 
             Assert.Equal("1", (await repository.GetImage("accident"))?.Id);
+        }
+
+        [Fact]
+        public async Task AirportsRepositoryCountsTheAirportsItSavedWithAScalarQuery()
+        {
+            var path = Path.Combine(Path.GetTempPath(), $"gardaria-{Guid.NewGuid():N}.db3");
+            Mvx.IoCProvider.RegisterSingleton<ISqliteConnectionFactory>(new FileConnectionFactory(path));
+            var repository = new AirportsRepository(null, null);
+
+            await repository.SaveAirportsAsync(new[] { new Airport { IataCode = "BCN" }, new Airport { IataCode = "MAD" } });
+            var count = await repository.ExecuteScalarQueryAsync<int>("select count(*) from Airport where IataCode <> ?", "MAD");
+
+            Assert.True(count.IsSuccess);
+            Assert.Equal(1, count.Data);
         }
 
         private static int FreePort()

@@ -121,17 +121,17 @@ namespace WelsaLin.Services.Repositories.Base
         }
 
         /// <summary>
-        /// Executes scalar query taking just 1 value and returning it as and object
+        /// Executes scalar query taking just 1 value and returning it as a T
         /// </summary>
-        public async Task<OperationResult<TEntity>> ExecuteScalarQueryAsync(string sql, params object[] args)
+        public async Task<OperationResult<T>> ExecuteScalarQueryAsync<T>(string sql, params object[] args)
         {
             try
             {
-                return OperationResult<TEntity>.Success(await Factory.GetAsyncConnection().ExecuteScalarAsync<TEntity>(sql, args));
+                return OperationResult<T>.Success(await Factory.GetAsyncConnection().ExecuteScalarAsync<T>(sql, args));
             }
             catch (Exception ex)
             {
-                return OperationResult<TEntity>.Error(ex);
+                return OperationResult<T>.Error(ex);
             }
         }
         
