@@ -274,9 +274,9 @@ namespace WelsaLin.Services.Repositories.Base
         public async Task<OperationResult<DataBaseActionDataCollection<TEntity>>> InsertOrUpdateAllAsync(IEnumerable<TEntity> items)
         {
             var collection = new DataBaseActionDataCollection<TEntity>();
-            // Items whose call failed are dropped from the collection, so HasErrors only sees
-            // row-count failures, and a thrown exception leaves no trace in the result. The outer
-            // result is always success.
+            var errors = new List<ErrorResult>();
+            // Every item is tried. HasErrors sees the row-count failures; the errors of items whose
+            // call failed are kept, and any of them makes the outer result an error.
             foreach (var item in items)
             {
                 var result = await InsertOrUpdateAsync(item);
@@ -284,8 +284,14 @@ namespace WelsaLin.Services.Repositories.Base
                 {
                     collection.Add(result.Data);
                 }
+                else
+                {
+                    errors.AddRange(result.Errors);
+                }
             }
-            return OperationResult<DataBaseActionDataCollection<TEntity>>.Success(collection);
+            return errors.Any()
+                ? OperationResult<DataBaseActionDataCollection<TEntity>>.Error(errors)
+                : OperationResult<DataBaseActionDataCollection<TEntity>>.Success(collection);
         }
         
         /// <summary>
@@ -314,17 +320,24 @@ namespace WelsaLin.Services.Repositories.Base
         public async Task<OperationResult<DataBaseActionDataCollection<TEntity>>> InsertOrUpdateAllWithChildrenAsync(IEnumerable<TEntity> items)
         {
             var collection = new DataBaseActionDataCollection<TEntity>();
+            var errors = new List<ErrorResult>();
             foreach (var item in items)
             {
-                // As in InsertOrUpdateAllAsync, failed items are left out even though the
-                // with-children methods attach an error item as additional data.
+                // As in InsertOrUpdateAllAsync, the errors of failed items (a failed write's carry
+                // its error item as additional data) make the outer result an error.
                 var result = await InsertOrUpdateWithChildrenAsync(item);
                 if (result.IsSuccess)
                 {
                     collection.Add(result.Data);
                 }
+                else
+                {
+                    errors.AddRange(result.Errors);
+                }
             }
-            return OperationResult<DataBaseActionDataCollection<TEntity>>.Success(collection);
+            return errors.Any()
+                ? OperationResult<DataBaseActionDataCollection<TEntity>>.Error(errors)
+                : OperationResult<DataBaseActionDataCollection<TEntity>>.Success(collection);
         }
 
         /// <summary>
