@@ -86,26 +86,26 @@ namespace Gardaria.Employee.Staff.MVVM.ViewModels.Travels.RequestStandby
                 return;
             }
 
-            this.IsBusy = true;
-
-            this._inputParameter.InboundFlight = flight.Value;
-            // The return date follows the picked flight, so the selected day moves to that
-            // flight's departure.
-            this._inputParameter.ReturnDate = flight.Value.Departure;
-
-            if (this._inputParameter.IsEditingBooking)
+            await this.TryRun(async () =>
             {
-                await this._managementTravels.SaveTravelRequestToDb(this._inputParameter.GetBuilderDto());
-                await CloseViewModelsStack(this._inputParameter.ViewModels);
-                // Sent after the flow's screens are closed so the booking detail screen reloads
-                // the saved request.
-                this._messaging.Send("LoadDetailBookingFromDb", "LoadDetailBookingFromDb");
-            }
-            else
-            {
-                await this._navigationService.Navigate<TravelsPaxViewModel, StandbyRequestBuilderModel>(this._inputParameter);
-            }
-            this.IsBusy = false;
+                this._inputParameter.InboundFlight = flight.Value;
+                // The return date follows the picked flight, so the selected day moves to that
+                // flight's departure.
+                this._inputParameter.ReturnDate = flight.Value.Departure;
+
+                if (this._inputParameter.IsEditingBooking)
+                {
+                    await this._managementTravels.SaveTravelRequestToDb(this._inputParameter.GetBuilderDto());
+                    await CloseViewModelsStack(this._inputParameter.ViewModels);
+                    // Sent after the flow's screens are closed so the booking detail screen reloads
+                    // the saved request.
+                    this._messaging.Send("LoadDetailBookingFromDb", "LoadDetailBookingFromDb");
+                }
+                else
+                {
+                    await this._navigationService.Navigate<TravelsPaxViewModel, StandbyRequestBuilderModel>(this._inputParameter);
+                }
+            }, false, true);
         }
 
         protected override async Task LoadFlightsList(Gardaria.Employee.Staff.Travels.Api.Entities.Request.FlightsRequest flightsRequest)
