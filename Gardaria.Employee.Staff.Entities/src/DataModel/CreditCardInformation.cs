@@ -4,14 +4,14 @@ namespace Gardaria.Employee.Staff.Entities.DataModel
     using Gardaria.Employee.Staff.Entities.Enums;
 
     /// <summary>
-    /// Card data held as plain numbers; an int Number cannot hold card numbers longer than ten
-    /// digits and drops leading zeros.
+    /// Card data. Number is held as text, as the payment request sends it, so a card number of
+    /// any length keeps every digit; Cvv is held as a plain number.
     /// </summary>
     public class CreditCardInformation
     {
         #region Public Properties
 
-        public int Number { get; set; }
+        public string Number { get; set; }
 
         public DateTime ExpiryDate { get; set; }
 
