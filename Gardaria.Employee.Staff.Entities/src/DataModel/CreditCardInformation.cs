@@ -4,8 +4,8 @@ namespace Gardaria.Employee.Staff.Entities.DataModel
     using Gardaria.Employee.Staff.Entities.Enums;
 
     /// <summary>
-    /// Card data. Number is held as text, as the payment request sends it, so a card number of
-    /// any length keeps every digit; Cvv is held as a plain number.
+    /// Card data. Number and Cvv are held as text, as the payment request sends them, so a card
+    /// number of any length, and a CVV that starts with a zero, keep every digit.
     /// </summary>
     public class CreditCardInformation
     {
@@ -15,7 +15,7 @@ namespace Gardaria.Employee.Staff.Entities.DataModel
 
         public DateTime ExpiryDate { get; set; }
 
-        public int Cvv { get; set; }
+        public string Cvv { get; set; }
 
         public string Type { get; set; }
 
