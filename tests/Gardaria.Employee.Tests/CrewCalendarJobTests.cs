@@ -57,14 +57,8 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task QualificationCard_PulledToRefresh_ShowsTheCardTheServerSendsThen()
         {
-            var tabs = await _program.CrewTabsAsync();
-            var moreOptions = (MoreOptionsTabViewModel)tabs.MoreOptionsTabViewModel;
-
             // He taps the More options tab, then its entry of his qualification card.
-            var tabbedPage = (TabbedPage)Application.Current.MainPage;
-            var firstTab = tabbedPage.CurrentPage;
-            var moreOptionsTab = tabbedPage.Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == moreOptions);
-            _program.OnMainThread(() => tabbedPage.CurrentPage = moreOptionsTab);
+            var (moreOptions, moreOptionsTab, firstTab) = await _program.MoreOptionsTabAsync();
             CrewQualificationCardViewModel card = null;
             try
             {
@@ -91,7 +85,7 @@ namespace Gardaria.Employee.Tests
                     await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(card);
                 }
 
-                _program.OnMainThread(() => tabbedPage.CurrentPage = firstTab);
+                _program.OnMainThread(() => ((TabbedPage)Application.Current.MainPage).CurrentPage = firstTab);
             }
         }
 

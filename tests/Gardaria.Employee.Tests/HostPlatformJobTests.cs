@@ -96,14 +96,8 @@ namespace Gardaria.Employee.Tests
         [Fact]
         public async Task ApplicationDirectory_ListsMyDirectoryApps_AndASuggestionIsSent()
         {
-            var tabs = await _program.CrewTabsAsync();
-            var moreOptions = (MoreOptionsTabViewModel)tabs.MoreOptionsTabViewModel;
-
             // The user taps the More options tab, then its last entry, the applications directory.
-            var tabbedPage = (TabbedPage)Application.Current.MainPage;
-            var firstTab = tabbedPage.CurrentPage;
-            var moreOptionsTab = tabbedPage.Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == moreOptions);
-            _program.OnMainThread(() => tabbedPage.CurrentPage = moreOptionsTab);
+            var (moreOptions, _, firstTab) = await _program.MoreOptionsTabAsync();
             try
             {
                 var entry = await RunningProgramFixture.Until(() => moreOptions.Options.Count == 6 ? moreOptions.Options.Last() : null);
@@ -144,7 +138,7 @@ namespace Gardaria.Employee.Tests
                     await Mvx.IoCProvider.Resolve<IMvxNavigationService>().Close(shown);
                 }
 
-                _program.OnMainThread(() => tabbedPage.CurrentPage = firstTab);
+                _program.OnMainThread(() => ((TabbedPage)Application.Current.MainPage).CurrentPage = firstTab);
             }
         }
 

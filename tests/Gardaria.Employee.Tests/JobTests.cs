@@ -15,6 +15,7 @@ using Gardaria.Employee.Forms.Controls;
 using Gardaria.Employee.MVVM.ViewModels;
 using Gardaria.Employee.MVVM.ViewModels.Base;
 using Gardaria.Employee.Notify.MVVM.ViewModels;
+using Gardaria.Employee.Notify.MVVM.ViewModels.MoreOptions;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures;
 using Gardaria.Employee.Notify.MVVM.ViewModels.Procedures.Models;
 using MvvmCross;
@@ -150,6 +151,20 @@ namespace Gardaria.Employee.Tests
             }
 
             return await ShownAsync<TabsViewModel>();
+        }
+
+        /// <summary>
+        /// The crew area's More options tab, made current as he taps it: its view model, its page
+        /// and the tab shown before, to go back to.
+        /// </summary>
+        public async Task<(MoreOptionsTabViewModel Options, Page Tab, Page FirstTab)> MoreOptionsTabAsync()
+        {
+            var moreOptions = (MoreOptionsTabViewModel)(await CrewTabsAsync()).MoreOptionsTabViewModel;
+            var tabbedPage = (TabbedPage)Application.Current.MainPage;
+            var firstTab = tabbedPage.CurrentPage;
+            var moreOptionsTab = tabbedPage.Children.First(tab => tab.Navigation.NavigationStack.FirstOrDefault()?.BindingContext == moreOptions);
+            OnMainThread(() => tabbedPage.CurrentPage = moreOptionsTab);
+            return (moreOptions, moreOptionsTab, firstTab);
         }
 
         /// <summary>
