@@ -65,8 +65,8 @@ namespace Gardaria.Employee.Tests
                 Assert.Equal(400 - orders.Orders.Where(order => order.Order.Status != OrderStatus.Cancelled).Sum(order => order.Order.Points), orders.UniformitySummary.AvailablePoints);
                 await StaffBackendJobTests.TapTextAsync(_program, Resources.AppResources.Walkthrough_Staff_Title_5);
 
-                // A shirt in his size into the cart, and the order sent with a pick-up base, his
-                // phone and his signature, drawn with his finger on the form's pad.
+                // A shirt in his size and one in 42 into the cart, and the order sent with a pick-up
+                // base, his phone and his signature, drawn with his finger on the form's pad.
                 var products = await RunningProgramFixture.ShownAsync<UniformityProductsViewModel>();
                 var detail = await OpenProductAsync(products, "Camisa piloto manga corta");
                 await Until(() => detail.IsBusy ? null : detail.Sizes);
@@ -81,10 +81,19 @@ namespace Gardaria.Employee.Tests
                 Assert.Same(detail, await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>());
                 // Shown again, the detail reloads his stored cart; he adds once it shows.
                 await Until(() => detail.ShoppingCartContainer != cartShown ? detail : null);
+                cartShown = detail.ShoppingCartContainer;
                 var badge = detail.ShoppingCartBadge;
                 await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Product_Detail_AddToShoppingCart_Message);
                 await Until(() => detail.ShoppingCartBadge > badge ? detail : null);
                 Assert.Equal("40", detail.ShoppingCartContainer.Products.Last().Size);
+                // Once his cart is stored and shown anew, he touches 42 and adds it too, a second
+                // line of the shirt.
+                await Until(() => detail.ShoppingCartContainer != cartShown ? detail : null);
+                await StaffBackendJobTests.TapTextAsync(_program, "42");
+                badge = detail.ShoppingCartBadge;
+                await StaffBackendJobTests.TapTextAsync(_program, Staff.Resources.AppResources.Uniformity_Product_Detail_AddToShoppingCart_Message);
+                await Until(() => detail.ShoppingCartBadge > badge ? detail : null);
+                Assert.Equal(new[] { "40", "42" }, detail.ShoppingCartContainer.Products.Select(product => product.Size));
                 // A link to a product since withdrawn opens a detail that cannot load it; with his
                 // cart shown there, the device's back button leaves it for the shirt's.
                 Tap(() => Android.App.Application.Context.StartActivity(new Android.Content.Intent(Android.Content.Intent.ActionView,
@@ -101,19 +110,24 @@ namespace Gardaria.Employee.Tests
                 Tap(((IMenuItemController)cartButton).Activate);
                 var cart = await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>();
                 await Until(() => cart.LoadProductsTask?.Task.IsCompleted == true && !cart.IsBusy ? cart : null);
-                // His line's row, as the list makes it, shows the shirt; its card opens the shirt's
-                // detail in his size, where he touches 41, and back on the cart the row reads 41.
+                // His lines' rows, as the list makes them, show the shirt in 40 and in 42; the second's
+                // card opens the shirt's detail in 42, where he touches 41, and back on the cart the
+                // rows read 40 and 41, a unit each, as does the cart he keeps.
                 var cartPage = RunningProgramFixture.ShownPage();
-                var row = Row(cartPage.FindByName<CollectionView>("ProductsListBasket"), cart.ProductsInBasket.Single());
-                Assert.Equal(new[] { "CAMISA PILOTO MANGA CORTA", $"25 {Staff.Resources.AppResources.Uniformity_Points}", Staff.Resources.AppResources.Uniformity_Size_Label, "40", "1" }, row.Descendants().OfType<Label>().Select(label => label.Text));
-                await StaffBackendJobTests.TapAsync(_program, row.Descendants().OfType<PancakeView>().Single());
+                var basket = cartPage.FindByName<CollectionView>("ProductsListBasket");
+                Func<string, string[]> rowTexts = size => new[] { "CAMISA PILOTO MANGA CORTA", $"25 {Staff.Resources.AppResources.Uniformity_Points}", Staff.Resources.AppResources.Uniformity_Size_Label, size, "1" };
+                var rows = cart.ProductsInBasket.Select(item => Row(basket, item)).ToList();
+                var second = cart.ProductsInBasket[1];
+                Assert.Equal(new[] { "40", "42" }.Select(rowTexts), rows.Select(row => row.Descendants().OfType<Label>().Select(label => label.Text).ToArray()));
+                await StaffBackendJobTests.TapAsync(_program, rows[1].Descendants().OfType<PancakeView>().Single());
                 var edited = await RunningProgramFixture.ShownAsync<UniformityProductsDetailViewModel>();
-                Assert.Equal("40", (await Until(() => edited.IsBusy ? null : edited.Sizes?.SingleOrDefault(shown => shown.IsSelected))).Size);
+                Assert.Equal("42", (await Until(() => edited.IsBusy ? null : edited.Sizes?.SingleOrDefault(shown => shown.IsSelected))).Size);
                 await StaffBackendJobTests.TapTextAsync(_program, "41");
                 Back();
                 Assert.Same(cart, await RunningProgramFixture.ShownAsync<UniformityShoppingCartViewModel>());
-                var line = await Until(() => cart.ProductsInBasket.SingleOrDefault(shown => shown.ProductInBasket.Size == "41"));
-                Assert.Contains("41", Row(cartPage.FindByName<CollectionView>("ProductsListBasket"), line).Descendants().OfType<Label>().Select(label => label.Text));
+                await Until(() => cart.ProductsInBasket.Count == 2 && !cart.ProductsInBasket.Contains(second) ? cart : null);
+                Assert.Equal(new[] { "40", "41" }.Select(rowTexts), cart.ProductsInBasket.Select(item => Row(basket, item).Descendants().OfType<Label>().Select(label => label.Text).ToArray()));
+                Assert.Equal(new[] { "40", "41" }, cart.ShoppingCartContainer.Products.Select(product => product.Size));
                 // The summary's arrow shows his points and the price list, a row a line.
                 await StaffBackendJobTests.TapAsync(_program, cartPage.FindByName<View>("ArrowDownDescription"));
                 var prices = cartPage.FindByName<ListView>("PricesListView");
