@@ -566,8 +566,10 @@ namespace Gardaria.Employee.Tests
             {
                 var view = await NativeViewAsync(calendarTab.Navigation.NavigationStack.Last());
                 await NativeTouch.TouchAsync(await RunningProgramFixture.Until(() => Descendants(view).OfType<TextView>().FirstOrDefault(header => header.Text == AppResources.Calendar_Activity_Flights_Page_Title)));
-                var row = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.recyclerview_fragment_activity_flight_flights)?.GetChildAt(0));
-                var offsets = await RunningProgramFixture.Until(() => new[] { Resource.Id.flight_departure_value, Resource.Id.flight_arrival_value }.Select(id => row.FindViewById<TextView>(id).Text).ToArray() is var shown && shown.All(text => !string.IsNullOrEmpty(text)) ? shown : null);
+                // The row is read as it is shown once bound, since the list makes its rows again
+                // on a later layout pass.
+                var offsets = await RunningProgramFixture.Until(() => view.FindViewById<ViewGroup>(Resource.Id.recyclerview_fragment_activity_flight_flights)?.GetChildAt(0) is Android.Views.View row
+                    && new[] { Resource.Id.flight_departure_value, Resource.Id.flight_arrival_value }.Select(id => row.FindViewById<TextView>(id)?.Text).ToArray() is var shown && shown.All(text => !string.IsNullOrEmpty(text)) ? shown : null);
                 Assert.Equal(new[] { "+1:00", "-3:30" }, offsets);
             }
             finally
