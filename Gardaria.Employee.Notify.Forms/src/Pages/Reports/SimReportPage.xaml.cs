@@ -13,6 +13,7 @@ namespace Gardaria.Employee.Notify.Forms.Pages.Reports
     {
         public SimReportPage()
         {
+            InitializeComponent();
         }
 
         /// <summary>
